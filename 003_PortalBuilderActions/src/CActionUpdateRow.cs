@@ -1,0 +1,81 @@
+using System;
+using PortalBuilder.Model;
+using PortalBuilder.DatabaseProvider;
+using PortalBuilder.Proxy;
+using System.Windows.Forms;
+using PortalBuilder.IDE;
+using PortalBuilder.PortalServices;
+using PortalBuilder.Base;
+using PortalBuilder.ASP.oXPermissionCheker;
+
+namespace PortalBuilder.Actions
+{
+    [ActionAttribute(
+        "Update Row",
+        ActionType = "PortalBuilder.Actions.CActionUpdateRow, obleRix.Actions",
+        ActionConfigType = "",
+        SupportPortalInsertPage = false,
+        SupportPortalPage = false,
+        SupportPortalPreviewPage = true,
+        SupportPortalSelectPage = true
+        )]
+    public class CActionUpdateRow : CAction
+    {
+        public CActionUpdateRow()
+        {
+            m_ActionName = "Update Row";
+            m_bHasConfig = false;
+        }
+
+        #region ICustomAction Members
+        public override IActionConfig Config
+        {
+            get
+            {
+                return null;
+            }
+            set
+            {
+            }
+        }
+
+        public override bool Execute(INodeTransition NodeTransition)
+        {
+            if (NodeTransition == null || NodeTransition.StartNode == null || NodeTransition.StartNode.Page == null)
+                return false;
+
+            if (!(NodeTransition.StartNode.Page is IPortalSelectPage))
+                return false;
+            
+            IPortalSelectPage page = (IPortalSelectPage)NodeTransition.StartNode.Page;
+            if (!HasPermission(page.DataGroup))
+                return false;
+
+            IDGRow row = page.GetRow();
+            if (!PortalDataModel.DefaultDataGroupsList.Contains(page.DataGroup))
+            {
+                string m_SecurityToken = PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken != null ? PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken.UserName : string.Empty;
+                row.SetItemValue("UpdateAccount", m_SecurityToken);
+                row.SetItemValue("UpdateDate", DateTime.Now);
+            }
+
+            IDBDataModelProvider dp = (IDBDataModelProvider)oXPortalDatabaseProvider.DBProviders.GetProvider(typeof(IDBDataModelProvider));
+            dp.Update(row);
+            return true;
+        }
+
+        protected bool HasPermission(string dgName)
+        {
+            IPortalModelManagerService managerService = (IPortalModelManagerService)PortalBuilder.Proxy.oXPortalProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService));
+
+            ServiceReturn<IDataGroup> result = managerService.GetDataGroup(dgName);
+            if (!result.Sucess)
+                throw result.Exception;
+
+            IRequestPermissions2 obj = (IRequestPermissions2)result.Object;
+            bool permission = Premission.HasPermission(obj);
+            return permission;
+        }
+        #endregion
+    }
+}

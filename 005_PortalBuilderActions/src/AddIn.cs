@@ -1,0 +1,19 @@
+using System;
+using PortalBuilder.Base;
+namespace PortalBuilder.Actions
+{
+  [System.AttributeUsage(System.AttributeTargets.Assembly)]
+  public class Addin : AddinAttribute
+  {
+    public Addin(): base()
+      {
+    }
+    public override void BildItems()
+    {
+      base.BildItems();
+      // Registers every action type in this assembly, including ActionWordReport, with the action
+      // manager.
+      oXActionManager.Manager.AddActions(this.GetType().Assembly);
+     }
+  }
+}

@@ -1,0 +1,58 @@
+/*
+ * Forwards a request for a designed portal page to the host page ~/_app_page.aspx and passes the
+ * built page's virtual path through session state.
+ */
+using System.Web;
+using PortalBuilder.Model;
+using PortalBuilder.Proxy;
+using System.IO;
+using System.Web.SessionState;
+using System.Web.UI;
+using PortalBuilder.ASP;
+
+namespace PortalBuilder.ASP
+{
+    public class PortalPageHandler : BaseHttpHandler
+    {
+        public PortalPageHandler()
+        {
+           
+        }
+
+       
+        public override bool RequiresAuthentication
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        protected override void HandleRequest(HttpContext context)
+        {
+            // The page name is the requested file's name without its extension, so a file named
+            // Home with any extension gives "Home".
+            string strPageName = Path.GetFileNameWithoutExtension(Context.Request.PhysicalPath);
+            IPortalPage portalPage = oXPortalProxy.Proxy.Portal.PageControlModel.Pages[strPageName];
+            // An unknown name writes nothing.
+            if (portalPage != null)
+            {
+                // For example, "Pages/Home.aspx". APP_PAGE is stored per session, while
+                // INTERNAL_PAGE is set in application state, which all requests share.
+                string strBuildPageVirtualPath = @"Pages/" + portalPage.PageName + ".aspx";
+
+                   string strQueryString= Request.QueryString.ToString();
+                   Session["APP_PAGE"]=strBuildPageVirtualPath;
+                   Application["INTERNAL_PAGE"] = true;
+
+                   // Passing true stops this request after the redirect.
+                   Response.Redirect("~/_app_page.aspx", true);                  
+            }
+        }
+
+        public override bool ValidateParameters(HttpContext context)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+/*
+ * Builds the add-in's items: after the base items, creates a help pad and shows it in the
+ * workspace.
+ */
+namespace obleRix.IDEHelp
+{
+	using PortalBuilder.IDE;
+	using PortalBuilder.Base;
+
+	public class Addin: AddinAttribute
+	{
+	public			Addin()
+	{
+
+	}
+
+	~Addin()
+	{
+
+	}
+
+		// overrides
+
+	public override void BildItems()
+	{
+		base.BildItems ();
+	
+
+		IPadContent padContent  = new HelpPad();
+		oXWorkSpace.WorkSpace.ShowPad (padContent);
+	}
+	}
+}

@@ -1,0 +1,35 @@
+using System.Web;
+using PortalBuilder.PortalRuntime;
+namespace PortalBuilder.Proxy
+{
+    /// <summary>
+    /// Per-session access point to the running portal.
+    /// </summary>
+    public class oXPortalProxy
+    {
+        public static PortalBuilder.PortalRuntime.IPortalProxy Proxy
+        {
+            get
+            {
+                // Reads the session's static objects, so this needs a current request with session
+                // state enabled; the result is null when no object is registered under
+                // "oXPortalProxy" or it is not an IPortalProxy.
+                return HttpContext.Current.Session.StaticObjects["oXPortalProxy"] as IPortalProxy;
+            }
+        }
+        static IPortalProxy m_Proxy = null;
+    }
+    public class oXPortalProxyA
+    {
+        public static PortalBuilder.PortalRuntime.IPortalProxy Proxy
+        {
+            get
+            {
+                // Application-wide counterpart, shared by all sessions; null when "oXPortalProxyA"
+                // is absent or of another type.
+                return HttpContext.Current.Application.StaticObjects["oXPortalProxyA"] as IPortalProxy;
+            }
+        }
+        static IPortalProxy m_Proxy = null;
+    }
+}

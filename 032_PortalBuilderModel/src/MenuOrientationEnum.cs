@@ -1,0 +1,7 @@
+namespace PortalBuilder.Model
+{
+    /// <summary>
+    /// Control layout orientation
+    /// </summary>
+    public enum MenuOrientationEnum { Horizontal, Vertical }
+}

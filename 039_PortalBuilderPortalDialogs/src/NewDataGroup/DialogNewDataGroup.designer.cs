@@ -1,0 +1,60 @@
+using System.Windows.Forms;
+
+namespace PortalBuilder.PortalDialogs.NewDataGroup
+{
+    partial class DialogNewDataGroup
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.txtName = new System.Windows.Forms.TextBox();
+            this.SuspendLayout();
+            // 
+            // txtName
+            // 
+            this.txtName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtName.Location = new System.Drawing.Point(4, 8);
+            this.txtName.Name = "txtName";
+            this.txtName.Size = new System.Drawing.Size(313, 21);
+            this.txtName.TabIndex = 0;
+            // 
+            // DialogNewDataGroup
+            // 
+            this.AutoScaleMode = AutoScaleMode.None;
+            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            this.BackColor = System.Drawing.Color.FromArgb(215, 215, 215);
+            this.Controls.Add(this.txtName);
+            this.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.Name = "DialogNewDataGroup";
+            this.Size = new System.Drawing.Size(320, 41);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+        #endregion
+
+        private TextBox txtName;
+    }
+}
