@@ -56,7 +56,7 @@ namespace PortalBuilder.Base
 
 				foreach (DBProviderManagerAtrribute item in m_ProviderManagers)
 				{
-					if (item.Name == dbProviderMangerName)
+					if (item.ManagerName == dbProviderMangerName)
 					{
 						att = item;
 						break;

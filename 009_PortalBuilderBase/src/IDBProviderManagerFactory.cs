@@ -45,6 +45,7 @@ namespace PortalBuilder.Base
         /// IDBProviderManagerConfig.
         /// </summary>
         Type manngerConfigType;
+        Type managerType;
 
         #region Ctor
 
@@ -113,6 +114,15 @@ namespace PortalBuilder.Base
         public string Description
         {
             get { return strDescription; }
+        }
+
+        /// <summary>
+        /// The class carrying this attribute; set when the factory scans an assembly.
+        /// </summary>
+        public Type DBProviderManagerType
+        {
+            get { return managerType; }
+            set { managerType = value; }
         }
 
         #endregion Properties

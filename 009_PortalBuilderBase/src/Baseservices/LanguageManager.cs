@@ -120,9 +120,8 @@ namespace PortalBuilder.Base.Baseservices
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.Load(f_path);
-            // GetElementById only finds elements whose ID attribute is declared of type ID in a
-            // DTD; without one, this returns null and a new element is appended.
-            XmlElement el = doc.GetElementById(stringID);
+            // An existing string is changed in place; a new ID is appended.
+            XmlElement el = FindString(doc, stringID);
             if (el != null)
             {
                 el.InnerText = stringValue;
@@ -176,7 +175,7 @@ namespace PortalBuilder.Base.Baseservices
                 if ((langStrings[key] != null) && !string.IsNullOrEmpty((string)langStrings[key]))
                     value = (string)langStrings[key];
 
-                XmlElement el = doc.GetElementById(key);
+                XmlElement el = FindString(doc, key);
 
                 if (el != null)
                 {
@@ -201,6 +200,14 @@ namespace PortalBuilder.Base.Baseservices
 
         }
 
+
+        private XmlElement FindString(XmlDocument doc, string stringID)
+        {
+            foreach (XmlNode node in doc.DocumentElement.ChildNodes)
+                if (node is XmlElement && ((XmlElement)node).GetAttribute("ID") == stringID)
+                    return (XmlElement)node;
+            return null;
+        }
 
         public string GetLangugeImage(Language lang)
         {

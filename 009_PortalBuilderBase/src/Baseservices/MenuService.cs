@@ -499,7 +499,7 @@ namespace PortalBuilder.Base.Baseservices
 
             #region IComparer Members
 
-            public int Compare(zalmedor, object y)
+            public int Compare(object x, object y)
             {
                 if (x is MenuCommandItem && y is MenuCommandItem)
                 {

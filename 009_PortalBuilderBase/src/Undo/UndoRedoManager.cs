@@ -229,7 +229,7 @@ namespace PortalBuilder.Base.Undo
 
         }
 
-        void obj_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        void obj_PropertyChanged(object sender, PortalBuilder.Base.Inercept.PropertyChangedEventArgs e)
         {
             // An entry is recorded only while recording is on, the property lacks
             // NotUndoablePropertyAttribute and the value really changed; the old value is stored

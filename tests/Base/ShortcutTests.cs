@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+using PortalBuilder.Base.ShortCut;
+using Xunit;
+
+namespace PortalBuilder.Tests.Base
+{
+    public class ShortcutTests
+    {
+        class Listener : IShortCutListener
+        {
+            public Keys Key = Keys.None;
+            public bool Ctrl;
+            public void Notify(Keys key, bool shift, bool ctrl, bool alt)
+            {
+                Key = key;
+                Ctrl = ctrl;
+            }
+        }
+
+        [Fact]
+        public void KeyPressedOnAFormReachesTheListener()
+        {
+            Listener listener = new Listener();
+            oXShortCutProvider.Provider.Attach(listener);
+            try
+            {
+                UI.PressKeys("ctrl+s", () => listener.Key != Keys.None);
+            }
+            finally
+            {
+                oXShortCutProvider.Stop();
+            }
+            Assert.Equal(Keys.S, listener.Key);
+            Assert.True(listener.Ctrl);
+        }
+    }
+}
