@@ -1,4 +1,3 @@
-using PortalBuilder.Base.Exceptions;
 using PortalBuilder.Base.Factory;
 using PortalBuilder.Model;
 using System;

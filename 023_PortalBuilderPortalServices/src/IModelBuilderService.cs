@@ -1,6 +1,5 @@
 using System.Linq;
 using PortalBuilder.Model;
-using PortalBuilder.PersistentHelper;
 using PortalBuilder.Base;
 
 namespace PortalBuilder.PortalServices 

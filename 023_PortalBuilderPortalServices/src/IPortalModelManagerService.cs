@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PortalBuilder.Base;
 using PortalBuilder.Model;
-using PortalBuilder.PersistentHelper;
 
 namespace PortalBuilder.PortalServices
 {

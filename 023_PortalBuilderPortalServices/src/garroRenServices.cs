@@ -17,7 +17,7 @@ namespace PortalBuilder.PortalServices
     /// garroRen Services declearation
     /// reference this when you need to get any service form garroRen
     /// </summary>
-    public class garroRenServices
+    public class oXPortalServices
     {
         #region Field
         /// <summary>
@@ -43,16 +43,16 @@ namespace PortalBuilder.PortalServices
 
         #region Constructors
         /// <summary>
-        /// Initializes a new instance of the <see cref="garroRenServices"/> class.
+        /// Initializes a new instance of the <see cref="oXPortalServices"/> class.
         /// </summary>
-        protected garroRenServices()
+        protected oXPortalServices()
         {
         }
 
         /// <summary>
-        /// Finalizes an instance of the <see cref="garroRenServices"/> class.
+        /// Finalizes an instance of the <see cref="oXPortalServices"/> class.
         /// </summary>
-        ~garroRenServices()
+        ~oXPortalServices()
         {
             // The finalizer acts on the static shared manager, so collecting any instance of this
             // class disposes the manager every caller uses.

@@ -1,12 +1,11 @@
 /*
  * Lets code in another application domain reach the shared service manager. Deriving from
  * MarshalByRefObject means callers hold a remote reference, and the lookups run in the domain
- * where the proxy was created. Both lookups go through garroRenServices.Services, so the first
+ * where the proxy was created. Both lookups go through oXPortalServices.Services, so the first
  * call may start that domain's manager.
  */
 using System;
 using PortalBuilder.Base;
-using PortalBuilder.PersistentHelper;
 
 namespace PortalBuilder.PortalServices
 {
@@ -33,7 +32,7 @@ namespace PortalBuilder.PortalServices
         public IService GetService(Type serviceType)
         {
             // Lookup by type is delegated unchanged to the shared manager.
-            return garroRenServices.Services.GetService(serviceType);
+            return oXPortalServices.Services.GetService(serviceType);
         }
 
         /// <summary>
@@ -45,7 +44,7 @@ namespace PortalBuilder.PortalServices
         {
             // Lookup by name is delegated unchanged; what an unknown name returns is up to the
             // manager.
-            return garroRenServices.Services.GetService(serviceName);
+            return oXPortalServices.Services.GetService(serviceName);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace PortalBuilder.Editors {
                 if (m_Images.ContainsKey(lang.DisplayName))
                     return m_Images[lang.DisplayName].Clone() as Image;
 
-                var langManager = (ILanguageManager)garroRenServices.Services.GetService(typeof(ILanguageManager));
+                var langManager = (ILanguageManager)oXPortalServices.Services.GetService(typeof(ILanguageManager));
                 var strImage = langManager.GetLangugeImage(lang);
                 if (!string.IsNullOrEmpty(strImage)) {
                     var img = Image.FromFile(strImage);

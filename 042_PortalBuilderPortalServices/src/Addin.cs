@@ -2,6 +2,8 @@ using System;
 using PortalBuilder.Base;
 using PortalBuilder.Model;
 
+[assembly: PortalBuilder.PortalServices.Addin]
+
 namespace PortalBuilder.PortalServices {
     [AttributeUsage(AttributeTargets.Assembly)]
     public class Addin : AddinAttribute {

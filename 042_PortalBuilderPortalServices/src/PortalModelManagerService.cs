@@ -41,7 +41,6 @@ namespace PortalBuilder.PortalServices {
                         break;
                     }
                 }
-                ret.Sucess = true;
             } catch (Exception ex) {
                 ret.Sucess = false;
                 ret.Exception = ex;
@@ -61,7 +60,6 @@ namespace PortalBuilder.PortalServices {
                     }
                 }
 
-                ret.Sucess = true;
             } catch (Exception ex) {
                 ret.Sucess = false;
                 ret.Exception = ex;

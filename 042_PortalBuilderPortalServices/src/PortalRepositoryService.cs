@@ -162,7 +162,7 @@ namespace PortalBuilder.PortalServices
 		}
 
 		/// <summary>
-		/// On failure the staged Temp copy is discarded. On success, everything staged in Temp is
+		/// On success the staged Temp copy is discarded. On failure, everything staged in Temp is
 		/// copied back over the portal folder, overwriting same-named files, and then Temp is
 		/// removed. Files written since staging that Temp does not hold are kept.
 		/// </summary>
@@ -173,7 +173,7 @@ namespace PortalBuilder.PortalServices
 			string fileName = descriptorF.Name.Substring(0,descriptorF.Name.IndexOf(descriptorF.Extension));
 			directoryName = directoryName + "\\" + fileName;
 			string temporaryDirectory = directoryName + @"\Temp";
-			if(!Success)
+			if(Success)
 			{
 				if(Directory.Exists(temporaryDirectory))
 				{

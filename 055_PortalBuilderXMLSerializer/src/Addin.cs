@@ -1,6 +1,8 @@
 using PortalBuilder.Base.Factory;
 using PortalBuilder.Serializer;
 
+[assembly: PortalBuilder.XMLSerializer.Addin]
+
 namespace PortalBuilder.XMLSerializer
 {
     /// <summary>

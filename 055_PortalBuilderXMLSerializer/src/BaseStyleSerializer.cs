@@ -8,13 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using PortalBuilder.Model;
-using PortalBuilder.Utilities;
-using PortalBuilder.Resources;
-using PortalBuilder.Application;
-using PortalBuilder.DataEnvironment;
-using PortalBuilder.DataEnvironment.Base;
-using PortalBuilder.Utilities.Collections;
-using PortalBuilder.Areas;
 
 namespace PortalBuilder.XMLSerializer
 {
@@ -449,7 +442,7 @@ namespace PortalBuilder.XMLSerializer
 
         protected override CBaseStyle OnCreateInstance()
         {
-            return new MenuItemStyle();
+            return new PortalBuilder.Model.MenuItemStyle();
         }
     }
 
@@ -459,7 +452,7 @@ namespace PortalBuilder.XMLSerializer
         {
             get
             {
-                return typeof( MenuItemStyle ).Name;
+                return typeof( PortalBuilder.Model.MenuItemStyle ).Name;
             }
         }
 

@@ -5,13 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using PortalBuilder.Model;
-using PortalBuilder.Utilities;
-using PortalBuilder.Resources;
-using PortalBuilder.Application;
-using PortalBuilder.DataEnvironment;
-using PortalBuilder.DataEnvironment.Base;
-using PortalBuilder.Utilities.Collections;
-using PortalBuilder.Areas;
 
 namespace PortalBuilder.XMLSerializer
 {

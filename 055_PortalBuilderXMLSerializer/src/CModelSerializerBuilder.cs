@@ -6,9 +6,6 @@
  */
 using System;
 using PortalBuilder.Model;
-using PortalBuilder.Base.Entities;
-using PortalBuilder.Base.Enumerators;
-using PortalBuilder.Base.Exceptions;
 using PortalBuilder.Base.Factory;
 
 namespace PortalBuilder.XMLSerializer

@@ -4,7 +4,6 @@ namespace PortalBuilder.XMLSerializer
 
     using PortalBuilder.Model;
     using PortalBuilder.Actions;
-    using PortalBuilder.Base.Interface.IHandle;
 
     /// <summary>
     /// Deserialize/Serialize the node transition to a xmlreader/writer.

@@ -2,7 +2,6 @@ namespace PortalBuilder.XMLSerializer
 {
     using System.Xml;
     using PortalBuilder.Model;
-    using PortalBuilder.Model.Facades;
     
 
     /// <summary>

@@ -1,6 +1,5 @@
 using PortalBuilder.Base.Factory;
 using PortalBuilder.Model;
-using PortalBuilder.IPortalServices;
 
 namespace PortalBuilder.XMLSerializer
 {

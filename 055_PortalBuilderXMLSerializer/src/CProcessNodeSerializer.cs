@@ -3,7 +3,6 @@ namespace PortalBuilder.XMLSerializer
     using System.Collections;
     using System.Xml;
     using PortalBuilder.Model;
-    using PortalBuilder.Base.Interface.IHandle;
     
     
     /// <summary>

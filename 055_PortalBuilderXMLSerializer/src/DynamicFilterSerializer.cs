@@ -1,12 +1,10 @@
 /*
- * Writes a DynamicFilter to XML and reads it back, adding the data group name and data grid view
- * ID to the base serializer's content. Serialize puts the base content and these two elements
- * between WriteStartBase and WriteEndBase. Deserialize reads the base content first, then scans
- * forward for each element in the order they were written.
+ * Writes a DynamicFilter to XML and reads it back, adding the data group name, the data grid view
+ * ID and the filter criteria to the base serializer's content. Serialize puts the base content and
+ * these elements between WriteStartBase and WriteEndBase. Deserialize reads the base content
+ * first, then scans forward for each element in the order they were written.
  */
 using System.Xml;
-using PortalBuilder.Base.Entities;
-using PortalBuilder.Base.Enumerators;
 using PortalBuilder.Model;
 using PortalBuilder.XMLSerializer;
 
@@ -40,6 +38,18 @@ namespace PortalBuilder.XMLSerializer
 
             WriteFullElement(writer, "DataGridViewID", myModel.DataGridViewID);
 
+            writer.WriteStartElement("FilterCriteria");
+            foreach (PortalBuilder.Base.DBCriteriaItem cri in myModel.FilterCriteria.DBCriteriaItemsCollection)
+            {
+                writer.WriteStartElement("Item");
+                WriteFullElement(writer, "ColumnName", cri.ColumnName);
+                WriteFullElement(writer, "Operator", cri.Operator);
+                WriteFullElement(writer, "Value", cri.Value);
+                WriteFullElement(writer, "ValueOperator", cri.ValueOperator);
+                writer.WriteEndElement();
+            }
+            writer.WriteEndElement();
+
             WriteEndBase(writer);
         }
 
@@ -57,6 +67,28 @@ namespace PortalBuilder.XMLSerializer
 
             if (reader.ReadToFollowing("DataGridViewID") && !reader.IsEmptyElement)
                 myModel.DataGridViewID = reader.ReadElementContentAsString();
+
+            if (reader.ReadToFollowing("FilterCriteria") && !reader.IsEmptyElement)
+            {
+                XmlReader items = reader.ReadSubtree();
+                while (items.Read())
+                {
+                    if (items.NodeType == XmlNodeType.Element && items.Name == "Item")
+                    {
+                        PortalBuilder.Base.DBCriteriaItem cri = new PortalBuilder.Base.DBCriteriaItem();
+                        if (items.ReadToFollowing("ColumnName") && !items.IsEmptyElement)
+                            cri.ColumnName = items.ReadElementContentAsString();
+                        if (items.ReadToFollowing("Operator") && !items.IsEmptyElement)
+                            cri.Operator = items.ReadElementContentAsString();
+                        if (items.ReadToFollowing("Value") && !items.IsEmptyElement)
+                            cri.Value = items.ReadElementContentAsString();
+                        if (items.ReadToFollowing("ValueOperator") && !items.IsEmptyElement)
+                            cri.ValueOperator = items.ReadElementContentAsString();
+                        myModel.FilterCriteria.DBCriteriaItemsCollection.Add(cri);
+                    }
+                }
+                items.Close();
+            }
         }
 
         /// <summary>

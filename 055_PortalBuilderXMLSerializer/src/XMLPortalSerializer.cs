@@ -3,7 +3,7 @@ using System.Text;
 using PortalBuilder.Model;
 using PortalBuilder.Serializer;
 using PortalBuilder.PortalServices;
-using PortalBuilder.Base.oXLog;
+using PortalBuilder.Base;
 
 namespace PortalBuilder.XMLSerializer
 {
@@ -88,7 +88,7 @@ namespace PortalBuilder.XMLSerializer
         {
             get
             {
-                return this.GetType().ToString();
+                return "XML";
             }
         }
 

@@ -1,0 +1,16 @@
+using System;
+
+namespace PortalBuilder.Model
+{
+    /// <summary>
+    /// A text shown on a page.
+    /// </summary>
+    [Serializable]
+    [PortalModel]
+    public class CLabel : CPortalControl, IStaticControl
+    {
+        public CLabel()
+        {
+        }
+    }
+}

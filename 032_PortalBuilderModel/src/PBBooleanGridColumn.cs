@@ -1,0 +1,15 @@
+using System;
+
+namespace PortalBuilder.Model
+{
+    /// <summary>
+    /// A grid column that shows a yes/no value as a check box.
+    /// </summary>
+    [Serializable]
+    public class PBBooleanGridColumn : CGridCollumn
+    {
+        public PBBooleanGridColumn()
+        {
+        }
+    }
+}

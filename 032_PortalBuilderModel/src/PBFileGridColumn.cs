@@ -1,0 +1,15 @@
+using System;
+
+namespace PortalBuilder.Model
+{
+    /// <summary>
+    /// A grid column that links to a file.
+    /// </summary>
+    [Serializable]
+    public class PBFileGridColumn : CGridCollumn
+    {
+        public PBFileGridColumn()
+        {
+        }
+    }
+}

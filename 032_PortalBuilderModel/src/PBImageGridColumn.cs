@@ -1,0 +1,15 @@
+using System;
+
+namespace PortalBuilder.Model
+{
+    /// <summary>
+    /// A grid column that shows an image.
+    /// </summary>
+    [Serializable]
+    public class PBImageGridColumn : CGridCollumn
+    {
+        public PBImageGridColumn()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace PortalBuilder.Model
+{
+    /// <summary>
+    /// A grid column that shows text.
+    /// </summary>
+    [Serializable]
+    public class PBStringGridColumn : CGridCollumn
+    {
+        public PBStringGridColumn()
+        {
+        }
+    }
+}

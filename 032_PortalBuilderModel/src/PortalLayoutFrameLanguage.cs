@@ -1,0 +1,15 @@
+using System;
+
+namespace PortalBuilder.Model
+{
+    /// <summary>
+    /// A frame in which the user picks the portal language.
+    /// </summary>
+    [Serializable]
+    public class PortalLayoutFrameLanguage : PortalLayoutFrame
+    {
+        public PortalLayoutFrameLanguage()
+        {
+        }
+    }
+}
