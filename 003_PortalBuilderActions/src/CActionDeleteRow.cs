@@ -5,10 +5,10 @@ using System.Windows.Forms;
 using PortalBuilder.IDE;
 using PortalBuilder.PortalServices;
 using PortalBuilder.Base;
-using PortalBuilder.ASP.oXPermissionCheker;
 
 namespace PortalBuilder.Actions
 {
+    using static PortalBuilder.ASP.oXPermissionCheker;
     [ActionAttribute(
         "Delete Row",
         ActionType = "PortalBuilder.Actions.CActionDeleteRow, obleRix.Actions",

@@ -6,10 +6,10 @@ using System.Windows.Forms;
 using PortalBuilder.IDE;
 using PortalBuilder.PortalServices;
 using PortalBuilder.Base;
-using PortalBuilder.ASP.oXPermissionCheker;
 
 namespace PortalBuilder.Actions
 {
+    using static PortalBuilder.ASP.oXPermissionCheker;
     [ActionAttribute(
         "Update Row",
         ActionType = "PortalBuilder.Actions.CActionUpdateRow, obleRix.Actions",

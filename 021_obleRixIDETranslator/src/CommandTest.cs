@@ -1,10 +1,10 @@
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.oXWorkSpace;
 using System.Windows.Forms;
 
 namespace obleRix.IDETranslator
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
     /// <summary>
     /// Toolbar button named Test; Run does nothing when clicked.
     /// </summary>

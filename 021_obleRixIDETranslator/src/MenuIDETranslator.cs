@@ -3,11 +3,11 @@ using System.IO;
 using System.Windows.Forms;
 using PortalBuilder.Base;
 using PortalBuilder.Base.License;
-using PortalBuilder.IDE.oXWorkSpace;
 using PortalBuilder.IDE;
 
 namespace obleRix.IDETranslator
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
     [oXMenuItem(@"PortalBuider\MainMenu\Tools\IDETranslator\", 999)]
     public class MenuIDETranslator : AbstractMenuCommand
     {

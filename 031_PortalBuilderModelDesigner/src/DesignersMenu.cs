@@ -1,10 +1,10 @@
 using System;
 
 using PortalBuilder.Base;
-using PortalBuilder.IDE.cydeNex;
 
 namespace PortalBuilder.ModelDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
 	/// <summary>
 	/// Registers this entry as the Designers top-level menu; the path and index here match the ones
 	/// set in the constructor.

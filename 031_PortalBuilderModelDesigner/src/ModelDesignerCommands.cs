@@ -1,8 +1,8 @@
 using PortalBuilder.Base;
-using PortalBuilder.IDE.oXWorkSpace;
 using PortalBuilder.IDE;
 namespace PortalBuilder.ModelDesigner
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
 	/// <summary>
 	/// Handles the "Cut" command ID that the menu, toolbar and shortcut all send to the factory.
 	/// </summary>

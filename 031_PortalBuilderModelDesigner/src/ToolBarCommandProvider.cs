@@ -4,14 +4,14 @@ using System.Windows.Forms;
 
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
 
 using PortalBuilder.ModelDesigner.Properties;
-using PortalBuilder.IDE.oXWorkSpace;
 using Pixel.Hooks;
 using Timer = System.Threading.Timer;
 namespace PortalBuilder.ModelDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
+    using static PortalBuilder.IDE.oXWorkSpace;
 	/// <summary>
 	/// Supplies the seven model designer toolbar buttons and keeps their enabled state in step with
 	/// the active window.

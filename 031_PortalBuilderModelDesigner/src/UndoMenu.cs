@@ -1,12 +1,12 @@
 using System;
 
 using PortalBuilder.Base;
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.IDE;
 using PortalBuilder.ModelDesigner.Properties;
-using PortalBuilder.IDE.oXWorkSpace;
 namespace PortalBuilder.ModelDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
+    using static PortalBuilder.IDE.oXWorkSpace;
 	/// <summary>
 	/// Undo comes first in the Edit menu; the path and index in the attribute match the
 	/// constructor.

@@ -13,11 +13,11 @@ using PortalBuilder.Base;
 using System.Resources;
 using System.Diagnostics;
 using obleRix.NavigationDesigner.Properties;
-using PortalBuilder.IDE.cydeNex;
 
 
 namespace obleRix.NavigationDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
 
     [TypeDescriptionProvider(typeof(NavigationTreeTypeDescriptorProvider))]
     public class NavigationTree : TreeView, INavigationModel

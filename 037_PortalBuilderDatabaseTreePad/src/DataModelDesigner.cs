@@ -8,10 +8,10 @@ using PortalBuilder.Model;
 using PortalBuilder.DatabaseTreePad.Properties;
 using System.Windows.Forms;
 using System.Drawing;
-using PortalBuilder.IDE.cydeNex;
 
 namespace PortalBuilder.DatabaseTreePad
 {
+    using static PortalBuilder.IDE.cydeNex;
 
 
     [oXMenuItem(@"PortalBuider\MainMenu\Designers\DataModel\", 2)]

@@ -1,10 +1,10 @@
 using System;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.Base;
 
 namespace PortalBuilder.DatabaseTreePad
 {
+    using static PortalBuilder.IDE.cydeNex;
     public class DatabaseToolbarProvider : IToolBarCommandProvider
     {
         IDatabaseTreePad m_DBPad = null;

@@ -4,10 +4,10 @@ using PortalBuilder.Base;
 using PortalBuilder.IDEServices;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
-using PortalBuilder.IDE.cydeNex;
 
 namespace PortalBuilder.DatabaseTreePad
 {
+    using static PortalBuilder.IDE.cydeNex;
     [oXMenuItem(@"IDE\DatabaseTreePad\ConextMenu\DataGroupView\New\", 0),
     oXMenuItem(@"IDE\DatabaseTreePad\ConextMenu\DataModel\NewView\", 0),
     oXMenuItem(@"IDE\DatabaseTreePad\ConextMenu\Views\NewView\", 0)]

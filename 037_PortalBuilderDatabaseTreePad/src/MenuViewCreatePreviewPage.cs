@@ -2,10 +2,10 @@ using System;
 using System.Text;
 using PortalBuilder.IDE;
 using PortalBuilder.Base;
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.Model;
 namespace PortalBuilder.DatabaseTreePad
 {
+    using static PortalBuilder.IDE.cydeNex;
     [oXMenuItem(@"IDE\DatabaseTreePad\ConextMenu\DataGroupView\PortalPreviewPage\", 4)]
     public class MenuViewCreatePreviewPage : AbstractMenuCommand
     {

@@ -3,9 +3,9 @@ using System.Text;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
-using PortalBuilder.IDE.cydeNex;
 namespace PortalBuilder.DatabaseTreePad
 {
+    using static PortalBuilder.IDE.cydeNex;
     [oXMenuItem(@"IDE\DatabaseTreePad\ConextMenu\DataGroupView\Edit\", 1)]
     public class MenuViewEditDatGroup : AbstractMenuCommand
     {

@@ -3,11 +3,11 @@ using System.Text;
 using PortalBuilder.Base;
 using PortalBuilder.IDEServices;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
 using System.Windows.Forms;
 using PortalBuilder.Model;
 namespace PortalBuilder.DatabaseTreePad
 {
+    using static PortalBuilder.IDE.cydeNex;
     [oXMenuItem(@"IDE\DatabaseTreePad\ConextMenu\ExternalDataGroups\ShowConfig\", 0)]
     public class ExternalDataGroupsMenu : AbstractMenuCommand
     {

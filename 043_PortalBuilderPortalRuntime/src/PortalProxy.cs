@@ -4,7 +4,6 @@ using PortalBuilder.Model;
 using PortalBuilder.Base;
 using PortalBuilder.Base.Baseservices;
 using System.IO;
-using PortalBuilder.IDE.oXPortalSaver;
 using System.Web;
 using PortalBuilder.PortalServices;
 using PortalBuilder.PortalConfig;
@@ -14,6 +13,7 @@ using PortalBuilder.DatabaseProvider;
 
 namespace PortalBuilder.PortalRuntime
 {
+    using static PortalBuilder.IDE.oXPortalSaver;
     public class DefaultPortalProxy : IPortalProxy
     {
         /// <summary>

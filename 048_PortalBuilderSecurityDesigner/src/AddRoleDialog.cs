@@ -6,10 +6,10 @@ using PortalBuilder.PortalServices;
 using PortalBuilder.Model;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
 
 namespace PortalBuilder.SecurityDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
     public partial class AddRoleDialog : UserControl, IDialogContent
     {
         bool m_bEditing = false;

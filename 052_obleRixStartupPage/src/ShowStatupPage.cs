@@ -1,9 +1,9 @@
-using PortalBuilder.IDE.oXWorkSpace;
 using PortalBuilder.IDE;
 using PortalBuilder.Base;
 
 namespace obleRix.StartupPage
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
     /// <summary>
     /// Two command paths plus one View-menu entry all map to this class, so the same Run and
     /// checked-state logic serves each of them.

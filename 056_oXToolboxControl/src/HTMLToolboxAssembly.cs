@@ -3,10 +3,10 @@ using System.Text;
 using PortalBuilder.IDE;
 using System.Drawing;
 using System.Windows.Forms;
-using PortalBuilder.IDE.cydeNex;
 
 namespace oXToolboxControl
 {
+    using static PortalBuilder.IDE.cydeNex;
     /**
      * \brief 
      *          HTML files toolbox

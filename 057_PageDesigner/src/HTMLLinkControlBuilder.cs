@@ -1,9 +1,9 @@
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.Model;
 using System;
 
 namespace PageDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
     /// <summary>
     /// Creates an HTMLLinkControl for models of type CLinkControl.
     /// </summary>

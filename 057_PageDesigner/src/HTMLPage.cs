@@ -4,13 +4,13 @@ using System.Drawing.Design;
 using System.Web.UI.WebControls;
 using System.Windows.Forms;
 using PortalBuilder.Base;
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.Model;
 using PortalBuilder.Model.Reports;
 using PortalBuilder.Designer.Base;
 
 namespace PageDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
     /// <summary>
     /// Design-time wrapper for a whole portal page. It also exposes the page's permission data to
     /// the property grid.

@@ -1,5 +1,4 @@
 using PortalBuilder.Base;
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.Model;
 using System;
 using System.ComponentModel;
@@ -8,6 +7,7 @@ using PortalBuilder.Designer.Base;
 
 namespace PageDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
     /// <summary>
     /// Page wrapper that adds the select page's data group.
     /// </summary>

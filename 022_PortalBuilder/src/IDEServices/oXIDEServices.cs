@@ -9,7 +9,6 @@ using System.Collections.Generic;
 
 using PortalBuilder.Base;
 using PortalBuilder.Base.Baseservices;
-using PortalBuilder.Base.Cachingservices;
 
 namespace PortalBuilder.IDEServices
 {

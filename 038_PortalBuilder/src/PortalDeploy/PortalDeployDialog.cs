@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.oXWorkSpace;
 using PortalBuilder.UploadWebService;
 using PortalBuilder.IDEServices;
 using PortalBuilder.PortalServices;
@@ -25,6 +24,7 @@ using obleRix.ZipLib;
 
 namespace PortalBuilder.PortalDeploy
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
   public partial class PortalDeployDialog : System.Windows.Forms.UserControl, IDialogContent
   {
     /// <summary>

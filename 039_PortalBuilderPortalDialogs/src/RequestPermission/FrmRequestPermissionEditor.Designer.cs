@@ -4,12 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
 
 namespace PortalBuilder.PortalDialogs.RequestPermission
 {
+    using static PortalBuilder.IDE.cydeNex;
     partial class FrmRequestPermissionEditor
     {
         #region Variables

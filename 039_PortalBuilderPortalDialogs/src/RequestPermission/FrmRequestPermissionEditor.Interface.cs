@@ -7,11 +7,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using PortalBuilder.PortalServices;
-using PortalBuilder.IDE.cydeNex;
 using System.ComponentModel;
 
 namespace PortalBuilder.PortalDialogs.RequestPermission
 {
+    using static PortalBuilder.IDE.cydeNex;
     public partial class FrmRequestPermissionEditor
     {
         #region Interface

@@ -1,11 +1,11 @@
 using System.Windows.Forms;
 
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
 
 namespace PortalBuilder.PortalDialogs.RequestPermission
 {
+    using static PortalBuilder.IDE.cydeNex;
     public partial class FrmRequestPermissionEditor : UserControl, IRequestPermissionDialog
     {
         #region Constructor

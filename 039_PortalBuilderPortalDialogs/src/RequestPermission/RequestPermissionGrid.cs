@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
 using PortalBuilder.Model;
 using PortalBuilder.PortalServices;
 using System.Drawing.Design;
@@ -14,6 +13,7 @@ using System.Collections.Generic;
 
 namespace PortalBuilder.PortalDialogs.RequestPermission
 {
+    using static PortalBuilder.IDE.cydeNex;
     /// <summary>
     /// Role-by-permission checkbox grid. Every checkbox change is written straight into the
     /// IRequestPermissions2 passed to the constructor.

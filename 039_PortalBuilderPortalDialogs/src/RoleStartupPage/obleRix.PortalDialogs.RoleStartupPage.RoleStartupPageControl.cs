@@ -7,10 +7,10 @@ using PortalBuilder.Model;
 using PortalBuilder.IDE;
 using PortalBuilder.PortalServices;
 using PortalBuilder.Base;
-using PortalBuilder.IDE.cydeNex;
 
 namespace PortalBuilder.PortalDialogs.RoleStartupPage
 {
+    using static PortalBuilder.IDE.cydeNex;
     public partial class FrmRoleStartupPage : UserControl, IRoleStartupPageDialog
     {
         #region Constructor

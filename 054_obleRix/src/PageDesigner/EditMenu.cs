@@ -1,6 +1,5 @@
 using System;
 using PortalBuilder.Base;
-using PortalBuilder.Framework;
 using PortalBuilder.IDE;
 
 namespace PageDesigner

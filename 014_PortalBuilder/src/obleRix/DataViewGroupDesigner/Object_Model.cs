@@ -2,10 +2,10 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using PortalBuilder.IDE.cydeNex;
 
 namespace obleRix.DataViewGroupDesigner
 {
+    using static PortalBuilder.IDE.cydeNex;
 
     /// <summary>
     /// Grid column for picking a source column; every cell in it is a DataViewGroupColumnsCell, so

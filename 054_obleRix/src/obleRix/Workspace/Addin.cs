@@ -2,12 +2,12 @@ using System;
 using PortalBuilder.Base;
 using PortalBuilder.Base.ShortCut;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
-using PortalBuilder.IDE.oXWorkSpace;
 using PortalBuilder.IDEServices;
 
 namespace obleRix.Workspace
 {
+    using static PortalBuilder.IDE.cydeNex;
+    using static PortalBuilder.IDE.oXWorkSpace;
     /// <summary>
     /// Workspace Addin for PortalBuilder
     /// </summary>

@@ -1,6 +1,5 @@
 using PortalBuilder.Base.KeyboardHook;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.oXWorkSpace;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -8,6 +7,7 @@ using System.Windows.Forms;
 
 namespace obleRix.Workspace
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
     /// <summary>
     /// Popup listing pads and document windows while Ctrl is held; it listens to a global keyboard
     /// hook, so key handling works even though the form never takes focus for those keys.
@@ -146,7 +146,7 @@ namespace obleRix.Workspace
             {
                 Close();
             }
-            else if (e.KeyStrokEvent == KeyStrokeEvents.WM_KEYDOWN)
+            else if (e.KeyStrokEvent == KeyStrokeEvents.KeyDown)
             {
                 switch (e.Key)
                 {

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
-using PortalBuilder.IDE.oXWorkSpace;
 
 namespace obleRix.Workspace
 {
+    using static PortalBuilder.IDE.cydeNex;
+    using static PortalBuilder.IDE.oXWorkSpace;
     [oXMenuItem("PortalBuider\\MainMenu\\Windows\\", 99)]
     public class WindowsMenuItem
         : AbstractMenuCommand

@@ -8,11 +8,11 @@ using System;
 
 using System.Windows.Forms;
 using PortalBuilder.Base.ShortCut;
-using PortalBuilder.IDE.oXWorkSpace;
 using PortalBuilder.IDE;
 
 namespace obleRix.Workspace
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
     public class ShortCutListener : IShortCutListener
     {
 

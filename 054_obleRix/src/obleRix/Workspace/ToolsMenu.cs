@@ -1,10 +1,10 @@
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.cydeNex;
-using PortalBuilder.IDE.oXWorkSpace;
 
 namespace obleRix.Workspace
 {
+    using static PortalBuilder.IDE.cydeNex;
+    using static PortalBuilder.IDE.oXWorkSpace;
 #region ToolsMenu Zuordnung
 
     [oXMenuItem("PortalBuider\\MainMenu\\Tools\\", 9)]

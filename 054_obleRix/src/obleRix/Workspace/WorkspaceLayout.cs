@@ -8,10 +8,10 @@ using Pixel.Hooks;
 using PortalBuilder.Base;
 using PortalBuilder.HelpEngine;
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.oXWorkSpace;
-using PortalBuilder.IDE.cydeNex;
 namespace obleRix.Workspace
 {
+    using static PortalBuilder.IDE.oXWorkSpace;
+    using static PortalBuilder.IDE.cydeNex;
     [WorkspaceLayoutAttribute(@"DockingLayout", typeof(WorkspaceLayout))]
     public class WorkspaceLayout : UserControl, IWorkspaceLayout
     {
