@@ -4,6 +4,7 @@ using System;
 using PortalBuilder.Base;
 using PortalBuilder.IDEServices;
 using PortalBuilder.Base.ShortCut;
+using PortalBuilder.PortalManager.SaverLoader;
 
 // Information about this assembly is defined by the following attributes.
 // Change them to the values specific to your project.
@@ -26,6 +27,7 @@ using PortalBuilder.Base.ShortCut;
 // This is not required, if you don't want signing let these attributes like they're.
 [assembly: AssemblyDelaySign(false)]
 [assembly: AssemblyKeyFile("")]
+[assembly: PortalBuilder.PortalManager.Addin]
 
 namespace PortalBuilder.PortalManager
 {

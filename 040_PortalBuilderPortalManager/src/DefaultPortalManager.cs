@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using PortalBuilder.Model;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
-using PortalBuilder.IDEControls;
 using PortalBuilder.PortalServices;
 
 namespace PortalBuilder.PortalManager

@@ -22,6 +22,11 @@ namespace PortalBuilder.PortalManager
     public delegate void PersonDelegate(PortalBuilder.Model.IPerson Person);
     public delegate void UnitInPersonDelegate(PortalBuilder.Model.IOrganizationUnit Unit, PortalBuilder.Model.IPerson Person);
     public delegate void RoleChangeDelegate(PortalBuilder.Model.IRole Role);
+    public delegate void AccountChangeDelegate(PortalBuilder.Model.IUserAccount Account);
+    public delegate void DataColumnDelegate(PortalBuilder.Model.IDGColumn Column);
+    public delegate void DataGroupDelegate(PortalBuilder.Model.IDataGroup DataGroup);
+    public delegate void DataViewGroupDelegate(PortalBuilder.Model.IDataViewGroup DataViewGroup);
+    public delegate void ExternalDtataGroupsDelegae(PortalBuilder.Model.ExternalDataGroups ExternalDataGroups);
 
     /// <summary>
     /// Contract for one loaded portal in the design tool. Each model area pairs its mutating calls

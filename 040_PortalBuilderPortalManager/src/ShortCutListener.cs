@@ -7,7 +7,6 @@
 using System.Windows.Forms;
 
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.DialogManager;
 using PortalBuilder.Base.ShortCut;
 using PortalBuilder.Base;
 using PortalBuilder.PortalManager.SaverLoader;
@@ -64,47 +63,47 @@ namespace PortalBuilder.PortalManager
 
                     // Each pad has a top-row digit, a numpad digit and, from 2 to 7, a punctuation
                     // key. For example, Ctrl+2, Ctrl+NumPad2 and Ctrl+/ all toggle
-                    // GlobalProperties. The pad is named by its enum member's name string.
+                    // PropertyGridPad. The pad is named by its enum member's name string.
                     case Keys.D1:
                     case Keys.NumPad1:
-                        ShowHidePad(WorkspacePadsEnum.ControlsExplorer.ToString());
+                        ShowHidePad(WorkspacePadsEnum.ToolboxPad.ToString());
                         break;
 
                     case Keys.OemQuestion:
                     case Keys.D2:
                     case Keys.NumPad2:
-                        ShowHidePad(WorkspacePadsEnum.GlobalProperties.ToString());
+                        ShowHidePad(WorkspacePadsEnum.PropertyGridPad.ToString());
                         break;
 
 
                     case Keys.Oemtilde:
                     case Keys.D3:
                     case Keys.NumPad3:
-                        ShowHidePad(WorkspacePadsEnum.ToolBox.ToString());
+                        ShowHidePad(WorkspacePadsEnum.PagesPad.ToString());
                         break;
 
                     case Keys.OemOpenBrackets:
                     case Keys.D4:
                     case Keys.NumPad4:
-                        ShowHidePad(WorkspacePadsEnum.PackageExplorer.ToString());
+                        ShowHidePad(WorkspacePadsEnum.ProcessPad.ToString());
                         break;
 
                     case Keys.OemPipe:
                     case Keys.D5:
                     case Keys.NumPad5:
-                        ShowHidePad(WorkspacePadsEnum.DesignerView.ToString());
+                        ShowHidePad(WorkspacePadsEnum.PortalDataModelPad.ToString());
                         break;
 
                     case Keys.OemCloseBrackets:
                     case Keys.D6:
                     case Keys.NumPad6:
-                        ShowHidePad(WorkspacePadsEnum.OutPutWindow.ToString());
+                        ShowHidePad(WorkspacePadsEnum.OutputPad.ToString());
                         break;
 
                     case Keys.OemQuotes:
                     case Keys.D7:
                     case Keys.NumPad7:
-                        ShowHidePad(WorkspacePadsEnum.ErrorListView.ToString());
+                        ShowHidePad(WorkspacePadsEnum.HelpPad.ToString());
                         break;
 
                     // Unlike save, validation and deploy run without the lock.

@@ -57,17 +57,8 @@ namespace PortalBuilder.Base.KeyboardHook
             else
                 return false;
 
-            // The message names Shift, Control and Alt without their side; they count as the left key.
-            VirtualKeys vk = (VirtualKeys)(m.WParam.ToInt64() & 0xFF);
-            if (vk == VirtualKeys.Shift)
-                vk = VirtualKeys.ShiftLeft;
-            else if (vk == VirtualKeys.Control)
-                vk = VirtualKeys.ControlLeft;
-            else if (vk == VirtualKeys.Menu)
-                vk = VirtualKeys.AltLeft;
-
             Keys modifiers = Control.ModifierKeys;
-            KeybordHookEventArgs e = new KeybordHookEventArgs(VirtualKey.ConvertVK(vk), keyStrokEvent,
+            KeybordHookEventArgs e = new KeybordHookEventArgs((Keys)(m.WParam.ToInt64() & 0xFFFF), keyStrokEvent,
                 (modifiers & Keys.Shift) == Keys.Shift, (modifiers & Keys.Control) == Keys.Control, (modifiers & Keys.Alt) == Keys.Alt);
             return ProcessKeyboardKey(e);
         }

@@ -4,6 +4,8 @@ using PortalBuilder.Base.ShortCut;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEServices;
 
+[assembly: obleRix.Workspace.Addin]
+
 namespace obleRix.Workspace
 {
     using static PortalBuilder.IDE.cydeNex;
@@ -36,6 +38,8 @@ namespace obleRix.Workspace
             ms.AddMenuCommand(GetType().Assembly);
 
             oXShortCutProvider.Provider.Attach(new ShortCutListener());
+            oXWorkSpace.WorkSpace.ShowPad(new ToolboxPad());
+            oXWorkSpace.WorkSpace.ShowPad(new PropertyGridPad());
 
         }
     }

@@ -104,6 +104,7 @@ namespace obleRix.Workspace
 			  
     }
 	
+	[oXMenuItemAttribute("PortalBuider\\MainMenu\\View\\Layouts\\", 3)]
 	public class ViewLayoutsMenu : AbstractSubmenuBuilder
 	{
 	    public ViewLayoutsMenu()
