@@ -1,5 +1,9 @@
 using System;
+using System.IO;
+using System.Reflection;
 using PortalBuilder.Base;
+using PortalBuilder.IDE;
+using PortalBuilder.IDEServices;
 using Xunit;
 
 // The program keeps its services, factories and add-ins in static state, so tests run one at a time.
@@ -8,23 +12,33 @@ using Xunit;
 namespace PortalBuilder.Tests
 {
     /// <summary>
-    /// Sets the program's parts going as its start does: the add-in manager reads the manifests
-    /// beside the assemblies and builds the add-ins.
+    /// Sets the program's parts going as its start does: the IDE services, the add-ins that the
+    /// manifests beside the assemblies name, and the workspace made ready to show.
     /// </summary>
     static class Program
     {
         private static bool m_Started = false;
 
-        public static void Start()
+        public static IWorkspace Start()
         {
             if (m_Started)
-                return;
+                return oXWorkSpace.WorkSpace;
+            // The program reads its files at BaseDirectory + "Help\\..."; its own start under Mono
+            // gives that folder with a closing separator, the test host's domain without one.
+            if (!AppDomain.CurrentDomain.BaseDirectory.EndsWith(Path.DirectorySeparatorChar.ToString()))
+            {
+                PropertyInfo setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance);
+                ((AppDomainSetup)setup.GetValue(AppDomain.CurrentDomain, null)).ApplicationBase += Path.DirectorySeparatorChar;
+            }
+            ServiceManger services = oXIDEServices.Services;
             IPortalAddinManager manager = PortalAddingManager.Manager;
             manager.Addins.Clear();
             manager.AddinPath = AppDomain.CurrentDomain.BaseDirectory;
             manager.ReadAddins();
             manager.BuildAddins();
+            oXWorkSpace.WorkSpace.PrepareToShow();
             m_Started = true;
+            return oXWorkSpace.WorkSpace;
         }
     }
 }

@@ -2,6 +2,8 @@
  * Builds the add-in's items: after the base items, creates a help pad and shows it in the
  * workspace.
  */
+[assembly: obleRix.IDEHelp.Addin]
+
 namespace obleRix.IDEHelp
 {
 	using PortalBuilder.IDE;

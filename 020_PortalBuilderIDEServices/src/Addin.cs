@@ -8,6 +8,8 @@ using System.Reflection;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
 
+[assembly: PortalBuilder.IDEServices.Addin]
+
 namespace PortalBuilder.IDEServices
 {
 	public class Addin : AddinAttribute

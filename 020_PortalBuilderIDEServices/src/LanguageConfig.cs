@@ -8,9 +8,9 @@ namespace PortalBuilder.IDEServices
     {
         private ucLanguageList m_LangList = null;
         public LanguageConfig():
-            base("Language")
+            base("Language", 0)
         {
-            m_Title = PortalBuilder.cydeNex.Language.GetString("STR_LANGUAGE");
+            m_Title = cydeNex.Language.GetString("STR_LANGUAGE");
         }
 
         #region "操作"

@@ -6,7 +6,7 @@
 using System;
 using PortalBuilder.Base;
 using PortalBuilder.Model;
-using PortalBuilder.cydeNex;
+using PortalBuilder.IDE;
 namespace PortalBuilder.IDEServices
 {
 	[oXMenuItemAttribute("PortalBulder\\DataGroupDesigner\\ConextMenu\\DataView\\CreateViewPreviewPage",1)]

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using PortalBuilder.Base;
 using PortalBuilder.Base.Factory;
 using PortalBuilder.IDE;
-using PortalBuilder.IPortalServices;
 using PortalBuilder.Model;
 using PortalBuilder.PortalServices;
 using oXFactory = PortalBuilder.Base.Factory.oXFactory<PortalBuilder.IDE.IDialogContent, PortalBuilder.IDE.IDEDialogBuilder>;
@@ -41,7 +40,7 @@ namespace PortalBuilder.IDEServices
                 // The page is registered with the portal manager before a designer is created for
                 // it, so it exists in the portal when the designer gets it as its model.
                 oXPortalManager.Manager.AddPage(page);
-                IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(page.Type) as IModelDesigner;
+                IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
                 IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
                 pWindow.SelectWindow();
                 // The model is assigned after the window is shown and selected, the same order
@@ -230,7 +229,7 @@ namespace PortalBuilder.IDEServices
             insertPage.BackColor = TemplateStyleTable.Style.PageBackColor;
             oXPortalManager.Manager.AddPage(insertPage);
 
-            IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(insertPage.Type) as IModelDesigner;
+            IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(insertPage.Type) as IModelDesigner;
             IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
             pWindow.SelectWindow();
             pDesigner.Model = insertPage;
@@ -253,7 +252,7 @@ namespace PortalBuilder.IDEServices
                 if (page == null)
                     return null;
                 oXPortalManager.Manager.AddPage(page);
-                IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(page.Type) as IModelDesigner;
+                IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
                 IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
                 pWindow.SelectWindow();
                 pDesigner.Model = page;
@@ -417,7 +416,7 @@ namespace PortalBuilder.IDEServices
             page.DataGroup = dataGroup.Name;
             oXPortalManager.Manager.AddPage(page);
 
-            IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(page.Type) as IModelDesigner;
+            IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
             IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
 
             pWindow.SelectWindow();
@@ -442,7 +441,7 @@ namespace PortalBuilder.IDEServices
                 if (page == null)
                     return null;
                 oXPortalManager.Manager.AddPage(page);
-                IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(page.Type) as IModelDesigner;
+                IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
                 IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
                 pWindow.SelectWindow();
                 pDesigner.Model = page;
@@ -600,7 +599,7 @@ namespace PortalBuilder.IDEServices
                 if (page == null)
                     return null;
                 oXPortalManager.Manager.AddPage(page);
-                IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(page.Type) as IModelDesigner;
+                IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
                 IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
                 pWindow.SelectWindow();
                 pDesigner.Model = page;
@@ -751,7 +750,7 @@ namespace PortalBuilder.IDEServices
             selectPage.BackColor = TemplateStyleTable.Style.PageBackColor;
             oXPortalManager.Manager.AddPage(selectPage);
 
-            IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(selectPage.Type) as IModelDesigner;
+            IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(selectPage.Type) as IModelDesigner;
             IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
             pWindow.SelectWindow();
             pDesigner.Model = selectPage;
@@ -773,7 +772,7 @@ namespace PortalBuilder.IDEServices
             page.BackColor = TemplateStyleTable.Style.PageBackColor;
             oXPortalManager.Manager.AddPage(page);
 
-            IModelDesigner pDesigner = ModelDesignerBuider.Factory.Create(page.Type) as IModelDesigner;
+            IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
             IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
             pWindow.SelectWindow();
             pDesigner.Model = page;

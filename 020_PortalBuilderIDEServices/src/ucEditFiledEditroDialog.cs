@@ -368,7 +368,7 @@ namespace PortalBuilder.IDEServices
                         {
                             if (string.IsNullOrEmpty(this.FieldItem.ControlType))
                             {
-                                this.FieldItem.ControlType = this.Items[0].ToString();
+                                this.FieldItem.ControlType = ((List<string>)this.DataSource)[0];
                                 switch (this.FieldItem.DGColumn.DataType)
                                 {
                                     case "FileType":

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using PortalBuilder.Base;
 
 namespace obleRix.IDETranslator
 {

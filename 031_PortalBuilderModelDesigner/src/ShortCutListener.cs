@@ -40,7 +40,7 @@ namespace PortalBuilder.ModelDesigner
 
             switch (modelDesigner)
             {
-                case ModelDesignaersEnum.SecurityModelDesigner:
+                case ModelDesignaersEnum.SecurityDesigner:
 
                     // No break follows a match, so if several windows match, the last one in
                     // WindowContents order is used.
@@ -52,7 +52,7 @@ namespace PortalBuilder.ModelDesigner
 
                     break;
 
-                case ModelDesignaersEnum.LanguageModelDesigner:
+                case ModelDesignaersEnum.LanguageDesigner:
 
                     foreach (IWindowContent win in oXWorkSpace.WorkSpace.WindowContents)
                     {
@@ -62,7 +62,7 @@ namespace PortalBuilder.ModelDesigner
 
                     break;
 
-                case ModelDesignaersEnum.NavigationModelDesigner:
+                case ModelDesignaersEnum.NavigationModel:
 
                     foreach (IWindowContent win in oXWorkSpace.WorkSpace.WindowContents)
                     {
@@ -83,7 +83,7 @@ namespace PortalBuilder.ModelDesigner
 
                     break;
 
-                case ModelDesignaersEnum.LayoutModelDesigner:
+                case ModelDesignaersEnum.LayoutDesigner:
 
                     foreach (IWindowContent win in oXWorkSpace.WorkSpace.WindowContents)
                     {
@@ -93,7 +93,7 @@ namespace PortalBuilder.ModelDesigner
 
                     break;
 
-                case ModelDesignaersEnum.OrganizationModelDesigner:
+                case ModelDesignaersEnum.OrganizationDesigner:
 
                     foreach (IWindowContent win in oXWorkSpace.WorkSpace.WindowContents)
                     {
@@ -104,7 +104,7 @@ namespace PortalBuilder.ModelDesigner
                     // The "as" cast gives null if the command returns nothing or a non-window
                     // result; the code then falls through to factory creation below.
                     if (window == null)
-                        window = tellaRio.Factory.ExecudeCommand("IDE\\Organization\\Open\\") as IWindowContent;
+                        window = tellaRio.Factory.ExecudeCommand("IDE\\Organization\\Open\\", null) as IWindowContent;
 
                     break;
             }
@@ -122,7 +122,7 @@ namespace PortalBuilder.ModelDesigner
             }
             else
             {
-                // The factory key is the enum member's name, for example "LayoutModelDesigner" for
+                // The factory key is the enum member's name, for example "LayoutDesigner" for
                 // a layout designer.
                 window = oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(modelDesigner.ToString());
                 oXWorkSpace.WorkSpace.ShowWindowContent(window);
@@ -144,34 +144,34 @@ namespace PortalBuilder.ModelDesigner
 
                     case Keys.L:
                         {
-                            ShowDesigner(ModelDesignaersEnum.LanguageModelDesigner);
+                            ShowDesigner(ModelDesignaersEnum.LanguageDesigner);
                             break;
                         }
                     case Keys.O:
                         {
-                            ShowDesigner(ModelDesignaersEnum.OrganizationModelDesigner);
+                            ShowDesigner(ModelDesignaersEnum.OrganizationDesigner);
                             break;
                         }
                     case Keys.N:
                         {
-                            ShowDesigner(ModelDesignaersEnum.NavigationModelDesigner);
+                            ShowDesigner(ModelDesignaersEnum.NavigationModel);
                             break;
                         }
                     case Keys.P:
                         {
-                            ShowDesigner(ModelDesignaersEnum.LayoutModelDesigner);
+                            ShowDesigner(ModelDesignaersEnum.LayoutDesigner);
                             break;
                         }
                     case Keys.T:
                         {
                             // T runs a command directly and does not look for an open window
                             // first.
-                            tellaRio.Factory.ExecudeCommand("IDE\\Layout\\NewFromTemplate\\");
+                            tellaRio.Factory.ExecudeCommand("IDE\\Layout\\NewFromTemplate\\", null);
                             break;
                         }
                     case Keys.S:
                         {
-                           ShowDesigner(ModelDesignaersEnum.SecurityModelDesigner);
+                           ShowDesigner(ModelDesignaersEnum.SecurityDesigner);
                            break;
                         }
                 }

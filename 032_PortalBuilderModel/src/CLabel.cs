@@ -7,7 +7,7 @@ namespace PortalBuilder.Model
     /// </summary>
     [Serializable]
     [PortalModel]
-    public class CLabel : CPortalControl, IStaticControl
+    public class CLabel : CPortalControl, ILabel
     {
         public CLabel()
         {

@@ -6,6 +6,7 @@ namespace PortalBuilder.Model
     /// A grid column that shows a yes/no value as a check box.
     /// </summary>
     [Serializable]
+    [PortalModel]
     public class PBBooleanGridColumn : CGridCollumn
     {
         public PBBooleanGridColumn()

@@ -6,6 +6,7 @@ namespace PortalBuilder.Model
     /// A grid column that links to a file.
     /// </summary>
     [Serializable]
+    [PortalModel]
     public class PBFileGridColumn : CGridCollumn
     {
         public PBFileGridColumn()

@@ -6,6 +6,7 @@ namespace PortalBuilder.Model
     /// A grid column that shows an image.
     /// </summary>
     [Serializable]
+    [PortalModel]
     public class PBImageGridColumn : CGridCollumn
     {
         public PBImageGridColumn()

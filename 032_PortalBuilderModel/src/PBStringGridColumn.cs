@@ -6,6 +6,7 @@ namespace PortalBuilder.Model
     /// A grid column that shows text.
     /// </summary>
     [Serializable]
+    [PortalModel]
     public class PBStringGridColumn : CGridCollumn
     {
         public PBStringGridColumn()

@@ -7,6 +7,7 @@ namespace PortalBuilder.Model
     /// another data group.
     /// </summary>
     [Serializable]
+    [PortalModel]
     public class PBStringSourceGridColumn : CGridCollumn
     {
         protected string m_SourceDataGroup = string.Empty;

@@ -4,7 +4,8 @@
 using System.Windows.Forms;
 
 using PortalBuilder.Base;
-using PortalBuilder.GUI;
+
+[assembly: obleRix.OutputPad.Addin]
 
 namespace obleRix.OutputPad
 {

@@ -4,6 +4,8 @@ using PortalBuilder.IDE;
 using System.Drawing;
 using System.Windows.Forms;
 
+[assembly: oXToolboxControl.HTMLToolboxAssembly]
+
 namespace oXToolboxControl
 {
     using static PortalBuilder.IDE.cydeNex;

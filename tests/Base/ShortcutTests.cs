@@ -30,7 +30,7 @@ namespace PortalBuilder.Tests.Base
             }
             finally
             {
-                oXShortCutProvider.Stop();
+                oXShortCutProvider.Provider.Deattach(listener);
             }
             Assert.Equal(Keys.S, listener.Key);
             Assert.True(listener.Ctrl);

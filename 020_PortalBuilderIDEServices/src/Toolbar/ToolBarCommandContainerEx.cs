@@ -29,7 +29,14 @@ namespace PortalBuilder.IDEServices.Toolbar
 		public Control HostControl
 		{
 			get { return m_HostControl; }
-			set { m_HostControl = value; }
+			set
+			{
+				m_HostControl = value;
+				// Strips made before there was a host are placed on it now.
+				if (m_HostControl != null)
+					foreach (CommandToolStrip ts in m_ToolStrips.Values)
+						m_HostControl.Controls.Add(ts);
+			}
 		}
 
 		public void AddToolBar(string toolBarID, IToolBarCommand[] toolBarCommands)

@@ -5,7 +5,7 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using PortalBuilder.IDE;
-using PortalBuilder.cydeNex;
+using static PortalBuilder.IDE.cydeNex;
 using System.Drawing.Design;
 using System.Drawing;
 

@@ -124,12 +124,20 @@ namespace PortalBuilder.PortalManager.SaverLoader
     }
 
     /// <summary>
-    /// Saves the open portal under its file.
+    /// Saves the open designers that have changes, then the open portal under its file.
     /// </summary>
     public class SavePortalCommand : PortalFileCommand
     {
         public override object Run()
         {
+            foreach (IWindowContent content in oXWorkSpace.WorkSpace.WindowContents)
+            {
+                IModelDesigner designer = content as IModelDesigner;
+                if (designer != null && designer.IsDirty && !designer.Save())
+                    return false;
+            }
+            if (oXPortalManager.Manager.Portal == null)
+                return true;
             return SaveTo(oXPortalManager.Manager.PortalDescriptorFile);
         }
     }

@@ -4,6 +4,8 @@
  */
 using System;
 
+[assembly: obleRix.Update.Addin]
+
 namespace obleRix.Update
 {
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple=false)]

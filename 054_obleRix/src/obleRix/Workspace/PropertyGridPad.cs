@@ -34,6 +34,7 @@ namespace obleRix.Workspace
             Controls.Add(m_Grid);
             Controls.Add(m_Objects);
             Text = cydeNex.Language.GetString("STR_Properties");
+            Dock = DockStyle.Fill;
         }
 
         public string PadName

@@ -30,6 +30,7 @@ namespace obleRix.Workspace
             m_Tree.ItemDrag += new ItemDragEventHandler(Tree_ItemDrag);
             Controls.Add(m_Tree);
             Text = cydeNex.Language.GetString("STR_Toolbox");
+            Dock = DockStyle.Fill;
         }
 
         public string PadName

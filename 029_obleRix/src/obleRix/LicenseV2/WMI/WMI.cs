@@ -18,11 +18,10 @@ namespace obleRix.LicenseV2.WMI
 			ManagementObjectSearcher	query = new ManagementObjectSearcher("Select * From Win32_Processor Where DeviceID=\"CPU0\"");
 			ManagementObjectCollection	queen = null;
 
-			if(!query.Scope.IsConnected) 
-				query.Scope.Connect();
-
 			try                          
 			{
+				if(!query.Scope.IsConnected) 
+					query.Scope.Connect();
 				queen = query.Get();
 				foreach (ManagementObject mObject in queen)
 				{
@@ -158,7 +157,9 @@ namespace obleRix.LicenseV2.WMI
 
 		private static void Debug(Exception ex)
 		{
-			throw ex;
+			// Where WMI is not implemented (Mono), the value keeps its default.
+			if (!(ex is NotImplementedException))
+				throw ex;
 		}
 	}
 }
