@@ -13,7 +13,7 @@ namespace PortalBuilder.Tests
 {
     /// <summary>
     /// Sets the program's parts going as its start does: the IDE services, the add-ins that the
-    /// manifests beside the assemblies name, and the workspace made ready to show.
+    /// manifests beside the assemblies name, and the workspace window shown.
     /// </summary>
     static class Program
     {
@@ -37,6 +37,7 @@ namespace PortalBuilder.Tests
             manager.ReadAddins();
             manager.BuildAddins();
             oXWorkSpace.WorkSpace.PrepareToShow();
+            oXWorkSpace.WorkSpace.MainForm.Show();
             m_Started = true;
             return oXWorkSpace.WorkSpace;
         }

@@ -357,7 +357,7 @@ namespace PortalBuilder.Base
                 string fileName = childEl.Attributes["assembly"].InnerText;
 
                 // add assembli 
-                pAddin.Runtime.RuntimeAssemblies.Add(path + @"\" + fileName);
+                pAddin.Runtime.RuntimeAssemblies.Add(Path.Combine(path, fileName));
             }
         }
         private bool IsAddinAssembly(Assembly asm)
@@ -427,7 +427,7 @@ namespace PortalBuilder.Base
 				// runtime ones.
 				string path = Path.GetDirectoryName(pAddin.FilePath);
 				
-				pAddin.Requires.RequiresAssemblies.Add(path + @"\" + fileName );
+				pAddin.Requires.RequiresAssemblies.Add(Path.Combine(path, fileName));
 			}
 		}
 		#endregion
@@ -442,9 +442,7 @@ namespace PortalBuilder.Base
                 // The ".dll" test is case-insensitive; e.g. "Foo" becomes "<AddinPath>\Foo.dll".
                 if (!asmName.ToLower().EndsWith(".dll"))
                     asmName += ".dll";
-                if (!addinPath.EndsWith("\\"))
-                    addinPath += "\\";
-                string filePath = addinPath + asmName;
+                string filePath = Path.Combine(addinPath, asmName);
 				ret =  Assembly.LoadFile(filePath);
 			}
 			catch(Exception exc)

@@ -7,7 +7,7 @@ using PortalBuilder.IDE;
 
 using PortalBuilder.ModelDesigner.Properties;
 using Pixel.Hooks;
-using Timer = System.Threading.Timer;
+using Timer = System.Windows.Forms.Timer;
 namespace PortalBuilder.ModelDesigner
 {
     using static PortalBuilder.IDE.cydeNex;
@@ -177,7 +177,12 @@ namespace PortalBuilder.ModelDesigner
 		private void StartTimer()
 		{
 			if (m_Timer == null)
-				m_Timer = new Timer(new TimerCallback(OnTimer), null,1000, 1000);
+			{
+				m_Timer = new Timer();
+				m_Timer.Interval = 1000;
+				m_Timer.Tick += delegate { OnTimer(null); };
+				m_Timer.Start();
+			}
 		}
 		/// <summary>
 		/// Disposing and clearing the field lets a later StartTimer create a fresh timer.
@@ -191,7 +196,7 @@ namespace PortalBuilder.ModelDesigner
 			}
 		}
 		/// <summary>
-		/// Runs on a thread pool thread rather than the UI thread, once a second.
+		/// Runs on the UI thread, which owns the toolbar buttons, once a second.
 		/// </summary>
 		private void OnTimer(object obj)
 		{

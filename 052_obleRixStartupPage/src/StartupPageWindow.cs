@@ -1,11 +1,13 @@
 /*
- * The start page the IDE opens in its document area (View > Startup page). It shows a heading
- * and a short text; the area below them is where the page's entries go.
+ * The start page the IDE opens in its document area (View > Startup page). Below a heading and a
+ * short text it offers New portal and Open portal, and the recent portals, each opening its file.
  */
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using PortalBuilder.Base;
 using PortalBuilder.IDE;
+using PortalBuilder.IDEServices;
 
 namespace obleRix.StartupPage
 {
@@ -16,12 +18,77 @@ namespace obleRix.StartupPage
         private Label lblTitle;
         private Label lblText;
         private Panel pnlBody;
+        private FlowLayoutPanel pnlRecent;
         #endregion
 
         public StartupPageWindow()
         {
             InitializeComponent();
             Dock = DockStyle.Fill;
+            FlowLayoutPanel entries = new FlowLayoutPanel();
+            entries.Dock = DockStyle.Top;
+            entries.FlowDirection = FlowDirection.TopDown;
+            entries.AutoSize = true;
+            entries.Controls.Add(NewLink(cydeNex.Language.GetString("STR_NEW_PORTAL"), "NewPortal", null));
+            entries.Controls.Add(NewLink(cydeNex.Language.GetString("STR_OPEN_PORTAL"), "LoadPortal", null));
+            Label recent = new Label();
+            recent.Text = cydeNex.Language.GetString("STR_RECENT_PORTALS");
+            recent.Font = new Font(Font, FontStyle.Bold);
+            recent.AutoSize = true;
+            recent.Margin = new Padding(3, 20, 3, 3);
+            entries.Controls.Add(recent);
+            pnlRecent = new FlowLayoutPanel();
+            pnlRecent.Dock = DockStyle.Fill;
+            pnlRecent.FlowDirection = FlowDirection.TopDown;
+            pnlBody.Controls.Add(pnlRecent);
+            pnlBody.Controls.Add(entries);
+            FillRecent();
+            oXPortalManager.Manager.PortalLoaded += new EventHandler(Portals_Changed);
+            oXPortalSaver.Saver.PortalSaved += new EventHandler(Portals_Changed);
+        }
+
+        /// <summary>
+        /// A link that runs a command, with the given owner, when it is clicked.
+        /// </summary>
+        private LinkLabel NewLink(string text, string commandID, object owner)
+        {
+            LinkLabel link = new LinkLabel();
+            link.Text = text;
+            link.AutoSize = true;
+            link.LinkClicked += delegate { tellaRio.Factory.ExecudeCommand(commandID, owner); };
+            return link;
+        }
+
+        /// <summary>
+        /// Lists the recent portals, the newest first.
+        /// </summary>
+        private void FillRecent()
+        {
+            pnlRecent.Controls.Clear();
+            IMRUService mru = oXIDEServices.Services.GetService<IMRUService>();
+            if (mru == null)
+                return;
+            foreach (string file in mru.GetMRUList())
+                pnlRecent.Controls.Add(NewLink(file, "LoadPortal", file));
+        }
+
+        /// <summary>
+        /// The list is filled again once the command that opened or saved the portal has recorded it.
+        /// </summary>
+        private void Portals_Changed(object sender, EventArgs e)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(FillRecent));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                oXPortalManager.Manager.PortalLoaded -= new EventHandler(Portals_Changed);
+                oXPortalSaver.Saver.PortalSaved -= new EventHandler(Portals_Changed);
+            }
+            base.Dispose(disposing);
         }
 
         #region IWindowContent Members
