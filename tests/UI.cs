@@ -1,15 +1,93 @@
 using System;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace PortalBuilder.Tests
 {
     /// <summary>
     /// Runs a message loop on a form of its own and presses keys on it through the X server
-    /// (xdotool), so the keys travel the same way a user's do.
+    /// (xdotool), so the keys travel the same way a user's do; finds and closes windows of other
+    /// programs as a window manager does.
     /// </summary>
     static class UI
     {
+        [DllImport("libX11.so.6")]
+        static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")]
+        static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11.so.6")]
+        static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, IntPtr evt);
+        [DllImport("libX11.so.6")]
+        static extern int XFlush(IntPtr display);
+        [DllImport("libX11.so.6")]
+        static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Runs an action that shows a modal form of type T; the form is looked at while it is
+        /// open and then closed. Returns whether it was shown.
+        /// </summary>
+        public static bool Modal<T>(Action show, Action<T> look) where T : Form
+        {
+            bool shown = false;
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is T && form.Visible)
+                    {
+                        shown = true;
+                        look((T)form);
+                        form.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            show();
+            timer.Dispose();
+            return shown;
+        }
+
+        public static string Xdotool(string arguments)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output.Trim();
+            }
+        }
+
+        /// <summary>
+        /// Asks a window to close, with the WM_DELETE_WINDOW message a window manager sends.
+        /// </summary>
+        public static void Close(long window)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            // XClientMessageEvent on 64 bits: type, serial, send_event, display, window,
+            // message_type, format, data.l[5], inside the 192 bytes of an XEvent.
+            IntPtr evt = Marshal.AllocHGlobal(192);
+            for (int i = 0; i < 192; i += 8)
+                Marshal.WriteInt64(evt, i, 0);
+            Marshal.WriteInt32(evt, 0, 33);
+            Marshal.WriteInt64(evt, 32, window);
+            Marshal.WriteIntPtr(evt, 40, XInternAtom(display, "WM_PROTOCOLS", false));
+            Marshal.WriteInt32(evt, 48, 32);
+            Marshal.WriteIntPtr(evt, 56, XInternAtom(display, "WM_DELETE_WINDOW", false));
+            XSendEvent(display, new IntPtr(window), false, IntPtr.Zero, evt);
+            XFlush(display);
+            Marshal.FreeHGlobal(evt);
+            XCloseDisplay(display);
+        }
+
+        /// <summary>
+        /// Presses keys on the form: keys is what follows in an xdotool command line, such as
+        /// "key ctrl+F6" or "keydown ctrl sleep 0.3 key s sleep 0.3 keyup ctrl".
+        /// </summary>
         public static void PressKeys(string keys, Func<bool> done)
         {
             using (Form form = new Form())
@@ -24,7 +102,7 @@ namespace PortalBuilder.Tests
                     if (!pressed)
                     {
                         pressed = true;
-                        Process.Start(new ProcessStartInfo("xdotool", "search --sync --name " + form.Text + " windowfocus --sync key " + keys) { UseShellExecute = false });
+                        Process.Start(new ProcessStartInfo("xdotool", "search --sync --name " + form.Text + " windowfocus --sync " + keys) { UseShellExecute = false });
                     }
                     else if (done() || DateTime.Now > end)
                         form.Close();

@@ -26,7 +26,7 @@ namespace PortalBuilder.Tests.Base
             oXShortCutProvider.Provider.Attach(listener);
             try
             {
-                UI.PressKeys("ctrl+s", () => listener.Key != Keys.None);
+                UI.PressKeys("key ctrl+s", () => listener.Key != Keys.None);
             }
             finally
             {

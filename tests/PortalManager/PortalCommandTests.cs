@@ -29,6 +29,9 @@ namespace PortalBuilder.Tests.PortalManager
 
         static string NewPortal(string name)
         {
+            // The portal an earlier test left open is closed without asking.
+            Program.Start();
+            oXPortalManager.Manager.IsDirty = false;
             string file = NewFile(name);
             Assert.Equal(true, Run("NewPortal", file));
             return file;
@@ -73,7 +76,7 @@ namespace PortalBuilder.Tests.PortalManager
             oXPortalManager.Manager.AddPage(about);
             Assert.EndsWith("*", oXWorkSpace.WorkSpace.Title);
 
-            UI.PressKeys("ctrl+s", () => !oXPortalManager.Manager.IsDirty);
+            UI.PressKeys("keydown ctrl sleep 0.3 key s sleep 0.3 keyup ctrl", () => !oXPortalManager.Manager.IsDirty);
 
             Assert.False(oXWorkSpace.WorkSpace.Title.EndsWith("*"));
             Assert.Contains(oXPortalSaver.Saver.Load(file, true).Portal.PageControlModel.Pages.Cast<IPortalPage>(), p => p.PageName == "About");

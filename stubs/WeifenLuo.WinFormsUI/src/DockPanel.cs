@@ -144,7 +144,7 @@ namespace WeifenLuo.WinFormsUI
                     writer.WriteAttributeString("PersistString", handler.Content.PersistString);
                     writer.WriteAttributeString("DockState", handler.DockState.ToString());
                     writer.WriteAttributeString("IsHidden", handler.IsHidden ? "true" : "false");
-                    bool selected = !handler.IsHidden && GetTabs(handler.DockState).SelectedTab == handler.TabPage;
+                    bool selected = !handler.IsHidden && GetSelected(GetTabs(handler.DockState)) == handler.Content;
                     writer.WriteAttributeString("IsSelected", selected ? "true" : "false");
                     writer.WriteAttributeString("IsActive", handler.Content == m_ActiveContent ? "true" : "false");
                     writer.WriteEndElement();
@@ -262,7 +262,7 @@ namespace WeifenLuo.WinFormsUI
             {
                 TabControl tabs = page.Parent as TabControl;
                 if (tabs != null)
-                    tabs.TabPages.Remove(page);
+                    RemovePage(tabs, page);
                 page.Controls.Remove(handler.Content);
                 page.Dispose();
                 UpdateAreas();
@@ -302,7 +302,7 @@ namespace WeifenLuo.WinFormsUI
             if (current != target)
             {
                 if (current != null)
-                    current.TabPages.Remove(handler.TabPage);
+                    RemovePage(current, handler.TabPage);
                 if (target != null)
                     target.TabPages.Add(handler.TabPage);
             }
@@ -341,15 +341,25 @@ namespace WeifenLuo.WinFormsUI
         #region Active document and content
 
         /// <summary>
+        /// Mono's tab control repaints the selected tab while that tab is being removed and fails,
+        /// so another tab, or none, is selected first.
+        /// </summary>
+        private static void RemovePage(TabControl tabs, TabPage page)
+        {
+            int index = tabs.TabPages.IndexOf(page);
+            if (index == tabs.SelectedIndex)
+                tabs.SelectedIndex = tabs.TabCount == 1 ? -1 : index > 0 ? index - 1 : 1;
+            tabs.TabPages.Remove(page);
+        }
+
+        /// <summary>
         /// Takes the active document from the document tabs and makes activated the active content;
         /// with none, an active content that is gone or hidden gives way to the active document.
         /// Raises the change events.
         /// </summary>
         private void UpdateActive(IDockContent activated)
         {
-            IDockContent document = null;
-            if (m_DocumentTabs.SelectedTab != null)
-                document = (IDockContent)m_DocumentTabs.SelectedTab.Tag;
+            IDockContent document = GetSelected(m_DocumentTabs);
             if (document != m_ActiveDocument)
             {
                 m_ActiveDocument = document;
@@ -372,9 +382,12 @@ namespace WeifenLuo.WinFormsUI
             }
         }
 
+        /// <summary>
+        /// The content of the selected tab; Mono keeps a selected index after the last tab is removed.
+        /// </summary>
         private IDockContent GetSelected(TabControl tabs)
         {
-            if (tabs.SelectedTab == null)
+            if (tabs.TabCount == 0 || tabs.SelectedTab == null)
                 return null;
             return (IDockContent)tabs.SelectedTab.Tag;
         }
