@@ -25,7 +25,7 @@ namespace PortalBuilder.Tests
 
         /// <summary>
         /// Runs an action that shows a modal form of type T; the form is looked at while it is
-        /// open and then closed. Returns whether it was shown.
+        /// open and then closed, unless the look gave it its answer. Returns whether it was shown.
         /// </summary>
         public static bool Modal<T>(Action show, Action<T> look) where T : Form
         {
@@ -36,11 +36,12 @@ namespace PortalBuilder.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T && form.Visible)
+                    if (form is T && form.Visible && form.Modal)
                     {
                         shown = true;
                         look((T)form);
-                        form.Close();
+                        if (form.DialogResult == DialogResult.None)
+                            form.Close();
                         return;
                     }
                 }

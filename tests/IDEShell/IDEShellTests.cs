@@ -48,6 +48,48 @@ namespace PortalBuilder.Tests.IDEShell
             Assert.Null(tellaRio.Factory.ExecudeCommand("Undo", null));
         }
 
+        static readonly string ShippedLanguages = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "059_IDEMain", "Language", "PortalBuilder");
+
+        /// <summary>The folder the translator's menu item sets before it opens the translator.</summary>
+        static void UseLanguageFolder(string folder)
+        {
+            ConfigCollection config = new ConfigCollection();
+            config.Add("LanguagePath", folder);
+            oXLanguageServices.Config = config;
+        }
+
+        /// <summary>The translator designer, allowing undo and cut, which no designer in the build allows yet.</summary>
+        class EditableDesigner : ucLanguageDesigner, IModelDesigner
+        {
+            public string Done = "";
+            public new bool AllowUndo { get { return true; } }
+            public new bool Undo() { Done += "Undo "; return true; }
+            public new bool AllowCut { get { return true; } }
+            public new bool Cut() { Done += "Cut "; return true; }
+        }
+
+        [Fact]
+        public void EditItemsRunAgainstTheActiveDesignerAsItAllows()
+        {
+            IWorkspace workspace = Shell();
+            UseLanguageFolder(ShippedLanguages);
+            EditableDesigner designer = new EditableDesigner();
+            workspace.ShowWindowContent(designer);
+            MenuStrip menu = oXIDEServices.Services.GetService<IMenuService>().BuildMainMenu("PortalBuider\\MainMenu\\");
+            string[] paths = { "Undo\\", "Redo\\", "Cut\\", "Copy\\" };
+            ToolStripMenuItem[] items = paths.Select(p => Find(menu.Items, "PortalBuider\\MainMenu\\Edit\\" + p)).ToArray();
+
+            foreach (ToolStripMenuItem item in items)
+            {
+                ((IMenuCommand)item).OnParentPopup();
+                ((IMenuCommand)item).Run();
+            }
+
+            Assert.Equal(new[] { true, false, true, false }, items.Select(i => i.Enabled));
+            Assert.Equal("Undo Cut ", designer.Done);
+            workspace.CloseAllWindowContents();
+        }
+
         [Fact]
         public void StartPageOpensFromItsCommand()
         {
@@ -64,14 +106,11 @@ namespace PortalBuilder.Tests.IDEShell
         public void TranslatorSavesAnEditedStringToTheLanguageFile()
         {
             // A copy of the IDE's language folder, as the translator's folder picker would give it.
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "059_IDEMain", "Language", "PortalBuilder");
             string folder = Path.Combine(Path.GetTempPath(), "pb-lang-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            foreach (string file in Directory.GetFiles(shipped, "*.xml"))
+            foreach (string file in Directory.GetFiles(ShippedLanguages, "*.xml"))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-            ConfigCollection config = new ConfigCollection();
-            config.Add("LanguagePath", folder);
-            oXLanguageServices.Config = config;
+            UseLanguageFolder(folder);
 
             ucLanguageDesigner translator = new ucLanguageDesigner();
             DataGridView grid = translator.Controls.OfType<DataGridView>().Single();

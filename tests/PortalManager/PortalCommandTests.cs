@@ -71,9 +71,7 @@ namespace PortalBuilder.Tests.PortalManager
         public void CtrlSSavesTheChangesAndClearsTheMark()
         {
             string file = NewPortal("Shop");
-            PortalPage about = new PortalPage();
-            about.PageName = "About";
-            oXPortalManager.Manager.AddPage(about);
+            AddPage("About");
             Assert.EndsWith("*", oXWorkSpace.WorkSpace.Title);
 
             UI.PressKeys("keydown ctrl sleep 0.3 key s sleep 0.3 keyup ctrl", () => !oXPortalManager.Manager.IsDirty);
@@ -107,6 +105,41 @@ namespace PortalBuilder.Tests.PortalManager
 
             Assert.NotNull(oXPortalManager.Manager.Portal.DataModel.DataGroups["Orders"]);
             Assert.Equal(2, oXPortalManager.Manager.Portal.PageControlModel.Pages.Count);
+        }
+
+        static void AddPage(string name)
+        {
+            PortalPage page = new PortalPage();
+            page.PageName = name;
+            oXPortalManager.Manager.AddPage(page);
+        }
+
+        static bool Answer(DialogResult answer, Func<object> run)
+        {
+            object result = null;
+            Assert.True(UI.Modal<Form>(() => result = run(), box => box.DialogResult = answer));
+            return (bool)result;
+        }
+
+        [Fact]
+        public void UnsavedChangesAreAskedAboutBeforeClosingOrExiting()
+        {
+            string file = NewPortal("Shop");
+            AddPage("About");
+
+            Assert.False(Answer(DialogResult.Cancel, () => Run("ClosePortal", null)));
+            Assert.False(Answer(DialogResult.Cancel, () => oXWorkSpace.WorkSpace.Exit()));
+            Assert.True(oXPortalManager.Manager.IsDirty);
+
+            Assert.True(Answer(DialogResult.Yes, () => Run("ClosePortal", null)));
+            Assert.Null(oXPortalManager.Manager.Portal);
+            Assert.Equal(true, Run("LoadPortal", file));
+            AddPage("Contact");
+            Assert.True(Answer(DialogResult.No, () => Run("ClosePortal", null)));
+
+            string[] pages = oXPortalSaver.Saver.Load(file, true).Portal.PageControlModel.Pages.Cast<IPortalPage>().Select(p => p.PageName).ToArray();
+            Assert.Contains("About", pages);
+            Assert.DoesNotContain("Contact", pages);
         }
 
         static System.Collections.Generic.IEnumerable<LinkLabel> Links(Control control)
