@@ -14,6 +14,9 @@ namespace PortalBuilder.Tests.Base
             public bool Ctrl;
             public void Notify(Keys key, bool shift, bool ctrl, bool alt)
             {
+                // Ctrl itself is passed on too, as the key before the shortcut's.
+                if (key == Keys.ControlKey)
+                    return;
                 Key = key;
                 Ctrl = ctrl;
             }

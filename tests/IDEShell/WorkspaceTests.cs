@@ -88,6 +88,9 @@ namespace PortalBuilder.Tests.IDEShell
 
             UI.PressKeys("key ctrl+F6", () => workspace.ActivWindow.WindowContent != first);
             Assert.Same(workspace.WindowContents[1], workspace.ActivWindow.WindowContent);
+            // Ctrl+Tab opens the switcher on the first window; letting Ctrl go activates it.
+            UI.PressKeys("keydown ctrl sleep 0.3 key Tab sleep 0.5 keyup ctrl", () => workspace.ActivWindow.WindowContent == first);
+            Assert.Same(first, workspace.ActivWindow.WindowContent);
             UI.PressKeys("key ctrl+F4", () => workspace.WindowContents.Count == 1);
             Assert.Single(workspace.WindowContents);
 
