@@ -1,3 +1,7 @@
+/*
+ * Contract for help engines: call Initialize before use, then Show opens help for an entry or for
+ * a sender and help code.
+ */
 namespace PortalBuilder.HelpEngine
 {
     /// <summary>
