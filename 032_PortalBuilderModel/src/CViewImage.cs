@@ -8,47 +8,12 @@ namespace PortalBuilder.Model
     /// </summary>
     [Serializable]
     [PortalModel]
-    public class CViewImage : CDataBindControl, IViewImage
+    public class CViewImage : CViewControl, IViewImage
     {
-        protected bool m_IsBind = false;
-        protected string m_SourceDataGroup = string.Empty;
-        protected string m_SourceValueColumn = string.Empty;
-        protected string m_SourceTextColumn = string.Empty;
-        protected string m_SourceDataColumn = string.Empty;
         protected FileInfo m_Image = null;
 
         public CViewImage()
         {
-        }
-
-        public bool IsBind
-        {
-            get { return m_IsBind; }
-            set { m_IsBind = value; }
-        }
-
-        public string SourceDataGroup
-        {
-            get { return m_SourceDataGroup; }
-            set { m_SourceDataGroup = value; }
-        }
-
-        public string SourceValueColumn
-        {
-            get { return m_SourceValueColumn; }
-            set { m_SourceValueColumn = value; }
-        }
-
-        public string SourceTextColumn
-        {
-            get { return m_SourceTextColumn; }
-            set { m_SourceTextColumn = value; }
-        }
-
-        public string SourceDataColumn
-        {
-            get { return m_SourceDataColumn; }
-            set { m_SourceDataColumn = value; }
         }
 
         public FileInfo Image
