@@ -34,11 +34,15 @@ namespace PortalBuilder.Tests
             timer.Interval = 200;
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms)
+                // The last modal form opened is the one on top.
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                 {
+                    Form form = Application.OpenForms[i];
                     if (form is T && form.Visible && form.Modal)
                     {
                         shown = true;
+                        // The look may open forms of its own; the timer waits meanwhile.
+                        timer.Stop();
                         look((T)form);
                         if (form.DialogResult == DialogResult.None)
                             form.Close();

@@ -1,6 +1,8 @@
 using System;
 using PortalBuilder.Base;
 
+[assembly: PortalBuilder.Commands.Addin]
+
 namespace PortalBuilder.Commands
 {
   /// <summary>

@@ -28,7 +28,7 @@ namespace PortalBuilder.Commands
     {
       IDataViewGroup  newGroup = null;
       INewDataVewGroupDialog dialog = null;
-      dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(INewDataVewGroupDialog).Name) as INewDataVewGroupDialog;
+      dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(INewDataVewGroupDialog).Name) as INewDataVewGroupDialog;
 
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
       if (workdialog.ShowWorkspaceDialog() == DialogResult.OK)
@@ -83,7 +83,7 @@ namespace PortalBuilder.Commands
       {
         // The window is shown before the model is assigned; a new designer is picked by the
         // group's Type.
-        desinger = Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(group.Type);
+        desinger = Base.Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(group.Type);
         oXWorkSpace.WorkSpace.ShowWindowContent(desinger);
         desinger.Model = group;
         desinger.WorkspaceWindow.SelectWindow();

@@ -28,7 +28,7 @@ namespace PortalBuilder.Commands
     {
       IDataGroup newGroup = null;
       INewDataGroupDialog dialog = null;
-      dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(INewDataGroupDialog).Name) as INewDataGroupDialog;
+      dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(INewDataGroupDialog).Name) as INewDataGroupDialog;
 
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
       if (workdialog.ShowWorkspaceDialog() == DialogResult.OK)
@@ -81,7 +81,7 @@ namespace PortalBuilder.Commands
       {
         // The factory result must be an IDataGroupModelDesigner, or the cast below yields null and
         // setting IsNew throws.
-        desinger = Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(group.Type);
+        desinger = Base.Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(group.Type);
         (desinger as IDataGroupModelDesigner).IsNew = true;
         oXWorkSpace.WorkSpace.ShowWindowContent(desinger);
         desinger.Model = group;

@@ -4,6 +4,8 @@ using PortalBuilder.Base;
 using PortalBuilder.IDE;
 using PortalBuilder.Base.Factory;
 
+[assembly: PortalBuilder.DataGroupDesigner.Addin]
+
 namespace PortalBuilder.DataGroupDesigner
 {
     [AttributeUsage(AttributeTargets.Assembly)]
@@ -18,7 +20,8 @@ namespace PortalBuilder.DataGroupDesigner
             base.BildItems();            
             // Runs after the base items, then registers a designer builder with the model-designer
             // factory so data groups can be opened for editing.
-            oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.AddBuilder(new DataGroupDesignerBuilderEx() as ModelDesignerBuider);
+            oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.AddBuilder(new DataGroupDesignerBuilder() as ModelDesignerBuider);
+            ((IMenuService)IDEServices.oXIDEServices.Services.GetService(typeof(IMenuService))).AddMenuCommand(this.GetType().Assembly);
         }
 
     }

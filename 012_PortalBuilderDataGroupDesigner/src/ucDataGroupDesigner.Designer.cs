@@ -563,7 +563,7 @@ namespace PortalBuilder.DataGroupDesigner
             System.Collections.ArrayList alist = new System.Collections.ArrayList();
 
           
-            alist.Add((PortalBuilder.IDE.oXWorkSpace.WorkSpace.Pads["DataBaseTreePad"] as PortalBuilder.IDE.IDatabaseTreePad).DataModel);
+            alist.Add((PortalBuilder.IDE.oXWorkSpace.WorkSpace.Pads["PortalDataModelPad"] as PortalBuilder.IDE.IDatabaseTreePad).DataModel);
 			
 			alist.Add(m_DataGroup);
 			alist.Add(m_DataGroup.DGColumns);

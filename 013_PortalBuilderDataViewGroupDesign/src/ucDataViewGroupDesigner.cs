@@ -400,28 +400,28 @@ namespace PortalBuilder.DataViewGroupDesigner
 
             if (e.ColumnIndex == dataGroupGridView.Columns["SortType"].Index)
             {
-                // The combo value is cast straight to int. Sort types map as 0 Ascending, 1
-                // Descending, and 2 or anything else None.
-                int sortType = (int)dataGroupGridView["SortType", e.RowIndex].Value;
+                // The combo value is a SortType. Sort types map as 0 Ascending, 1 Descending, and 2
+                // or anything else Unsorted.
+                int sortType = (int)(SortType)dataGroupGridView["SortType", e.RowIndex].Value;
 
                 string dataGroupName = dataGroupGridView["TableCol", e.RowIndex].Value.ToString();
                 string columnName = dataGroupGridView["Column", e.RowIndex].Value.ToString();
                 string alias = dataGroupName + "." + columnName;
+                // The column's earlier sort type is replaced.
+                m_DataViewGroup.SortDGColumn.Remove(alias);
                 switch (sortType)
                 {
                     case 0:
-                        // Add is used instead of the indexer, so it depends on SortDGColumn's
-                        // behaviour for a key that is already present.
                         m_DataViewGroup.SortDGColumn.Add(alias, SortType.Ascending);
                         break;
                     case 1:
                         m_DataViewGroup.SortDGColumn.Add(alias, SortType.Descending);
                         break;
                     case 2:
-                        m_DataViewGroup.SortDGColumn.Add(alias, SortType.None);
+                        m_DataViewGroup.SortDGColumn.Add(alias, SortType.Unsorted);
                         break;
                     default:
-                        m_DataViewGroup.SortDGColumn.Add(alias, SortType.None);
+                        m_DataViewGroup.SortDGColumn.Add(alias, SortType.Unsorted);
                         break;
                 }
 
@@ -533,7 +533,7 @@ namespace PortalBuilder.DataViewGroupDesigner
         /// </summary>
         private void btnAddTable_Click(object sender, EventArgs e)
         {
-            ISelectDataGroupDialog dialog = IDE.IDEDialogBuilder.Factory.Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
+            ISelectDataGroupDialog dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
             dialog.AllowMultiSelect = true;
             IWorkspaceDialog workSpaceDialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
 

@@ -2,6 +2,8 @@ using System;
 using PortalBuilder.Base;
 using PortalBuilder.IDEServices;
 
+[assembly: PortalBuilder.DatabaseTreePad.Addin]
+
 namespace PortalBuilder.DatabaseTreePad
 {
     [AttributeUsage(AttributeTargets.Assembly)]

@@ -25,7 +25,7 @@ namespace PortalBuilder.DatabaseTreePad
             if (dg != null)
             {
                     IModelDesigner  modelDesigner = null;
-                        modelDesigner = Factory.oXFactory<IModelDesigner,ModelDesignerBuider>.Factory.Create(dg.Type);
+                        modelDesigner = Base.Factory.oXFactory<IModelDesigner,ModelDesignerBuider>.Factory.Create(dg.Type);
                     oXWorkSpace.WorkSpace.ShowWindowContent(modelDesigner);
                         modelDesigner.Model = dg;
                     modelDesigner.WorkspaceWindow.SelectWindow();

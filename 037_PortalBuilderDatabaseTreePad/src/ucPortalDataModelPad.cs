@@ -18,7 +18,6 @@ using PortalBuilder.IDEServices;
 using PortalBuilder.Model;
 using PortalBuilder.PortalManager;
 using cydeNex=PortalBuilder.IDE.cydeNex;
-using PortalBuilder.IDEGUILayer;
 
 #endregion
 
@@ -87,8 +86,8 @@ namespace PortalBuilder.DatabaseTreePad
 
         public IPortalDataModel DataModel
         {
-            get { throw new Exception("The method or operation is not implemented."); }
-            set { throw new Exception("The method or operation is not implemented."); }
+            get { return oXPortalManager.Manager.Portal == null ? null : oXPortalManager.Manager.Portal.DataModel; }
+            set { m_DataModelTree.BuildDataModel(value); }
         }
 
 

@@ -3,6 +3,8 @@ using PortalBuilder.Base.Factory;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEServices;
 
+[assembly: PortalBuilder.PortalDialogs.Addin]
+
 namespace PortalBuilder.PortalDialogs
 {
     [System.AttributeUsage(System.AttributeTargets.Assembly)]

@@ -95,13 +95,13 @@ namespace PortalBuilder.PortalDialogs.RequestPermission
 
 
         /// <summary>
-        /// On Save the model's items are replaced with the snapshot taken at assignment time. The
+        /// On Cancel the model's items are replaced with the snapshot taken at assignment time. The
         /// grid edits RequestPermissions2 directly, so any other button leaves those edits in place
         /// and only marks the portal dirty.
         /// </summary>
         void WorkspaceDialog_WorkspaceDialogClosing(object sender, WorkspaceDialogEventArgs e)
         {
-            if (e.Button == WorkspaceDialogButtons.Save)
+            if (e.Button == WorkspaceDialogButtons.Cancel)
             {
                 m_RequestPermission.PermissionItems.Clear();
                 m_RequestPermission.PermissionItems.AddRange(m_PermissionItems);

@@ -8,7 +8,6 @@ using PortalBuilder.IDE;
 using PortalBuilder.Model;
 using PortalBuilder.PortalServices;
 using System.Drawing.Design;
-using PortalBuilder.PortalControls;
 using System.Collections.Generic;
 
 namespace PortalBuilder.PortalDialogs.RequestPermission

@@ -24,6 +24,16 @@ namespace PortalBuilder.PortalDialogs.RoleList
             this.lstRoles.SelectedIndexChanged += new EventHandler(lstRoles_SelectedIndexChanged);
         }
 
+        /// <summary>
+        /// The role list with the given role selected (none when it is null).
+        /// </summary>
+        public DialogRoleList(Role role)
+            : this()
+        {
+            foreach (ListViewItem li in lstRoles.Items)
+                li.Selected = role != null && ((IRole)li.Tag).ID == role.ID;
+        }
+
         #region IRoleListDialog Members
 
         /// <summary>

@@ -2,19 +2,14 @@ using System;
 using System.Text;
 using PortalBuilder.IDE;
 using PortalBuilder.Base;
-using PortalBuilder.Models;
+using PortalBuilder.Model;
 using System.Windows.Forms;
 
 namespace PortalBuilder.PortalDialogs.RoleList
 {
-    public class DialogRoleListBuilder : IDEDialogBuilder
+    public partial class DialogRoleListBuilder : IDEDialogBuilder
     {
         #region IDEDialogBuilder Members
-
-        public override IDialogContent Build()
-        {
-            return new DialogRoleList(null);
-        }
 
         /// <summary>
         /// Exactly one value is expected; any other count shows a message and yields no dialog.
@@ -23,18 +18,13 @@ namespace PortalBuilder.PortalDialogs.RoleList
         {
             if (constructorValues.Length != 1 ) 
             {
-                MessageBox.Show(oXPortalMultiLanguage.Language.GetString("STR_WRONG_CONTRUCTOR_PARAM_COUNT_MESSAGE"));
+                MessageBox.Show(cydeNex.Language.GetString("STR_WRONG_CONTRUCTOR_PARAM_COUNT_MESSAGE"));
                 return null;
             }
             // A value that is not a Role becomes null, giving the same dialog as the parameterless
             // Build.
             Role role = constructorValues[0] as Role;
             return new DialogRoleList(role);
-        }
-
-        public override string Type
-        {
-            get { return typeof(IRoleDialog).Name; }
         }
 
         #endregion

@@ -3,7 +3,6 @@ using PortalBuilder.Base;
 using PortalBuilder.Model;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEServices;
-using PortalBuilder.IPortalServices;
 
 namespace PortalBuilder.IDEServices
 {
@@ -22,7 +21,7 @@ namespace PortalBuilder.IDEServices
     {
       IPortalPage portalPage = Owner as IPortalPage;
       // A non-page owner leaves portalPage null, and reading Type then throws.
-      IModelDesigner designer = Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.
+      IModelDesigner designer = Base.Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.
         Create(portalPage.Type);
       IWorkspaceWindow window = oXWorkSpace.WorkSpace.ShowWindowContent(designer);
       window.SelectWindow();
@@ -124,7 +123,7 @@ namespace PortalBuilder.IDEServices
     public override object Run()
     {
       IPortalPage retModel = null;
-      ISelectDataGroupDialog dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
+      ISelectDataGroupDialog dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
               Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
       System.Windows.Forms.DialogResult rs = workdialog.ShowWorkspaceDialog();
@@ -150,7 +149,7 @@ namespace PortalBuilder.IDEServices
     public override object Run()
     {
       IPortalPage retModel = null;
-      ISelectDataGroupDialog dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
+      ISelectDataGroupDialog dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
               Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
       System.Windows.Forms.DialogResult rs = workdialog.ShowWorkspaceDialog();
@@ -254,7 +253,7 @@ namespace PortalBuilder.IDEServices
     public override object Run()
     {
       IPortalPage retModel = null;
-      ISelectDataGroupDialog dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
+      ISelectDataGroupDialog dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
               Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
       dialog.ShowDataGroupViews = true;
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
@@ -281,7 +280,7 @@ namespace PortalBuilder.IDEServices
     public override object Run()
     {
       IPortalPage retModel = null;
-      ISelectDataGroupDialog dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
+      ISelectDataGroupDialog dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
               Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
       System.Windows.Forms.DialogResult rs = workdialog.ShowWorkspaceDialog();
@@ -358,7 +357,7 @@ namespace PortalBuilder.IDEServices
     public override object Run()
     {
       IPortalPage retModel = null;
-      ISelectDataGroupDialog dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
+      ISelectDataGroupDialog dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
               Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
       System.Windows.Forms.DialogResult rs = workdialog.ShowWorkspaceDialog();
@@ -384,7 +383,7 @@ namespace PortalBuilder.IDEServices
     public override object Run()
     {
       IPortalPage retModel = null;
-      ISelectDataGroupDialog dialog = Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
+      ISelectDataGroupDialog dialog = Base.Factory.oXFactory<IDialogContent, IDEDialogBuilder>.Factory.
               Create(typeof(ISelectDataGroupDialog).Name) as ISelectDataGroupDialog;
       IWorkspaceDialog workdialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);
       System.Windows.Forms.DialogResult rs = workdialog.ShowWorkspaceDialog();
