@@ -809,6 +809,10 @@ namespace PortalBuilder.DataViewGroupDesigner
             IDataGroup dataGroup = null;
             List<String> checkedItems = null;
             dataGroup = oXPortalManager.Manager.Portal.DataModel.DataGroups[m_DataGroupSelected];
+            // Mono's grid also removes its new-row placeholder when columns or rows are added;
+            // no table is selected then.
+            if (dataGroup == null)
+                return;
             checkedItems = (m_TableBoxes[dataGroup.UMID]).GetSelectedItems();
 
             if (checkedItems.Contains(m_RowSelected))

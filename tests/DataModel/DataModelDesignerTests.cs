@@ -5,10 +5,20 @@ using System.Linq;
 using System.Windows.Forms;
 using obleRix.Workspace;
 using PortalBuilder.Base;
+using PortalBuilder.Base.Factory;
+using PortalBuilder.DataGroupDesigner;
+using PortalBuilder.DataViewGroupDesigner;
 using PortalBuilder.DatabaseTreePad;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
+using PortalBuilder.PortalDialogs.AccountList;
+using PortalBuilder.PortalDialogs.EditDGColumn;
 using PortalBuilder.PortalDialogs.NewDataGroup;
+using PortalBuilder.PortalDialogs.NewDataViewGroup;
+using PortalBuilder.PortalDialogs.PageName;
+using PortalBuilder.PortalDialogs.RoleList;
+using PortalBuilder.PortalDialogs.SelectDataColumn;
+using PortalBuilder.PortalDialogs.SelectDataGroup;
 using PortalBuilder.PortalManager;
 using Xunit;
 
@@ -23,7 +33,7 @@ namespace PortalBuilder.Tests.DataModel
 
         internal static IPortalManager NewPortal()
         {
-            Program.Start();
+            Program.Start().CloseAllWindowContents();
             oXPortalManager.Manager.IsDirty = false;
             string folder = Path.Combine(Path.GetTempPath(), "pb-dm-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -142,6 +152,228 @@ namespace PortalBuilder.Tests.DataModel
 
             key.AllowDBNull = false;
             Assert.Contains("Failed : 0", validate());
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        [Fact]
+        public void DataGroupDesignerSavesTheColumnsOfItsGridAndRefusesBadNames()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders");
+            manager.AddDataGroup(orders);
+            MenuEditDatGroup edit = new MenuEditDatGroup();
+            edit.Owner = orders;
+            edit.Run();
+            Application.DoEvents();
+            ucDataGroupDesigner designer = oXWorkSpace.WorkSpace.WindowContents.OfType<ucDataGroupDesigner>().Single();
+            Assert.Equal("Orders", designer.WorkspaceWindow.Title);
+            DataGridView grid = All<DataGridView>(designer).Single();
+
+            grid.Rows.Add(true, "OrderID", "Int32", null, true, false);
+            grid.Rows.Add(false, "Customer", "String", "80", false, true);
+            grid.Rows.Add(false, "Placed", "DateTime", null, true, false);
+            Assert.True(designer.IsDirty);
+            Assert.True(designer.Save());
+            Assert.False(designer.IsDirty);
+
+            Assert.Equal(new[] { "OrderID", "Customer", "Placed" }, orders.DGColumns.Cast<IDGColumn>().Select(c => c.Name));
+            Assert.True(orders["OrderID"].IsPrimaryKey && orders["OrderID"].IsUnique && !orders["OrderID"].AllowDBNull);
+            Assert.Equal("80", orders["Customer"].Length);
+            Assert.True(orders["Customer"].IsForeignKey);
+            Assert.Equal("DateTime", orders["Placed"].DataType);
+
+            foreach (string refused in new[] { "Placed On", "Placed?" })
+            {
+                grid["Name", 2].Value = refused;
+                Assert.True(UI.Modal<Form>(() => Assert.False(designer.Save()), box => { }));
+            }
+            grid.Rows.Clear();
+            Assert.True(UI.Modal<Form>(() => Assert.False(designer.Save()), box => { }));
+            Assert.True(designer.WorkspaceWindow.CloseWindow(true));
+        }
+
+        [Fact]
+        public void DeletingAGroupOrAViewClosesItsDesignerAndRemovesIt()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Total", ColumnDataType.Float));
+            manager.AddDataGroup(orders);
+            DataViewGroup view = new DataViewGroup();
+            view.Name = "OrderView";
+            view.UMID = Guid.NewGuid().ToString();
+            manager.AddDataViewGroup(view);
+            Run(@"IDE\DataGroup\Edit\", orders);
+            Run(@"IDE\DataGroupView\Edit\", view);
+            Application.DoEvents();
+            Assert.Equal(2, oXWorkSpace.WorkSpace.WindowContents.Count);
+
+            Assert.Equal(true, Run(@"IDE\DataGroup\Delete\", orders));
+            Assert.Equal(true, Run(@"IDE\DataGroupView\Delete\", view));
+
+            Assert.Null(manager.Portal.DataModel.DataGroups["Orders"]);
+            Assert.Empty(manager.Portal.DataModel.DataViewGroups);
+            Assert.Empty(oXWorkSpace.WorkSpace.WindowContents);
+            Assert.Empty(Names(0));
+        }
+
+        [Fact]
+        public void DataViewJoinsTwoGroupsWithAliasesSortAndARelation()
+        {
+            IPortalManager manager = NewPortal();
+            manager.AddDataGroup(Group("Customers", new DGColumn("CustomerID", ColumnDataType.Int32), new DGColumn("Name", ColumnDataType.String)));
+            manager.AddDataGroup(Group("Orders", new DGColumn("OrderID", ColumnDataType.Int32), new DGColumn("CustomerID", ColumnDataType.Int32)));
+
+            IDataViewGroup view = (IDataViewGroup)Dialog<DialogNewDataVewGroup>(() => new MenuNewView().Run(), (content, dialog) =>
+            {
+                All<TextBox>(content).Single().Text = "CustomerOrders";
+                Assert.True(dialog.ValidateChildren());
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Application.DoEvents();
+            ucDataViewGroupDesigner designer = oXWorkSpace.WorkSpace.WindowContents.OfType<ucDataViewGroupDesigner>().Single();
+            Assert.Same(view, designer.DataViewGroup);
+
+            Dialog<FrmDataGroup>(() => { Field<Button>(designer, "btnAddTable").PerformClick(); return null; }, (content, dialog) =>
+            {
+                ListBox list = All<ListBox>(content).Single();
+                for (int i = 0; i < list.Items.Count; i++)
+                    list.SetSelected(i, true);
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.Equal(2, designer.TableBoxes.Count);
+            foreach (TableListBox table in designer.TableBoxes.Values)
+                table.CheckItem(table.DataGroup.Name == "Customers" ? "Name" : "OrderID", true);
+            DataGridView grid = Field<DataGridView>(designer, "dataGroupGridView");
+            grid["Alias", 0].Value = "CustomerName";
+            grid["SortType", 1].Value = SortType.Descending;
+
+            Assert.True(UI.Modal<ucRelation>(() => Field<Button>(designer, "btnAddRelation").PerformClick(), relation =>
+            {
+                ComboBox parent = Field<ComboBox>(relation, "cmbParentDG");
+                ComboBox child = Field<ComboBox>(relation, "cmbChildDG");
+                parent.SelectedIndex = 0;
+                Assert.Equal(1, child.Items.Count);
+                Assert.NotSame(parent.SelectedItem, child.Items[0]);
+                child.SelectedIndex = 0;
+                Field<ComboBox>(relation, "cmbParentDGColumn").SelectedIndex = 0;
+                Field<ComboBox>(relation, "cmbChildDGColumn").SelectedIndex = 1;
+                Field<Button>(relation, "btnAddRelation").PerformClick();
+            }));
+            Assert.True(designer.Save());
+
+            Assert.Equal(new[] { "Name", "OrderID" }, view.DGColumns.Cast<IDGColumn>().Select(c => c.Name));
+            Assert.Equal("CustomerName", view.Aliases["Customers.Name"]);
+            Assert.Equal(SortType.Descending, view.SortDGColumn["Orders.OrderID"]);
+            IRelationShip join = view.Relations.Cast<IRelationShip>().Single();
+            Assert.Equal(new[] { "Customers", "CustomerID", "Orders", "CustomerID" }, new[] { join.ParentDataGroup, join.ParentDGColumn, join.ChildDataGroup, join.ChildDGColumn });
+            Assert.Same(view, manager.Portal.DataModel.DataViewGroups["CustomerOrders"]);
+            Assert.True(designer.WorkspaceWindow.CloseWindow(true));
+        }
+
+        [Fact]
+        public void ColumnDialogAddsEditsAndDeletesColumnsOfAUserGroupOnly()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Total", ColumnDataType.Float));
+            manager.AddDataGroup(orders);
+            ISelectDGColumnsDialog select = (ISelectDGColumnsDialog)oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(ISelectDGColumnsDialog).Name);
+            select.DataGroup = orders;
+            Button add = Field<Button>(select, "btnNewColumn");
+
+            Dialog<FrmEditColumn>(() => { add.PerformClick(); return null; }, (content, dialog) =>
+            {
+                All<TextBox>(content).First(t => t.Text == "NewColumn").Text = "Placed";
+                All<ComboBox>(content).First().SelectedItem = "DateTime";
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.Equal("DateTime", orders["Placed"].DataType);
+
+            ListBox list = All<ListBox>(select.Control).Single();
+            list.SelectedIndex = list.Items.Count - 1;
+            Dialog<FrmEditColumn>(() => { Field<Button>(select, "btnEditColumn").PerformClick(); return null; }, (content, dialog) =>
+            {
+                All<TextBox>(content).First(t => t.Text == "Placed").Text = "PlacedOn";
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.NotNull(orders["PlacedOn"]);
+            list.SelectedIndex = list.Items.Count - 1;
+            UI.Modal<Form>(() => Field<Button>(select, "btnDeleteColumn").PerformClick(), box => box.DialogResult = DialogResult.Yes);
+            Assert.Null(orders["PlacedOn"]);
+
+            select.DataGroup = manager.Portal.DataModel.DataGroups["tblRole"];
+            Assert.False(Field<Panel>(select, "pnlCommands").Enabled);
+        }
+
+        [Fact]
+        public void DataGroupPickerReturnsOneOrSeveralGroups()
+        {
+            IPortalManager manager = NewPortal();
+            manager.AddDataGroup(Group("Customers"));
+            manager.AddDataGroup(Group("Orders"));
+            foreach (bool multi in new[] { false, true })
+            {
+                ISelectDataGroupDialog pick = (ISelectDataGroupDialog)oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(ISelectDataGroupDialog).Name);
+                pick.AllowMultiSelect = multi;
+                Dialog<FrmDataGroup>(() => oXWorkSpace.WorkSpace.CreateDialog(pick).ShowWorkspaceDialog(), (content, dialog) =>
+                {
+                    ListBox list = All<ListBox>(content).Single();
+                    Assert.Equal(new[] { "Customers", "Orders" }, list.Items.Cast<object>().Select(i => i.ToString()));
+                    list.SetSelected(0, true);
+                    list.SetSelected(1, true);
+                    dialog.PreformClick(WorkspaceDialogButtons.OK);
+                });
+                Assert.Equal(multi ? new[] { "Customers", "Orders" } : new[] { "Orders" }, pick.SelectedDataGroups.Select(g => g.Name));
+            }
+        }
+
+        static T Create<T>()
+        {
+            return (T)oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(T).Name);
+        }
+
+        [Fact]
+        public void AccountRoleAndPageNameDialogsReturnWhatIsPicked()
+        {
+            IPortalManager manager = NewPortal();
+            UserAccount ann = new UserAccount();
+            ann.UserID = "7";
+            ann.Name = "Ann";
+            manager.UserAdd(ann);
+            Role editors = new Role();
+            editors.ID = 3;
+            editors.Name = "Editors";
+            manager.AddRole(editors);
+
+            IUserAccountListDialog accounts = Create<IUserAccountListDialog>();
+            Dialog<DialogUserAccount>(() => oXWorkSpace.WorkSpace.CreateDialog(accounts).ShowWorkspaceDialog(), (content, dialog) =>
+            {
+                All<ListView>(content).Single().Items[0].Selected = true;
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.Equal("Ann", accounts.SelectedAccounts.Single().Name);
+
+            IRoleListDialog roles = Create<IRoleListDialog>();
+            Dialog<DialogRoleList>(() => oXWorkSpace.WorkSpace.CreateDialog(roles).ShowWorkspaceDialog(), (content, dialog) =>
+            {
+                All<ListView>(content).Single().Items.Cast<ListViewItem>().Single(i => i.Text == "Editors").Selected = true;
+                dialog.PreformClick(WorkspaceDialogButtons.Close);
+            });
+            Assert.Equal(3, roles.SelectedRoles.Cast<IRole>().Single().ID);
+
+            INewPageNameDialog page = Create<INewPageNameDialog>();
+            Dialog<DialogNewPageName>(() => oXWorkSpace.WorkSpace.CreateDialog(page).ShowWorkspaceDialog(), (content, dialog) =>
+            {
+                page.PageName = "PortalStartupPage";
+                Assert.True(UI.Modal<Form>(() => Assert.False(dialog.ValidateChildren()), box => { }));
+                page.PageName = "Orders";
+                Assert.True(dialog.ValidateChildren());
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.Equal("Orders", page.PageName);
         }
 
         [Fact]

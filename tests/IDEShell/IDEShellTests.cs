@@ -75,6 +75,7 @@ namespace PortalBuilder.Tests.IDEShell
             UseLanguageFolder(ShippedLanguages);
             EditableDesigner designer = new EditableDesigner();
             workspace.ShowWindowContent(designer);
+            Application.DoEvents();
             MenuStrip menu = oXIDEServices.Services.GetService<IMenuService>().BuildMainMenu("PortalBuider\\MainMenu\\");
             string[] paths = { "Undo\\", "Redo\\", "Cut\\", "Copy\\" };
             ToolStripMenuItem[] items = paths.Select(p => Find(menu.Items, "PortalBuider\\MainMenu\\Edit\\" + p)).ToArray();
@@ -94,8 +95,11 @@ namespace PortalBuilder.Tests.IDEShell
         public void StartPageOpensFromItsCommand()
         {
             IWorkspace workspace = Shell();
+            // A window becomes active through the message loop.
             tellaRio.Factory.ExecudeCommand("IDE\\StartupPage\\Show\\", null);
+            Application.DoEvents();
             tellaRio.Factory.ExecudeCommand("IDE\\Startup\\ShowStartupPage\\", null);
+            Application.DoEvents();
 
             StartupPageWindow page = workspace.WindowContents.OfType<StartupPageWindow>().Single();
             Assert.Same(page, workspace.ActivWindow.WindowContent);

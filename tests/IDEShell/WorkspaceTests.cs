@@ -78,11 +78,13 @@ namespace PortalBuilder.Tests.IDEShell
             workspace.CloseAllWindowContents();
             tellaRio.Factory.ExecudeCommand("IDE\\StartupPage\\Show\\", null);
             workspace.ShowWindowContent(new StartupPageWindow());
+            Application.DoEvents();
             ISubmenuBuilder open = (ISubmenuBuilder)oXIDEServices.Services.GetService<IMenuService>().FindMenuCommandByPath("PortalBuider\\MainMenu\\Windows\\OpenWindows\\");
 
             IMenuCommand[] windows = open.BuildSubmenu(null);
             Assert.Equal(2, windows.Length);
             windows[0].Run();
+            Application.DoEvents();
             IWindowContent first = workspace.ActivWindow.WindowContent;
             Assert.Same(workspace.WindowContents[0], first);
 

@@ -225,7 +225,12 @@ namespace WeifenLuo.WinFormsUI
             {
                 m_Updating = false;
             }
-            UpdateActive(handler.Content);
+            // As in a window system, the activation arrives through the message loop, after the
+            // caller has finished setting up what it showed.
+            if (IsHandleCreated)
+                BeginInvoke((MethodInvoker)delegate { UpdateActive(handler.Content); });
+            else
+                UpdateActive(handler.Content);
             if (!handler.Content.ContainsFocus)
                 handler.Content.SelectNextControl(null, true, true, true, false);
         }
