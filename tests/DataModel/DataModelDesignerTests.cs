@@ -10,6 +10,7 @@ using PortalBuilder.DataGroupDesigner;
 using PortalBuilder.DataViewGroupDesigner;
 using PortalBuilder.DatabaseTreePad;
 using PortalBuilder.IDE;
+using PortalBuilder.IDEServices;
 using PortalBuilder.Model;
 using PortalBuilder.PortalDialogs.AccountList;
 using PortalBuilder.PortalDialogs.EditDGColumn;
@@ -374,6 +375,22 @@ namespace PortalBuilder.Tests.DataModel
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
             Assert.Equal("Orders", page.PageName);
+        }
+
+        [Fact]
+        public void DesignersMenuListsTheUserGroupsAndOpensTheirDesigner()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders");
+            manager.AddDataGroup(orders);
+            ISubmenuBuilder dataModel = (ISubmenuBuilder)oXIDEServices.Services.GetService<IMenuService>().FindMenuCommandByPath(@"PortalBuider\MainMenu\Designers\DataModel\");
+
+            IMenuCommand[] groups = ((ISubmenuBuilder)dataModel.BuildSubmenu(null)[2]).BuildSubmenu(null);
+            Assert.Equal(new[] { "Orders" }, groups.Select(g => g.Text));
+            groups[0].Run();
+            Application.DoEvents();
+
+            Assert.Same(orders, oXWorkSpace.WorkSpace.WindowContents.OfType<ucDataGroupDesigner>().Single().DataGroup);
         }
 
         [Fact]
