@@ -394,6 +394,20 @@ namespace PortalBuilder.Tests.DataModel
         }
 
         [Fact]
+        public void RoleStartupPageAndRequestPermissionDialogsOpenOnThePortal()
+        {
+            IPortalManager manager = NewPortal();
+            IPortalPage home = manager.Portal.PageControlModel.PortalStartupPage;
+            IDialogContent startup = Create<IRoleStartupPageDialog>();
+            Assert.Equal(DialogResult.OK, Dialog<IDialogContent>(() => oXWorkSpace.WorkSpace.CreateDialog(startup).ShowWorkspaceDialog(), (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK)));
+
+            IRequestPermissionDialog permissions = Create<IRequestPermissionDialog>();
+            permissions.RequestPermissions2 = (IRequestPermissions2)home;
+            Assert.Equal(DialogResult.OK, Dialog<IDialogContent>(() => oXWorkSpace.WorkSpace.CreateDialog(permissions).ShowWorkspaceDialog(), (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK)));
+            Assert.Single(All<DataGridView>(permissions.Control));
+        }
+
+        [Fact]
         public void NameCheckFindsSpacesAndInvalidCharacters()
         {
             Program.Start();
