@@ -504,7 +504,7 @@ namespace PortalBuilder.PortalManager
 						IDGRowItem email_item = row.Item("email");
 						name_item.Value = userAccount.Name;
 						userID_item.Value = userAccount.UserID;
-						pwd_item.Value = userAccount.Password;
+						pwd_item.Value = Encrypt.EncryptString(userAccount.Password);
 						desc_item.Value = userAccount.Description;
 						enabled_item.Value = userAccount.Active;
 						fullname_item.Value = userAccount.FullName;

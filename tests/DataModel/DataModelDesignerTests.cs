@@ -20,6 +20,7 @@ using PortalBuilder.PortalDialogs.PageName;
 using PortalBuilder.PortalDialogs.RoleList;
 using PortalBuilder.PortalDialogs.SelectDataColumn;
 using PortalBuilder.PortalDialogs.SelectDataGroup;
+using PortalBuilder.PortalDialogs.UserAccount;
 using PortalBuilder.PortalManager;
 using Xunit;
 
@@ -405,6 +406,39 @@ namespace PortalBuilder.Tests.DataModel
             permissions.RequestPermissions2 = (IRequestPermissions2)home;
             Assert.Equal(DialogResult.OK, Dialog<IDialogContent>(() => oXWorkSpace.WorkSpace.CreateDialog(permissions).ShowWorkspaceDialog(), (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK)));
             Assert.Single(All<DataGridView>(permissions.Control));
+        }
+
+        [Fact]
+        public void AccountDialogAddsAndEditsAnAccountWithItsRoles()
+        {
+            IPortalManager manager = NewPortal();
+            foreach (string name in new[] { "Editors", "Readers" })
+            {
+                Role role = new Role();
+                role.ID = manager.GetRoles().Cast<IRole>().Count() + 1;
+                role.Name = name;
+                manager.AddRole(role);
+            }
+            IUserAccount ann = (IUserAccount)Dialog<UserAccountDialog>(() => Run(@"IDE\UserAccount\New\", null), (content, dialog) =>
+            {
+                Field<TextBox>(content, "txtName").Text = "Ann";
+                Field<TextBox>(content, "txtPassword").Text = "secret";
+                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(0, true);
+                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(1, true);
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.Equal(2, manager.UserRoles(ann).Cast<IRole>().Count());
+
+            Dialog<UserAccountDialog>(() => Run(@"IDE\UserAccount\Edit\", ann), (content, dialog) =>
+            {
+                Assert.Equal("secret", Field<TextBox>(content, "txtPassword").Text);
+                Field<TextBox>(content, "txtPassword").Text = "changed";
+                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(0, false);
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            IUserAccount saved = manager.GetUserAccounts().Single();
+            Assert.Equal("changed", saved.Password);
+            Assert.Equal(new[] { "Readers" }, manager.UserRoles(saved).Cast<IRole>().Select(r => r.Name));
         }
 
         [Fact]
