@@ -7,6 +7,8 @@ using PortalBuilder.Base;
 using PortalBuilder.IDE;
 using PortalBuilder.Base.Factory;
 
+[assembly: PortalBuilder.LanguageDesigner.Addin]
+
 namespace PortalBuilder.LanguageDesigner
 {
 	[AttributeUsage(AttributeTargets.Assembly)]

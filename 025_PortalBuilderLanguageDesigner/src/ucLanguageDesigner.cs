@@ -9,12 +9,10 @@
 using System;
 using System.Windows.Forms;
 using PortalBuilder.Model;
-using PortalBuilder.Model.DataModel;
 using System.ComponentModel;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEControls;
 using PortalBuilder.IDEServices;
-using PortalBuilder.IIDEServices;
 
 namespace PortalBuilder.LanguageDesigner
 {

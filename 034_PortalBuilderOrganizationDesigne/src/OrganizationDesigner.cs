@@ -13,6 +13,8 @@ using PortalBuilder.Model;
 using PortalBuilder.IDEServices;
 
 
+[assembly: PortalBuilder.OrganizationDesigner.Addin]
+
 namespace PortalBuilder.OrganizationDesigner
 {
     [System.AttributeUsage(System.AttributeTargets.Assembly)]

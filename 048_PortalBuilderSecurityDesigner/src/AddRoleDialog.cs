@@ -678,6 +678,7 @@ namespace PortalBuilder.SecurityDesigner
                 if (RoleExists(m_Role.Name))
                 {
                     MessageBox.Show(Language.GetString("STR_ROLE_EXISTS"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    e.Cancel = true;
                     return;
                 }
             }

@@ -218,6 +218,10 @@ namespace PortalBuilder.SecurityDesigner
         {
             if (OnClose != null)
                 OnClose(this, new EventArgs());
+            oXPortalManager.Manager.AccountDeleted -= new AccountChangeDelegate(Manager_AccountDeleted);
+            oXPortalManager.Manager.AccountAdded -= new AccountChangeDelegate(Manager_AccountAdded);
+            oXPortalManager.Manager.RoleAdded -= new RoleChangeDelegate(Manager_RoleAdded);
+            oXPortalManager.Manager.RoleDeleted -= new RoleChangeDelegate(Manager_RoleDeleted);
             return true;
         }
 

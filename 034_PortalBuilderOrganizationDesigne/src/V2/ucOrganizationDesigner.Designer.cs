@@ -532,7 +532,10 @@ namespace PortalBuilder.OrganizationDesigner.V2
 
         public bool CloseContent()
         {
-
+            oXPortalManager.Manager.AccountAdded -= new PortalBuilder.PortalManager.AccountChangeDelegate(Manager_AccountAdded);
+            oXPortalManager.Manager.AccountDeleted -= new PortalBuilder.PortalManager.AccountChangeDelegate(Manager_AccountDeleted);
+            oXPortalManager.Manager.OrganizationUnitRemoved -= new PortalBuilder.PortalManager.OrganizationUnitDelegate(Manager_OrganizationUnitRemoved);
+            oXPortalManager.Manager.OrganizationUnitAdded -= new PortalBuilder.PortalManager.OrganizationUnitDelegate(Manager_OrganizationUnitAdded);
             return true;
         }
 

@@ -31,8 +31,9 @@ namespace PortalBuilder.IDEControls
         {
             // InvokeRequired required compares the thread ID of the
             // calling thread to the thread ID of the creating thread.
-            // If these threads are different, it returns true.
-            if (this.InvokeRequired)
+            // If these threads are different, it returns true. The finalizer (disposing false)
+            // must not wait on the creating thread, which may be gone.
+            if (disposing && this.InvokeRequired)
                 this.Invoke(new MethodInvoker(this.Dispose));
             else
             {
