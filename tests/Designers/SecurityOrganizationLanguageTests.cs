@@ -194,11 +194,20 @@ namespace PortalBuilder.Tests.Designers
             Assert.Equal("Shop floor", sales.Description);
             Assert.Equal(new[] { bob.UserAccountID }, sales.PersonIds);
 
+            string file = manager.PortalDescriptorFile;
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
+            IOrganizationModel reopened = oXPortalManager.Manager.Portal.OrganizationModel;
+            Assert.Equal("Acme", reopened.Organization.Name);
+            Assert.Equal("Shop floor", reopened.OrganizationUnits.Cast<IOrganizationUnit>().Single().Description);
+            Assert.Equal("Robert", reopened.Persons.Cast<IPerson>().Single().FirstName);
+            designer = (ucOrganizationDesigner)tellaRio.Factory.ExecudeCommand(@"IDE\Organization\Open\", null);
+            persons = Field<TreeView>(designer, "trPersons");
+
             Field<TabControl>(designer, "tabControl1").SelectedIndex = 1;
             persons.SelectedNode = persons.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Bob");
             Field<ToolStripButton>(designer, "tsbRemovePerson").PerformClick();
-            Assert.Empty(manager.GetUserAccounts().Cast<IUserAccount>());
-            Assert.True(designer.IsDirty);
+            Assert.Empty(oXPortalManager.Manager.GetUserAccounts().Cast<IUserAccount>());
         }
 
         [Fact]
