@@ -50,7 +50,6 @@ namespace PortalBuilder.PagesPad
     /// </summary>
     public override object Run()
     {
-      Zalmedor = m_Owner;
       IPagesPad pagesPad = null;
       pagesPad = oXWorkSpace.WorkSpace.Pads["PagesPad"] as IPagesPad;
       oXPortalManager.Manager.SetStartupPage(pagesPad.SelectedPage as IPortalPage);

@@ -32,6 +32,7 @@ namespace PortalBuilder.PagesPad
       commands.Add(new PageDEsignerNewInsertPage());
       commands.Add(new PageDEsignerNewPreviewPage());
       commands.Add(new PageDEsignerNewSelectPage());
+      commands.Add(new PageDEsignerPages());
       return commands.ToArray();
     }
 

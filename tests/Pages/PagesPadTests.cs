@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using PortalBuilder.Base;
+using PortalBuilder.IDE;
+using PortalBuilder.IDEControls;
+using PortalBuilder.Model;
+using PortalBuilder.PagesPad;
+using PortalBuilder.PortalManager;
+using Xunit;
+using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
+
+namespace PortalBuilder.Tests.Pages
+{
+    public class PagesPadTests
+    {
+        static PagesTreeView Tree()
+        {
+            return All<PagesTreeView>(oXWorkSpace.WorkSpace.Pads["PagesPad"].Control).Single();
+        }
+
+        static TreeNode Node(string text)
+        {
+            return Tree().Nodes[0].Nodes.Cast<TreeNode>().Concat(Tree().Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())).Single(n => n.Text == text);
+        }
+
+        static void Rename(TreeNode node, string label)
+        {
+            node.TreeView.SelectedNode = node;
+            node.BeginEdit();
+            All<TextBox>(node.TreeView).Single().Text = label;
+            node.EndEdit(false);
+        }
+
+        [Fact]
+        public void PagesPadShowsRenamesFilesAndDeletesThePages()
+        {
+            IPortalManager manager = NewPortal();
+            IPagesPad pad = (IPagesPad)oXWorkSpace.WorkSpace.Pads["PagesPad"];
+            Assert.Equal(4, Node("PortalStartupPage").ImageIndex);
+            PortalInsertPage orders = new PortalInsertPage();
+            orders.PageName = "Orders";
+            orders.UMID = Guid.NewGuid().ToString();
+            manager.AddPage(orders);
+            Assert.Equal(5, Node("Orders").ImageIndex);
+
+            pad.SelectedPage = orders;
+            new MenuPortalStartupPage().Run();
+            Assert.Same(orders, manager.Portal.PageControlModel.PortalStartupPage);
+            Assert.Equal(7, Node("Orders").ImageIndex);
+            Assert.Equal(2, Node("PortalStartupPage").ImageIndex);
+
+            foreach (string refused in new[] { "PortalStartupPage", "Order Lines" })
+            {
+                Assert.True(UI.Modal<Form>(() => Rename(Node("Orders"), refused), box => { }));
+                Assert.Equal("Orders", orders.PageName);
+            }
+            Rename(Node("Orders"), "Sales");
+            Assert.Equal("Sales", orders.PageName);
+
+            Assert.Equal(DialogResult.OK, Dialog<IDialogContent>(() => { new MenuPermissionItems().Run(); return DialogResult.OK; }, (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK)));
+
+            pad.AddDirectory(Tree().Nodes[0], "Directory");
+            TreeNode folder = Node("Directory");
+            TreeNode sales = Node("Sales");
+            sales.Remove();
+            folder.Nodes.Add(sales);
+            string file = manager.PortalDescriptorFile;
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
+            Assert.Equal("Directory", Node("Sales").Parent.Text);
+
+            MenuDelete delete = new MenuDelete();
+            delete.Owner = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Single(p => p.PageName == "PortalStartupPage");
+            delete.Run();
+            pad.DeleteDirectory(Node("Directory"));
+            Assert.Empty(oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>());
+            Assert.Empty(Tree().Nodes[0].Nodes);
+        }
+    }
+}
