@@ -320,7 +320,7 @@ namespace PortalBuilder.PagesPad
         /// <param name="ParentNode"></param>
         /// <param name="Page"></param>
         /// <returns>TreeNode</returns>
-        private oXTreeNode GetNodeByPage(oXTreeNode ParentNode,IPortalPage Page)
+        internal oXTreeNode GetNodeByPage(oXTreeNode ParentNode,IPortalPage Page)
         {
             if (Page == null) return null;
             // Depth-first search by UMID kept in Node.Name; returns the first match or null.

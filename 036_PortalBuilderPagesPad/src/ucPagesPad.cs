@@ -5,7 +5,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PortalBuilder.Base.Factory;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEControls;
 using PortalBuilder.Model;
@@ -38,7 +37,7 @@ namespace PortalBuilder.PagesPad
         public IPortalPage SelectedPage
         {
             get { return m_PagesTree.SelectedPage; }
-            set { m_PagesTree.SelectedNode = FindNode(m_PagesTree.Nodes, value == null ? null : value.UMID); }
+            set { m_PagesTree.SelectedNode = m_PagesTree.GetNodeByPage((oXTreeNode)m_PagesTree.RootNode, value); }
         }
 
         public void DeletePage(IPortalPage page)
@@ -59,24 +58,13 @@ namespace PortalBuilder.PagesPad
         }
 
         /// <summary>
-        /// Brings forward the designer that shows the selected page, or opens one for it.
+        /// Brings forward the designer that shows the selected page, or opens one for it, as the
+        /// page list's entries do.
         /// </summary>
         public void OpenSelectedPage()
         {
-            IPortalPage page = SelectedPage;
-            if (page == null)
-                return;
-            foreach (IWindowContent content in oXWorkSpace.WorkSpace.WindowContents)
-            {
-                if (content is IModelDesigner && ((IModelDesigner)content).Model == page)
-                {
-                    content.WorkspaceWindow.SelectWindow();
-                    return;
-                }
-            }
-            IModelDesigner designer = oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(page.Type);
-            oXWorkSpace.WorkSpace.ShowWindowContent(designer);
-            designer.Model = page;
+            if (SelectedPage != null)
+                new OpenPage(SelectedPage).Run();
         }
 
         public void AddDirectory(object ParentNode, string Name)
@@ -95,19 +83,6 @@ namespace PortalBuilder.PagesPad
         }
 
         #endregion
-
-        private TreeNode FindNode(TreeNodeCollection nodes, string umid)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                if (node.Name == umid)
-                    return node;
-                TreeNode found = FindNode(node.Nodes, umid);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
 
         #region IPadContent Members
 
