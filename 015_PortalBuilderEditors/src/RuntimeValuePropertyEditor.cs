@@ -10,6 +10,7 @@ using System.Windows.Forms.Design;
 using System.Drawing.Design;
 
 using PortalBuilder.IDEControls;
+using PortalBuilder.PropertyEditors.Bind;
 
 namespace PortalBuilder.Editors
 {

@@ -64,11 +64,11 @@ namespace PortalBuilder.IDE
         }
 
         /// <summary>
-        /// IsSubclassOf is false when the type equals the argument itself, and also for interfaces.
+        /// Whether the item's type is the given type, derives from it or implements it.
         /// </summary>
         public bool IsTypeOf(Type type)
         {
-            return m_Type.IsSubclassOf( type);
+            return type.IsAssignableFrom(m_Type);
         }
     }
 

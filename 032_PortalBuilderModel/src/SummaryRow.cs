@@ -28,5 +28,12 @@ namespace PortalBuilder.Model
             get { return m_Style; }
             set { m_Style = value; }
         }
+
+        /// <summary>
+        /// Shows a summary row's columns and style as expandable sub-properties in the grid.
+        /// </summary>
+        public class SummaryRowTypeConvert : System.ComponentModel.ExpandableObjectConverter
+        {
+        }
     }
 }

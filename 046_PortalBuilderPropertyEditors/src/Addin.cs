@@ -7,6 +7,8 @@ using PortalBuilder.Model;
 using PortalBuilder.IDEServices;
 using PortalBuilder.PropertyEditors.LinkControl;
 
+[assembly: PortalBuilder.PropertyEditors.Addin]
+
 namespace PortalBuilder.PropertyEditors
 {
     /// <summary>
@@ -70,7 +72,7 @@ namespace PortalBuilder.PropertyEditors
             #endregion
 
             // Add the menu commands of this assembly.
-            IMenuService _menuService = (IMenuService)PortalBuilderIDEServices.oXIDEServices.Services.GetService(typeof(IMenuService));
+            IMenuService _menuService = (IMenuService)PortalBuilder.IDEServices.oXIDEServices.Services.GetService(typeof(IMenuService));
        
             _menuService.AddMenuCommand(this.GetType().Assembly);
 

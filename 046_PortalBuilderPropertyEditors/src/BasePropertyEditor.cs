@@ -117,6 +117,14 @@ namespace PortalBuilder.PropertyEditors
             }
         }
 
+        public virtual string ModeType
+        {
+            get
+            {
+                return m_Model == null ? string.Empty : m_Model.Type;
+            }
+        }
+
         protected PortalBuilder.IDE.IModelDesigner ModelDesigner
         {
             get

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using PortalBuilder.Base.Committing;
 using PortalBuilder.Model;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEControls;

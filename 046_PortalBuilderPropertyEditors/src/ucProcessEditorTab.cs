@@ -23,6 +23,11 @@ namespace PortalBuilder.PropertyEditors
 
         #endregion
 
+        private PortalBuilder.Model.IActionControl ActionControl
+        {
+            get { return m_Model as PortalBuilder.Model.IActionControl; }
+        }
+
         #region Constructors
 
         /// <summary>

@@ -6,6 +6,8 @@ using PortalBuilder.Base.Factory;
 using PortalBuilder.Base;
 using PortalBuilder.IDEServices;
 
+[assembly: PageDesigner.Addin]
+
 namespace PageDesigner
 {
     /// <summary>

@@ -4,10 +4,7 @@ using System.Data.SqlClient;
 using System.Drawing.Design;
 using System.Net.Mime;
 using System.Web.UI.WebControls;
-using PortalBuilder.Base.Editors;
 using PortalBuilder.Model;
-using PortalBuilder.Model.PropertyEditors;
-using PortalBuilder.Model.Validators;
 using PortalBuilder.Base;
 
 namespace PageDesigner

@@ -5,8 +5,6 @@
  * subclasses supply just the construction logic and the model type string.
  */
 using System;
-using PortalBuilder.RunTime.PortalControls;
-using PortalBuilder.PortalControls;
 namespace PageDesigner
 {
 	/// <summary>
@@ -14,7 +12,7 @@ namespace PageDesigner
 	/// </summary>
 	// This is the factory class that will build the html control for our models
 	// if you notice it implements IBaseBuilder of type 
-	// PortalBuilder.PortalControls.HTMLControl
+	// HTMLControl
 	// that type is a custom type
 	public abstract class HTMLControlBuilder:PortalBuilder.Base.Factory.IBaseBuilder<HTMLControl>,IDisposable
 	{
@@ -24,19 +22,22 @@ namespace PageDesigner
 		#region IBaseBuilder Members
 		// abstract method that we need in the child
 		//implementing types of our base builder
-		protected abstract PortalBuilder.PortalControls.HTMLControl Build();
+		protected virtual HTMLControl Build()
+		{
+			throw new NotSupportedException();
+		}
 		/// <summary>
 		/// constructorValues arrives unchanged from the interface call; how its entries map to a
 		/// control's constructor is left to each subclass.
 		/// </summary>
-		protected abstract PortalBuilder.PortalControls.HTMLControl Build(object [] constructorValues);
+		protected abstract HTMLControl Build(object [] constructorValues);
 		// implementing interface
-		PortalBuilder.PortalControls.HTMLControl PortalBuilder.Base.Factory.IBaseBuilder<HTMLControl>.Build()
+		HTMLControl PortalBuilder.Base.Factory.IBaseBuilder<HTMLControl>.Build()
 		{
 			return Build();
 		}
 
-		PortalBuilder.PortalControls.HTMLControl PortalBuilder.Base.Factory.IBaseBuilder<HTMLControl>.Build(object [] constructorValues)
+		HTMLControl PortalBuilder.Base.Factory.IBaseBuilder<HTMLControl>.Build(object [] constructorValues)
 		{
 			return Build(constructorValues);
 		}

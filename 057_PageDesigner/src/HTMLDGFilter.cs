@@ -4,11 +4,8 @@
  * GetHTMLString renders the element as an absolutely positioned label. Its style joins the
  * base-class style fragments, and its content is Text.
  */
-using NSPortalBuilder;
 using PortalBuilder.Model;
 using System.ComponentModel;
-using PortalBuilder.Editors;
-using PortalBuilder.Helpers;
 using PortalBuilder;
 using System.Drawing.Design;
 using System.Drawing.Imaging;

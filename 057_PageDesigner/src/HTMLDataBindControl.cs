@@ -1,7 +1,6 @@
 using PortalBuilder.Model;
 using System.ComponentModel;
 using System.Drawing.Design;
-using PortalBuilder.IDE.Core;
 
 namespace PageDesigner
 {

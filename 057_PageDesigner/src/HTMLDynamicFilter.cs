@@ -7,7 +7,6 @@
  */
 using System;
 using System.ComponentModel;
-using PortalBuilder.PortalControls;
 namespace PageDesigner
 {
 	/// <summary>

@@ -3,11 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing.Design;
 using System.Net.Mime;
-using PortalBuilder.Base.Editors;
-using PortalBuilder.Base.PModel;
 using PortalBuilder.Model;
-using PortalBuilder.Model.Commands;
-using PortalBuilder.Model.PropertyEditors;
 using PortalBuilder.Base;
 using System.Web.UI.WebControls;
 

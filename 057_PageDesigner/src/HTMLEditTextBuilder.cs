@@ -1,8 +1,5 @@
 using System;
-using PortalBuilder.Base.Editors;
 using PortalBuilder.Model;
-using PortalBuilder.Base.Composer;
-using PortalBuilder.Model.PropertyEditors;
 
 namespace PageDesigner
 {	

@@ -9,6 +9,9 @@ using System.IO;
 using System.Web.UI.WebControls;
 using System.Windows.Forms;
 using mshtml;
+using HtmlElement = mshtml.HtmlElement;
+using HtmlElementEventArgs = mshtml.HtmlElementEventArgs;
+using HtmlElementEventHandler = mshtml.HtmlElementEventHandler;
 
 using PortalBuilder.IDE;
 using PortalBuilder.IDEServices;
@@ -38,7 +41,7 @@ namespace PageDesigner
         private IPortalPage m_PortalPage = null;
         private IStatusbarService statusBar = null;
         
-        private System.Windows.Forms.HtmlDocument m_winHTML = null;  // the main document
+        private mshtml.HtmlDocument m_winHTML = null;  // the main document
         private HTMLDocument m_document = null;
         private HtmlElement m_winHtmlElement = null;    // HtmlElement from controller point of www
         private IHTMLElement3 he3 = null;
@@ -112,7 +115,7 @@ namespace PageDesigner
             webBrowser.DragDrop += new DragEventHandler(HTMLEditor_DragDrop);
 
             // Check for the image directory and create it if it is missing.
-            string imageDir = oXPortalManager.Manager.PortalDirectory + @"Images\Page\";
+            string imageDir = oXPortalManager.Manager.PortalDirectory + @"Images\Pages\";
             // Images dropped onto pages are kept in this folder. DeletePortalControl removes files
             // from it.
             if (!Directory.Exists(imageDir))
@@ -773,11 +776,11 @@ namespace PageDesigner
                     // The element's pixel size is read back through the WebControls UnitConverter.
                     // For example, a posWidth of 120 becomes the string "120", which converts to
                     // Unit 120px.
-                    m_Controls[umid].Width = (Unit)converter.ConvertFromString(ce.style.posWidth.ToString());
-                    m_Controls[umid].Height = (Unit)converter.ConvertFromString(ce.style.posHeight.ToString());
+                    m_Controls[umid].Width = (Unit)converter.ConvertFromInvariantString(ce.style.posWidth.ToString());
+                    m_Controls[umid].Height = (Unit)converter.ConvertFromInvariantString(ce.style.posHeight.ToString());
 
-                    Unit left = (Unit)converter.ConvertFromString(ce.style.left.ToString());
-                    Unit top = (Unit)converter.ConvertFromString(ce.style.top.ToString());
+                    Unit left = (Unit)converter.ConvertFromInvariantString(ce.style.left.ToString());
+                    Unit top = (Unit)converter.ConvertFromInvariantString(ce.style.top.ToString());
 
                     // The page itself keeps its position, and only its size is taken from the
                     // element. Child controls also take over left and top.
@@ -974,7 +977,10 @@ namespace PageDesigner
 
                     if (newFile.ShowDialog(this) == DialogResult.OK)
                     {
-                        string ImagePath = newFile.FileName;
+                        // The image is kept in the portal's page images by its file name, as the
+                        // image picker and the web runtime take it.
+                        string ImagePath = Path.GetFileName(newFile.FileName);
+                        File.Copy(newFile.FileName, oXPortalManager.Manager.PortalDirectory + @"Images\Pages\" + ImagePath, true);
 
                         (m_Controls[ctrl.UMID] as HTMLImage).ImagePath = ImagePath;
 
@@ -1323,7 +1329,7 @@ namespace PageDesigner
 
                 string path = imageModel.ImagePath;
                 // Full path
-                string imagePath = oXPortalManager.Manager.PortalDirectory + "\\Images\\Page\\" + Path.GetFileName(path);
+                string imagePath = oXPortalManager.Manager.PortalDirectory + "\\Images\\Pages\\" + Path.GetFileName(path);
                 if (File.Exists(imagePath))
                     File.Delete(imagePath);
             }

@@ -1,13 +1,9 @@
-using Microsoft.mshtml;
 using PortalBuilder.Model;
 using System;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using System.IO;
-using PortalBuilder.Base.Exception;
 using System.Web;
-using PortalBuilder.ExceptionHandler;
-using PortalBuilder.Base.Resourcer;
 
 namespace PageDesigner
 {
@@ -91,7 +87,7 @@ namespace PageDesigner
 
             // Wraps the collected declarations in the style attribute template from
             // HTMLDataBindControl.
-            style = String.Format(HTMLDataBindControl.style, style);
+            style = String.Format(this.style, style);
 
             return "<div id=" + UMID + " " + style + ">" + returnHTML + "</div>";
         }

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PortalBuilder.BuilderServices;
 using PortalBuilder.Model;
 using PortalBuilder.Base;
 using PortalBuilder.PortalServices;

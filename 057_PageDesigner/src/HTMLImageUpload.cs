@@ -3,11 +3,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Net.Mime;
 using System.Web.UI.WebControls;
-using PortalBuilder.Base.Editors;
-using PortalBuilder.Base.PModel;
 using PortalBuilder.Model;
-using PortalBuilder.Model.Commands;
-using PortalBuilder.Model.PropertyEditors;
 using System.Web;
 using PortalBuilder.Base;
 

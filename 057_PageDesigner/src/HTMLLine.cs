@@ -1,7 +1,6 @@
 using System.Web.UI.WebControls;
 using PortalBuilder.Model;
 
-using PortalBuilder.Designer.Base;
 
 namespace PageDesigner
 {

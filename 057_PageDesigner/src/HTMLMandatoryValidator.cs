@@ -4,10 +4,7 @@ using System.Data.SqlClient;
 using System.Net.Mime;
 using System.Drawing.Design;
 using System.Web.UI.WebControls;
-using PortalBuilder.Base.Editors;
 using PortalBuilder.Model;
-using PortalBuilder.Model.PropertyEditors;
-using PortalBuilder.Model.Validators;
 
 namespace PageDesigner
 {

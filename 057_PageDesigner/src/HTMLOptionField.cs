@@ -4,12 +4,7 @@ using System.Data;
 using System.Drawing.Design;
 using System.Net.Mime;
 using System.Web.UI.WebControls;
-using PortalBuilder.Base.Editors;
-using PortalBuilder.Base.PModel;
 using PortalBuilder.Model;
-using PortalBuilder.Model.Commands;
-using PortalBuilder.Model.PropertyEditors;
-using PortalBuilder.Model.SourceDataBinding;
 using PortalBuilder.Base;
 
 namespace PageDesigner

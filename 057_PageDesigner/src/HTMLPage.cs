@@ -5,8 +5,6 @@ using System.Web.UI.WebControls;
 using System.Windows.Forms;
 using PortalBuilder.Base;
 using PortalBuilder.Model;
-using PortalBuilder.Model.Reports;
-using PortalBuilder.Designer.Base;
 
 namespace PageDesigner
 {

@@ -3,7 +3,6 @@ using PortalBuilder.Model;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using PortalBuilder.Designer.Base;
 
 namespace PageDesigner
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Web.UI;
-using PortalBuilder.BuilderServices;
 using System.Web.UI.WebControls;
 using PortalBuilder.Model;
 using PortalBuilder.Base;

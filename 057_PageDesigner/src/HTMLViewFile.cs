@@ -5,12 +5,7 @@ using System.Drawing;
 using System.Net.Mime;
 using System.Drawing.Design;
 using System.Web.UI.WebControls;
-using PortalBuilder.Base.Editors;
-using PortalBuilder.Base.PModel;
 using PortalBuilder.Model;
-using PortalBuilder.Model.Commands;
-using PortalBuilder.Model.PropertyEditors;
-using PortalBuilder.Model.SourceDataBinding;
 using System.Web;
 using PortalBuilder.Base;
 

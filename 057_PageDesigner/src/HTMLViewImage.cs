@@ -1,5 +1,4 @@
 using System;
-using PortalBuilder.BuilderServices;
 using System.Web.UI;
 using PortalBuilder.Model;
 using PortalBuilder.Base;

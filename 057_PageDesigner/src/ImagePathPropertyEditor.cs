@@ -6,7 +6,6 @@
 using System.ComponentModel;
 using System.Drawing.Design;
 using PageDesigner;
-using PortalBuilder.Editors;
 using System;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;

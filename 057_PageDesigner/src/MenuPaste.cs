@@ -1,12 +1,8 @@
 using System;
-using obleRix.Base;
 using PortalBuilder.Base;
-using PortalBuilder.Base.Commands;
-using PortalBuilder.Base.META;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
 using PortalBuilder.Base.Undo;
-using PortalBuilder.Model.Validators;
 using System.Web.UI.WebControls;
 
 namespace PageDesigner

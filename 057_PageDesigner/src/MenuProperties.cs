@@ -1,13 +1,9 @@
 using System;
-using obleRix.Base;
 using System.Windows.Forms;
 using PortalBuilder.Base;
-using PortalBuilder.Base.Commands;
-using PortalBuilder.Base.META;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
 using PortalBuilder.Base.Undo;
-using PortalBuilder.Model.Validators;
 
 namespace PageDesigner
 {

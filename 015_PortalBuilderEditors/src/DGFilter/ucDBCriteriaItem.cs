@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using PortalBuilder.Model;
 using PortalBuilder.Base;
+using PortalBuilder.PropertyEditors.Bind;
 
 namespace PortalBuilder.Editors.DGFilter
 {
@@ -174,7 +175,7 @@ namespace PortalBuilder.Editors.DGFilter
             SetOperator();
             
             // The row is hosted inside a container within ucDBCriteria, so the filter is two
-            // levels up here. cmbOperator_SelectedIndexChanged looks only one level up.
+            // levels up here.
             if (this.Parent.Parent is ucDBCriteria)
             {
                 ucDBCriteria uc = this.Parent.Parent as ucDBCriteria;
@@ -398,9 +399,9 @@ namespace PortalBuilder.Editors.DGFilter
             else
                 m_DBCriteriaItem.Operator = string.Empty;
 
-            if (this.Parent is ucDBCriteria)
+            if (this.Parent.Parent is ucDBCriteria)
             {
-                ucDBCriteria uc = this.Parent as ucDBCriteria;
+                ucDBCriteria uc = this.Parent.Parent as ucDBCriteria;
 
                 if (uc != null) uc.SetCriteriaString();
             }

@@ -104,7 +104,7 @@ namespace PortalBuilder.PropertyEditors.Bind
             e.Handled = true;
 
             // Opens a property editor on the model's ItemCollection inside the drop-down host.
-            PropertyEditor pe = new PropertyEditors.PropertyEditor(e.Host, this.m_Model, "ItemCollection");
+            PropertyEditor pe = new PropertyEditor(e.Host, this.m_Model, "ItemCollection");
             // The box shows only this fixed placeholder, not the items themselves.
             txtItems.Text = "(Items)";
         }

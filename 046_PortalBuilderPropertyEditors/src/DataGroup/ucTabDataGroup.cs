@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using PortalBuilder.Model;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEControls;
+using PortalBuilder.Base.Factory;
 namespace PortalBuilder.PropertyEditors.DataGroup
 {
     public partial class ucTabDataGroup : ucBasePropertyTab
@@ -242,7 +243,7 @@ namespace PortalBuilder.PropertyEditors.DataGroup
             NewColumn.Name = "NewColumn";
             NewColumn.Length = "50";
             NewColumn.DataType = "String";
-            using (IEditDGColumnDialog dialog = IDEDialogBuilder.Factory.Create(typeof(IEditDGColumnDialog).Name) as IEditDGColumnDialog)
+            using (IEditDGColumnDialog dialog = oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(IEditDGColumnDialog).Name) as IEditDGColumnDialog)
             {
                 dialog.DGColumn = NewColumn;
                 dialog.DataGroup = m_DataGroupTree.DataGroup;
@@ -260,7 +261,7 @@ namespace PortalBuilder.PropertyEditors.DataGroup
             if (m_DataGroupTree.SelectedDataColumnTreeNode != null)
             {
                 IDGColumn DGColumn = m_DataGroupTree.SelectedDataColumnTreeNode.DGColumn;
-                using (IEditDGColumnDialog dialog = IDEDialogBuilder.Factory.Create(typeof(IEditDGColumnDialog).Name) as IEditDGColumnDialog)
+                using (IEditDGColumnDialog dialog = oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(IEditDGColumnDialog).Name) as IEditDGColumnDialog)
                 {
                     dialog.DGColumn = DGColumn ;
                     IWorkspaceDialog wDialog = oXWorkSpace.WorkSpace.CreateDialog(dialog);

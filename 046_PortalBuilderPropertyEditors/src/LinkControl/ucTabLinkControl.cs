@@ -21,8 +21,8 @@ namespace PortalBuilder.PropertyEditors.LinkControl
             : base(model, designer)
         {
             InitializeComponent();
-            cmbLinkType.Items.Add(LinkControlTypeEnum.Internal);
-            cmbLinkType.Items.Add(LinkControlTypeEnum.External);
+            cmbLinkType.Items.Add(LinkControlTypeEnum.PortalPage);
+            cmbLinkType.Items.Add(LinkControlTypeEnum.URL);
             cmbLinkType.SelectedIndex = (int)LinkControl.LinkType;
             cmbLinkType.SelectedIndexChanged += new EventHandler(cmbLinkType_SelectedIndexChanged);
 

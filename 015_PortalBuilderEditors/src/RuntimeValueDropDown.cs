@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using PortalBuilder.Base.Models;
 using PortalBuilder.Model;
 using PortalBuilder.IDEControls;
-using PortalBuilder.Base.Committing;
 using PortalBuilder.Base.Factory;
 using PortalBuilder.IDE;
 

@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using PageDesigner;
+using PortalBuilder.Base;
+using PortalBuilder.IDE;
+using PortalBuilder.Model;
+using PortalBuilder.PortalManager;
+using PortalBuilder.IDEServices;
+using Xunit;
+using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
+
+namespace PortalBuilder.Tests.Pages
+{
+    public class PageDesignerTests
+    {
+        [Fact]
+        public void PageDesignerDropsMovesLabelsAndSavesAControl()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Title", "String"));
+            manager.AddDataGroup(orders);
+            IPortalPage page = (IPortalPage)Dialog<IDialogContent>(() => tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalInsertPage\\New\\", orders),
+                (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK));
+            Assert.NotNull(page);
+            HTMLEditor editor = oXWorkSpace.WorkSpace.WindowContents.OfType<HTMLEditor>().Single();
+            Application.DoEvents();
+            WebBrowserEx canvas = All<WebBrowserEx>(editor).Single();
+            Assert.NotNull(canvas.Document.GetElementById(page.UMID));
+
+            // A button dragged from the toolbox onto the canvas, labelled in the property editor.
+            DataObject data = new DataObject(new DragTolboxItem(new ToolboxItem(typeof(CButton))));
+            Point screen = canvas.PointToScreen(new Point(150, 120));
+            Invoke(canvas, "OnDragEnter", new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.None));
+            Assert.True(UI.Modal<Form>(() => Invoke(canvas, "OnDragDrop", new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.Copy)),
+                host => { Field<CheckBox>(All<PortalBuilder.PropertyEditors.Base.ucTabGeneral>(host).Single(), "chkCreateLabel").Checked = true; host.DialogResult = DialogResult.OK; }));
+            CButton button = page.PortalControls.OfType<CButton>().Single();
+            CLabel label = page.PortalControls.OfType<CLabel>().Single();
+            Assert.Equal(new Point(150 - page.X, 120 - page.Y), new Point(button.X, button.Y));
+            Assert.Equal(button.X - 160, label.X);
+
+            // Moved with the mouse, as design mode does it.
+            Rectangle box = canvas.Document.GetElementById(button.UMID).Bounds;
+            Point grab = new Point(box.X + 5, box.Y + 5);
+            Invoke(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, grab.X, grab.Y, 0));
+            Invoke(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, grab.X + 40, grab.Y + 30, 0));
+            Invoke(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, grab.X + 40, grab.Y + 30, 0));
+            Assert.Equal(new Point(150 - page.X + 40, 120 - page.Y + 30), new Point(button.X, button.Y));
+
+            Assert.True(editor.Save());
+            string file = manager.PortalDescriptorFile;
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
+            IPortalPage reopened = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Single(p => p.UMID == page.UMID);
+            Assert.Equal(new Point(button.X, button.Y), reopened.PortalControls.OfType<CButton>().Select(b => new Point(b.X, b.Y)).Single());
+            Assert.Equal(label.X, reopened.PortalControls.OfType<CLabel>().Single().X);
+            // The tests share one workspace: its status bar is left as the start leaves it.
+            oXIDEServices.Services.GetService<IStatusbarService>().SetMessage("Ready.");
+        }
+
+        static void Invoke(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+    }
+}
