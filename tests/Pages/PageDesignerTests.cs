@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using obleRix.Workspace;
 using PageDesigner;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
@@ -57,6 +58,35 @@ namespace PortalBuilder.Tests.Pages
             Assert.Equal(label.X, reopened.PortalControls.OfType<CLabel>().Single().X);
             // The tests share one workspace: its status bar is left as the start leaves it.
             oXIDEServices.Services.GetService<IStatusbarService>().SetMessage("Ready.");
+        }
+
+        [Fact]
+        public void InsertPageFromADataGroupHasLabelsEditorsAndASaveButton()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Title", "String"), new DGColumn("Amount", "Int32"));
+            manager.AddDataGroup(orders);
+            // Every dialog of the generation (columns, editors, page name) is confirmed as it opens.
+            Timer confirm = new Timer();
+            confirm.Interval = 300;
+            confirm.Tick += delegate
+            {
+                foreach (WorkspaceDialog dialog in Application.OpenForms.OfType<WorkspaceDialog>().Where(d => d.Visible && d.Modal).ToList())
+                {
+                    foreach (ListBox columns in All<ListBox>(dialog).Where(l => l.SelectionMode != SelectionMode.None))
+                        for (int i = 0; i < columns.Items.Count; i++)
+                            columns.SetSelected(i, true);
+                    dialog.PreformClick(WorkspaceDialogButtons.OK);
+                }
+            };
+            confirm.Start();
+            IPortalPage page = (IPortalPage)tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", orders);
+            confirm.Dispose();
+            Assert.Equal(new[] { "CLabel", "CLabel", "CBindEditFiled", "CLabel", "CBindEditFiled", "CButton" }, page.PortalControls.Cast<IPortalControl>().Select(c => c.Type));
+            HTMLEditor editor = oXWorkSpace.WorkSpace.WindowContents.OfType<HTMLEditor>().Single(e => e.Model == page);
+            Application.DoEvents();
+            WebBrowserEx canvas = All<WebBrowserEx>(editor).Single();
+            Assert.All(page.PortalControls.Cast<IPortalControl>(), c => Assert.NotNull(canvas.Document.GetElementById(c.UMID)));
         }
 
         static void Invoke(Control control, string method, EventArgs e)
