@@ -25,11 +25,11 @@ namespace PageDesigner
         {
             get
             {
-                return DataGroup;
+                return (m_Control as IPortalPreviewPage).DataGroup;
             }
             set
             {
-                DataGroup = value;
+                (m_Control as IPortalPreviewPage).DataGroup = value;
             }
         }
         /// <summary>
