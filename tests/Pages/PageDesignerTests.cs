@@ -14,8 +14,14 @@ using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
 
 namespace PortalBuilder.Tests.Pages
 {
-    public class PageDesignerTests
+    public class PageDesignerTests : IDisposable
     {
+        // The tests share one workspace: its status bar is left as the start leaves it.
+        public void Dispose()
+        {
+            oXIDEServices.Services.GetService<IStatusbarService>().SetMessage("Ready.");
+        }
+
         [Fact]
         public void PageDesignerDropsMovesLabelsAndSavesAControl()
         {
@@ -56,8 +62,6 @@ namespace PortalBuilder.Tests.Pages
             IPortalPage reopened = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Single(p => p.UMID == page.UMID);
             Assert.Equal(new Point(button.X, button.Y), reopened.PortalControls.OfType<CButton>().Select(b => new Point(b.X, b.Y)).Single());
             Assert.Equal(label.X, reopened.PortalControls.OfType<CLabel>().Single().X);
-            // The tests share one workspace: its status bar is left as the start leaves it.
-            oXIDEServices.Services.GetService<IStatusbarService>().SetMessage("Ready.");
         }
 
         [Fact]
