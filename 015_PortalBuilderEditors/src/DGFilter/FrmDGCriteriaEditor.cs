@@ -23,11 +23,6 @@ namespace PortalBuilder.Editors.DGFilter
             Controls.Add(m_Criteria);
         }
 
-        public DBCriteria DBCriteria
-        {
-            get { return m_Criteria.DBCriteria; }
-        }
-
         #region IDialogContent Members
 
         public Control Control

@@ -36,11 +36,6 @@ namespace PortalBuilder.Editors.DGFilter
             SetCriteriaString();
         }
 
-        public DBCriteria DBCriteria
-        {
-            get { return m_DBCriteria; }
-        }
-
         public void SetCriteriaString()
         {
             txtCriteria.Text = m_DBCriteria.GetCriteriaString();
