@@ -30,7 +30,7 @@ namespace PortalBuilder.Editors.DGFilter
             Controls.Add(pnlItems);
             Controls.Add(txtCriteria);
             if (m_DBCriteria.DBCriteriaItemsCollection.Count == 0)
-                m_DBCriteria.DBCriteriaItemsCollection.Add(new DBCriteriaItem());
+                m_DBCriteria.DBCriteriaItemsCollection.Insert(0, new DBCriteriaItem());
             foreach (DBCriteriaItem item in m_DBCriteria.DBCriteriaItemsCollection)
                 AddRow(item);
             SetCriteriaString();
