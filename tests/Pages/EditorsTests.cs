@@ -110,5 +110,26 @@ namespace PortalBuilder.Tests.Pages
             });
             Assert.Equal("Amount=5", criteria.GetCriteriaString().Trim());
         }
+
+        [Fact]
+        public void ImagePickerListsThePortalsPageImagesAndSetsTheChosenName()
+        {
+            IPortalManager manager = NewPortal();
+            string folder = manager.PortalDirectory + "Images\\Pages\\";
+            System.IO.Directory.CreateDirectory(folder);
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(4, 4))
+            using (System.IO.Stream file = System.IO.File.Create(folder + "logo.png"))
+                bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            System.IO.File.WriteAllText(folder + "notes.txt", "not an image");
+
+            HTMLImage image = new HTMLImage(new CImage());
+            Edit(image, "ImagePath", form =>
+            {
+                ListBox images = All<ListBox>(form).Single();
+                Assert.Equal(1, images.Items.Count);
+                images.SelectedIndex = 0;
+            });
+            Assert.Equal("logo.png", image.ImagePath);
+        }
     }
 }

@@ -93,6 +93,43 @@ namespace PortalBuilder.Tests.Pages
             Assert.All(page.PortalControls.Cast<IPortalControl>(), c => Assert.NotNull(canvas.Document.GetElementById(c.UMID)));
         }
 
+        [Fact]
+        public void ClickedControlIsCopiedPastedDeletedAndTheDeleteUndone()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Title", "String"));
+            manager.AddDataGroup(orders);
+            IPortalPage page = (IPortalPage)Dialog<IDialogContent>(() => tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalInsertPage\\New\\", orders),
+                (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK));
+            HTMLEditor editor = oXWorkSpace.WorkSpace.WindowContents.OfType<HTMLEditor>().Single();
+            Action<Form> close = host => host.DialogResult = DialogResult.Cancel;
+            UI.Modal<Form>(() => editor.Add(new CButton()), close);
+            Application.DoEvents();
+            WebBrowserEx canvas = All<WebBrowserEx>(editor).Single();
+            CButton button = page.PortalControls.OfType<CButton>().Single();
+
+            // A click on its box selects the button; the copy is pasted as a new control.
+            Rectangle box = canvas.Document.GetElementById(button.UMID).Bounds;
+            Invoke(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, box.X + 5, box.Y + 5, 0));
+            Invoke(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, box.X + 5, box.Y + 5, 0));
+            Assert.Equal(button.UMID, ((IPortalControl)editor.SelectedElement).UMID);
+            Assert.True(editor.AllowCopy);
+            editor.Copy();
+            UI.Modal<Form>(() => editor.Paste(), close);
+            CButton[] buttons = page.PortalControls.OfType<CButton>().ToArray();
+            Assert.Equal(2, buttons.Length);
+            Assert.NotEqual(buttons[0].UMID, buttons[1].UMID);
+            Assert.NotEqual(buttons[0].ModelName, buttons[1].ModelName);
+
+            // The selected button is deleted; undo brings it back and redo deletes it again.
+            editor.Delete();
+            Assert.DoesNotContain(page.PortalControls.Cast<IPortalControl>(), c => c.UMID == button.UMID);
+            editor.Undo();
+            Assert.Contains(page.PortalControls.Cast<IPortalControl>(), c => c.UMID == button.UMID);
+            editor.Redo();
+            Assert.Single(page.PortalControls.OfType<CButton>());
+        }
+
         static void Invoke(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
