@@ -5,6 +5,9 @@ using System.Text;
 using System.ComponentModel;
 using PortalBuilder.IDE;
 
+[assembly: PortalBuilder.LayoutDesigner.Addin]
+[assembly: PortalBuilder.LayoutDesigner.LayoutToolbox]
+
 namespace PortalBuilder.LayoutDesigner
 {
     /// <summary>

@@ -18,7 +18,7 @@ namespace PortalBuilder.LayoutDesigner
     /// FrameTypeDescriptorProvider lets through.
     /// </summary>
     [TypeDescriptionProviderAttribute(typeof(FrameTypeDescriptorProvider))]
-    public class ucFrame : Resizable , IPortalLayoutFrame
+    public class ucFrame : Resizable , IPortalLayoutFrame, INotifyPropertyChange
     {
         
         #region Eventos
@@ -154,13 +154,13 @@ namespace PortalBuilder.LayoutDesigner
                  // model keeps the new value.
                  switch(m_Frame.BackImageLayout)
                  {
-                     case BackgroundImageLayoutEnum.CENTER:
+                     case BackgroundImageLayoutEnum.Center:
                          this.BackgroundImageLayout = ImageLayout.Center;
                          break;
-                     case BackgroundImageLayoutEnum.NONE:
+                     case BackgroundImageLayoutEnum.None:
                          this.BackgroundImageLayout = ImageLayout.None;
                          break;
-                     case BackgroundImageLayoutEnum.TILE:
+                     case BackgroundImageLayoutEnum.Tile:
                          this.BackgroundImageLayout = ImageLayout.Tile;
                          break;
                  }

@@ -172,13 +172,13 @@ namespace PortalBuilder.LayoutDesigner
                 // unchanged while the model still stores the new value.
                 switch (m_PortalLayout.BackImageLayout)
                 {
-                    case BackgroundImageLayoutEnum.center:
+                    case BackgroundImageLayoutEnum.Center:
                         this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
                         break;
-                    case BackgroundImageLayoutEnum.none:
+                    case BackgroundImageLayoutEnum.None:
                         this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
                         break;
-                    case BackgroundImageLayoutEnum.tile:
+                    case BackgroundImageLayoutEnum.Tile:
                         this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
                         break;
                 }

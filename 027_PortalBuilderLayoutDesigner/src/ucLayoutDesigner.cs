@@ -7,12 +7,9 @@ using System.Drawing.Design;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEControls;
 using PortalBuilder.IDEServices;
-using PortalBuilder.IPortalServices;
 using PortalBuilder.PortalServices;
-using PortalBuilder.IDEGUILayer;
 using PortalBuilder.Base;
 using PortalBuilder.Base.Undo;
-using PortalBuilder.IIDEServices;
 using PortalBuilder.Model;
 
 namespace PortalBuilder.LayoutDesigner

@@ -191,69 +191,69 @@ namespace PortalBuilder.LayoutDesigner
             // DATE, NAMEPAGE and PORTALNAME need no organisation model; every other type reads it
             // and shows the enum name when the matching field is empty, so an empty box still
             // shows what it is for.
-            if (m_Frame.InfoType == SubFrameInfoType.DATE)
+            if (m_Frame.InfoType == SubFrameInfoType.Date)
             {
                 m_FrameText = DateTime.Now.Date.ToShortDateString();
             }
-            else if (m_Frame.InfoType == SubFrameInfoType.NAMEPAGE)
+            else if (m_Frame.InfoType == SubFrameInfoType.PageName)
             {
-                m_FrameText = SubFrameInfoType.NAMEPAGE.ToString();
+                m_FrameText = SubFrameInfoType.PageName.ToString();
             }
-            else if (m_Frame.InfoType == SubFrameInfoType.PORTALNAME)
+            else if (m_Frame.InfoType == SubFrameInfoType.PortalName)
             {
                 m_FrameText = oXPortalManager.Manager.PortalDescriptor.Name;
             }
             else
             {
                 Organization = oXPortalManager.Manager.Portal.OrganizationModel.Organization;
-                if (m_Frame.InfoType == SubFrameInfoType.ADDRESS)
+                if (m_Frame.InfoType == SubFrameInfoType.Address)
                 {
                     if (Organization.Address != string.Empty)
                         m_FrameText = Organization.Address;
                     else
-                        m_FrameText = SubFrameInfoType.ADDRESS.ToString();
+                        m_FrameText = SubFrameInfoType.Address.ToString();
                 }
-                else if (m_Frame.InfoType == SubFrameInfoType.DESCRIPTION)
+                else if (m_Frame.InfoType == SubFrameInfoType.Description)
                 {
                     if (Organization.Description != string.Empty)
                         m_FrameText = Organization.Description;
                     else
-                        m_FrameText = SubFrameInfoType.DESCRIPTION.ToString();
+                        m_FrameText = SubFrameInfoType.Description.ToString();
                 }
-                else if (m_Frame.InfoType == SubFrameInfoType.EMAIL)
+                else if (m_Frame.InfoType == SubFrameInfoType.Email)
                 {
                     if (Organization.Email != string.Empty)
                         m_FrameText = Organization.Email;
                     else
-                        m_FrameText = SubFrameInfoType.EMAIL.ToString();
+                        m_FrameText = SubFrameInfoType.Email.ToString();
                 }
-                else if (m_Frame.InfoType == SubFrameInfoType.FAX)
+                else if (m_Frame.InfoType == SubFrameInfoType.Fax)
                 {
                     if (Organization.Fax != string.Empty)
                         m_FrameText = Organization.Fax;
                     else
-                        m_FrameText = SubFrameInfoType.FAX.ToString();
+                        m_FrameText = SubFrameInfoType.Fax.ToString();
                 }
-                else if (m_Frame.InfoType == SubFrameInfoType.NAME)
+                else if (m_Frame.InfoType == SubFrameInfoType.OrganizationName)
                 {
                     if (Organization.Name != string.Empty)
                         m_FrameText = Organization.Name;
                     else
-                        m_FrameText = SubFrameInfoType.NAME.ToString();
+                        m_FrameText = SubFrameInfoType.OrganizationName.ToString();
                 }
-                else if (m_Frame.InfoType == SubFrameInfoType.TELEPHONE)
+                else if (m_Frame.InfoType == SubFrameInfoType.Phone)
                 {
                     if (Organization.Phone != string.Empty)
                         m_FrameText = Organization.Phone;
                     else
-                        m_FrameText = SubFrameInfoType.TELEPHONE.ToString();
+                        m_FrameText = SubFrameInfoType.Phone.ToString();
                 }
-                else if (m_Frame.InfoType == SubFrameInfoType.WEBSITE)
+                else if (m_Frame.InfoType == SubFrameInfoType.Website)
                 {
                     if (Organization.WebSite != string.Empty)
                         m_FrameText = Organization.WebSite;
                     else
-                        m_FrameText = SubFrameInfoType.WEBSITE.ToString();
+                        m_FrameText = SubFrameInfoType.Website.ToString();
                 }
             }
              

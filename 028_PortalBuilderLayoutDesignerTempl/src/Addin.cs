@@ -2,6 +2,8 @@ using System;
 using PortalBuilder.Base;
 using PortalBuilder.IDEServices;
 
+[assembly: PortalBuilder.LayoutDesigner.Templates.Addin]
+
 namespace PortalBuilder.LayoutDesigner.Templates
 {
     [AttributeUsage(AttributeTargets.Assembly)]

@@ -48,5 +48,44 @@ namespace PortalBuilder.LayoutDesigner.Templates
                 }
             }
         }
+
+        /// <summary>
+        /// Loads the chosen template's layout into the portal's layout, which keeps its UMID, and
+        /// copies the template's images into the portal's Images\Layout folder.
+        /// </summary>
+        public override object Run()
+        {
+            string templates = AppDomain.CurrentDomain.BaseDirectory + "\\Templates\\Layout\\";
+            DialogSelectTemplate d = new DialogSelectTemplate(templates);
+            IWorkspaceDialog w = oXWorkSpace.WorkSpace.CreateDialog(d);
+            if (w.ShowWorkspaceDialog() != System.Windows.Forms.DialogResult.OK || d.TemplateName == null) return null;
+
+            string folder = templates + d.TemplateName + "\\";
+            Model.IPortalLayout layout = oXPortalManager.Manager.Portal.LayoutModel;
+            string umid = layout.UMID;
+            layout.FrameCollection = new Model.PortalLayoutFrameCollection();
+            using (System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(folder + d.TemplateName + ".xml"))
+                new XMLSerializer.CLayoutModelSerializer().Deserialize(reader, layout);
+            layout.UMID = umid;
+
+            string images = oXPortalManager.Manager.PortalDirectory + "\\Images\\Layout\\";
+            Directory.CreateDirectory(images);
+            if (Directory.Exists(folder + "Images"))
+                foreach (string file in Directory.GetFiles(folder + "Images"))
+                    File.Copy(file, images + System.IO.Path.GetFileName(file), true);
+            ShowLayout(layout);
+            return null;
+        }
+
+        /// <summary>
+        /// Marks the portal changed and shows the layout in the open layout designer.
+        /// </summary>
+        internal static void ShowLayout(Model.IPortalLayout layout)
+        {
+            oXPortalManager.Manager.IsDirty = true;
+            foreach (IWindowContent content in oXWorkSpace.WorkSpace.WindowContents)
+                if (content is ILayoutModelDesigner)
+                    ((ILayoutModelDesigner)content).Model = layout;
+        }
     }
 }

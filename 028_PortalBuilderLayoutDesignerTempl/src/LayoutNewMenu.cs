@@ -43,5 +43,16 @@ namespace PortalBuilder.LayoutDesigner.Templates
                 }
             }
         }
+
+        /// <summary>
+        /// Gives the portal a layout without frames.
+        /// </summary>
+        public override object Run()
+        {
+            Model.IPortalLayout layout = oXPortalManager.Manager.Portal.LayoutModel;
+            layout.FrameCollection = new Model.PortalLayoutFrameCollection();
+            LayoutNewFromTemplateMenu.ShowLayout(layout);
+            return null;
+        }
     }
 }

@@ -166,10 +166,10 @@ namespace PortalBuilder.LayoutDesigner.Templates
                 Bitmap oOrg = b;
                 // The full capture is saved as PNG, then the same file name is overwritten by the
                 // thumbnail.
-                oOrg.Save(ImageFileName, System.Drawing.Imaging.ImageFormat.Png);
+                using (Stream png = File.Create(ImageFileName)) oOrg.Save(png, System.Drawing.Imaging.ImageFormat.Png);
                 Image oImage = oOrg.GetThumbnailImage(IMAGE_WIDTH, IMAGE_HEIGHT, null, IntPtr.Zero);
                 // Thumbnail bytes are JPEG although the file keeps the .png name.
-                oImage.Save(ImageFileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                using (Stream jpeg = File.Create(ImageFileName)) oImage.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                 b.Dispose();
                 b = null;

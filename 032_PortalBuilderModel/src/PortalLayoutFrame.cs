@@ -16,8 +16,12 @@ namespace PortalBuilder.Model
         protected Size m_FrameSize = new Size(200, 100);
         protected Point m_FramePosition = Point.Empty;
 
+        /// <summary>
+        /// A new frame is named after its type until the layout designer names it.
+        /// </summary>
         public PortalLayoutFrame()
         {
+            m_ModelName = GetType().Name;
         }
 
         public string Name

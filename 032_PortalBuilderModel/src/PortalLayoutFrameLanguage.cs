@@ -6,7 +6,7 @@ namespace PortalBuilder.Model
     /// A frame in which the user picks the portal language.
     /// </summary>
     [Serializable]
-    public class PortalLayoutFrameLanguage : PortalLayoutFrame
+    public class PortalLayoutFrameLanguage : PortalLayoutFrame, IPortalLayoutFrameLanguage
     {
         public PortalLayoutFrameLanguage()
         {

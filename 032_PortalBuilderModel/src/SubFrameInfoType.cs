@@ -5,5 +5,5 @@ namespace PortalBuilder.Model
     /// <summary>
     /// Enum Type for Info sub frame .
     /// </summary>
-    public enum SubFrameInfoType { None, OrganizationName, Address, Description, Website, Email, Phone, Fax, PortalName, User, Date };
+    public enum SubFrameInfoType { None, OrganizationName, Address, Description, Website, Email, Phone, Fax, PortalName, User, Date, PageName };
 }

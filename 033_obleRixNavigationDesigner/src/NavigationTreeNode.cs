@@ -76,7 +76,7 @@ namespace obleRix.NavigationDesigner
         /// </summary>
         public void DeleteNode()
         {
-            this.ParentNode.Nodes.Remove(m_NavigationNode);
+            (this.Parent as NavigationTreeNode).Nodes.Remove(m_NavigationNode);
             (this.Parent as NavigationTreeNode).ChildNodes.Remove(this);
             oXPortalManager.Manager.IsDirty = true;
         }

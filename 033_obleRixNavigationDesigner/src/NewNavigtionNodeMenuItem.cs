@@ -3,6 +3,7 @@ using System.Text;
 using PortalBuilder.Base;
 using obleRix.NavigationDesigner.Properties;
 using PortalBuilder.IDE;
+using PortalBuilder.Model;
 
 namespace obleRix.NavigationDesigner
 {

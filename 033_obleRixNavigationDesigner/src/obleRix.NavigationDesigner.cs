@@ -515,8 +515,8 @@ namespace obleRix.NavigationDesigner
             base()
         {
             m_NavigationDesigner = designer;
-            this.m_Name = Language.GetString("STR_NEW_NAVIGATION_NODE");
-            this.m_ToolTip = Language.GetString("STR_NEW_NAVIGATION_NODE_TOOLTIP");
+            this.m_Name = cydeNex.Language.GetString("STR_NEW_NAVIGATION_NODE");
+            this.m_ToolTip = cydeNex.Language.GetString("STR_NEW_NAVIGATION_NODE_TOOLTIP");
             this.m_Image = Resources.New_Navigation_node;
 
         }
@@ -536,8 +536,8 @@ namespace obleRix.NavigationDesigner
             : base()
         {
             m_NavigationDesigner = designer;
-            this.m_Name = Language.GetString("STR_DELETE_NAVIGATION_NODE");
-            this.m_ToolTip = Language.GetString("STR_DELETE_NAVIGATION_NODE_TOOLTIP");
+            this.m_Name = cydeNex.Language.GetString("STR_DELETE_NAVIGATION_NODE");
+            this.m_ToolTip = cydeNex.Language.GetString("STR_DELETE_NAVIGATION_NODE_TOOLTIP");
             this.m_Image = Resources.Delete_Navigation_node;
 
         }
