@@ -108,7 +108,7 @@ namespace PortalBuilder.Tests.IDEShell
             TreeNode button = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>())
                 .Single(n => ((IToolboxItem)n.Tag).Type == typeof(PortalBuilder.Model.CButton));
             Assert.Equal("ACTION_GROUP", ((IToolboxItem)button.Tag).Group);
-            Assert.Equal(7, tree.Nodes.Count);
+            Assert.Equal(8, tree.Nodes.Count);
         }
 
         class Selection : IPropertyGridObject
