@@ -75,6 +75,14 @@ namespace PortalBuilder.Tests.Layout
             Assert.Equal(new Point(start.X + 40, start.Y + 30), frames[0].FramePosition);
             Assert.Same(application, designer.SelectedObject);
 
+            // Dragged by its lower right corner, it is resized instead.
+            Size size = application.Size;
+            Point grip = new Point(size.Width - 2, size.Height - 2);
+            Invoke(application, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, grip.X, grip.Y, 0));
+            Invoke(application, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, grip.X + 20, grip.Y + 10, 0));
+            Invoke(application, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, grip.X + 20, grip.Y + 10, 0));
+            Assert.Equal(new Size(size.Width + 20, size.Height + 10), frames[0].FrameSize);
+
             // A duplicate name is refused with a message.
             string name = frames[0].ModelName;
             Assert.True(UI.Modal<Form>(() => application.ModelName = frames[1].ModelName, box => box.Close()));
