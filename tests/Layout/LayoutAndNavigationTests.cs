@@ -13,6 +13,7 @@ using PortalBuilder.Model;
 using PortalBuilder.PortalManager;
 using Xunit;
 using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
+using static PortalBuilder.Tests.Pages.PageDesignerTests;
 
 namespace PortalBuilder.Tests.Layout
 {
@@ -21,11 +22,6 @@ namespace PortalBuilder.Tests.Layout
         static IMenuCommand Menu(string path)
         {
             return oXIDEServices.Services.GetService<IMenuService>().FindMenuCommandByPath(path);
-        }
-
-        static void Invoke(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         static ucLayoutDesigner OpenLayoutDesigner(IMenuCommand open)

@@ -106,7 +106,7 @@ namespace PortalBuilder.Tests.Pages
                 Field<ComboBox>(row, "cmbValueOperator").SelectedItem = "=";
                 Control value = Field<Control>(row, "txtValue");
                 value.Text = "5";
-                typeof(Control).GetMethod("OnValidating", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(value, new object[] { new CancelEventArgs() });
+                PageDesignerTests.Invoke(value, "OnValidating", new CancelEventArgs());
             });
             Assert.Equal("Amount=5", criteria.GetCriteriaString().Trim());
         }

@@ -130,7 +130,7 @@ namespace PortalBuilder.Tests.Pages
             Assert.Single(page.PortalControls.OfType<CButton>());
         }
 
-        static void Invoke(Control control, string method, EventArgs e)
+        internal static void Invoke(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
         }
