@@ -1,5 +1,7 @@
 using System;
 using PortalBuilder.Base;
+
+[assembly: PortalBuilder.Actions.Addin]
 namespace PortalBuilder.Actions
 {
   [System.AttributeUsage(System.AttributeTargets.Assembly)]

@@ -8,7 +8,6 @@
  * the chosen column are written back into m_Config.
  */
 using PortalBuilder.IDE;
-using PortalBuilder.IDE.VSUIFormDesigner;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -3,6 +3,8 @@ using PortalBuilder.PortalServices;
 using PortalBuilder.IDE;
 using PortalBuilder.Base;
 
+[assembly: PortalBuilder.ProcessDesigner.Addin]
+
 namespace PortalBuilder.ProcessDesigner
 {
     [AttributeUsage(AttributeTargets.Assembly)]

@@ -39,5 +39,13 @@ namespace PortalBuilder.ProcessDesigner
                 this.IsEnabled = false;
             }
 		}
+
+		/// <summary>
+		/// Opens the node's page in its designer.
+		/// </summary>
+		public override object Run()
+		{
+			return tellaRio.Factory.ExecudeCommand("IDE\\Pages\\Edit\\", ((IProcessNode)this.m_Owner).Page);
+		}
 	}
 }

@@ -230,7 +230,7 @@ namespace PortalBuilder.ProcessDesigner
                 cmbPages.SelectedItem = oPage;
                 // Creating a page also confirms the dialog, so name and page checks run through
                 // the closing handler at once.
-                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.Ok);
+                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.OK);
             }
         }
 
@@ -245,21 +245,20 @@ namespace PortalBuilder.ProcessDesigner
             {
                 cmbPages.Items.Add(oPage);
                 cmbPages.SelectedItem = oPage;
-                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.Ok);
+                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.OK);
             }
         }
 
         private void btnInsertPageEmpty_Click(object sender, EventArgs e)
         {
-            // Insert-Empty uses the same blank folder as Select-Empty below.
-            NodePageMenu oMenu = new NodePageMenu("IDE\\Pages\\PortalSelectPage\\Blank\\", true);
+            NodePageMenu oMenu = new NodePageMenu("IDE\\Pages\\PortalInsertPage\\Blank\\", true);
             oMenu.Owner = m_ProcessNode;
             IPortalPage oPage = oMenu.Run() as IPortalPage;
             if (oPage != null)
             {
                 cmbPages.Items.Add(oPage);
                 cmbPages.SelectedItem = oPage;
-                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.Ok);
+                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.OK);
             }
         }
 
@@ -272,7 +271,7 @@ namespace PortalBuilder.ProcessDesigner
             {
                 cmbPages.Items.Add(oPage);
                 cmbPages.SelectedItem = oPage;
-                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.Ok);
+                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.OK);
             }
         }
 
@@ -285,7 +284,7 @@ namespace PortalBuilder.ProcessDesigner
             {
                 cmbPages.Items.Add(oPage);
                 cmbPages.SelectedItem = oPage;
-                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.Ok);
+                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.OK);
             }
         }
 
@@ -298,7 +297,7 @@ namespace PortalBuilder.ProcessDesigner
             {
                 cmbPages.Items.Add(oPage);
                 cmbPages.SelectedItem = oPage;
-                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.Ok);
+                m_WorkspaceDialog.PreformClick(WorkspaceDialogButtons.OK);
             }
         }
         #region IDialogContent Members
@@ -344,7 +343,7 @@ namespace PortalBuilder.ProcessDesigner
         {
             // Only an uncancelled Ok commits; every other button or close path falls through to
             // removing a newly created node.
-            if (e.Cancel == false && e.Button == WorkspaceDialogButtons.Ok)
+            if (e.Cancel == false && e.Button == WorkspaceDialogButtons.OK)
             {
                 INamingService oNamingService = (INamingService)PortalBuilder.IDEServices.oXIDEServices.Services.GetService(typeof(INamingService));
                 {

@@ -21,7 +21,7 @@ namespace PortalBuilder.ProcessDesigner
 	/// <summary>
 	/// Summary description for ucProcessDesigner.
 	/// </summary>	
-	public class ucProcessDesigner : System.Windows.Forms.UserControl, IProcessModelDesigner
+	public class ucProcessDesigner : System.Windows.Forms.UserControl, IProcessModelDesigner, IPropertyGridObject, IToolBarCommandProvider, IUndoRedoManager
 	{
 		#region Private Data Members
 		/// <summary>
@@ -293,8 +293,8 @@ namespace PortalBuilder.ProcessDesigner
 				if(link.DesignerModel == null)
 				{
 					//Check wheter the start and the end node has pages
-					IProcessNode startNode = link.Connector1.ParentElement as IProcessNode;
-					IProcessNode endNode = link.Connector2.ParentElement as IProcessNode;
+					IProcessNode startNode = link.Connector1.ParentElement.DesignerModel as IProcessNode;
+					IProcessNode endNode = link.Connector2.ParentElement.DesignerModel as IProcessNode;
 					// Both ends must already be bound to pages before a transition can exist
 					// between them.
 					if(startNode.Page == null || endNode.Page == null)
@@ -373,7 +373,7 @@ namespace PortalBuilder.ProcessDesigner
 				if(!(e.Element.DesignerModel is IProcessNode))
 					return;
 
-				IProcessNode processNode = e.Element as IProcessNode;
+				IProcessNode processNode = e.Element.DesignerModel as IProcessNode;
 				frmSelectPage	frmPage = new frmSelectPage(m_PortalProcess , processNode);
 				IWorkspaceDialog wd = oXWorkSpace.WorkSpace.CreateDialog(frmPage);
 				if (wd.ShowWorkspaceDialog() == DialogResult.OK)
@@ -389,7 +389,7 @@ namespace PortalBuilder.ProcessDesigner
 					if(e.Element.DesignerModel is INodeTransition == false)
 						return;
 
-					INodeTransition oldTransition = e.Element as INodeTransition;
+					INodeTransition oldTransition = e.Element.DesignerModel as INodeTransition;
 						//Show the Transition add dialog
 					frmAddTransition frmTransition = new frmAddTransition(oldTransition.StartNode , oldTransition.EndNode , oldTransition);
 					IWorkspaceDialog wd = oXWorkSpace.WorkSpace.CreateDialog(frmTransition);
@@ -445,7 +445,7 @@ namespace PortalBuilder.ProcessDesigner
 				if(linkElement.DesignerModel == null)
 					return;
 
-				oXPortalManager.Manager.DeleteTransition(transition , linkElement.StartNode);
+				oXPortalManager.Manager.DeleteTransition(transition , (IProcessNode)linkElement.StartNode.DesignerModel);
 
 				m_UndoRedoManager.RemoveObject(args.Element);
 				if (m_UndoRedoManager.RequireUndo)
@@ -818,8 +818,14 @@ namespace PortalBuilder.ProcessDesigner
 			}
 		}
 
+		/// <summary>
+		/// The selected designer puts its toolbar on the IDE's toolbar.
+		/// </summary>
 		private void m_WorkspaceWindow_WindowSelected(object sender, EventArgs e)
 		{
+			IToolBarService toolBarService = (IToolBarService)oXIDEServices.Services.GetService(typeof(IToolBarService));
+			toolBarService.Remove(ToolBarID);
+			toolBarService.Add(this);
 		}
 
 		#endregion
@@ -1068,15 +1074,14 @@ namespace PortalBuilder.ProcessDesigner
 
 		private void m_Designer_ElementMouseUp(object sender, ElementMouseEventArgs e)
 		{
-			// Context menus open on release of the right button, and only for elements that are
-			// process nodes themselves.
+			// Context menus open on release of the right button, and only for elements bound to a process node.
 			if (e.MouseButton == MouseButtons.Right)
 			{
 				BaseElement element = e.Element;									
 
-				if (element is IProcessNode)
+				if (element.DesignerModel is IProcessNode)
 				{
-					IProcessNode node = element as IProcessNode;
+					IProcessNode node = element.DesignerModel as IProcessNode;
 					PortalBuilder.Base.IMenuService menuService = (PortalBuilder.Base.IMenuService)PortalBuilder.IDEServices.oXIDEServices.Services.GetService(typeof(PortalBuilder.Base.IMenuService));
 					
 					menuService.ShowContextMenu(@"PortalBuilder\ProcessDesigner\ConextMenu\ProcessNode\", node, this, new System.Drawing.Point(e.X, e.Y));

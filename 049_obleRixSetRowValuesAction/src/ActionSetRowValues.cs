@@ -15,9 +15,7 @@ using System.Xml.Serialization;
 using PortalBuilder.Model;
 using PortalBuilder.IDE;
 using PortalBuilder.Proxy;
-using PortalBuilder.Exceptions;
 
-using obleRix.Base;
 
 namespace obleRix.SetRowValuesAction
 {
