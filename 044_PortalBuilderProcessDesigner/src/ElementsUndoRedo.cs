@@ -4,6 +4,7 @@ using PortalBuilder.Base;
 using PortalBuilder.Base.Undo;
 using PortalBuilder.IDE;
 using PortalBuilder;
+using PortalBuilder.Model;
 using obleRix.Diagram;
 
 namespace PortalBuilder.ProcessDesigner
@@ -53,11 +54,16 @@ namespace PortalBuilder.ProcessDesigner
 				{
 					BaseLinkElement element = (BaseLinkElement)this.m_Element;
 					BaseLinkElement newElement = view.DiagramDesigner.Document.AddLink(element.Connector1, element.Connector2, element.TypeOfLink, element.DesignerModel);
+					((IProcessNode)newElement.StartNode.DesignerModel).TransitionCollection.Add((INodeTransition)newElement.DesignerModel);
 					this.m_Element = newElement;
 					element = null;
 					view.DiagramDesigner.Refresh();
 				}else
+				{
 					view.DiagramDesigner.Document.AddElement(this.m_Element);
+					if (this.m_Element.DesignerModel is IProcessNode)
+						((IPortalProcess)view.Model).Nodes.Add((IProcessNode)this.m_Element.DesignerModel);
+				}
 				
 				undoRedoManager.AddToUndo(this);
 			}
@@ -96,11 +102,16 @@ namespace PortalBuilder.ProcessDesigner
 				{
 					BaseLinkElement element = (BaseLinkElement)this.m_Element;
 					BaseLinkElement newElement = view.DiagramDesigner.Document.AddLink(element.Connector1, element.Connector2, element.TypeOfLink, element.DesignerModel);
+					((IProcessNode)newElement.StartNode.DesignerModel).TransitionCollection.Add((INodeTransition)newElement.DesignerModel);
 					this.m_Element = newElement;
 					element = null;
 					view.DiagramDesigner.Refresh();
 				}else
+				{
 					view.DiagramDesigner.Document.AddElement(this.m_Element);
+					if (this.m_Element.DesignerModel is IProcessNode)
+						((IPortalProcess)view.Model).Nodes.Add((IProcessNode)this.m_Element.DesignerModel);
+				}
 				undoRedoManager.AddToRedo(this);
 			}
 			catch(Exception ex)

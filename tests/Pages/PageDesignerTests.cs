@@ -132,7 +132,7 @@ namespace PortalBuilder.Tests.Pages
 
         internal static void Invoke(Control control, string method, EventArgs e)
         {
-            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
+            control.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }
     }
 }
