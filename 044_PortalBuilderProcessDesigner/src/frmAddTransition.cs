@@ -1,8 +1,9 @@
 /*
  * Transition dialog of the process designer: the transition's name and its actions, chosen from
  * the actions the start node's page supports. A new transition is made from start to end node; an
- * existing one is edited. Added and removed actions reach the transition only on OK, and are
- * listed in AddedActions and RemovedActions for the designer's undo.
+ * existing one is edited. Added and removed actions reach the transition only on OK (a removed
+ * action then frees its resources), and are listed in AddedActions and RemovedActions for the
+ * designer's undo.
  */
 using System;
 using System.Collections.Generic;
@@ -173,7 +174,10 @@ namespace PortalBuilder.ProcessDesigner
             }
             m_Transition.Name = txtName.Text;
             foreach (IAction action in m_RemovedActions)
+            {
                 m_Transition.Actions.Remove(action);
+                action.CleanUpResources();
+            }
             foreach (IAction action in m_AddedActions)
                 m_Transition.Actions.Add(action);
         }

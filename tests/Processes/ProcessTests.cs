@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using obleRix.Diagram;
 using obleRix.SetRowValuesAction;
+using obleRix.Workspace;
 using PortalBuilder.Actions;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
@@ -52,7 +54,7 @@ namespace PortalBuilder.Tests.Processes
         static IPortalManager PortalWithPages()
         {
             IPortalManager manager = NewPortal();
-            manager.AddDataGroup(Group("Orders"));
+            manager.AddDataGroup(Group("Orders", new DGColumn("Report", "FileType")));
             PortalInsertPage insert = new PortalInsertPage();
             insert.PageName = "NewOrder";
             insert.DataGroup = "Orders";
@@ -102,7 +104,7 @@ namespace PortalBuilder.Tests.Processes
         // Draws a node rectangle; the node dialog binds it to the page (or to none) and answers.
         static void DrawNode(Designer diagram, int x, int y, string page, WorkspaceDialogButtons answer)
         {
-            Toolbar("Node");
+            Toolbar(cydeNex.Language.GetString("STR_NODE"));
             Dialog<frmSelectPage>(() => { Drag(diagram, x, y, x + 150, y + 80); return null; }, (content, dialog) =>
             {
                 ComboBox pages = Field<ComboBox>(content, "cmbPages");
@@ -178,11 +180,11 @@ namespace PortalBuilder.Tests.Processes
             Assert.Equal(3, nodes.Select(n => n.Name).Distinct().Count());
 
             // A transition needs pages at both ends.
-            Toolbar("Straight link");
+            Toolbar(cydeNex.Language.GetString("STR_STRAIGHT_LINK"));
             Assert.True(UI.Modal<Form>(() => Drag(diagram, 90, 60, 90, 340), box => { }));
             Assert.Equal(3, diagram.Document.Elements.Count);
 
-            Toolbar("Straight link");
+            Toolbar(cydeNex.Language.GetString("STR_STRAIGHT_LINK"));
             Dialog<frmAddTransition>(() => { Drag(diagram, 90, 60, 370, 60); return null; }, (content, dialog) =>
             {
                 Assert.Equal(new[] { "ActionSetRowValues", "Word Report" }, All<ComboBox>(content).Single().Items.Cast<string>().OrderBy(s => s));
@@ -221,6 +223,167 @@ namespace PortalBuilder.Tests.Processes
             INodeTransition loaded = ((IProcessNode)reopened.Elements[0].DesignerModel).TransitionCollection.Cast<INodeTransition>().Single();
             Assert.Same(loaded, reopened.Elements.OfType<BaseLinkElement>().Single().DesignerModel);
             Assert.Equal("Orders", loaded.EndNode.Page.PageName);
+        }
+    
+        // Answers the workspace dialogs that the action opens one after the other.
+        static void Dialogs(Action run, params Action<WorkspaceDialog>[] looks)
+        {
+            int next = 0;
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                WorkspaceDialog dialog = Application.OpenForms.OfType<WorkspaceDialog>().LastOrDefault(f => f.Visible && f.Modal);
+                if (dialog == null || next == looks.Length)
+                    return;
+                timer.Stop();
+                looks[next++](dialog);
+                timer.Start();
+            };
+            timer.Start();
+            run();
+            timer.Dispose();
+            Assert.Equal(looks.Length, next);
+        }
+
+        static Action<WorkspaceDialog> Name(string name)
+        {
+            return dialog =>
+            {
+                All<TextBox>(dialog.DialogContent.Control).Single().Text = name;
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            };
+        }
+
+        // Two nodes on the insert and the preview page, joined by a transition whose dialog the look handles.
+        static INodeTransition Link(Designer diagram, Action<frmAddTransition> look)
+        {
+            DrawNode(diagram, 20, 20, "NewOrder", WorkspaceDialogButtons.OK);
+            DrawNode(diagram, 300, 20, "Orders", WorkspaceDialogButtons.OK);
+            Toolbar(cydeNex.Language.GetString("STR_STRAIGHT_LINK"));
+            Dialog<frmAddTransition>(() => { Drag(diagram, 90, 60, 370, 60); return null; }, (content, dialog) =>
+            {
+                look(content);
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            return (INodeTransition)diagram.Document.Elements.OfType<BaseLinkElement>().Single().DesignerModel;
+        }
+
+        // Adds the action in the transition dialog; its own settings dialog opens at once.
+        static void AddAction<T>(frmAddTransition transition, string action, Action<T, WorkspaceDialog> look)
+        {
+            All<ComboBox>(transition).Single().SelectedItem = action;
+            Dialog<T>(() => { Field<Button>(transition, "btnAdd").PerformClick(); return null; }, look);
+        }
+
+        [Fact]
+        public void NodeMenuCreatesThePagesOfTheNode()
+        {
+            IPortalManager manager = PortalWithPages();
+            NewProcess("Ordering");
+            Designer diagram = Designer().DiagramDesigner;
+            DrawNode(diagram, 20, 20, null, WorkspaceDialogButtons.OK);
+            IProcessNode node = (IProcessNode)diagram.Document.Elements[0].DesignerModel;
+
+            IMenuCommand newPage = Menu(@"PortalBuilder\ProcessDesigner\ConextMenu\ProcessNode\NewPage\");
+            newPage.Owner = node;
+            IPortalPage page = null;
+            Dialogs(() => page = (IPortalPage)newPage.Run(), Name("Shipping"));
+            Assert.Equal("Shipping", node.Page.PageName);
+            Assert.Contains(node.Page, manager.Portal.PageControlModel.Pages.Cast<IPortalPage>());
+
+            // New insert page, empty: the data group and the name are asked for.
+            ISubmenuBuilder insert = (ISubmenuBuilder)Menu(@"PortalBuilder\ProcessDesigner\ConextMenu\ProcessNode\InsterPage\");
+            IMenuCommand empty = insert.BuildSubmenu(node)[1];
+            Dialogs(() => empty.Run(), dialog =>
+            {
+                All<ListBox>(dialog.DialogContent.Control).Single().SelectedIndex = 0;
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            }, Name("Entry"));
+            Assert.Equal("Entry", node.Page.PageName);
+            Assert.Equal("Orders", Assert.IsAssignableFrom<IPortalInsertPage>(node.Page).DataGroup);
+        }
+
+        [Fact]
+        public void TransitionActionsAreConfiguredSavedWithThePortalAndCheckedAgainstThePage()
+        {
+            IPortalManager manager = PortalWithPages();
+            NewProcess("Ordering");
+            Designer diagram = Designer().DiagramDesigner;
+            INodeTransition transition = Link(diagram, content => AddAction<frmActionSetRowValues>(content, "ActionSetRowValues", (values, dialog) =>
+            {
+                DataGridView grid = All<DataGridView>(values).Single();
+                grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Report").Cells[1].Value = "Done";
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            }));
+            ActionSetRowValues action = Assert.IsType<ActionSetRowValues>(transition.Actions.Cast<IAction>().Single());
+            Assert.Equal("Orders", ((ActionSetRowValuesConfig)action.Config).SourceDG);
+
+            // The configuration comes back with the portal.
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+            string descriptor = manager.PortalDescriptorFile;
+            Program.Start().CloseAllWindowContents();
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", descriptor));
+            IProcessNode start = oXPortalManager.Manager.Portal.ProcessModel.ProcessCollection["Ordering"].Nodes.Cast<IProcessNode>().Single(n => n.Page.PageName == "NewOrder");
+            IAction loaded = start.TransitionCollection.Cast<INodeTransition>().Single().Actions.Cast<IAction>().Single();
+            Assert.Equal("Done", ((ActionSetRowValuesConfig)loaded.Config).DestinationRowsValues["Report"]);
+
+            // A page that supports none of the node's actions is taken only with the transitions dropped.
+            Tree().SelectedNode = Node("Ordering");
+            ((IProcessPad)oXWorkSpace.WorkSpace.Pads["ProcessPad"]).OpenProcess();
+            diagram = Designer().DiagramDesigner;
+            Dialog<frmSelectPage>(() => { Invoke(diagram, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 60, 50, 0)); return null; }, (content, dialog) =>
+            {
+                ComboBox pages = Field<ComboBox>(content, "cmbPages");
+                pages.SelectedItem = pages.Items.Cast<IPortalPage>().Single(p => p.PageName == "PortalStartupPage");
+                Assert.True(UI.Modal<Form>(() => dialog.PreformClick(WorkspaceDialogButtons.OK), box => box.DialogResult = DialogResult.No));
+                Assert.Single(start.TransitionCollection.Cast<INodeTransition>());
+                Assert.True(UI.Modal<Form>(() => dialog.PreformClick(WorkspaceDialogButtons.OK), box => box.DialogResult = DialogResult.Yes));
+            });
+            Assert.Equal("PortalStartupPage", start.Page.PageName);
+            Assert.Empty(start.TransitionCollection.Cast<INodeTransition>());
+        }
+
+        [Fact]
+        public void WordReportMapsTheTemplatesPlaceholdersAndItsRemovalDeletesTheTemplate()
+        {
+            IPortalManager manager = PortalWithPages();
+            NewProcess("Ordering");
+            Designer diagram = Designer().DiagramDesigner;
+            string template = Path.Combine(Path.GetTempPath(), "Invoice.doc");
+            File.WriteAllText(template, "Invoice [Number] for [Customer], copy of [Number]");
+            INodeTransition transition = Link(diagram, content => AddAction<frmActionWordConfig>(content, "Word Report", (word, dialog) =>
+            {
+                // The template is chosen in the file dialog and copied into the portal.
+                Assert.True(UI.Modal<Form>(() => All<Button>(word).Single(b => b.Name == "btnBrowseWord").PerformClick(), files =>
+                {
+                    All<ComboBox>(files).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = template;
+                    All<Button>(files).First(b => b.Text == "Open").PerformClick();
+                }));
+                DataGridView grid = All<DataGridView>(word).Single();
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(new object[] { "[Number]", "[Customer]" }, ((ActionComboCell)grid[1, 0]).Items);
+                Assert.Equal("Report", All<ComboBox>(word).Single().SelectedItem);
+                grid[1, 0].Value = "[Number]";
+                grid[1, 1].Value = "[Customer]";
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            }));
+            WordReportConfig config = (WordReportConfig)transition.Actions.Cast<IAction>().Single().Config;
+            Assert.Equal("Invoice.doc", config.WordFilePath);
+            Assert.Equal("Report", config.RowFile);
+            Assert.Equal(new[] { "[Number]", "[Customer]" }, config.ControlWordPairs.Select(p => p.WordToMatch));
+            string copy = Path.Combine(manager.PortalDirectory, "WordReports", "Invoice.doc");
+            Assert.True(File.Exists(copy));
+
+            // Removing the action in the transition dialog deletes the template.
+            Dialog<frmAddTransition>(() => { Invoke(diagram, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 235, 60, 0)); return null; }, (content, dialog) =>
+            {
+                All<ListBox>(content).Single().SelectedIndex = 0;
+                Field<Button>(content, "btnRemove").PerformClick();
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.Empty(transition.Actions.Cast<IAction>());
+            Assert.False(File.Exists(copy));
         }
     }
 }
