@@ -1,3 +1,5 @@
+[assembly: PortalBuilder.SQLDatabaseProviders.Addin]
+
 namespace PortalBuilder.SQLDatabaseProviders
 {
     using System;

@@ -3,7 +3,6 @@ namespace PortalBuilder.SQLDatabaseProviders
     using System;
     using System.Data.SqlClient;
     using PortalBuilder.Base;
-    using PortalBuilder.Models;
 
     [Serializable]
     public class BaseSQLDBProvider : AbstractDBProvider

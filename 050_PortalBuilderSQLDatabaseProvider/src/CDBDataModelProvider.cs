@@ -264,10 +264,10 @@ namespace PortalBuilder.SQLDatabaseProviders
             string SubSql = "";
             foreach (string strDGColumn in sortType.Keys)
             {
-                if (sortType[strDGColumn] == SortType.asc)
+                if (sortType[strDGColumn] == SortType.Ascending)
                     SubSql += strDGColumn + ",";
 
-                if (sortType[strDGColumn] == SortType.desc)
+                if (sortType[strDGColumn] == SortType.Descending)
                     SubSql += strDGColumn + " DESC,";
             }
             if (!string.IsNullOrEmpty(SubSql))

@@ -12,7 +12,7 @@ namespace PortalBuilder.SQLDatabaseProviders
     /// The third argument is the type that finds SQL Servers for this provider. The string keys are
     /// the provider's internal name and its resource name.
     /// </summary>
-    [DBProviderManagerAtrribute("SQLDBProvider", "STR_SQLDBProvider", typeof(FindSQLServers))]
+    [DBProviderManagerAtrribute("SQLDBProvider", typeof(FindSQLServers), "STR_SQLDBProvider", "", "")]
     public class SQLDBProviderManager : AbstractDBProviderManager
     {
         #region Variables declaration

@@ -3,6 +3,8 @@ using System.Reflection;
 using PortalBuilder.Base;
 using PortalBuilder.Model;
 
+[assembly: obleRix.SQLExternalDataGroupProvider.Addin]
+
 namespace obleRix.SQLExternalDataGroupProvider
 {
     /// <summary>

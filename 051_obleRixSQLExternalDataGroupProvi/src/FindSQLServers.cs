@@ -98,7 +98,7 @@ namespace obleRix.SQLExternalDataGroupProvider
                 cmbDataBases.Items.Clear();
                 // Clearing first means that switching servers replaces the old database list
                 // instead of adding to it.
-                cmbDataBases.Items.AddRange(SQLQuery.GetDatabasNames(m_Connection).ToArray<string>());
+                cmbDataBases.Items.AddRange(SQLQuery.GetDatabasNames(m_Connection).Cast<string>().ToArray());
 
             }            
         }
@@ -244,7 +244,7 @@ namespace obleRix.SQLExternalDataGroupProvider
         {
             // A cancelled close or any button other than Ok leaves the stored configuration
             // unchanged.
-            if (e.Cancel || e.Button != WorkspaceDialogButtons.Ok)
+            if (e.Cancel || e.Button != WorkspaceDialogButtons.OK)
                 return;
 
             SQLConnection.Connection.Database = this.cmbDataBases.Text;
