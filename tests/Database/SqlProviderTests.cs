@@ -1,0 +1,134 @@
+using System;
+using System.Data;
+using System.Linq;
+using PortalBuilder.Base;
+using PortalBuilder.DatabaseProvider;
+using PortalBuilder.Model;
+using Xunit;
+
+namespace PortalBuilder.Tests.Database
+{
+    /// <summary>
+    /// The SQL database provider against the SQL Server stand-in (stubs/SqlServer) that the
+    /// settings file names; the stand-in must be running, as .ci/run starts it.
+    /// </summary>
+    public class SqlProviderTests
+    {
+        static DataGroup Group(string name, params DGColumn[] columns)
+        {
+            DataGroup group = new DataGroup(name, columns);
+            group.UMID = Guid.NewGuid().ToString();
+            return group;
+        }
+
+        static DGColumn Key(string name)
+        {
+            DGColumn column = new DGColumn(name, ColumnDataType.Int32);
+            column.IsPrimaryKey = true;
+            column.AllowDBNull = false;
+            return column;
+        }
+
+        // A model of customers and their orders, with a relation and a view, in a database of its own.
+        static IPortalDataModel Model()
+        {
+            IPortalDataModel model = DataModel.DataModelDesignerTests.NewPortal().Portal.DataModel;
+            model.Name = "pb" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            DataGroup customers = Group("Customers", Key("ID"), new DGColumn("Name", ColumnDataType.String), new DGColumn("Active", ColumnDataType.Boolean));
+            DataGroup orders = Group("Orders", Key("ID"), new DGColumn("CustomerID", ColumnDataType.Int32), new DGColumn("Total", ColumnDataType.Float));
+            model.DataGroups.Add(customers);
+            model.DataGroups.Add(orders);
+            Relationship relation = new Relationship();
+            relation.Name = "FK_Orders_Customers";
+            relation.ParentDataGroup = "Customers";
+            relation.ParentDGColumn = "ID";
+            relation.ChildDataGroup = "Orders";
+            relation.ChildDGColumn = "CustomerID";
+            model.RelationShips.Add(relation);
+            DataViewGroup view = new DataViewGroup();
+            view.Name = "CustomerOrders";
+            view.DataGroups.Add(customers);
+            view.DataGroups.Add(orders);
+            view.Relations.Add(relation);
+            ((IDataViewGroup)view).DGColumns.Add(customers["Name"]);
+            ((IDataViewGroup)view).DGColumns.Add(orders["Total"]);
+            view.Aliases.Add("Customers.Name", "CustomerName");
+            view.Aliases.Add("Orders.Total", "OrderTotal");
+            view.LeadingDataGroup = "Orders";
+            model.DataViewGroups.Add(view);
+            return model;
+        }
+
+        // The provider as the runtime sets it up: created by name, then opened on the settings' database.
+        static IDBProviderManager Open(IPortalDataModel model)
+        {
+            IDBProviderManager manager = oXDBProviderManagerFactory.Factory.Create("SQLDBProvider");
+            DBProviderReturn<bool> created = ((IDBDataModelProvider)manager.GetProvider(typeof(IDBDataModelProvider))).Create(model);
+            Assert.True(created.Sucess, created.Exception == null ? "" : created.Exception.ToString());
+            Assert.Equal(model.Name, PortalConfig.Config["KEY_SQLDatabase"]);
+            manager.InitializeProvider(PortalConfig.Config);
+            return manager;
+        }
+
+        static T Provider<T>(IDBProviderManager manager)
+        {
+            return (T)manager.GetProvider(typeof(T));
+        }
+
+        static IDGRow Customer(IDataGroup customers, int id, string name)
+        {
+            IDGRow row = customers.NewRow();
+            row.SetItemValue("ID", id);
+            row.SetItemValue("Name", name);
+            row.SetItemValue("Active", id % 2 == 1);
+            return row;
+        }
+
+        static string[] Names(IDBDataModelProvider data, params DBCriteriaItem[] items)
+        {
+            DBCriteria criteria = new DBCriteria();
+            foreach (DBCriteriaItem item in items)
+                criteria.DBCriteriaItemsCollection.Add(item);
+            DBProviderReturn<DataTable> table = data.GetDataTable("Customers", criteria);
+            Assert.True(table.Sucess, table.Exception == null ? "" : table.Exception.ToString());
+            return table.Object.Rows.Cast<DataRow>().Select(r => (string)r["Name"]).OrderBy(n => n).ToArray();
+        }
+
+        static DBCriteriaItem Where(string column, string op, string value)
+        {
+            DBCriteriaItem item = new DBCriteriaItem(column);
+            item.ValueOperator = op;
+            item.Value = value;
+            return item;
+        }
+
+        [Fact]
+        public void ProviderCreatesTheDatabaseAndKeepsItsRows()
+        {
+            IPortalDataModel model = Model();
+            IDBProviderManager manager = Open(model);
+            IDBDataModelProvider data = Provider<IDBDataModelProvider>(manager);
+            IDataGroup customers = model.DataGroups["Customers"];
+            foreach (string name in new[] { "Ann", "Bob", "Anton" })
+                Assert.True(data.Insert(Customer(customers, Array.IndexOf(new[] { "Ann", "Bob", "Anton" }, name) + 1, name)).Sucess);
+
+            Assert.Equal(new[] { "Ann", "Anton", "Bob" }, Names(data));
+            Assert.Equal(new[] { "Bob" }, Names(data, Where("Name", ValueOperator.Equal, "Bob")));
+            Assert.Equal(new[] { "Ann", "Anton" }, Names(data, Where("Name", ValueOperator.BeginWith, "An")));
+
+            DBProviderReturn<IDGRow> row = data.GetRow("Customers", new object[] { 2 });
+            Assert.True(row.Sucess);
+            Assert.Equal("Bob", row.Object.Item("Name").Value);
+            row.Object.SetItemValue("Name", "Robert");
+            Assert.True(data.Update(row.Object).Sucess);
+            Assert.True(data.Delete(data.GetRow("Customers", new object[] { 1 }).Object).Sucess);
+            Assert.Equal(new[] { "Anton", "Robert" }, Names(data));
+
+            // The engine scripts made the tables of the security provider.
+            IDBArhivskiBroj archive = Provider<IDBArhivskiBroj>(manager);
+            archive.SetArhivskiBroj(10000);
+            Assert.Equal(10001, archive.GetArhivskiBroj());
+            Assert.Equal(10002, archive.GetArhivskiBroj());
+        }
+    }
+}
