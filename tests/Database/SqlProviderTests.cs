@@ -130,5 +130,73 @@ namespace PortalBuilder.Tests.Database
             Assert.Equal(10001, archive.GetArhivskiBroj());
             Assert.Equal(10002, archive.GetArhivskiBroj());
         }
+    
+        [Fact]
+        public void SecurityProvidersKeepAccountsRolesPermissionsAndTokens()
+        {
+            IDBProviderManager manager = Open(Model());
+            IDBAccountProvider accounts = Provider<IDBAccountProvider>(manager);
+            IDBRoleProvider roles = Provider<IDBRoleProvider>(manager);
+            IDBPermissionProvider permissions = Provider<IDBPermissionProvider>(manager);
+
+            UserAccount ann = new UserAccount("7", "ann");
+            ann.Password = "secret";
+            ann.Active = true;
+            Assert.True(accounts.CreateAccount(ann).Sucess);
+            Assert.Equal("secret", accounts.GetUserAccount("ann").Object.Password);
+
+            Role clerks = new Role();
+            clerks.ID = 3;
+            clerks.Name = "Clerks";
+            clerks.Active = true;
+            Assert.True(roles.CreateRole(clerks).Sucess);
+            Assert.True(roles.RoleExists("Clerks").Object);
+            RoleCollection annRoles = new RoleCollection();
+            annRoles.Add(clerks);
+            Assert.True(roles.AddUserToRoles(annRoles, ann).Sucess);
+            Assert.True(roles.IsUserInRole("ann", 3).Object);
+
+            // A permission reaches the account through an enabled role only; by name and by ID.
+            Permission orders = new Permission();
+            orders.PermissionID = 11;
+            orders.Name = "EditOrders";
+            Assert.True(permissions.Create(orders).Sucess);
+            PermissionCollection granted = new PermissionCollection();
+            granted.Add(orders);
+            Assert.True(roles.AddRolePermisions(clerks, granted).Sucess);
+            Assert.True(accounts.HasPermission("ann", "EditOrders").Object);
+            Assert.True(accounts.HasPermission("ann", 11).Object);
+            Assert.True(roles.DisableRole(clerks).Sucess);
+            Assert.False(accounts.HasPermission("ann", "EditOrders").Object);
+
+            // A token is valid until it expires.
+            IDBTokenProvider tokens = Provider<IDBTokenProvider>(manager);
+            foreach (int days in new[] { 1, -1 })
+            {
+                SecurityToken token = new SecurityToken();
+                token.ID = days + 2;
+                token.Token = "t" + days;
+                token.UserID = "7";
+                token.UserName = "ann";
+                token.DateCreate = DateTime.Now;
+                token.DateExpire = DateTime.Now.AddDays(days);
+                Assert.True(tokens.Create(token).Sucess);
+            }
+            Assert.True(tokens.IsValid("t1").Object);
+            Assert.False(tokens.IsValid("t-1").Object);
+        }
+
+        [Fact]
+        public void WrongPasswordGivesTheProvidersError()
+        {
+            IDBProviderManager manager = oXDBProviderManagerFactory.Factory.Create("SQLDBProvider");
+            ConfigCollection config = new ConfigCollection();
+            foreach (string key in new[] { "KEY_SQLServer", "KEY_SQLAuthorization", "KEY_SQLUserName" })
+                config[key] = PortalConfig.Config[key];
+            config["KEY_SQLDatabase"] = "master";
+            config["KEY_SQLPassword"] = "wrong";
+            Exception error = Record.Exception(() => manager.InitializeProvider(config));
+            Assert.Contains("Login failed", error.Message);
+        }
     }
 }
