@@ -3,7 +3,11 @@ using System.Data;
 using System.Linq;
 using PortalBuilder.Base;
 using PortalBuilder.DatabaseProvider;
+using obleRix.Workspace;
+using PortalBuilder.IDE;
 using PortalBuilder.Model;
+using PortalBuilder.PortalManager;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PortalBuilder.Tests.Database
@@ -197,6 +201,42 @@ namespace PortalBuilder.Tests.Database
             config["KEY_SQLPassword"] = "wrong";
             Exception error = Record.Exception(() => manager.InitializeProvider(config));
             Assert.Contains("Login failed", error.Message);
+        }
+    
+        [Fact]
+        public void ExternalDataGroupsBringInTheTablesOfADatabase()
+        {
+            IPortalDataModel source = Model();
+            Open(source);
+            IPortalManager manager = DataModel.DataModelDesignerTests.NewPortal();
+            Processes.ProcessTests.Dialogs(() => tellaRio.Factory.ExecudeCommand("IDE\\DataGroups\\External\\", null), dialog =>
+            {
+                ListBox providers = DataModel.DataModelDesignerTests.All<ListBox>(dialog.DialogContent.Control).Single();
+                providers.SelectedItem = "SQLDatagroupProvider";
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            }, dialog =>
+            {
+                Control settings = dialog.DialogContent.Control;
+                DataModel.DataModelDesignerTests.Field<RadioButton>(settings, "radioButtonSQL").Checked = true;
+                foreach (string[] login in new[] { new[] { "txtUser", "KEY_SQLUserName" }, new[] { "txtPass", "KEY_SQLPassword" } })
+                {
+                    TextBox box = DataModel.DataModelDesignerTests.Field<TextBox>(settings, login[0]);
+                    box.Text = (string)PortalConfig.Config[login[1]];
+                    Pages.PageDesignerTests.Invoke(box, "OnValidating", new System.ComponentModel.CancelEventArgs());
+                }
+                // The server the settings name is listed; picking it lists its databases.
+                ComboBox servers = DataModel.DataModelDesignerTests.Field<ComboBox>(settings, "cmbBoxFindSQLserver");
+                servers.SelectedItem = PortalConfig.Config["KEY_SQLServer"];
+                ComboBox databases = DataModel.DataModelDesignerTests.Field<ComboBox>(settings, "cmbDataBases");
+                Assert.Contains(source.Name, databases.Items.Cast<string>());
+                databases.Text = source.Name;
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            // An external group is named by its table's three-part name.
+            IDataGroup orders = manager.Portal.DataModel.DataGroups[source.Name + "..Orders"];
+            Assert.True(orders.IsExternal);
+            Assert.Equal(new[] { "ID", "CustomerID", "Total" }, orders.DGColumns.Cast<IDGColumn>().Select(c => c.Name));
+            Assert.True(orders.DGColumns["ID"].IsPrimaryKey);
         }
     }
 }

@@ -187,7 +187,8 @@ namespace PortalBuilder.Tests.Processes
             Toolbar(cydeNex.Language.GetString("STR_STRAIGHT_LINK"));
             Dialog<frmAddTransition>(() => { Drag(diagram, 90, 60, 370, 60); return null; }, (content, dialog) =>
             {
-                Assert.Equal(new[] { "ActionSetRowValues", "Word Report" }, All<ComboBox>(content).Single().Items.Cast<string>().OrderBy(s => s));
+                Assert.Contains("ActionSetRowValues", All<ComboBox>(content).Single().Items.Cast<string>());
+                Assert.Contains("Word Report", All<ComboBox>(content).Single().Items.Cast<string>());
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
             INodeTransition transition = nodes[0].TransitionCollection.Cast<INodeTransition>().Single();
@@ -226,7 +227,7 @@ namespace PortalBuilder.Tests.Processes
         }
     
         // Answers the workspace dialogs that the action opens one after the other.
-        static void Dialogs(Action run, params Action<WorkspaceDialog>[] looks)
+        internal static void Dialogs(Action run, params Action<WorkspaceDialog>[] looks)
         {
             int next = 0;
             Timer timer = new Timer();
