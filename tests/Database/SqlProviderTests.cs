@@ -238,5 +238,28 @@ namespace PortalBuilder.Tests.Database
             Assert.Equal(new[] { "ID", "CustomerID", "Total" }, orders.DGColumns.Cast<IDGColumn>().Select(c => c.Name));
             Assert.True(orders.DGColumns["ID"].IsPrimaryKey);
         }
+    
+        [Fact]
+        public void ChangedModelUpgradesTheDatabase()
+        {
+            IPortalDataModel model = Model();
+            model.DataGroups.Add(Group("Notes", Key("ID"), new DGColumn("Text", ColumnDataType.String)));
+            IDBProviderManager manager = Open(model);
+            IDBDataModelProvider data = Provider<IDBDataModelProvider>(manager);
+
+            // A column added, one retyped and a group dropped: Create upgrades the existing database.
+            model.DataGroups["Customers"].AddColumn(new DGColumn("Born", ColumnDataType.DateTime));
+            model.DataGroups["Orders"].DGColumns["Total"].DataType = ColumnDataType.Int32;
+            model.DataGroups.Remove(model.DataGroups["Notes"]);
+            DBProviderReturn<bool> upgraded = data.Create(model);
+            Assert.True(upgraded.Sucess, upgraded.Exception == null ? "" : upgraded.Exception.ToString());
+
+            IDGRow customer = Customer(model.DataGroups["Customers"], 1, "Ann");
+            customer.SetItemValue("Born", new DateTime(1990, 5, 17));
+            Assert.True(data.Insert(customer).Sucess);
+            DataTable customers = data.GetDataTable("Customers", null).Object;
+            Assert.Equal(new DateTime(1990, 5, 17), customers.Rows[0]["Born"]);
+            Assert.Equal(typeof(int), data.GetDataTable("Orders", null).Object.Columns["Total"].DataType);
+        }
     }
 }
