@@ -119,6 +119,8 @@ namespace PortalBuilder.Tests.Database
             Assert.Equal(new[] { "Ann", "Anton", "Bob" }, Names(data));
             Assert.Equal(new[] { "Bob" }, Names(data, Where("Name", ValueOperator.Equal, "Bob")));
             Assert.Equal(new[] { "Ann", "Anton" }, Names(data, Where("Name", ValueOperator.BeginWith, "An")));
+            Assert.Equal(new[] { "Ann", "Anton" }, Names(data, Where("Name", ValueOperator.PartOf, "An")));
+            Assert.Equal(new[] { "Anton", "Bob" }, Names(data, Where("ID", ValueOperator.GreatThen, "1")));
 
             DBProviderReturn<IDGRow> row = data.GetRow("Customers", new object[] { 2 });
             Assert.True(row.Sucess);
@@ -260,6 +262,39 @@ namespace PortalBuilder.Tests.Database
             DataTable customers = data.GetDataTable("Customers", null).Object;
             Assert.Equal(new DateTime(1990, 5, 17), customers.Rows[0]["Born"]);
             Assert.Equal(typeof(int), data.GetDataTable("Orders", null).Object.Columns["Total"].DataType);
+        }
+    
+        [Fact]
+        public void OrganizationKeepsItsUnitsAndTheirPersons()
+        {
+            IDBProviderManager manager = Open(Model());
+            IDBOrganizationProvider organizations = Provider<IDBOrganizationProvider>(manager);
+            IDBPersonProvider persons = Provider<IDBPersonProvider>(manager);
+            IDBOrganizationUnitProvider units = Provider<IDBOrganizationUnitProvider>(manager);
+
+            Organization shop = new Organization();
+            shop.ID = 1;
+            shop.Name = "Shop";
+            shop.Address = "Main Street 1";
+            Assert.True(organizations.Create(shop).Sucess);
+            OrganizationUnit sales = new OrganizationUnit();
+            sales.ID = "U1";
+            sales.Name = "Sales";
+            OrganizationUnitCollection shopUnits = new OrganizationUnitCollection();
+            shopUnits.Add(sales);
+            Assert.Null(organizations.AddUnitsToOrganization(shopUnits, shop).Exception);
+            Assert.Equal("Main Street 1", organizations.GetOrganization("Shop").Object.Address);
+            Assert.Equal("Sales", organizations.GetOrganizationUnits(shop).Object.Cast<IOrganizationUnit>().Single().Name);
+
+            Person ann = new Person();
+            ann.UserAccountID = 7;
+            ann.FirstName = "Ann";
+            ann.LastName = "Lee";
+            Assert.True(persons.CreatePerson(ann).Sucess);
+            Assert.True(persons.PersonExsist(7).Object);
+            Assert.True(units.AddPersonInOrganizationUnit(ann, sales).Sucess);
+            Assert.True(units.IsPersonInOrganizationUnit(ann, sales).Object);
+            Assert.Equal("Ann", units.GetPersonsInOrganizationUnit(sales).Object.Cast<IPerson>().Single().FirstName);
         }
     }
 }
