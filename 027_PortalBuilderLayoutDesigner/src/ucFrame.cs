@@ -308,9 +308,8 @@ namespace PortalBuilder.LayoutDesigner
                 Path = oXPortalManager.Manager.PortalDirectory + "\\" + @"Images\Layout" + "\\" + m_Frame.BackgroundImagePath;
                 if (System.IO.File.Exists(Path))
                 {
-                    // Image.FromFile keeps the file open while the image exists, which is why
-                    // DeleteImage disposes the image before removing the file.
-                    Img = Image.FromFile(Path);
+                    // Read through a stream: GDI+ under Mono opens no path with backslashes.
+                    Img = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Path)));
                     this.BackgroundImage = Img;
                 }                                                
             }

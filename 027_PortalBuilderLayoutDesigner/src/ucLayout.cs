@@ -262,9 +262,8 @@ namespace PortalBuilder.LayoutDesigner
                 string imagePath = PortalBuilder.IDE.oXPortalManager.Manager.PortalDirectory + @"\Images\Layout\" + m_PortalLayout.BackgroundImagePath;
                 if (File.Exists(imagePath))
                 {
-                    // Image.FromFile keeps the file open while the image lives. This is why
-                    // DeleteImage disposes the image before deleting the file.
-                    Image image = Image.FromFile(imagePath);
+                    // Read through a stream: GDI+ under Mono opens no path with backslashes.
+                    Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(imagePath)));
                     this.BackgroundImage = image;
                 }
             }

@@ -94,6 +94,20 @@ namespace PortalBuilder.Tests.Layout
         }
 
         [Fact]
+        public void LayoutShowsItsBackgroundImageFromThePortalsImages()
+        {
+            IPortalManager manager = NewPortal();
+            string folder = Path.Combine(manager.PortalDirectory, "Images", "Layout");
+            Directory.CreateDirectory(folder);
+            using (Bitmap image = new Bitmap(8, 8))
+            using (FileStream file = File.Create(Path.Combine(folder, "Back.png")))
+                image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            manager.Portal.LayoutModel.BackgroundImagePath = "Back.png";
+            ucLayoutDesigner designer = OpenLayoutDesigner(Menu(@"PortalBuider\MainMenu\Designers\Layout\Open\"));
+            Assert.Equal(new Size(8, 8), All<ucLayout>(designer).Single().BackgroundImage.Size);
+        }
+
+        [Fact]
         public void LayoutSavedAsTemplateLoadsIntoAnotherPortalAndNewEmptiesIt()
         {
             NewPortal();
