@@ -308,8 +308,7 @@ namespace PortalBuilder.LayoutDesigner
                 Path = oXPortalManager.Manager.PortalDirectory + "\\" + @"Images\Layout" + "\\" + m_Frame.BackgroundImagePath;
                 if (System.IO.File.Exists(Path))
                 {
-                    // Read through a stream: GDI+ under Mono opens no path with backslashes.
-                    Img = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Path)));
+                    Img = PortalBuilder.IDEControls.ImageFile.Read(Path);
                     this.BackgroundImage = Img;
                 }                                                
             }

@@ -262,8 +262,7 @@ namespace PortalBuilder.LayoutDesigner
                 string imagePath = PortalBuilder.IDE.oXPortalManager.Manager.PortalDirectory + @"\Images\Layout\" + m_PortalLayout.BackgroundImagePath;
                 if (File.Exists(imagePath))
                 {
-                    // Read through a stream: GDI+ under Mono opens no path with backslashes.
-                    Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(imagePath)));
+                    Image image = PortalBuilder.IDEControls.ImageFile.Read(imagePath);
                     this.BackgroundImage = image;
                 }
             }

@@ -59,7 +59,7 @@ namespace obleRix.NavigationDesigner
         {
             try
             {
-                return System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(file)));
+                return PortalBuilder.IDEControls.ImageFile.Read(file);
             }
             catch (Exception)
             {

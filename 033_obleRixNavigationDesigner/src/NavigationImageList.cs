@@ -63,7 +63,7 @@ namespace obleRix.NavigationDesigner
                 string imagePath = PortalBuilder.IDE.oXPortalManager.Manager.PortalDirectory + "\\Images\\Navigation\\" + node.ImagePath;
                 if (File.Exists(imagePath))
                 {
-                    Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(imagePath)));
+                    Image img = PortalBuilder.IDEControls.ImageFile.Read(imagePath);
                     // Add returns the new image's position in the list, and that position becomes
                     // the node's index.
                     int index = m_ImageList.Images.Add(img, Color.Transparent);

@@ -29,7 +29,7 @@ namespace PageDesigner
                 // pictures are listed.
                 try
                 {
-                    img = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file)));
+                    img = PortalBuilder.IDEControls.ImageFile.Read(file);
                 }
                 catch (System.Exception)
                 { }
@@ -87,7 +87,7 @@ namespace PageDesigner
 
                     m_ImageListBox.Items.Add
                         (
-                            new ImageEntry(System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(destPath))), -1, destPath)
+                            new ImageEntry(PortalBuilder.IDEControls.ImageFile.Read(destPath), -1, destPath)
                         );
                 }
             }
