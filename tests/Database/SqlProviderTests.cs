@@ -9,6 +9,7 @@ using PortalBuilder.Model;
 using PortalBuilder.PortalManager;
 using System.Windows.Forms;
 using Xunit;
+using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
 
 namespace PortalBuilder.Tests.Database
 {
@@ -18,13 +19,6 @@ namespace PortalBuilder.Tests.Database
     /// </summary>
     public class SqlProviderTests
     {
-        static DataGroup Group(string name, params DGColumn[] columns)
-        {
-            DataGroup group = new DataGroup(name, columns);
-            group.UMID = Guid.NewGuid().ToString();
-            return group;
-        }
-
         static DGColumn Key(string name)
         {
             DGColumn column = new DGColumn(name, ColumnDataType.Int32);

@@ -19,7 +19,7 @@ namespace PortalBuilder.Tests.Layout
 {
     public class LayoutAndNavigationTests
     {
-        static IMenuCommand Menu(string path)
+        internal static IMenuCommand Menu(string path)
         {
             return oXIDEServices.Services.GetService<IMenuService>().FindMenuCommandByPath(path);
         }

@@ -24,7 +24,7 @@ namespace PortalBuilder.Tests.Pages
             return Tree().Nodes[0].Nodes.Cast<TreeNode>().Concat(Tree().Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())).Single(n => n.Text == text);
         }
 
-        static void Rename(TreeNode node, string label)
+        internal static void Rename(TreeNode node, string label)
         {
             node.TreeView.SelectedNode = node;
             node.BeginEdit();

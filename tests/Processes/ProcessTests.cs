@@ -18,6 +18,8 @@ using PortalBuilder.ProcessPad;
 using Xunit;
 using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
 using static PortalBuilder.Tests.Pages.PageDesignerTests;
+using static PortalBuilder.Tests.Pages.PagesPadTests;
+using static PortalBuilder.Tests.Layout.LayoutAndNavigationTests;
 
 namespace PortalBuilder.Tests.Processes
 {
@@ -31,18 +33,6 @@ namespace PortalBuilder.Tests.Processes
         static TreeNode Node(string text)
         {
             return Tree().Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == text);
-        }
-
-        static void Rename(TreeNode node, string label)
-        {
-            node.BeginEdit();
-            All<TextBox>(node.TreeView).Single().Text = label;
-            node.EndEdit(false);
-        }
-
-        static IMenuCommand Menu(string path)
-        {
-            return oXIDEServices.Services.GetService<IMenuService>().FindMenuCommandByPath(path);
         }
 
         static ucProcessDesigner Designer()
