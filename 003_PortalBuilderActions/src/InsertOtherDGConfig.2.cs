@@ -8,25 +8,11 @@ namespace PortalBuilder.Actions
     [XmlInclude(typeof(ConfigNodeCollection))]
     [XmlInclude(typeof(ConfigNode))]
     [XmlInclude(typeof(ArrayList))]
-    public class InsertOtherDGConfig : IActionConfig
+    public partial class InsertOtherDGConfig : IActionConfig
     {
-        private string m_SourceDG = string.Empty;
-        private string m_DestinationDG = string.Empty;
         private Dictionary<string, string> m_DestinationRowsValues = new Dictionary<string, string>();
 
         public InsertOtherDGConfig() { }
-
-        public string SourceDG
-        {
-            get { return m_SourceDG; }
-            set { m_SourceDG = value; }
-        }
-
-        public string DestinationDG
-        {
-            get { return m_DestinationDG; }
-            set { m_DestinationDG = value; }
-        }
 
         [XmlIgnore]
         public Dictionary<string, string> DestinationRowsValues

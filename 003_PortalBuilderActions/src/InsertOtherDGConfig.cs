@@ -14,7 +14,7 @@ namespace PortalBuilder.Actions
     /// </summary>
     [ActionConfig(ConfigType = "PortalBuilder.Actions.InsertOtherDGConfig, obleRix.Actions")]
     
-    public class InsertOtherDGConfig : ActionConfigBase
+    public partial class InsertOtherDGConfig : ActionConfigBase
     {
         public List<string> SourceRows
         {
@@ -30,24 +30,6 @@ namespace PortalBuilder.Actions
             }
         }
 
-
-        /// <summary>
-        /// Maps a destination column to a source column name, a runtime value token or literal
-        /// text. A null set here is replaced by a new empty dictionary on the next read.
-        /// </summary>
-        public Dictionary<string, string> DestinationRowsValues
-        {
-            get
-            {
-                if (this["DestinationRowsValues"] == null)
-                    this["DestinationRowsValues"] = new Dictionary<string, string>();
-                return (Dictionary<string, string>)this["DestinationRowsValues"];
-            }
-            set
-            {
-                this["DestinationRowsValues"] = value;
-            }
-        }
 
         /// <summary>
         /// Name of the data group the values are read from; empty until set.

@@ -31,7 +31,7 @@ namespace PortalBuilder.Actions
            this.cmbDestinationDG = new System.Windows.Forms.ComboBox();
            this.fieldValueGrid = new System.Windows.Forms.DataGridView();
            this.Fields = new System.Windows.Forms.DataGridViewTextBoxColumn();
-           this.Values = new PortalBuilder.Actions.CConfigGridColumn();
+           this.Values = new obleRix.SetRowValuesAction.CConfigGridColumn();
            this.oXMultilangLabel1 = new PortalBuilder.IDEControls.oXMultilangLabel();
            ((System.ComponentModel.ISupportInitialize)(this.fieldValueGrid)).BeginInit();
            this.SuspendLayout();
@@ -114,6 +114,6 @@ namespace PortalBuilder.Actions
         private System.Windows.Forms.DataGridView fieldValueGrid;
         private PortalBuilder.IDEControls.oXMultilangLabel oXMultilangLabel1;
         private System.Windows.Forms.DataGridViewTextBoxColumn Fields;
-        private CConfigGridColumn Values;
+        private obleRix.SetRowValuesAction.CConfigGridColumn Values;
     }
 }

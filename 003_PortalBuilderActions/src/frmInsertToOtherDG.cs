@@ -14,6 +14,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using obleRix.SetRowValuesAction;
 using PortalBuilder.IDE;
 using PortalBuilder.PortalServices;
 using PortalBuilder.Model;
@@ -26,7 +27,7 @@ namespace PortalBuilder.Actions
         /// Read once in the constructor; every later lookup indexes its DataGroups by the names
         /// shown in the combo box.
         /// </summary>
-        PortalBuilder.Model.PortalDataModel m_dataModel = null;
+        PortalBuilder.Model.IPortalDataModel m_dataModel = null;
 
         private InsertOtherDGConfig config = null;
 

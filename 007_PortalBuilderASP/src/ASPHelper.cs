@@ -119,12 +119,12 @@ namespace PortalBuilder.ASP
 
         public static object GetRunTimeValue(String rValue)
         {
-            return garroRenProxy.Proxy.RuntimeValues.GetRunTimeValue(rValue);
+            return oXPortalProxy.Proxy.RuntimeValues.GetRunTimeValue(rValue);
         }
 
         public static void SetRuntimeValues(DBCriteria dbCriteria)
         { 
-            garroRenProxy.Proxy.RuntimeValues.SetRuntimeValues(dbCriteria);
+            oXPortalProxy.Proxy.RuntimeValues.SetRuntimeValues(dbCriteria);
         }
 
         /// <summary>
@@ -137,9 +137,9 @@ namespace PortalBuilder.ASP
 
             DBCriteria dbCriteria = null;
             // Sql查询条件
-            IDBRoleProvider dbRoleProvider = (IDBRoleProvider)garroRenDatabaseProvider.DBProviders.GetProvider(typeof(IDBRoleProvider));
-            IDBAccountProvider dbAccountProvider = (IDBAccountProvider)garroRenDatabaseProvider.DBProviders.GetProvider(typeof(IDBAccountProvider));
-            DBProviderReturn<IUserAccount> ret = dbAccountProvider.GetUserAccount(garroRenProxy.Proxy.SecurityToken.UserName);
+            IDBRoleProvider dbRoleProvider = (IDBRoleProvider)oXPortalDatabaseProvider.DBProviders.GetProvider(typeof(IDBRoleProvider));
+            IDBAccountProvider dbAccountProvider = (IDBAccountProvider)oXPortalDatabaseProvider.DBProviders.GetProvider(typeof(IDBAccountProvider));
+            DBProviderReturn<IUserAccount> ret = dbAccountProvider.GetUserAccount(oXPortalProxy.Proxy.SecurityToken.UserName);
             // A failed account or role lookup throws the provider's stored exception.
             if (!ret.Sucess)
                 throw ret.Exception;

@@ -1,3 +1,4 @@
+using Factory = PortalBuilder.Base.Factory;
 using System;
 using PortalBuilder.Base.Factory;
 

@@ -22,7 +22,7 @@ namespace PortalBuilder.ASP
             // Does nothing when the markup has no control with that ID.
             if (lblMessage != null)
             {
-                lblMessage.Text = garroRenProxy.Proxy.Language.GetString("STR_ACCESS_DENY_MESSAGE");
+                lblMessage.Text = oXPortalProxy.Proxy.Language.GetString("STR_ACCESS_DENY_MESSAGE");
             }
         }
     }

@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using PortalBuilder.Model;
-using PortalBuilder.Compailer;
 
 namespace PortalBuilder.ASP
 {

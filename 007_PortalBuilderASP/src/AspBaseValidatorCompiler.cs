@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using PortalBuilder.Compailer;
 using PortalBuilder.Model;
 
 namespace PortalBuilder.ASP

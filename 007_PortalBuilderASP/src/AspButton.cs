@@ -8,7 +8,7 @@ using System.Text;
 using System.Web.UI.WebControls;
 using PortalBuilder.Model;
 using System.Web.UI;
-using oXPortalMultiLang;
+using static PortalBuilder.ASP.oXPortalMultiLang;
 namespace PortalBuilder.ASP
 {
     public class AspButton : ASPActionControl,IButton,System.Web.UI.INamingContainer

@@ -1,4 +1,3 @@
-using PortalBuilder.OperationConfig;
 
 using System.Web.UI;
 

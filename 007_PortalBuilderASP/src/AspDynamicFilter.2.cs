@@ -1,9 +1,7 @@
 using System;
-using PortalBuilder.Configuration;
 using PortalBuilder.Model;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using obleRix.Base;
 
 namespace PortalBuilder.ASP
 {

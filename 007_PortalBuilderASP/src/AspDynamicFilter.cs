@@ -13,7 +13,7 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PortalBuilder.Proxy.garroRenProxy;
+using PortalBuilder.Proxy;
 using PortalBuilder.Base;
 using PortalBuilder.Model;
 using PortalBuilder.PortalServices;
@@ -53,9 +53,9 @@ namespace PortalBuilder.ASP
             {
                 // Looks in the data groups first and then in the data view groups; the result is
                 // null if neither has the name.
-                IDataGroup dataGroup = Proxy.Portal.DataModel.DataGroups[DataGroupName];
+                IDataGroup dataGroup = oXPortalProxy.Proxy.Portal.DataModel.DataGroups[DataGroupName];
                 if (dataGroup == null)
-                    dataGroup = Proxy.Portal.DataModel.DataViewGroups[DataGroupName];
+                    dataGroup = oXPortalProxy.Proxy.Portal.DataModel.DataViewGroups[DataGroupName];
                 return dataGroup;
             }
         }
@@ -160,7 +160,7 @@ namespace PortalBuilder.ASP
             Control c = Parent.FindControl(DataGridViewID);
             if (c is IPortalControl)
             {
-                IPortalModelManagerService modelService = Proxy.PortalServices.GetService(typeof(IPortalModelManagerService)) as IPortalModelManagerService;
+                IPortalModelManagerService modelService = oXPortalProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService)) as IPortalModelManagerService;
                 // Gets the grid's model through its UMID and returns that model's data group name;
                 // any other control or a failed lookup gives an empty string.
                 ServiceReturn<IBaseModel> rs = modelService.GetModel((c as IPortalControl).UMID);
@@ -273,7 +273,7 @@ namespace PortalBuilder.ASP
             Control c = Parent.FindControl(DataGridViewID);
             if (c is IPortalControl)
             {
-                IPortalModelManagerService modelService = Proxy.PortalServices.GetService(typeof(IPortalModelManagerService)) as IPortalModelManagerService;
+                IPortalModelManagerService modelService = oXPortalProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService)) as IPortalModelManagerService;
                 // Fetches the grid's own select filter from the model service; null if the control
                 // is not a portal control or the call fails.
                 ServiceReturn<DBCriteria> rs = modelService.GetGridSelectFilter((c as IPortalControl).UMID);

@@ -28,7 +28,7 @@ namespace PortalBuilder.ASP
             if (m_EditFieldControl == null)
             {
                 String sDataType = "String";
-                IPortalModelManagerService modalService = (IPortalModelManagerService)garroRenProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService));
+                IPortalModelManagerService modalService = (IPortalModelManagerService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService));
                 ServiceReturn<IDGColumn> sret = null;
                 sret = modalService.GetDGColumn(DataGroup, DataColumn);
                 // If the lookup fails or finds no column, the field falls back to a string editor.

@@ -9,11 +9,8 @@ using System.Web.UI.WebControls;
 
 using PortalBuilder.Base;
 using PortalBuilder.Proxy;
-using PortalBuilder.Security;
-using PortalBuilder.WebRunTime;
 using PortalBuilder.ASP;
 
-using PortalBuilder.WebControls;
 
 
 namespace PortalBuilder.ASP

@@ -10,7 +10,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Model = PortalBuilder.Model;
-using Designer = PortalBuilder.Designer;
 using PortalBuilder.Proxy;
 
 namespace PortalBuilder.ASP
@@ -65,7 +64,7 @@ namespace PortalBuilder.ASP
 
             // Target holds a page name here, and the first page with that name wins; for example,
             // UMID 42 gives "~/42.umid". If no page matches, the address stays empty.
-            if (this.LinkType == Model.LinkControlTypeEnum.Page)
+            if (this.LinkType == Model.LinkControlTypeEnum.PortalPage)
             {
                 foreach (Model.IPortalPage page in oXPortalProxy.Proxy.Portal.PageControlModel.Pages)
                 {
@@ -122,7 +121,7 @@ namespace PortalBuilder.ASP
                 // When never set, LinkType defaults to Link, so Target is treated as a plain
                 // address.
                 return (Model.LinkControlTypeEnum)(this.ViewState["LinkType"] != null ?
-                       this.ViewState["LinkType"] : Model.LinkControlTypeEnum.Link);
+                       this.ViewState["LinkType"] : Model.LinkControlTypeEnum.URL);
             }
             set
             {

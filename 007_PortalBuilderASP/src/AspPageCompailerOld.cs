@@ -21,9 +21,9 @@ using PortalBuilder.ASP;
 
 namespace PortalBuilder.ASP
 {
-    public class AspPageCompailerOld:ASPXModelCompailer
+    public class AspPageCompailer:ASPXModelCompailer
     {
-        public AspPageCompailerOld()
+        public AspPageCompailer()
         {
             
         }

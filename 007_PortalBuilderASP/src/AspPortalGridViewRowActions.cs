@@ -1,4 +1,3 @@
-using obleRix.ASPCompiler;
 using System;
 using System.Collections.Generic;
 using System.Web;

@@ -1,3 +1,4 @@
+using Factory = PortalBuilder.Base.Factory;
 using System;
 
 using PortalBuilder.Base.Factory;
@@ -123,10 +124,10 @@ namespace PortalBuilder.ASP
             }
             switch (portalLayout.BackImageLayout)
             {
-                case BackgroundImageLayoutEnum.image_center:
+                case BackgroundImageLayoutEnum.Center:
                 writer.WriteStyleAttribute("background-position", "center center");
                     break;
-                case BackgroundImageLayoutEnum.image_middle:
+                case BackgroundImageLayoutEnum.Tile:
                     writer.WriteStyleAttribute("background-repeat", "repeat-x  repeat-y");
                     break;
                 default:

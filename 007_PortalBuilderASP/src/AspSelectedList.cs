@@ -89,7 +89,7 @@ namespace PortalBuilder.ASP
 
                     String DataGroup = SourceDataGroup;
                     String DataText = SourceDataColumn;
-                    IDBDataModelProvider provider = (IDBDataModelProvider)garroRenProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
+                    IDBDataModelProvider provider = (IDBDataModelProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
                     // An empty DBCriteria is passed, so every row of the data group is read.
                     DBProviderReturn<SafeDataReader> reader = provider.ExecuteReader(DataGroup, new DBCriteria());
                     // On a failed read the list stays empty, because it has already been cleared.

@@ -25,7 +25,7 @@ namespace PortalBuilder.ASP
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
-            if (InfoType == SubFrameInfoType.UserLogin)
+            if (InfoType == SubFrameInfoType.User)
             {
                 Control loginControl = this.Page.LoadControl("~/UserLogin.ascx");
                 this.Controls.Add(loginControl);
@@ -64,7 +64,7 @@ namespace PortalBuilder.ASP
                 case SubFrameInfoType.Address://地址
                     if (organization != null) this.m_InfoLabel.Text = organization.Address;
                     break;
-                case SubFrameInfoType.CurrentDate://日期
+                case SubFrameInfoType.Date://日期
                     this.m_InfoLabel.Text = DateTime.Now.Date.ToShortDateString();
                     break;
                 case SubFrameInfoType.Description://简明介绍
@@ -89,9 +89,9 @@ namespace PortalBuilder.ASP
                 case SubFrameInfoType.PortalName://门户名称
                     if (portalDescriptor != null) this.m_InfoLabel.Text = portalDescriptor.Name;
                     break;
-                case SubFrameInfoType.UserLogin://用户登录
+                case SubFrameInfoType.User://用户登录
                     break;
-                case SubFrameInfoType.WebSite://网址
+                case SubFrameInfoType.Website://网址
                     if (organization != null)
                     {
                         if (organization.WebSite.StartsWith("http"))

@@ -58,8 +58,8 @@ namespace PortalBuilder.ASP
 
             if (!string.IsNullOrEmpty(RuntimeValue))
             {
-                val = garroRenProxy.Proxy.RuntimeValues.GetRunTimeValue(RuntimeValue);                
-                val = garroRenProxy.Proxy.RuntimeValues.GetRunTimeValue(RuntimeValue);                
+                val = oXPortalProxy.Proxy.RuntimeValues.GetRunTimeValue(RuntimeValue);                
+                val = oXPortalProxy.Proxy.RuntimeValues.GetRunTimeValue(RuntimeValue);                
             }
             else if (RowItem != null)
             {
@@ -73,7 +73,7 @@ namespace PortalBuilder.ASP
             if(IsBind && val != null)
             {
                     //bind from other data source
-                    IDBDataModelProvider reader = (IDBDataModelProvider)garroRenProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
+                    IDBDataModelProvider reader = (IDBDataModelProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
                     DBCriteria c = new DBCriteria();
                     DBCriteriaItem item = new DBCriteriaItem();
                     item.ColumnName = this.SourceValueColumn;

@@ -14,12 +14,12 @@ namespace PortalBuilder.ASP
 
         protected override string GetFileImagePreviewURL(string fileID)
         {
-            return PortalBuilder.Proxy.HandlerHelper.GetFilePreview(fileID);
+            return PortalBuilder.ASP.HandlerHelper.GetFilePreview(fileID);
         }
 
         protected override string GetFileLingPreviewURL(string fileID)
         {
-            return PortalBuilder.Proxy.HandlerHelper.GetFile(fileID);
+            return PortalBuilder.ASP.HandlerHelper.GetFile(fileID);
         }
     }
 }

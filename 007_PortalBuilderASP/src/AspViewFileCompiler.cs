@@ -1,6 +1,4 @@
-using PortalBuilder.Adding;
 using PortalBuilder.Base;
-using PortalBuilder.ASP.Compailers;
 
 
 namespace PortalBuilder.ASP

@@ -16,12 +16,12 @@ namespace PortalBuilder.ASP
 
         protected override string GetFileImagePreviewURL(string fileID)
         {
-            return PortalBuilder.Proxy.HandlerHelper.GetImageThumbnailFile(fileID, 32, 32);
+            return PortalBuilder.ASP.HandlerHelper.GetImageThumbnailFile(fileID, 32, 32);
         }
 
         protected override string GetFileLingPreviewURL(string fileID)
         {
-            return PortalBuilder.Proxy.HandlerHelper.GetImageFile(fileID);
+            return PortalBuilder.ASP.HandlerHelper.GetImageFile(fileID);
         }
     }
 }

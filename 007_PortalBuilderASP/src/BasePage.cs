@@ -8,7 +8,6 @@ using PortalBuilder.Proxy;
 using PortalBuilder.Base;
 using PortalBuilder.Base.Factory;
 using PortalBuilder.PortalServices;
-using PortalBuilder.Controls;
 
 namespace PortalBuilder.ASP
 {

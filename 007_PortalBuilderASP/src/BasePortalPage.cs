@@ -7,14 +7,12 @@
 using System;
 
 using PortalBuilder;
-using PortalBuilder.WebRunTime;
 using System.Web.UI.HtmlControls;
 using PortalBuilder.Model;
-using PortalBuilder.PortalConfig;
+using static PortalBuilder.PortalConfig;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using PortalBuilder.Proxy;
-using PortalBuilder.ASP.Compailer;
 
 namespace PortalBuilder.ASP
 {

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PortalBuilder.Models;
 using System.Collections.Specialized;
 using System.Web.UI.HtmlControls;
 using System.Globalization;

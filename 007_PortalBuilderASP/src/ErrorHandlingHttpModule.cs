@@ -12,8 +12,6 @@ using System.IO;
 
 
 using PortalBuilder.Base;
-using PortalBuilder.Utilities;
-using PortalBuilder.DataSecurity;
 using PortalBuilder.Proxy;
 
 namespace PortalBuilder.ASP

@@ -1,7 +1,6 @@
 using System.Web;
 using System.IO;
 using System.Web.SessionState;
-using PortalBuilder.Runtime.Interfaces;
 namespace PortalBuilder.ASP
 {
     public class ErrorLogHandler : BaseHttpHandler

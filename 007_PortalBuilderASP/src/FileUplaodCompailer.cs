@@ -1,4 +1,3 @@
-using PortalBuilder.ASP.Compailers;
 
 namespace PortalBuilder.ASP
 {

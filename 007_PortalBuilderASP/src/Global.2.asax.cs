@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.SessionState;
 using PortalBuilder.ASP;
-using PortalBuilder.PortalConfig;
+using static PortalBuilder.PortalConfig;
 using System.IO;
 
 namespace PortalBuilder.ASP

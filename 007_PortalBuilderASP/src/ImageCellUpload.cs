@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI.WebControls;
 using System.Web.UI;
-using PortalBuilder.CoreModel;
 using PortalBuilder.Base;
 
 namespace PortalBuilder.ASP

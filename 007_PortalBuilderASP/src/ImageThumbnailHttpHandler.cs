@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Web;
 using PortalBuilder.Proxy;
-using PortalBuilder.OperationConfig;
 namespace PortalBuilder.ASP
 {
     public class ImageThumbnailHttpHandler : BaseFileHttpHandler

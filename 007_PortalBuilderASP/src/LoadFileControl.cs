@@ -8,7 +8,6 @@ using System.IO;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
 using PortalBuilder.Base;
-using PortalBuilder.DesignModels;
 using PortalBuilder.Proxy;
 using PortalBuilder.PortalServices;
 
@@ -75,7 +74,7 @@ namespace PortalBuilder.ASP
                 if (string.IsNullOrEmpty(strFolderName))
                     strFolderName = this.m_FileUpload.FileName;
 
-                string strFileName = strFolderName + "." + extentionName;
+                string strFileName = strFolderName + extentionName;
                 string path = HttpContext.Current.Server.MapPath("~/STORAGE_FOLDER/") + strFileName;
                 this.m_FileUpload.SaveAs(path);
                 this.FileID = strFolderName;

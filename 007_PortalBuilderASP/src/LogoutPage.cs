@@ -4,10 +4,9 @@
  */
 using System;
 using System.Collections.Generic;
-using PortalBuilder.Helper;
 using PortalBuilder.Model;
 using PortalBuilder.PortalServices;
-using PortalBuilder.Proxy.garroRenProxy;
+using PortalBuilder.Proxy;
 
 
 namespace PortalBuilder.ASP
@@ -30,21 +29,21 @@ namespace PortalBuilder.ASP
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			if(Proxy.SecurityToken != null)
+			if(oXPortalProxy.Proxy.SecurityToken != null)
 			{
-				var srv  = (ILoginService)Proxy.PortalServices.GetService(typeof(PortalBuilder.PortalServices.ILoginService));
-				var tokensrv  = (ITokenService)Proxy.PortalServices.GetService(typeof(ITokenService));
+				var srv  = (ILoginService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(PortalBuilder.PortalServices.ILoginService));
+				var tokensrv  = (ITokenService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(ITokenService));
 				// Reads the user name from the token before the token is cleared below.
-				srv.Logout(Proxy.SecurityToken.UserName);
+				srv.Logout(oXPortalProxy.Proxy.SecurityToken.UserName);
 				if (System.Web.HttpContext.Current.Session != null)
 				{
 					System.Web.HttpContext.Current.Session.Add("TOKEN", null);
 				}
 				Session["APP_PAGE"] = string.Empty;
-				Proxy.LoginContext.Person = null;
-				Proxy.LoginContext.Token = null;
+				oXPortalProxy.Proxy.LoginContext.Person = null;
+				oXPortalProxy.Proxy.LoginContext.Token = null;
 
-				Proxy.LoginContext.Person = null;
+				oXPortalProxy.Proxy.LoginContext.Person = null;
 			}
 			// Runs even without a token; passing true ends the response here.
 			Response.Redirect("~/Default.aspx", true);

@@ -89,7 +89,7 @@ namespace PortalBuilder.ASP
             foreach (Object o in selectRowID.Keys)
                 list.Add(((IDictionary)selectRowID)[o]);
 
-            IDBDataModelProvider dataProvider = (IDBDataModelProvider)garroRenProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
+            IDBDataModelProvider dataProvider = (IDBDataModelProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
             DBProviderReturn<IDGRow> ret = dataProvider.GetRow(DataGroupName, list.ToArray());
             if (ret.Sucess && ret.Object != null)
             {
@@ -110,7 +110,7 @@ namespace PortalBuilder.ASP
             // used below to sort the view.
             DetermineCapabilities(arguments);
 
-            IDBDataModelProvider dbProvider = (IDBDataModelProvider)garroRenProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
+            IDBDataModelProvider dbProvider = (IDBDataModelProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
             DBProviderReturn<DataTable> dbRet = null;
             // The query runs before the Selecting event, so cancelling only stops the result from
             // being returned, not the database call.
@@ -237,7 +237,7 @@ namespace PortalBuilder.ASP
             IUserAccount account = new UserAccount();
             account = null;
 
-            IDBAccountProvider dbProvider = (IDBAccountProvider)PortalBuilder.DatabaseProvider.garroRenDatabaseProvider.DBProviders.GetProvider(typeof(IDBAccountProvider));
+            IDBAccountProvider dbProvider = (IDBAccountProvider)PortalBuilder.DatabaseProvider.oXPortalDatabaseProvider.DBProviders.GetProvider(typeof(IDBAccountProvider));
             DBProviderReturn<bool> ret;
             PBDataSourceCommandEventArgs e2 = new PBDataSourceCommandEventArgs(account.Name, Convert.ToInt32(account.UserID));
             OnUpdating(e2);
@@ -417,8 +417,8 @@ namespace PortalBuilder.ASP
 
             // The data group is looked up before the Deleting event and is passed to Delete as a
             // group object, not by name.
-            IPortalModelManagerService managerservice = (IPortalModelManagerService)garroRenProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService));
-            IDBDataModelProvider dbProvider = (IDBDataModelProvider)garroRenProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
+            IPortalModelManagerService managerservice = (IPortalModelManagerService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService));
+            IDBDataModelProvider dbProvider = (IDBDataModelProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
             ServiceReturn<IDataGroup> srGropup = null;
             srGropup = managerservice.GetDataGroup(DataGroupName);
 

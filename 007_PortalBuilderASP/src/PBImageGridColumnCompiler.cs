@@ -1,4 +1,3 @@
-using PortalBuilder.ASP.Compailers;
 using PortalBuilder.Model;
 
 namespace PortalBuilder.ASP

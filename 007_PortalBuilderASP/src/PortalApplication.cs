@@ -1,3 +1,4 @@
+using Factory = PortalBuilder.Base.Factory;
 using System;
 using System.Web;
 using System.Web.Security;
@@ -6,7 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using PortalBuilder.PortalServices;
-using PortalBuilder.PortalConfig;
+using static PortalBuilder.PortalConfig;
 using PortalBuilder.Model;
 using PortalBuilder.Base;
 using System.IO;

@@ -1,5 +1,4 @@
 using PortalBuilder.Model;
-using PortalBuilder.Web;
 using System;
 using System.Web;
 using System.Drawing;
@@ -176,7 +175,7 @@ namespace PortalBuilder.ASP
             {
                 PortalSiteMapNode node = e.Item.DataItem as PortalSiteMapNode;
                 IRequestPermissions2 right = node.NavigationNode;
-                bool permission = PortalBuilder.Proxy.oXPermissionCheker.Premission.HasPermission(right);
+                bool permission = PortalBuilder.ASP.oXPermissionCheker.Premission.HasPermission(right);
                 if (!permission)
                 {
                     this.Page.Response.Redirect("~/AccessDenyPage.aspx",true);

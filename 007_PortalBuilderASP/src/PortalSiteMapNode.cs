@@ -53,7 +53,7 @@ namespace PortalBuilder.ASP
         public override bool IsAccessibleToUser(System.Web.HttpContext context)
         {
             base.IsAccessibleToUser(context);
-            bool isAccess = PortalBuilder.Permission.oXPermissionCheker.Premission.HasPermission(m_NaviagtionNode);
+            bool isAccess = PortalBuilder.ASP.oXPermissionCheker.Premission.HasPermission((IRequestPermissions2)m_NaviagtionNode);
             return isAccess;
         }
         public override bool IsDescendantOf(System.Web.SiteMapNode node)

@@ -4,11 +4,7 @@
  */
 using System;
 using PortalBuilder.Base;
-using PortalBuilder.Service;
 using System.Web;
-using PortalBuilder.Base.Control;
-using PortalBuilder.Model.Flow;
-using PortalBuilder.Base.Control.Forms;
 
 namespace PortalBuilder.ASP
 {

@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using PortalBuilder.ASP;
 using PortalBuilder.Model;
-using PortalBuilder.DataModel;
-using PortalBuilder.BaseConfigModel;
 
 namespace PortalBuilder.ASP
 {

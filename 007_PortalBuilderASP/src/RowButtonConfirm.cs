@@ -99,7 +99,7 @@ namespace PortalBuilder.ASP
             string confirmMsg = "";
             if (m_Action != null)
                 if (!string.IsNullOrEmpty(m_Action.STR_ID_Confrim))
-                    confirmMsg = PortalBuilder.Proxy.garroRenProxy.Proxy.Language.GetString(m_Action.STR_ID_Confrim);
+                    confirmMsg = PortalBuilder.Proxy.oXPortalProxy.Proxy.Language.GetString(m_Action.STR_ID_Confrim);
                 else
                     confirmMsg = m_Action.ConfirmMsg;
 

@@ -112,14 +112,14 @@ namespace PortalBuilder.ASP
             if (this.IsPostBack && !string.IsNullOrEmpty(txtPassword.Text))
             {
                 //login the portal
-                ILoginService loginservice = (ILoginService)garroRenProxy.Proxy.PortalServices.GetService(typeof(ILoginService));
+                ILoginService loginservice = (ILoginService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(ILoginService));
 
                 // The integer in ret.Object is passed on as the first argument of CreateToken.
                 ServiceReturn<int> ret = loginservice.Login(txtUserName.Text, txtPassword.Text);
 
                 if (ret.Sucess)
                 {
-                    ITokenService tserice = (ITokenService)garroRenProxy.Proxy.PortalServices.GetService(typeof(ITokenService));
+                    ITokenService tserice = (ITokenService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(ITokenService));
 
                     ServiceReturn<ISecurityToken> r = tserice.CreateToken(ret.Object, txtUserName.Text);
                     if (r.Sucess)
@@ -130,14 +130,14 @@ namespace PortalBuilder.ASP
                         obj.UserName = txtUserName.Text;
                         System.Web.HttpContext.Current.Session.Add("TOKEN", obj);
 
-                        ILoginContext context = garroRenProxy.Proxy.LoginContext;
+                        ILoginContext context = oXPortalProxy.Proxy.LoginContext;
                         context.Token = obj;
                         context.UserAccount = new UserAccount(obj.UserID, obj.UserName);
 
                         //now setup the startup page for user
                         //setup the startup user's person.
                         //first need person id. get upon the user information
-                        IDBPersonProvider db = (IDBPersonProvider)garroRenProxy.Proxy.DBProvider.GetProvider(typeof(IDBPersonProvider));
+                        IDBPersonProvider db = (IDBPersonProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBPersonProvider));
                         // Loading the person is optional: if there is no provider or the lookup
                         // fails, context.Person keeps its old value and sign-in goes on.
                         if (db != null)
@@ -153,20 +153,20 @@ namespace PortalBuilder.ASP
 
                         // Each link of the chain is checked on its own, so the exception names the
                         // part that is null.
-                        if (garroRenProxy.Proxy.PortalDescriptor == null)
+                        if (oXPortalProxy.Proxy.PortalDescriptor == null)
                             throw new NullReferenceException("PortalDescriptor is null");
-                        if (garroRenProxy.Proxy.PortalDescriptor.Portal == null)
+                        if (oXPortalProxy.Proxy.PortalDescriptor.Portal == null)
                             throw new NullReferenceException("Portal is null");
-                        if (garroRenProxy.Proxy.PortalDescriptor.Portal.PageControlModel == null)
+                        if (oXPortalProxy.Proxy.PortalDescriptor.Portal.PageControlModel == null)
                             throw new NullReferenceException("PageControlModel is null");
-                        if (garroRenProxy.Proxy.PortalDescriptor.Portal.PageControlModel.PortalStartupPage == null)
+                        if (oXPortalProxy.Proxy.PortalDescriptor.Portal.PageControlModel.PortalStartupPage == null)
                             throw new NullReferenceException("PortalStartupPage is null");
                         // This is the default start page, used when none of the user's roles has
                         // an entry in the role map.
-                        string startUmid = garroRenProxy.Proxy.PortalDescriptor.Portal.PageControlModel.PortalStartupPage.UMID + ".umid";
+                        string startUmid = oXPortalProxy.Proxy.PortalDescriptor.Portal.PageControlModel.PortalStartupPage.UMID + ".umid";
 
-                        Dictionary<int, PortalPage> rolestartmap = garroRenProxy.Proxy.PortalDescriptor.Portal.PageControlModel.RoleStartupPage;
-                        IDBRoleProvider rolepro = (IDBRoleProvider)garroRenProxy.Proxy.DBProvider.GetProvider(typeof(IDBRoleProvider));
+                        Dictionary<int, PortalPage> rolestartmap = oXPortalProxy.Proxy.PortalDescriptor.Portal.PageControlModel.RoleStartupPage;
+                        IDBRoleProvider rolepro = (IDBRoleProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBRoleProvider));
 
                         DBProviderReturn<IRoleCollection> rolesRet = rolepro.GetRolesForUser(new UserAccount(obj.UserID, obj.UserName));
                         if (rolesRet.Sucess)
@@ -208,9 +208,9 @@ namespace PortalBuilder.ASP
             else
             {
                 // Also runs on the first load, not just on postbacks without a password.
-                lblPassword.Text = garroRenMultiLang.Lang.GetString("STR_Password");
-                lblUserName.Text = garroRenMultiLang.Lang.GetString("STR_User_Name");
-                btnLogin.Text = garroRenMultiLang.Lang.GetString("STR_Login");           
+                lblPassword.Text = oXPortalMultiLang.Lang.GetString("STR_Password");
+                lblUserName.Text = oXPortalMultiLang.Lang.GetString("STR_User_Name");
+                btnLogin.Text = oXPortalMultiLang.Lang.GetString("STR_Login");           
             }
         }
 
@@ -234,14 +234,14 @@ namespace PortalBuilder.ASP
             lblUserAccount.Font.Underline = info.InfoFont.Underline;
 
 
-            ITokenService tserice = (ITokenService)garroRenProxy.Proxy.PortalServices.GetService(typeof(ITokenService));
+            ITokenService tserice = (ITokenService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(ITokenService));
 
             // The token service is asked even when the token is null; the null check on the next
             // line decides the branch.
-            ServiceReturn<bool> isAnyToken = tserice.IsAnonymousToken(garroRenProxy.Proxy.SecurityToken);
+            ServiceReturn<bool> isAnyToken = tserice.IsAnonymousToken(oXPortalProxy.Proxy.SecurityToken);
 
             // The signed-in view is shown only for a non-null token that is not anonymous.
-            if (garroRenProxy.Proxy.SecurityToken != null && !isAnyToken.Object)
+            if (oXPortalProxy.Proxy.SecurityToken != null && !isAnyToken.Object)
             {
                 lblUserName.Visible = false;
                 txtUserName.Visible = false;
@@ -249,14 +249,14 @@ namespace PortalBuilder.ASP
                 txtPassword.Visible = false;
                 btnLogin.Visible = false;
                 lblUserAccount.Visible = true;
-                lblUserAccount.Text = garroRenProxy.Proxy.SecurityToken.UserName;
+                lblUserAccount.Text = oXPortalProxy.Proxy.SecurityToken.UserName;
                 btnLogout.Visible = true;
                 // The fore color is turned into an HTML color string so the logout link matches
                 // the labels.
                 WebColorConverter cvr = new WebColorConverter();
                 string color = cvr.ConvertToString(info.ForeColor);
                 string href = " <a style=\"color: " + color + " \" href=\"UserLogout.aspx\" >"
-                    + garroRenProxy.Proxy.Language.GetString("STR_LOGOUT") + "</a>";
+                    + oXPortalProxy.Proxy.Language.GetString("STR_LOGOUT") + "</a>";
                 btnLogout.Text = href;
 
             }
@@ -287,7 +287,7 @@ namespace PortalBuilder.ASP
             get
             {
                 IPortalLayoutSubFrameInfo info = null;
-                foreach (IPortalLayoutFrame frame in garroRenProxy.Proxy.Portal.LayoutModel.FrameCollection)
+                foreach (IPortalLayoutFrame frame in oXPortalProxy.Proxy.Portal.LayoutModel.FrameCollection)
                 {
 
                     if (frame is IPortalLayoutFrameInformation)
@@ -295,7 +295,7 @@ namespace PortalBuilder.ASP
                         IPortalLayoutFrameInformation finfo = frame as IPortalLayoutFrameInformation;
                         foreach (IPortalLayoutSubFrameInfo sinfo in finfo.SubFrames)
                         {
-                            if (sinfo.InfoType == SubFrameInfoType.UserLogin)
+                            if (sinfo.InfoType == SubFrameInfoType.User)
                             {
                                 info = sinfo;
                                 break;

@@ -6,7 +6,7 @@
  */
 namespace PortalBuilder.Model
 {
-    public interface INavigationNode : IRequestPermissions, IBaseModel, IRequestPermissions2
+    public interface INavigationNode : IRequestPermissions, IBaseModel, IRequestPermissions2, IPortalMultiLangNames
     {
         string Name
         {

@@ -6,7 +6,7 @@ using PortalBuilder.Base.Baseservices;
 using System.IO;
 using System.Web;
 using PortalBuilder.PortalServices;
-using PortalBuilder.PortalConfig;
+using static PortalBuilder.PortalConfig;
 using PortalBuilder.DatabaseProvider;
 
 

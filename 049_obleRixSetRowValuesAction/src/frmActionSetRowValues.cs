@@ -1,8 +1,10 @@
 /*
  * Setup dialog of the set-row-values action: one row per column of the start page's data group,
  * whose value is a column of the same row, a runtime value or typed literal text. OK writes the
- * filled rows into the config given to the constructor.
+ * filled rows into the config given to the constructor. The update-row-custom action of
+ * obleRix.Actions edits its mapping with it too.
  */
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using PortalBuilder.IDE;
@@ -13,14 +15,22 @@ namespace obleRix.SetRowValuesAction
 {
     public class frmActionSetRowValues : UserControl, IDialogContent
     {
-        private ActionSetRowValuesConfig config = null;
+        private Dictionary<string, string> m_Values = null;
         private DataGridView fieldValueGrid = new DataGridView();
         private IWorkspaceDialog m_WorkspaceDialog = null;
 
         public frmActionSetRowValues(ActionSetRowValuesConfig config)
+            : this(config.SourceDG, config.DestinationRowsValues, cydeNex.Language.GetString("STR_SET_ROW_VALUES"))
         {
-            this.config = config;
-            Text = cydeNex.Language.GetString("STR_SET_ROW_VALUES");
+        }
+
+        /// <summary>
+        /// Edits the values of the columns of a data group, kept by column name.
+        /// </summary>
+        public frmActionSetRowValues(string sourceDG, Dictionary<string, string> values, string title)
+        {
+            m_Values = values;
+            Text = title;
             fieldValueGrid.Dock = DockStyle.Fill;
             fieldValueGrid.AllowUserToAddRows = false;
             fieldValueGrid.Columns.Add("Column", cydeNex.Language.GetString("STR_DESTINATION_FIELDS"));
@@ -30,7 +40,7 @@ namespace obleRix.SetRowValuesAction
             Controls.Add(fieldValueGrid);
 
             IPortalModelManagerService pmm = (IPortalModelManagerService)oXPortalServices.Services.GetService(typeof(IPortalModelManagerService));
-            IDataGroup dataGroup = pmm.GetPortal().Object.DataModel.DataGroups[config.SourceDG];
+            IDataGroup dataGroup = pmm.GetPortal().Object.DataModel.DataGroups[sourceDG];
             if (dataGroup == null)
                 return;
             foreach (IDGColumn col in dataGroup.DGColumns)
@@ -41,8 +51,8 @@ namespace obleRix.SetRowValuesAction
                 foreach (IDGColumn source in dataGroup.DGColumns)
                     cell.Items.Add(source.Name);
                 cell.Items.AddRange(RuntimeDatabindValues.DefaultValues());
-                if (config.DestinationRowsValues.ContainsKey(col.Name))
-                    cell.Value = config.DestinationRowsValues[col.Name];
+                if (values.ContainsKey(col.Name))
+                    cell.Value = values[col.Name];
             }
         }
 
@@ -85,9 +95,9 @@ namespace obleRix.SetRowValuesAction
             {
                 string column = row.Cells[0].Value.ToString();
                 if (row.Cells[1].Value != null && row.Cells[1].Value.ToString() != string.Empty)
-                    config.DestinationRowsValues[column] = row.Cells[1].Value.ToString();
+                    m_Values[column] = row.Cells[1].Value.ToString();
                 else
-                    config.DestinationRowsValues.Remove(column);
+                    m_Values.Remove(column);
             }
         }
     }

@@ -1,0 +1,71 @@
+#!/usr/bin/env bash
+# Lays out the web application that runs a portal in a folder and serves it on 127.0.0.1:
+# fastcgi-mono-server4 behind nginx.
+#   site.sh start <site folder> <port>   lays out the folder (keeping its Portal, Pages and
+#                                        settings) and starts both servers
+#   site.sh stop <site folder>           stops them
+set -euo pipefail
+here="$(cd "$(dirname "$0")" && pwd)"
+bin="$here/../bin"
+action="$1"; site="$(mkdir -p "$2" && cd "$2" && pwd)"; run="$site/.run"
+
+if [ "$action" = stop ]; then
+    [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
+    [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
+    exit 0
+fi
+
+port="$3"; fcgi=$((port + 1))
+mkdir -p "$site/Bin" "$site/Portal" "$site/Pages" "$site/STORAGE_FOLDER" "$run"
+[ -e "$site/bin" ] || ln -s Bin "$site/bin"
+cp "$here"/Site/*.as?x "$here/Site/Web.config" "$site/"
+cp "$bin"/*.dll "$site/Bin/"
+cp "$here/Site/obleRix.ASPRuntime.paddin" "$site/Bin/"
+# The add-ins the web application runs: the serializer that loads the portal, the services, the
+# database providers and the actions.
+for addin in obleRix.XMLSerializer obleRix.PortalServices obleRix.SQLDatabaseProvider \
+        obleRix.SQLExternalDataGroupProvider obleRix.Actions obleRix.ActionWordReport obleRix.SetRowValuesAction; do
+    cp "$bin/$addin.pbaddin" "$site/Bin/$addin.paddin"
+done
+cp -r "$bin/SQLDBProvider" "$site/Bin/"
+[ -f "$site/PortalConfig.xml" ] || cp "$bin/PortalConfig.xml" "$site/"
+
+cat > "$run/nginx.conf" <<CONF
+worker_processes 1;
+pid $run/nginx.pid;
+error_log $run/nginx-error.log;
+events { worker_connections 64; }
+http {
+    access_log off;
+    client_body_temp_path $run/body;
+    fastcgi_temp_path $run/fastcgi;
+    proxy_temp_path $run/proxy;
+    uwsgi_temp_path $run/uwsgi;
+    scgi_temp_path $run/scgi;
+    client_max_body_size 20m;
+    server {
+        listen 127.0.0.1:$port;
+        root $site;
+        index Default.aspx;
+        location / {
+            include /etc/nginx/fastcgi_params;
+            fastcgi_index Default.aspx;
+            fastcgi_param PATH_INFO "";
+            fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+            fastcgi_pass 127.0.0.1:$fcgi;
+        }
+    }
+}
+CONF
+[ "$(id -u)" = 0 ] && sed -i "1i user root;" "$run/nginx.conf"
+
+MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi \
+    /printlog > "$run/fastcgi.log" 2>&1 &
+echo $! > "$run/fastcgi.pid"
+nginx -c "$run/nginx.conf"
+for i in $(seq 1 30); do
+    (exec 3<>/dev/tcp/127.0.0.1/$fcgi) 2>/dev/null && exit 0
+    sleep 1
+done
+echo "fastcgi-mono-server4 did not start: see $run/fastcgi.log" >&2
+exit 1
