@@ -64,13 +64,12 @@ namespace PortalBuilder.Tests.Pages
             Assert.Equal(label.X, reopened.PortalControls.OfType<CLabel>().Single().X);
         }
 
-        [Fact]
-        public void InsertPageFromADataGroupHasLabelsEditorsAndASaveButton()
+        /// <summary>
+        /// Runs a page generation command, confirming each of its dialogs (columns, editors, page
+        /// name) as it opens with every column picked.
+        /// </summary>
+        internal static IPortalPage Generate(string command, object owner)
         {
-            IPortalManager manager = NewPortal();
-            DataGroup orders = Group("Orders", new DGColumn("Title", "String"), new DGColumn("Amount", "Int32"));
-            manager.AddDataGroup(orders);
-            // Every dialog of the generation (columns, editors, page name) is confirmed as it opens.
             Timer confirm = new Timer();
             confirm.Interval = 300;
             confirm.Tick += delegate
@@ -84,8 +83,18 @@ namespace PortalBuilder.Tests.Pages
                 }
             };
             confirm.Start();
-            IPortalPage page = (IPortalPage)tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", orders);
+            IPortalPage page = (IPortalPage)tellaRio.Factory.ExecudeCommand(command, owner);
             confirm.Dispose();
+            return page;
+        }
+
+        [Fact]
+        public void InsertPageFromADataGroupHasLabelsEditorsAndASaveButton()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Title", "String"), new DGColumn("Amount", "Int32"));
+            manager.AddDataGroup(orders);
+            IPortalPage page = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", orders);
             Assert.Equal(new[] { "CLabel", "CLabel", "CBindEditFiled", "CLabel", "CBindEditFiled", "CButton" }, page.PortalControls.Cast<IPortalControl>().Select(c => c.Type));
             HTMLEditor editor = oXWorkSpace.WorkSpace.WindowContents.OfType<HTMLEditor>().Single(e => e.Model == page);
             Application.DoEvents();

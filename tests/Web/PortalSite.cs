@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using PortalBuilder.Actions;
+using PortalBuilder.Base;
+using PortalBuilder.IDE;
+using PortalBuilder.Model;
+using PortalBuilder.PortalManager;
+using Xunit;
+using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
+using static PortalBuilder.Tests.Pages.PageDesignerTests;
+
+namespace PortalBuilder.Tests.Web
+{
+    /// <summary>
+    /// A portal made in the IDE (the data group Orders, an insert page and a list page made from
+    /// it, a process whose Save transition inserts the row, an account, a layout with the
+    /// application, menu and login frames), put into a web application laid out and started by
+    /// 007's site.sh, with its pages generated and its database created by the test page.
+    /// </summary>
+    public class PortalSite : IDisposable
+    {
+        public const int Port = 8097;
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "pb-site-" + Guid.NewGuid().ToString("N"));
+        public IPortalPage InsertPage, ListPage;
+        public string SetupAnswer;
+
+        public PortalSite()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Item", "String"), new DGColumn("Quantity", "Int32"));
+            manager.AddDataGroup(orders);
+            InsertPage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", orders);
+            ListPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders);
+            manager.Portal.PageControlModel.PortalStartupPage = (PortalPage)ListPage;
+
+            PortalProcess process = new PortalProcess();
+            process.UMID = Guid.NewGuid().ToString();
+            process.ProcessName = "Ordering";
+            ProcessNode enter = Node("Enter", InsertPage), list = Node("List", ListPage);
+            foreach (ProcessNode node in new[] { enter, list })
+            {
+                node.Process = process;
+                process.Nodes.Add(node);
+            }
+            NodeTransition save = new NodeTransition();
+            save.UMID = Guid.NewGuid().ToString();
+            save.Name = "Save";
+            save.StartNode = enter;
+            save.EndNode = list;
+            save.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance("Insert Row"));
+            enter.TransitionCollection.Add(save);
+            manager.Portal.ProcessModel.ProcessCollection.Add(process);
+            CButton button = InsertPage.PortalControls.OfType<CButton>().Single();
+            button.Process = process.ProcessName;
+            button.Node = enter.Name;
+            button.Transition = save.Name;
+
+            UserAccount ann = new UserAccount("1", "ann");
+            ann.Password = "secret";
+            ann.FullName = "Ann";
+            ann.Active = true;
+            manager.UserAdd(ann);
+
+            PortalLayoutFrameApplication application = new PortalLayoutFrameApplication();
+            application.UMID = Guid.NewGuid().ToString();
+            application.FrameSize = new System.Drawing.Size(600, 400);
+            application.FramePosition = new System.Drawing.Point(200, 100);
+            manager.Portal.LayoutModel.FrameCollection.Add(application);
+            PortalLayoutFrameInformation information = new PortalLayoutFrameInformation();
+            information.UMID = Guid.NewGuid().ToString();
+            PortalLayoutSubFrameInfo login = new PortalLayoutSubFrameInfo();
+            login.UMID = Guid.NewGuid().ToString();
+            login.InfoType = SubFrameInfoType.User;
+            information.SubFrames.Add(login);
+            manager.Portal.LayoutModel.FrameCollection.Add(information);
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+
+            // The portal goes into the site's Portal folder, named in its settings.
+            string descriptor = Directory.GetFiles(Path.GetDirectoryName(manager.PortalDirectory.TrimEnd('/', '\\')), "*.pdsr").Single();
+            Copy(Path.GetDirectoryName(descriptor), Path.Combine(Folder, "Portal"));
+            string[] settings = File.ReadAllLines(Path.Combine(Root, "bin", "PortalConfig.xml"));
+            File.WriteAllLines(Path.Combine(Folder, "PortalConfig.xml"), settings.Take(settings.Length - 1).Concat(new[]
+            {
+                "  <Setting Key=\"KEY_PortalDescriptorName\" Value=\"" + Path.GetFileName(descriptor) + "\" />",
+                "  <Setting Key=\"KEY_PortalName\" Value=\"" + Path.GetFileNameWithoutExtension(descriptor) + "\" />",
+                "  <Setting Key=\"KEY_ApplicationName\" Value=\"Web" + Folder.Substring(Folder.Length - 8) + "\" />",
+                "  <Setting Key=\"KEY_NewPortal\" Value=\"True\" />",
+                settings.Last()
+            }));
+            Site("start", Port.ToString());
+            File.Copy(Path.Combine(Root, "tests", "Web", "Setup.ashx"), Path.Combine(Folder, "Setup.ashx"));
+            SetupAnswer = new Browser().Get("Setup.ashx");
+        }
+
+        static ProcessNode Node(string name, IPortalPage page)
+        {
+            ProcessNode node = new ProcessNode();
+            node.UMID = Guid.NewGuid().ToString();
+            node.Name = name;
+            node.Page = page;
+            return node;
+        }
+
+        static void Copy(string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, file.Substring(from.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+        }
+
+        void Site(params string[] arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(Root, "007_PortalBuilderASP", "site.sh") + " " + arguments[0] + " " + Folder + " " + string.Join(" ", arguments.Skip(1)));
+            start.UseShellExecute = false;
+            using (Process site = Process.Start(start))
+                site.WaitForExit();
+        }
+
+        public void Dispose()
+        {
+            Site("stop");
+        }
+    }
+
+    /// <summary>
+    /// A visitor of the site: keeps its cookies (the session), follows redirects, and posts a
+    /// page's form back with its hidden fields.
+    /// </summary>
+    public class Browser
+    {
+        readonly CookieContainer m_Cookies = new CookieContainer();
+        public string Address;
+
+        public string Get(string path)
+        {
+            return Send(path, null);
+        }
+
+        /// <summary>
+        /// Posts the page's form back as a click on a control (its name goes in __EVENTTARGET
+        /// when it posts through script) with the fields given.
+        /// </summary>
+        public string PostBack(string page, string html, string eventTarget, string eventArgument, IDictionary<string, string> fields)
+        {
+            NameValueCollection form = new NameValueCollection();
+            foreach (Match hidden in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form[hidden.Groups[1].Value] = HttpUtility.HtmlDecode(hidden.Groups[2].Value);
+            form["__EVENTTARGET"] = eventTarget;
+            form["__EVENTARGUMENT"] = eventArgument;
+            foreach (KeyValuePair<string, string> field in fields)
+                form[field.Key] = field.Value;
+            return Send(page, string.Join("&", form.AllKeys.Select(k => HttpUtility.UrlEncode(k) + "=" + HttpUtility.UrlEncode(form[k]))));
+        }
+
+        string Send(string path, string body)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : "http://127.0.0.1:" + PortalSite.Port + "/" + path);
+            request.CookieContainer = m_Cookies;
+            if (body != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                using (Stream stream = request.GetRequestStream())
+                    stream.Write(bytes, 0, bytes.Length);
+            }
+            try
+            {
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                    return Read(response);
+            }
+            catch (WebException error) when (error.Response != null)
+            {
+                return Read((HttpWebResponse)error.Response);
+            }
+        }
+
+        string Read(HttpWebResponse response)
+        {
+            Address = response.ResponseUri.AbsolutePath;
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+    }
+}
