@@ -353,7 +353,7 @@ namespace PortalBuilder.Tests.DataModel
             IUserAccountListDialog accounts = Create<IUserAccountListDialog>();
             Dialog<DialogUserAccount>(() => oXWorkSpace.WorkSpace.CreateDialog(accounts).ShowWorkspaceDialog(), (content, dialog) =>
             {
-                All<ListView>(content).Single().Items[0].Selected = true;
+                All<ListView>(content).Single().Items.Cast<ListViewItem>().Single(i => i.Text == "Ann").Selected = true;
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
             Assert.Equal("Ann", accounts.SelectedAccounts.Single().Name);
@@ -423,8 +423,8 @@ namespace PortalBuilder.Tests.DataModel
             {
                 Field<TextBox>(content, "txtName").Text = "Ann";
                 Field<TextBox>(content, "txtPassword").Text = "secret";
-                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(0, true);
-                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(1, true);
+                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(2, true);
+                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(3, true);
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
             Assert.Equal(2, manager.UserRoles(ann).Cast<IRole>().Count());
@@ -433,10 +433,10 @@ namespace PortalBuilder.Tests.DataModel
             {
                 Assert.Equal("secret", Field<TextBox>(content, "txtPassword").Text);
                 Field<TextBox>(content, "txtPassword").Text = "changed";
-                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(0, false);
+                Field<CheckedListBox>(content, "lstRoles").SetItemChecked(2, false);
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
-            IUserAccount saved = manager.GetUserAccounts().Single();
+            IUserAccount saved = manager.GetUserAccounts().Cast<IUserAccount>().Single(a => a.Name == "Ann");
             Assert.Equal("changed", saved.Password);
             Assert.Equal(new[] { "Readers" }, manager.UserRoles(saved).Cast<IRole>().Select(r => r.Name));
         }

@@ -61,11 +61,8 @@ namespace PortalBuilder.Tests.Designers
         public void SecurityDesignerAddsEditsAndDeletesAccountsButNotTheDefaultOnes()
         {
             IPortalManager manager = NewPortal();
-            UserAccount admin = new UserAccount("1", UserAccountDefault.Administrator);
-            admin.Description = "";
-            manager.UserAdd(admin);
-            AddRole(manager, 1, "Editors");
-            AddRole(manager, 2, "Readers");
+            AddRole(manager, 3, "Editors");
+            AddRole(manager, 4, "Readers");
             oXSecurityIDE designer = Open<oXSecurityIDE>("SecurityDesigner");
             ListView users = Field<ListView>(designer, "lstUsers");
 
@@ -93,7 +90,7 @@ namespace PortalBuilder.Tests.Designers
             Select(users, UserAccountDefault.Administrator);
             Assert.False(Field<Button>(designer, "btnRemoveUser").Enabled);
             Call(designer, "lstUsers_KeyDown", new KeyEventArgs(Keys.Delete));
-            Assert.Single(users.Items);
+            Assert.Equal(2, users.Items.Count);
         }
 
         [Fact]
@@ -101,7 +98,6 @@ namespace PortalBuilder.Tests.Designers
         {
             IPortalManager manager = NewPortal();
             manager.UserAdd(new UserAccount("4", "Ann"));
-            AddRole(manager, 5, RoleDefault.Administrators);
             oXSecurityIDE designer = Open<oXSecurityIDE>("SecurityDesigner");
             Field<TabControl>(designer, "tabSecurity").SelectedIndex = 1;
             ListView roles = Field<ListView>(designer, "lstRoles");
@@ -115,14 +111,14 @@ namespace PortalBuilder.Tests.Designers
                 Field<TabControl>(content, "tabControl").SelectedIndex = 1;
                 Dialog<DialogUserAccount>(() => { Click(content, "btnAddMember"); return null; }, (accounts, picker) =>
                 {
-                    All<ListView>(accounts).Single().Items[0].Selected = true;
+                    All<ListView>(accounts).Single().Items.Cast<ListViewItem>().Single(i => i.Text == "Ann").Selected = true;
                     picker.PreformClick(WorkspaceDialogButtons.OK);
                 });
                 Assert.Single(Field<ListView>(content, "lstMembers").Items);
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
             IRole editors = (IRole)Select(roles, "Editors").Tag;
-            Assert.Equal(6, editors.ID);
+            Assert.Equal(3, editors.ID);
             Assert.Equal(new[] { "Editors" }, manager.UserRoles(new UserAccount("4", "Ann")).Cast<IRole>().Select(r => r.Name));
 
             Dialog<AddRoleDialog>(() => { Call(designer, "lstRoles_DoubleClick", EventArgs.Empty); return null; }, (content, dialog) =>
@@ -207,7 +203,7 @@ namespace PortalBuilder.Tests.Designers
             Field<TabControl>(designer, "tabControl1").SelectedIndex = 1;
             persons.SelectedNode = persons.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Bob");
             Field<ToolStripButton>(designer, "tsbRemovePerson").PerformClick();
-            Assert.Empty(oXPortalManager.Manager.GetUserAccounts().Cast<IUserAccount>());
+            Assert.DoesNotContain(oXPortalManager.Manager.GetUserAccounts().Cast<IUserAccount>(), a => a.Name == "Bob");
         }
 
         [Fact]

@@ -64,7 +64,7 @@ namespace PortalBuilder.Tests.Web
             button.Node = enter.Name;
             button.Transition = save.Name;
 
-            UserAccount ann = new UserAccount("1", "ann");
+            UserAccount ann = new UserAccount("3", "ann");
             ann.Password = "secret";
             ann.FullName = "Ann";
             ann.Active = true;
@@ -79,6 +79,7 @@ namespace PortalBuilder.Tests.Web
             information.UMID = Guid.NewGuid().ToString();
             PortalLayoutSubFrameInfo login = new PortalLayoutSubFrameInfo();
             login.UMID = Guid.NewGuid().ToString();
+            login.ModelName = "Login";
             login.InfoType = SubFrameInfoType.User;
             information.SubFrames.Add(login);
             manager.Portal.LayoutModel.FrameCollection.Add(information);

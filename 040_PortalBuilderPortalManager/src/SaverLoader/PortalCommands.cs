@@ -99,8 +99,36 @@ namespace PortalBuilder.PortalManager.SaverLoader
                 descriptor.Portal.DataModel.DataGroups.Add(dataGroup);
             bool loaded = oXPortalManager.Manager.LoadPortal(descriptor, file);
             if (loaded)
+            {
+                AddDefaultAccounts(oXPortalManager.Manager);
                 AddToRecent(file);
+            }
             return loaded;
+        }
+
+        /// <summary>
+        /// Every portal has the built-in roles and accounts, which the security designer keeps:
+        /// Administrator in Administrators, and Anonymous, the account of a visitor who has not
+        /// logged in, in Anonimous.
+        /// </summary>
+        static void AddDefaultAccounts(IPortalManager manager)
+        {
+            string[] accounts = new string[] { UserAccountDefault.Administrator, UserAccountDefault.Anonymous };
+            for (int i = 0; i < accounts.Length; i++)
+            {
+                Role role = new Role();
+                role.ID = i + 1;
+                role.Name = RoleDefault.RoleNames[i];
+                role.Active = true;
+                manager.AddRole(role);
+                UserAccount account = new UserAccount((i + 1).ToString(), accounts[i]);
+                account.Active = true;
+                manager.UserAdd(account);
+                RoleCollection roles = new RoleCollection();
+                roles.Add(role);
+                manager.AddUserInRoles(account, roles);
+            }
+            manager.IsDirty = false;
         }
     }
 
