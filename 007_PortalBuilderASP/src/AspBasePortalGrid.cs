@@ -177,6 +177,9 @@ namespace PortalBuilder.ASP
         {
             get
             {
+                // The page parser adds the markup's columns to the collection it reads here.
+                if (m_Columns == null)
+                    m_Columns = new DataControlFieldCollection();
                 return m_Columns;
             }
             set

@@ -8,11 +8,11 @@ using System.Web.UI.WebControls;
 namespace PortalBuilder.ASP
 {
     /// <summary>
-    /// The markup's inner content is parsed into the RowActions property instead of being treated
-    /// as child controls.
+    /// The markup's inner content is parsed into properties, its Columns and its RowActions,
+    /// instead of being treated as child controls.
     /// </summary>
     [
-    ParseChildren(true,"RowActions")
+    ParseChildren(true)
     ]
     public class AspPortalGridViewRowActions : AspBasePortalGrid,PortalBuilder.Model.IPortalGridViewRowActions
     {

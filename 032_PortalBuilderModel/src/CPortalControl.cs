@@ -36,6 +36,8 @@ namespace PortalBuilder.Model
 
         public CPortalControl()
         {
+            // The page generator numbers a new control's name after this.
+            m_ModelName = Type;
         }
 
         public Unit Width

@@ -66,9 +66,10 @@ namespace PortalBuilder.Tests.Pages
 
         /// <summary>
         /// Runs a page generation command, confirming each of its dialogs (columns, editors, page
-        /// name) as it opens with every column picked.
+        /// name) as it opens with every column picked, and each column's control of the type
+        /// given, if one is.
         /// </summary>
-        internal static IPortalPage Generate(string command, object owner)
+        internal static IPortalPage Generate(string command, object owner, string controlType = null)
         {
             Timer confirm = new Timer();
             confirm.Interval = 300;
@@ -79,6 +80,11 @@ namespace PortalBuilder.Tests.Pages
                     foreach (ListBox columns in All<ListBox>(dialog).Where(l => l.SelectionMode != SelectionMode.None))
                         for (int i = 0; i < columns.Items.Count; i++)
                             columns.SetSelected(i, true);
+                    if (controlType != null)
+                        foreach (DataGridView grid in All<DataGridView>(dialog))
+                            foreach (DataGridViewRow row in grid.Rows)
+                                foreach (DataGridViewComboBoxCell cell in row.Cells.OfType<DataGridViewComboBoxCell>())
+                                    cell.Value = controlType;
                     dialog.PreformClick(WorkspaceDialogButtons.OK);
                 }
             };

@@ -36,10 +36,11 @@ namespace PortalBuilder.Tests.Web
         public PortalSite()
         {
             IPortalManager manager = NewPortal();
-            DataGroup orders = Group("Orders", new DGColumn("Item", "String"), new DGColumn("Quantity", "Int32"));
+            // With the default columns, as the new data group dialog makes it.
+            DataGroup orders = Group("Orders", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("Item", "String"), new DGColumn("Quantity", "Int32") }).ToArray());
             manager.AddDataGroup(orders);
             InsertPage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", orders);
-            ListPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders);
+            ListPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
             manager.Portal.PageControlModel.PortalStartupPage = (PortalPage)ListPage;
 
             PortalProcess process = new PortalProcess();

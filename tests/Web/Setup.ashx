@@ -14,6 +14,8 @@ public class Setup : IHttpHandler
         Type application = typeof(PortalBuilder.ASP.GlobalEx).Assembly.GetType("PortalBuilder.ASP.PortalApplication");
         foreach (string step in new string[] { "CompilePages", "CreateDatabase" })
             application.GetMethod(step, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        PortalBuilder.PortalConfig.Config.NewPortal = false;
+        PortalBuilder.PortalConfig.Config.Save();
         context.Response.Write("DONE");
     }
 }

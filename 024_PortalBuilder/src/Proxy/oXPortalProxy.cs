@@ -14,7 +14,15 @@ namespace PortalBuilder.Proxy
                 // Reads the session's static objects, so this needs a current request with session
                 // state enabled; the result is null when no object is registered under
                 // "oXPortalProxy" or it is not an IPortalProxy.
-                return HttpContext.Current.Session.StaticObjects["oXPortalProxy"] as IPortalProxy;
+                // Mono's in-process session state keeps a session's static objects for its first
+                // request only, so the proxy is kept among the session's items too.
+                IPortalProxy proxy = HttpContext.Current.Session["oXPortalProxy"] as IPortalProxy;
+                if (proxy == null)
+                {
+                    proxy = HttpContext.Current.Session.StaticObjects["oXPortalProxy"] as IPortalProxy;
+                    HttpContext.Current.Session["oXPortalProxy"] = proxy;
+                }
+                return proxy;
             }
         }
         static IPortalProxy m_Proxy = null;
