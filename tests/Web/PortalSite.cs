@@ -65,11 +65,24 @@ namespace PortalBuilder.Tests.Web
             button.Node = enter.Name;
             button.Transition = save.Name;
 
+            // Only the role Editors, which ann has, may enter orders.
+            Role editors = new Role();
+            editors.ID = 3;
+            editors.Name = "Editors";
+            editors.Active = true;
+            manager.AddRole(editors);
             UserAccount ann = new UserAccount("3", "ann");
             ann.Password = "secret";
             ann.FullName = "Ann";
             ann.Active = true;
             manager.UserAdd(ann);
+            RoleCollection roles = new RoleCollection();
+            roles.Add(editors);
+            manager.AddUserInRoles(ann, roles);
+            CRequestPermissionItem entering = new CRequestPermissionItem();
+            entering.PermissionID = 1;
+            entering.Roles.Add(editors.ID);
+            ((PortalPage)InsertPage).PermissionItems.Add(entering);
 
             PortalLayoutFrameApplication application = new PortalLayoutFrameApplication();
             application.UMID = Guid.NewGuid().ToString();
@@ -142,6 +155,30 @@ namespace PortalBuilder.Tests.Web
     /// </summary>
     public class Browser
     {
+        /// <summary>
+        /// The text of the page's hidden fields and inputs, by name.
+        /// </summary>
+        public static Dictionary<string, string> Inputs(string html)
+        {
+            Dictionary<string, string> inputs = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(html, "<input [^>]*name=\"([^\"]*)\"[^>]*>"))
+                inputs[input.Groups[1].Value] = HttpUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+            return inputs;
+        }
+
+        /// <summary>
+        /// Logs in through the login sub-frame of the layout page.
+        /// </summary>
+        public string Login(string user, string password)
+        {
+            string main = Get("Main.aspx");
+            string prefix = Inputs(main).Keys.Single(k => k.EndsWith("$txtUserName")).Replace("txtUserName", "");
+            return PostBack("Main.aspx", main, "", "", new Dictionary<string, string>
+            {
+                { prefix + "txtUserName", user }, { prefix + "txtPassword", password }, { prefix + "btnLogin", "Login" }
+            });
+        }
+
         readonly CookieContainer m_Cookies = new CookieContainer();
         public string Address;
 

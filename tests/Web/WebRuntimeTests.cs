@@ -1,9 +1,15 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using PortalBuilder.Model;
 using Xunit;
 
 namespace PortalBuilder.Tests.Web
 {
+    /// <summary>
+    /// The web application running a portal made in the IDE, over HTTP on 127.0.0.1.
+    /// </summary>
     public class WebRuntimeTests : IClassFixture<PortalSite>
     {
         readonly PortalSite m_Site;
@@ -13,6 +19,22 @@ namespace PortalBuilder.Tests.Web
             m_Site = site;
         }
 
+        static string[] Cells(string html)
+        {
+            return Regex.Matches(html, "<td[^>]*>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        // Enters a row on the insert page and clicks its Save button, which runs the process.
+        string EnterOrder(Browser user, string item, string quantity)
+        {
+            IPortalPage page = m_Site.InsertPage;
+            string html = user.Get(page.UMID + ".umid");
+            Dictionary<string, string> fields = page.PortalControls.OfType<CBindEditFiled>()
+                .ToDictionary(e => page.PageName + "$" + e.ModelName + "$ctl00", e => e.DataColumn == "Item" ? item : quantity);
+            CButton save = page.PortalControls.OfType<CButton>().Single();
+            return user.PostBack(user.Address.TrimStart('/'), html, page.PageName + "$" + save.ModelName, save.Transition, fields);
+        }
+
         [Fact]
         public void PagesAreGeneratedAndTheDatabaseCreatedFromThePortal()
         {
@@ -20,6 +42,75 @@ namespace PortalBuilder.Tests.Web
             Assert.True(File.Exists(Path.Combine(m_Site.Folder, "Pages", m_Site.InsertPage.PageName + ".aspx")));
             Assert.True(File.Exists(Path.Combine(m_Site.Folder, "Pages", m_Site.ListPage.PageName + ".aspx")));
             Assert.True(File.Exists(Path.Combine(m_Site.Folder, "Main.aspx")));
+        }
+
+        [Fact]
+        public void WithoutALicenceTheEntryPageShowsTheMachineKeyAndRefusesAWrongVendorNumber()
+        {
+            Browser visitor = new Browser();
+            string licence = visitor.Get("Default.aspx");
+            Assert.Equal("/License.aspx", visitor.Address);
+            Assert.Matches("<span id=\"machineKey\">\\d+-\\d+-\\d+-\\d+</span>", licence);
+            string refused = visitor.PostBack("License.aspx", licence, "", "", new Dictionary<string, string> { { "vendorNo", "1234-56789-0000-00" }, { "btnRegister", "OK" } });
+            Assert.Contains("Invalid vendor number", refused);
+            Assert.False(File.Exists(Path.Combine(m_Site.Folder, "VendorKey.key")));
+        }
+
+        [Fact]
+        public void LayoutPageShowsItsFramesAndTheApplicationFrameTheStartupPageInItsLanguage()
+        {
+            Browser visitor = new Browser();
+            string main = visitor.Get("Main.aspx");
+            Assert.Contains("src=\"_app_page.aspx\"", main);
+            Assert.Contains("$txtUserName", main);
+            string start = visitor.Get("_app_page.aspx");
+            Assert.Equal("/Pages/" + m_Site.ListPage.PageName + ".aspx", visitor.Address);
+            // The column headers are the language strings the page generator added.
+            Assert.Matches("<th [^>]*>Item</th><th [^>]*>Quantity</th>", start);
+        }
+
+        [Fact]
+        public void UserLogsInWithASeededAccountAndOutAgainAndAWrongPasswordIsRefused()
+        {
+            Browser ann = new Browser();
+            Assert.DoesNotContain("UserLogout.aspx", ann.Login("ann", "wrong"));
+            Assert.Contains("UserLogout.aspx", ann.Login("ann", "secret"));
+            ann.Get("UserLogout.aspx");
+            Assert.DoesNotContain("UserLogout.aspx", ann.Get("Main.aspx"));
+        }
+
+        [Fact]
+        public void PageOfARoleSendsOtherUsersToTheAccessDenyPage()
+        {
+            Browser visitor = new Browser();
+            visitor.Get("Main.aspx");
+            visitor.Get(m_Site.InsertPage.UMID + ".umid");
+            Assert.Equal("/AccessDenyPage.aspx", visitor.Address);
+            Browser ann = new Browser();
+            ann.Login("ann", "secret");
+            ann.Get(m_Site.InsertPage.UMID + ".umid");
+            Assert.Equal("/Pages/" + m_Site.InsertPage.PageName + ".aspx", ann.Address);
+        }
+
+        [Fact]
+        public void UserInsertsTwoRowsThroughTheProcessAndSeesThemInTheGrid()
+        {
+            Browser ann = new Browser();
+            ann.Login("ann", "secret");
+            EnterOrder(ann, "Apples", "12");
+            string grid = EnterOrder(ann, "Pears", "3");
+            Assert.Equal("/Pages/" + m_Site.ListPage.PageName + ".aspx", ann.Address);
+            string cells = string.Join("|", Cells(grid));
+            Assert.Contains("Apples|12", cells);
+            Assert.Contains("Pears|3", cells);
+        }
+
+        [Fact]
+        public void ErrorIsShownLoggedAndReadBackThroughTheLogHandler()
+        {
+            Browser visitor = new Browser();
+            Assert.Contains("/NoSuchPage.aspx", visitor.Get("NoSuchPage.aspx"));
+            Assert.Contains("The file '/NoSuchPage.aspx' does not exist", visitor.Get("log.err"));
         }
     }
 }
