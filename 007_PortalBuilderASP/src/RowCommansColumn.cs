@@ -119,7 +119,11 @@ namespace PortalBuilder.ASP
       var width = j * 75;
       ItemStyle.Width = Unit.Pixel(width);
       HeaderStyle.Width = Unit.Pixel(width);
-      HeaderText = PortalBuilder.Proxy.oXPortalProxy.Proxy.Language.GetString("STR_ROW_ACTIONS");
+      // Mono's field reports every header change to its grid, which binds its rows again, so
+      // the header is set only when it differs.
+      string header = PortalBuilder.Proxy.oXPortalProxy.Proxy.Language.GetString("STR_ROW_ACTIONS");
+      if (HeaderText != header)
+        HeaderText = header;
       i += 1;
     }
 

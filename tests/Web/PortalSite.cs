@@ -59,6 +59,21 @@ namespace PortalBuilder.Tests.Web
             save.EndNode = list;
             save.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance("Insert Row"));
             enter.TransitionCollection.Add(save);
+            // The list's rows have the row action Remove, whose transition deletes the row.
+            NodeTransition remove = new NodeTransition();
+            remove.UMID = Guid.NewGuid().ToString();
+            remove.Name = "Remove";
+            remove.StartNode = list;
+            remove.EndNode = list;
+            remove.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance("Delete Row"));
+            list.TransitionCollection.Add(remove);
+            PortalGridViewRowAction removing = new PortalGridViewRowAction();
+            removing.ModelName = "Remove";
+            removing.Text = "Remove";
+            removing.Process = process.ProcessName;
+            removing.Node = list.Name;
+            removing.Transition = remove.Name;
+            ListPage.PortalControls.OfType<PortalGridViewRowActions>().Single().RowActions.Add(removing);
             manager.Portal.ProcessModel.ProcessCollection.Add(process);
             CButton button = InsertPage.PortalControls.OfType<CButton>().Single();
             button.Process = process.ProcessName;

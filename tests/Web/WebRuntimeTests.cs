@@ -106,6 +106,19 @@ namespace PortalBuilder.Tests.Web
         }
 
         [Fact]
+        public void RowActionOfTheGridDeletesItsRowThroughTheProcess()
+        {
+            Browser ann = new Browser();
+            ann.Login("ann", "secret");
+            string grid = EnterOrder(ann, "Plums", "7");
+            // The row's action link comes in the row's first cell.
+            Match remove = Regex.Match(grid, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\);\"[^>]*>Remove </a></td>\\s*</tr>\\s*</table></td><td[^>]*>Plums</td>");
+            Assert.True(remove.Success, grid);
+            string after = ann.PostBack(ann.Address.TrimStart('/'), grid, remove.Groups[1].Value, remove.Groups[2].Value, new Dictionary<string, string>());
+            Assert.DoesNotContain("Plums", Cells(after));
+        }
+
+        [Fact]
         public void ErrorIsShownLoggedAndReadBackThroughTheLogHandler()
         {
             Browser visitor = new Browser();
