@@ -18,7 +18,7 @@ fi
 port="$3"; fcgi=$((port + 1))
 mkdir -p "$site/Bin" "$site/Portal" "$site/Pages" "$site/STORAGE_FOLDER" "$run"
 [ -e "$site/bin" ] || ln -s Bin "$site/bin"
-cp "$here"/Site/*.as?x "$here/Site/Web.config" "$site/"
+cp -r "$here"/Site/*.as?x "$here/Site/Web.config" "$here/Site/App_Browsers" "$site/"
 cp "$bin"/*.dll "$site/Bin/"
 cp "$here/Site/obleRix.ASPRuntime.paddin" "$site/Bin/"
 # The add-ins the web application runs: the serializer that loads the portal, the services, the

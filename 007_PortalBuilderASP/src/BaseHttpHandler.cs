@@ -4,9 +4,10 @@ using System.Web.SessionState;
 namespace PortalBuilder.ASP
 {
     /// <summary>
-    /// Base of the portal's request handlers: refuses an unauthenticated request when the handler
-    /// asks for it, then one with invalid parameters, then sets the content type and hands the
-    /// request to the handler. The session is available to every handler.
+    /// Base of the portal's request handlers: when the handler asks for authentication, refuses a
+    /// request whose session holds no portal token (a visitor who has not come through the
+    /// portal's pages), then one with invalid parameters, then sets the content type and hands
+    /// the request to the handler. The session is available to every handler.
     /// </summary>
     public abstract class BaseHttpHandler : IHttpHandler, IRequiresSessionState
     {
@@ -54,7 +55,7 @@ namespace PortalBuilder.ASP
         public void ProcessRequest(HttpContext context)
         {
             m_Context = context;
-            if (RequiresAuthentication && !context.Request.IsAuthenticated)
+            if (RequiresAuthentication && TokenHttpModule.Token == null)
             {
                 context.Response.StatusCode = 401;
                 return;

@@ -30,7 +30,7 @@ namespace PortalBuilder.Tests.Web
         public const int Port = 8097;
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "pb-site-" + Guid.NewGuid().ToString("N"));
-        public IPortalPage InsertPage, ListPage;
+        public IPortalPage InsertPage, ListPage, UploadPage;
         public string SetupAnswer;
 
         public PortalSite()
@@ -40,6 +40,9 @@ namespace PortalBuilder.Tests.Web
             DataGroup orders = Group("Orders", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("Item", "String"), new DGColumn("Quantity", "Int32") }).ToArray());
             manager.AddDataGroup(orders);
             InsertPage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", orders);
+            DataGroup documents = Group("Documents", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("File", "FileType"), new DGColumn("Picture", "ImageType") }).ToArray());
+            manager.AddDataGroup(documents);
+            UploadPage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", documents);
             ListPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
             manager.Portal.PageControlModel.PortalStartupPage = (PortalPage)ListPage;
 
@@ -199,7 +202,12 @@ namespace PortalBuilder.Tests.Web
 
         public string Get(string path)
         {
-            return Send(path, null);
+            return Encoding.UTF8.GetString(GetBytes(path));
+        }
+
+        public byte[] GetBytes(string path)
+        {
+            return Send(path, null, null);
         }
 
         /// <summary>
@@ -208,6 +216,30 @@ namespace PortalBuilder.Tests.Web
         /// </summary>
         public string PostBack(string page, string html, string eventTarget, string eventArgument, IDictionary<string, string> fields)
         {
+            NameValueCollection form = Form(html, eventTarget, eventArgument, fields);
+            string body = string.Join("&", form.AllKeys.Select(k => HttpUtility.UrlEncode(k) + "=" + HttpUtility.UrlEncode(form[k])));
+            return Encoding.UTF8.GetString(Send(page, Encoding.UTF8.GetBytes(body), "application/x-www-form-urlencoded"));
+        }
+
+        /// <summary>
+        /// Posts the page's form back, as PostBack does, with a file in the file field named.
+        /// </summary>
+        public string PostFile(string page, string html, string eventTarget, string eventArgument, string fileField, string fileName, byte[] content)
+        {
+            NameValueCollection form = Form(html, eventTarget, eventArgument, new Dictionary<string, string>());
+            string boundary = Guid.NewGuid().ToString("N");
+            MemoryStream body = new MemoryStream();
+            Action<string> write = text => { byte[] bytes = Encoding.UTF8.GetBytes(text); body.Write(bytes, 0, bytes.Length); };
+            foreach (string key in form.AllKeys)
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + form[key] + "\r\n");
+            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            body.Write(content, 0, content.Length);
+            write("\r\n--" + boundary + "--\r\n");
+            return Encoding.UTF8.GetString(Send(page, body.ToArray(), "multipart/form-data; boundary=" + boundary));
+        }
+
+        static NameValueCollection Form(string html, string eventTarget, string eventArgument, IDictionary<string, string> fields)
+        {
             NameValueCollection form = new NameValueCollection();
             foreach (Match hidden in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
                 form[hidden.Groups[1].Value] = HttpUtility.HtmlDecode(hidden.Groups[2].Value);
@@ -215,20 +247,20 @@ namespace PortalBuilder.Tests.Web
             form["__EVENTARGUMENT"] = eventArgument;
             foreach (KeyValuePair<string, string> field in fields)
                 form[field.Key] = field.Value;
-            return Send(page, string.Join("&", form.AllKeys.Select(k => HttpUtility.UrlEncode(k) + "=" + HttpUtility.UrlEncode(form[k]))));
+            return form;
         }
 
-        string Send(string path, string body)
+        byte[] Send(string path, byte[] body, string contentType)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : "http://127.0.0.1:" + PortalSite.Port + "/" + path);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + PortalSite.Port + "/" + path);
             request.CookieContainer = m_Cookies;
+            request.UserAgent = "Mozilla/5.0 (X11; Linux x86_64)";
             if (body != null)
             {
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                request.ContentType = contentType;
                 using (Stream stream = request.GetRequestStream())
-                    stream.Write(bytes, 0, bytes.Length);
+                    stream.Write(body, 0, body.Length);
             }
             try
             {
@@ -241,11 +273,12 @@ namespace PortalBuilder.Tests.Web
             }
         }
 
-        string Read(HttpWebResponse response)
+        byte[] Read(HttpWebResponse response)
         {
             Address = response.ResponseUri.AbsolutePath;
-            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-                return reader.ReadToEnd();
+            MemoryStream content = new MemoryStream();
+            response.GetResponseStream().CopyTo(content);
+            return content.ToArray();
         }
     }
 }

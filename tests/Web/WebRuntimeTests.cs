@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using PortalBuilder.Model;
 using Xunit;
@@ -116,6 +119,42 @@ namespace PortalBuilder.Tests.Web
             Assert.True(remove.Success, grid);
             string after = ann.PostBack(ann.Address.TrimStart('/'), grid, remove.Groups[1].Value, remove.Groups[2].Value, new Dictionary<string, string>());
             Assert.DoesNotContain("Plums", Cells(after));
+        }
+
+        // Opens the upload of the control (its New button), then loads the file with its Load
+        // button; the page shows the stored file's preview.
+        static string Upload(Browser user, string page, string html, string control, string fileName, byte[] content)
+        {
+            string newFile = Regex.Match(html, "__doPostBack\\('(" + Regex.Escape(control) + "\\$[^']*)','NewFile'\\)").Groups[1].Value;
+            html = user.PostBack(page, html, newFile, "NewFile", new Dictionary<string, string>());
+            string field = Regex.Match(html, "<input type=\"file\" name=\"(" + Regex.Escape(control) + "\\$[^\"]*)\"").Groups[1].Value;
+            string load = Regex.Match(html, "__doPostBack\\('(" + Regex.Escape(control) + "\\$[^']*)','LoadFile'\\)").Groups[1].Value;
+            return user.PostFile(page, html, load, "LoadFile", field, fileName, content);
+        }
+
+        [Fact]
+        public void FileAndImageAreUploadedDownloadedAndTheImageScaledToAThumbnail()
+        {
+            Browser visitor = new Browser();
+            visitor.Get("Main.aspx");
+            IPortalPage page = m_Site.UploadPage;
+            string html = visitor.Get(page.UMID + ".umid");
+            string path = visitor.Address.TrimStart('/');
+            byte[] receipt = Encoding.UTF8.GetBytes("receipt 42");
+            html = Upload(visitor, path, html, page.PageName + "$" + page.PortalControls.OfType<CFileUpload>().Single().ModelName, "receipt.txt", receipt);
+            string file = Regex.Match(html, "FileLocator.flx\\?FileID=(\\w+)").Groups[1].Value;
+            Assert.Equal(receipt, visitor.GetBytes("Pages/FileLocator.flx?FileID=" + file));
+
+            MemoryStream png = new MemoryStream();
+            using (Bitmap picture = new Bitmap(64, 48))
+                picture.Save(png, ImageFormat.Png);
+            html = Upload(visitor, path, html, page.PageName + "$" + page.PortalControls.OfType<CImageUpload>().Single().ModelName, "picture.png", png.ToArray());
+            string image = Regex.Match(html, "ImageFileLocator.iflx\\?FileID=(\\w+)").Groups[1].Value;
+            using (Image full = Image.FromStream(new MemoryStream(visitor.GetBytes("Pages/ImageFileLocator.iflx?FileID=" + image))))
+                Assert.Equal(new Size(64, 48), full.Size);
+            // A thumbnail of a width only keeps the picture's proportions.
+            using (Image thumbnail = Image.FromStream(new MemoryStream(visitor.GetBytes("Pages/ImageThumbnailFile.itfx?FileID=" + image + "&w=32"))))
+                Assert.Equal(new Size(32, 24), thumbnail.Size);
         }
 
         [Fact]
