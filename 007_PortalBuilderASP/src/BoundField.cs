@@ -4,8 +4,8 @@ namespace PortalBuilder.ASP
 {
     /// <summary>
     /// A grid column as the page compiler writes it (aspmodel:BoundField and the columns built on
-    /// it): it carries its model's name and UMID, by which the grid finds the column's model, and
-    /// its header is the language string StringID names.
+    /// it): it carries its model's name and UMID, by which the grid finds the column's model, its
+    /// header is the language string StringID names, and it sorts by its field.
     /// </summary>
     public class BoundField : System.Web.UI.WebControls.BoundField, IBaseModel
     {
@@ -41,6 +41,15 @@ namespace PortalBuilder.ASP
         {
             get { return m_StringID; }
             set { m_StringID = value; }
+        }
+
+        /// <summary>
+        /// The column sorts by its field, as the grid's sort arrows expect.
+        /// </summary>
+        public override string SortExpression
+        {
+            get { return string.IsNullOrEmpty(base.SortExpression) ? DataField : base.SortExpression; }
+            set { base.SortExpression = value; }
         }
 
         public override string HeaderText

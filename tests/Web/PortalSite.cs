@@ -30,7 +30,7 @@ namespace PortalBuilder.Tests.Web
         public const int Port = 8097;
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "pb-site-" + Guid.NewGuid().ToString("N"));
-        public IPortalPage InsertPage, ListPage, UploadPage;
+        public IPortalPage InsertPage, ListPage, UploadPage, PagedPage;
         public string SetupAnswer;
 
         public PortalSite()
@@ -45,6 +45,11 @@ namespace PortalBuilder.Tests.Web
             UploadPage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", documents);
             ListPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
             manager.Portal.PageControlModel.PortalStartupPage = (PortalPage)ListPage;
+            // A second list of the orders, two rows a page.
+            PagedPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
+            PortalGridView paged = PagedPage.PortalControls.OfType<PortalGridView>().Single();
+            paged.AllowPaging = true;
+            paged.PageSize = 2;
 
             PortalProcess process = new PortalProcess();
             process.UMID = Guid.NewGuid().ToString();

@@ -69,7 +69,7 @@ namespace PortalBuilder.Tests.Web
             string start = visitor.Get("_app_page.aspx");
             Assert.Equal("/Pages/" + m_Site.ListPage.PageName + ".aspx", visitor.Address);
             // The column headers are the language strings the page generator added.
-            Assert.Matches("<th [^>]*>Item</th><th [^>]*>Quantity</th>", start);
+            Assert.Matches(">Item</a></th><th [^>]*><a [^>]*>Quantity</a></th>", start);
         }
 
         [Fact]
@@ -119,6 +119,34 @@ namespace PortalBuilder.Tests.Web
             Assert.True(remove.Success, grid);
             string after = ann.PostBack(ann.Address.TrimStart('/'), grid, remove.Groups[1].Value, remove.Groups[2].Value, new Dictionary<string, string>());
             Assert.DoesNotContain("Plums", Cells(after));
+        }
+
+        // The orders the grid shows, one "item|quantity" a row.
+        static string[] Rows(string grid)
+        {
+            string[] cells = Cells(grid).Where(c => c != "").ToArray();
+            return Enumerable.Range(0, cells.Length / 2).Select(i => cells[2 * i] + "|" + cells[2 * i + 1]).ToArray();
+        }
+
+        [Fact]
+        public void GridSortsByAColumnBothWaysAndShowsItsRowsPageByPage()
+        {
+            Browser ann = new Browser();
+            ann.Login("ann", "secret");
+            foreach (string item in new[] { "Cherries", "Figs", "Dates" })
+                EnterOrder(ann, item, "1");
+            string grid = ann.Get(m_Site.PagedPage.UMID + ".umid");
+            string page = ann.Address.TrimStart('/');
+            Assert.Equal(2, Rows(grid).Length);
+            string sort = Regex.Match(grid, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;Sort\\$Item&#39;\\)").Groups[1].Value;
+            string ascending = ann.PostBack(page, grid, sort, "Sort$Item", new Dictionary<string, string>());
+            string[] first = Rows(ascending);
+            Assert.Equal(first.OrderBy(r => r, System.StringComparer.Ordinal), first);
+            string next = ann.PostBack(page, ascending, sort, "Page$2", new Dictionary<string, string>());
+            Assert.True(string.CompareOrdinal(first.Last(), Rows(next).First()) <= 0);
+            string descending = ann.PostBack(page, next, sort, "Sort$Item", new Dictionary<string, string>());
+            string[] last = Rows(descending);
+            Assert.Equal(last.OrderByDescending(r => r, System.StringComparer.Ordinal), last);
         }
 
         // Opens the upload of the control (its New button), then loads the file with its Load
