@@ -115,8 +115,8 @@ namespace PortalBuilder.Model
         }
 
         /// <summary>
-        /// The columns every data group starts with: the row's archive number, and who inserted
-        /// it and when.
+        /// The columns every data group starts with: the row's archive number, who inserted it and
+        /// when, and who last updated it and when.
         /// </summary>
         public static IEnumerable<IDGColumn> CreateDefaultColumns()
         {
@@ -126,6 +126,8 @@ namespace PortalBuilder.Model
             yield return rowID;
             yield return new DGColumn(DefaultColumns.InsertAccount, ColumnDataType.String);
             yield return new DGColumn(DefaultColumns.InsertDate, ColumnDataType.DateTime);
+            yield return new DGColumn(DefaultColumns.UpdateAccount, ColumnDataType.String);
+            yield return new DGColumn(DefaultColumns.UpdateDate, ColumnDataType.DateTime);
         }
 
         /// <summary>
@@ -136,10 +138,13 @@ namespace PortalBuilder.Model
             public const string RowID = "RowID";
             public const string InsertAccount = "InsertAccount";
             public const string InsertDate = "InsertDate";
+            public const string UpdateAccount = "UpdateAccount";
+            public const string UpdateDate = "UpdateDate";
 
             public static bool IsDefaultColumn(string columnName)
             {
-                return columnName == RowID || columnName == InsertAccount || columnName == InsertDate;
+                return columnName == RowID || columnName == InsertAccount || columnName == InsertDate
+                    || columnName == UpdateAccount || columnName == UpdateDate;
             }
         }
     }

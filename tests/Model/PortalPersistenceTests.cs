@@ -71,7 +71,7 @@ namespace PortalBuilder.Tests.Model
 
             IDataGroup customers = portal.DataModel.DataGroups["Customers"];
             Assert.Equal(saved.Portal.DataModel.DataGroups["Customers"].UMID, customers.UMID);
-            Assert.Equal(new[] { "RowID", "InsertAccount", "InsertDate", "Name", "Active" }, customers.DGColumns.Select(c => c.Name));
+            Assert.Equal(new[] { "RowID", "InsertAccount", "InsertDate", "UpdateAccount", "UpdateDate", "Name", "Active" }, customers.DGColumns.Select(c => c.Name));
             Assert.True(customers["RowID"].IsPrimaryKey);
             Assert.Equal(2, customers.Rows.Cast<IDGRow>().Count());
             IDGRow second = customers.Rows.Cast<IDGRow>().ElementAt(1);

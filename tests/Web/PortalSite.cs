@@ -30,7 +30,7 @@ namespace PortalBuilder.Tests.Web
         public const int Port = 8097;
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "pb-site-" + Guid.NewGuid().ToString("N"));
-        public IPortalPage InsertPage, ListPage, UploadPage, PagedPage;
+        public IPortalPage InsertPage, ListPage, UploadPage, PagedPage, EditPage;
         public string SetupAnswer;
 
         public PortalSite()
@@ -44,6 +44,7 @@ namespace PortalBuilder.Tests.Web
             manager.AddDataGroup(documents);
             UploadPage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", documents);
             ListPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
+            EditPage = Generate("IDE\\Pages\\PortalSelectPage\\NewByTemplate\\", orders);
             manager.Portal.PageControlModel.PortalStartupPage = (PortalPage)ListPage;
             // A second list of the orders, two rows a page.
             PagedPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
@@ -54,8 +55,8 @@ namespace PortalBuilder.Tests.Web
             PortalProcess process = new PortalProcess();
             process.UMID = Guid.NewGuid().ToString();
             process.ProcessName = "Ordering";
-            ProcessNode enter = Node("Enter", InsertPage), list = Node("List", ListPage);
-            foreach (ProcessNode node in new[] { enter, list })
+            ProcessNode enter = Node("Enter", InsertPage), list = Node("List", ListPage), edit = Node("Edit", EditPage);
+            foreach (ProcessNode node in new[] { enter, list, edit })
             {
                 node.Process = process;
                 process.Nodes.Add(node);
@@ -82,6 +83,20 @@ namespace PortalBuilder.Tests.Web
             removing.Node = list.Name;
             removing.Transition = remove.Name;
             ListPage.PortalControls.OfType<PortalGridViewRowActions>().Single().RowActions.Add(removing);
+            // The row action Change opens the row on the edit page, whose Update saves it.
+            NodeTransition change = Transition("Change", list, edit);
+            PortalGridViewRowAction changing = new PortalGridViewRowAction();
+            changing.ModelName = changing.Text = change.Name;
+            changing.Process = process.ProcessName;
+            changing.Node = list.Name;
+            changing.Transition = change.Name;
+            ListPage.PortalControls.OfType<PortalGridViewRowActions>().Single().RowActions.Add(changing);
+            NodeTransition update = Transition("Update", edit, list);
+            update.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance("Update Row"));
+            CButton updating = EditPage.PortalControls.OfType<CButton>().Single();
+            updating.Process = process.ProcessName;
+            updating.Node = edit.Name;
+            updating.Transition = update.Name;
             manager.Portal.ProcessModel.ProcessCollection.Add(process);
             CButton button = InsertPage.PortalControls.OfType<CButton>().Single();
             button.Process = process.ProcessName;
@@ -137,6 +152,17 @@ namespace PortalBuilder.Tests.Web
             Site("start", Port.ToString());
             File.Copy(Path.Combine(Root, "tests", "Web", "Setup.ashx"), Path.Combine(Folder, "Setup.ashx"));
             SetupAnswer = new Browser().Get("Setup.ashx");
+        }
+
+        static NodeTransition Transition(string name, ProcessNode start, ProcessNode end)
+        {
+            NodeTransition transition = new NodeTransition();
+            transition.UMID = Guid.NewGuid().ToString();
+            transition.Name = name;
+            transition.StartNode = start;
+            transition.EndNode = end;
+            start.TransitionCollection.Add(transition);
+            return transition;
         }
 
         static ProcessNode Node(string name, IPortalPage page)

@@ -108,16 +108,23 @@ namespace PortalBuilder.Tests.Web
             Assert.Contains("Pears|3", cells);
         }
 
+        // The postback target and argument of the action link in the row of the item: the row's
+        // actions come in its first cell.
+        static string[] RowAction(string grid, string action, string item)
+        {
+            Match link = Regex.Match(grid, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;(" + action + "\\$\\d+)&#39;\\);\"[^>]*>" + action + " </a>(?:(?!<tr).)*?<td[^>]*>" + item + "</td>", RegexOptions.Singleline);
+            Assert.True(link.Success, grid);
+            return new[] { link.Groups[1].Value, link.Groups[2].Value };
+        }
+
         [Fact]
         public void RowActionOfTheGridDeletesItsRowThroughTheProcess()
         {
             Browser ann = new Browser();
             ann.Login("ann", "secret");
             string grid = EnterOrder(ann, "Plums", "7");
-            // The row's action link comes in the row's first cell.
-            Match remove = Regex.Match(grid, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\);\"[^>]*>Remove </a></td>\\s*</tr>\\s*</table></td><td[^>]*>Plums</td>");
-            Assert.True(remove.Success, grid);
-            string after = ann.PostBack(ann.Address.TrimStart('/'), grid, remove.Groups[1].Value, remove.Groups[2].Value, new Dictionary<string, string>());
+            string[] remove = RowAction(grid, "Remove", "Plums");
+            string after = ann.PostBack(ann.Address.TrimStart('/'), grid, remove[0], remove[1], new Dictionary<string, string>());
             Assert.DoesNotContain("Plums", Cells(after));
         }
 
@@ -183,6 +190,26 @@ namespace PortalBuilder.Tests.Web
             // A thumbnail of a width only keeps the picture's proportions.
             using (Image thumbnail = Image.FromStream(new MemoryStream(visitor.GetBytes("Pages/ImageThumbnailFile.itfx?FileID=" + image + "&w=32"))))
                 Assert.Equal(new Size(32, 24), thumbnail.Size);
+        }
+
+        [Fact]
+        public void RowOpenedOnTheSelectPageShowsItsValuesAndIsUpdatedThroughTheProcess()
+        {
+            Browser ann = new Browser();
+            ann.Login("ann", "secret");
+            string grid = EnterOrder(ann, "Kiwis", "5");
+            string[] change = RowAction(grid, "Change", "Kiwis");
+            string html = ann.PostBack(ann.Address.TrimStart('/'), grid, change[0], change[1], new Dictionary<string, string>());
+            IPortalPage page = m_Site.EditPage;
+            Assert.Equal("/Pages/" + page.PageName + ".aspx", ann.Address);
+            Dictionary<string, string> fields = page.PortalControls.OfType<CBindEditFiled>().ToDictionary(e => page.PageName + "$" + e.ModelName + "$ctl00", e => e.DataColumn);
+            Dictionary<string, string> inputs = Browser.Inputs(html);
+            Assert.Equal(new[] { "Kiwis", "5" }, fields.Keys.Select(k => inputs[k].Trim()));
+            CButton update = page.PortalControls.OfType<CButton>().Single();
+            string after = ann.PostBack(ann.Address.TrimStart('/'), html, page.PageName + "$" + update.ModelName, update.Transition,
+                fields.ToDictionary(f => f.Key, f => f.Value == "Item" ? "Kiwis" : "9"));
+            Assert.Contains("Kiwis|9", string.Join("|", Cells(after)));
+            Assert.DoesNotContain("Kiwis|5", string.Join("|", Cells(after)));
         }
 
         [Fact]
