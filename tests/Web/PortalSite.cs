@@ -135,6 +135,14 @@ namespace PortalBuilder.Tests.Web
             login.InfoType = SubFrameInfoType.User;
             information.SubFrames.Add(login);
             manager.Portal.LayoutModel.FrameCollection.Add(information);
+            PortalLayoutFrameMenu menu = new PortalLayoutFrameMenu();
+            menu.FrameSize = new System.Drawing.Size(200, 300);
+            menu.FramePosition = new System.Drawing.Point(0, 100);
+            manager.Portal.LayoutModel.FrameCollection.Add(menu);
+            NavigationNode ordering = new NavigationNode();
+            ordering.Name = "New order";
+            ordering.Page = InsertPage;
+            manager.Portal.NavigationModel.RootNode.Nodes.Add(ordering);
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
 
             // The portal goes into the site's Portal folder, named in its settings.

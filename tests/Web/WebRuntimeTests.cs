@@ -60,11 +60,13 @@ namespace PortalBuilder.Tests.Web
         }
 
         [Fact]
-        public void LayoutPageShowsItsFramesAndTheApplicationFrameTheStartupPageInItsLanguage()
+        public void LayoutPageShowsItsFramesItsMenuAndTheApplicationFrameTheStartupPageInItsLanguage()
         {
             Browser visitor = new Browser();
             string main = visitor.Get("Main.aspx");
             Assert.Contains("src=\"_app_page.aspx\"", main);
+            // The menu frame links each navigation node to its page, in the application frame.
+            Assert.Matches("href=\"/?" + m_Site.InsertPage.UMID + ".umid\"[^>]*target=\"_application\"[^>]*>New order<", main);
             Assert.Contains("$txtUserName", main);
             string start = visitor.Get("_app_page.aspx");
             Assert.Equal("/Pages/" + m_Site.ListPage.PageName + ".aspx", visitor.Address);
