@@ -336,6 +336,34 @@ namespace PortalBuilder.Tests.Processes
         }
 
         [Fact]
+        public void InsertIntoAnotherDataGroupMapsItsColumnsAndTheMappingComesBackWithThePortal()
+        {
+            IPortalManager manager = PortalWithPages();
+            manager.AddDataGroup(Group("Archive", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("Note", "String") }).ToArray()));
+            NewProcess("Ordering");
+            Designer diagram = Designer().DiagramDesigner;
+            Link(diagram, content => AddAction<frmInsertToOtherDG>(content, "Insert row to other DataGroup", (insert, dialog) =>
+            {
+                Field<ComboBox>(insert, "cmbDestinationDG").SelectedItem = "Archive";
+                DataGridView grid = Field<DataGridView>(insert, "fieldValueGrid");
+                // The destination's own columns are offered, not the default ones.
+                Assert.Equal(new[] { "Note" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                grid.Rows[0].Cells[1].Value = "Report";
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            }));
+
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+            string descriptor = manager.PortalDescriptorFile;
+            Program.Start().CloseAllWindowContents();
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", descriptor));
+            IProcessNode start = oXPortalManager.Manager.Portal.ProcessModel.ProcessCollection["Ordering"].Nodes.Cast<IProcessNode>().Single(n => n.Page.PageName == "NewOrder");
+            InsertOtherDGConfig config = (InsertOtherDGConfig)start.TransitionCollection.Cast<INodeTransition>().Single().Actions.Cast<IAction>().Single().Config;
+            Assert.Equal("Orders", config.SourceDG);
+            Assert.Equal("Archive", config.DestinationDG);
+            Assert.Equal("Report", config.DestinationRowsValues["Note"]);
+        }
+
+        [Fact]
         public void WordReportMapsTheTemplatesPlaceholdersAndItsRemovalDeletesTheTemplate()
         {
             IPortalManager manager = PortalWithPages();
