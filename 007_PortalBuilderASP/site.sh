@@ -29,6 +29,7 @@ for addin in obleRix.XMLSerializer obleRix.PortalServices obleRix.SQLDatabasePro
 done
 cp -r "$bin/SQLDBProvider" "$site/Bin/"
 [ -f "$site/PortalConfig.xml" ] || cp "$bin/PortalConfig.xml" "$site/"
+[ -f "$site/Bin/WindowsAccounts.xml" ] || cp "$bin/WindowsAccounts.xml" "$site/Bin/"
 
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;

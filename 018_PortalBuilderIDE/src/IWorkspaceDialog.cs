@@ -12,6 +12,8 @@ namespace PortalBuilder.IDE
     {
         None = 0,
         OK = 1,
+        Apply = 2,
+        Help = 4,
         Cancel = 16,
         Close = 256
     }

@@ -304,6 +304,9 @@ namespace ZalmeDor
 
         public static bool ValidateUser(string userName, string password, string roleName)
         {
+            // Windows sign-in isn't here under Mono on Linux: the stand-in answers from its accounts.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return WindowsSignIn.LocalAccounts.LogOn(userName, password, roleName);
             IntPtr winLogonToken = IntPtr.Zero;
 
             bool ok = LogonUser(userName, password, out winLogonToken);

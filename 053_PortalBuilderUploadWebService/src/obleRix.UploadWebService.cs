@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using ZalmeDor;
-using obleRix.Models;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using obleRix.ZipLib;

@@ -28,7 +28,7 @@ namespace PortalBuilder.Tests.Web
     public class PortalSite : IDisposable
     {
         public const int Port = 8097;
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+        internal static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "pb-site-" + Guid.NewGuid().ToString("N"));
         public IPortalPage InsertPage, ListPage, UploadPage, PagedPage, EditPage;
         public string SetupAnswer;
@@ -157,7 +157,7 @@ namespace PortalBuilder.Tests.Web
                 "  <Setting Key=\"KEY_NewPortal\" Value=\"True\" />",
                 settings.Last()
             }));
-            Site("start", Port.ToString());
+            Site(Folder, "start", Port.ToString());
             File.Copy(Path.Combine(Root, "tests", "Web", "Setup.ashx"), Path.Combine(Folder, "Setup.ashx"));
             SetupAnswer = new Browser().Get("Setup.ashx");
         }
@@ -192,9 +192,12 @@ namespace PortalBuilder.Tests.Web
             }
         }
 
-        void Site(params string[] arguments)
+        /// <summary>
+        /// Lays out and starts, or stops, the web application in the folder (007's site.sh).
+        /// </summary>
+        internal static void Site(string folder, params string[] arguments)
         {
-            ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(Root, "007_PortalBuilderASP", "site.sh") + " " + arguments[0] + " " + Folder + " " + string.Join(" ", arguments.Skip(1)));
+            ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(Root, "007_PortalBuilderASP", "site.sh") + " " + arguments[0] + " " + folder + " " + string.Join(" ", arguments.Skip(1)));
             start.UseShellExecute = false;
             using (Process site = Process.Start(start))
                 site.WaitForExit();
@@ -202,7 +205,7 @@ namespace PortalBuilder.Tests.Web
 
         public void Dispose()
         {
-            Site("stop");
+            Site(Folder, "stop");
         }
     }
 
@@ -237,7 +240,13 @@ namespace PortalBuilder.Tests.Web
         }
 
         readonly CookieContainer m_Cookies = new CookieContainer();
+        readonly int m_Port;
         public string Address;
+
+        public Browser(int port = PortalSite.Port)
+        {
+            m_Port = port;
+        }
 
         public string Get(string path)
         {
@@ -291,7 +300,7 @@ namespace PortalBuilder.Tests.Web
 
         byte[] Send(string path, byte[] body, string contentType)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + PortalSite.Port + "/" + path);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + m_Port + "/" + path);
             request.CookieContainer = m_Cookies;
             request.UserAgent = "Mozilla/5.0 (X11; Linux x86_64)";
             if (body != null)

@@ -21,9 +21,9 @@ namespace PortalBuilder.PortalDeploy
 
     public PortalDeployConfig()
 		{
-      // Lets lower configuration levels override the section, and stops external edits of the file
-      // from restarting the application.
-      SectionInformation.OverrideModeDefault = OverrideMode.Allow;
+      // Lets lower configuration levels override the section (Mono's configuration has no
+      // OverrideMode, so AllowOverride alone says so), and stops external edits of the file from
+      // restarting the application.
       SectionInformation.AllowOverride = true;
       SectionInformation.RestartOnExternalChanges = false;
 		}

@@ -99,7 +99,12 @@ namespace PortalBuilder.PortalDeploy
           m_WorkspaceDialog.WorkspaceDialogClosing -= new WorkspaceDialogEventHandler(m_WorkspaceDialog_WorkspaceDialogClosing);
         m_WorkspaceDialog = value;
         if (m_WorkspaceDialog != null)
+        {
           m_WorkspaceDialog.WorkspaceDialogClosing += new WorkspaceDialogEventHandler(m_WorkspaceDialog_WorkspaceDialogClosing);
+          // Apply starts the deploy, Help closes the dialog after it.
+          m_WorkspaceDialog.EnableButton(WorkspaceDialogButtons.Apply, true);
+          m_WorkspaceDialog.EnableButton(WorkspaceDialogButtons.Help, true);
+        }
       }
     }
 

@@ -18,6 +18,8 @@ namespace obleRix.Workspace
         private Button m_OK;
         private Button m_Cancel;
         private Button m_Close;
+        private Button m_Apply;
+        private Button m_Help;
 
         public event WorkspaceDialogEventHandler WorkspaceDialogClosing;
         public event EventHandler WorkspaceDialogClosed;
@@ -35,6 +37,10 @@ namespace obleRix.Workspace
             m_ButtonPanel.Height = 36;
             m_Close = AddButton("STR_Close", WorkspaceDialogButtons.Close);
             m_Close.Visible = false;
+            m_Help = AddButton("STR_Help", WorkspaceDialogButtons.Help);
+            m_Help.Visible = false;
+            m_Apply = AddButton("STR_Apply", WorkspaceDialogButtons.Apply);
+            m_Apply.Visible = false;
             m_Cancel = AddButton("STR_Cancel", WorkspaceDialogButtons.Cancel);
             m_OK = AddButton("STR_OK", WorkspaceDialogButtons.OK);
             Controls.Add(m_ContentPanel);
@@ -103,9 +109,12 @@ namespace obleRix.Workspace
             if (b == null)
                 return;
             b.Enabled = enable;
-            // The Close button shows only where a content asks for it.
+            // The Close button shows only where a content asks for it; Apply and Help show once
+            // a content asks for them, and stay while disabled.
             if (b == m_Close)
                 b.Visible = enable;
+            else if (enable && (b == m_Apply || b == m_Help))
+                b.Visible = true;
         }
 
         public void PreformClick(WorkspaceDialogButtons button)
@@ -127,6 +136,10 @@ namespace obleRix.Workspace
                 return m_Cancel;
             if (button == WorkspaceDialogButtons.Close)
                 return m_Close;
+            if (button == WorkspaceDialogButtons.Apply)
+                return m_Apply;
+            if (button == WorkspaceDialogButtons.Help)
+                return m_Help;
             return null;
         }
 
