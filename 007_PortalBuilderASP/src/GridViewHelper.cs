@@ -10,7 +10,6 @@ public class GridViewHelper
 {
     private GridView m_GridView;
     private GridViewSummaryList m_GeneralSummaries = new GridViewSummaryList();
-    private GridViewGroupList m_Groups = new GridViewGroupList();
     private TableItemStyle m_Style = null;
 
     public GridViewHelper(GridView grid)
@@ -29,11 +28,6 @@ public class GridViewHelper
     public GridViewSummaryList GeneralSummaries
     {
         get { return m_GeneralSummaries; }
-    }
-
-    public GridViewGroupList Groups
-    {
-        get { return m_Groups; }
     }
 
     public GridViewSummary RegisterSummary(string column, SummaryOperation operation)
@@ -113,11 +107,6 @@ public class GridViewSummary
     public string Column
     {
         get { return m_Column; }
-    }
-
-    public SummaryOperation Operation
-    {
-        get { return m_Operation; }
     }
 
     public void AddValue(object value)

@@ -93,12 +93,8 @@ namespace PortalBuilder.Tests.Web
 
             // After its restart the application generates the pages (behind the licence check,
             // through the test handler) and serves them.
-            File.Copy(Path.Combine(PortalSite.Root, "tests", "Web", "Setup.ashx"), Path.Combine(m_Folder, "Setup.ashx"));
             Browser visitor = new Browser(Port);
-            string answer = null;
-            for (int i = 0; i < 20 && answer != "DONE"; i++, Thread.Sleep(1000))
-                answer = visitor.Get("Setup.ashx");
-            Assert.Equal("DONE", answer);
+            Assert.Equal("DONE", PortalSite.Setup(m_Folder, visitor, 20));
             visitor.Get("Main.aspx");
             visitor.Get(page.UMID + ".umid");
             Assert.Equal("/Pages/" + page.PageName + ".aspx", visitor.Address);

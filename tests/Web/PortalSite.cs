@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Web;
 using PortalBuilder.Actions;
 using PortalBuilder.Base;
@@ -61,47 +62,15 @@ namespace PortalBuilder.Tests.Web
                 node.Process = process;
                 process.Nodes.Add(node);
             }
-            NodeTransition save = new NodeTransition();
-            save.UMID = Guid.NewGuid().ToString();
-            save.Name = "Save";
-            save.StartNode = enter;
-            save.EndNode = list;
-            save.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance("Insert Row"));
-            enter.TransitionCollection.Add(save);
-            // The list's rows have the row action Remove, whose transition deletes the row.
-            NodeTransition remove = new NodeTransition();
-            remove.UMID = Guid.NewGuid().ToString();
-            remove.Name = "Remove";
-            remove.StartNode = list;
-            remove.EndNode = list;
-            remove.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance("Delete Row"));
-            list.TransitionCollection.Add(remove);
-            PortalGridViewRowAction removing = new PortalGridViewRowAction();
-            removing.ModelName = "Remove";
-            removing.Text = "Remove";
-            removing.Process = process.ProcessName;
-            removing.Node = list.Name;
-            removing.Transition = remove.Name;
-            ListPage.PortalControls.OfType<PortalGridViewRowActions>().Single().RowActions.Add(removing);
-            // The row action Change opens the row on the edit page, whose Update saves it.
-            NodeTransition change = Transition("Change", list, edit);
-            PortalGridViewRowAction changing = new PortalGridViewRowAction();
-            changing.ModelName = changing.Text = change.Name;
-            changing.Process = process.ProcessName;
-            changing.Node = list.Name;
-            changing.Transition = change.Name;
-            ListPage.PortalControls.OfType<PortalGridViewRowActions>().Single().RowActions.Add(changing);
-            NodeTransition update = Transition("Update", edit, list);
-            update.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance("Update Row"));
-            CButton updating = EditPage.PortalControls.OfType<CButton>().Single();
-            updating.Process = process.ProcessName;
-            updating.Node = edit.Name;
-            updating.Transition = update.Name;
+            NodeTransition save = Transition("Save", enter, list, "Insert Row");
+            Bind(InsertPage.PortalControls.OfType<CButton>().Single(), save);
+            // The list's rows have the row action Remove, whose transition deletes the row, and
+            // Change, which opens the row on the edit page, whose Update saves it.
+            PortalGridViewRowActions grid = ListPage.PortalControls.OfType<PortalGridViewRowActions>().Single();
+            grid.RowActions.Add(RowAction(Transition("Remove", list, list, "Delete Row")));
+            grid.RowActions.Add(RowAction(Transition("Change", list, edit, null)));
+            Bind(EditPage.PortalControls.OfType<CButton>().Single(), Transition("Update", edit, list, "Update Row"));
             manager.Portal.ProcessModel.ProcessCollection.Add(process);
-            CButton button = InsertPage.PortalControls.OfType<CButton>().Single();
-            button.Process = process.ProcessName;
-            button.Node = enter.Name;
-            button.Transition = save.Name;
 
             // Only the role Editors, which ann has, may enter orders.
             Role editors = new Role();
@@ -158,19 +127,40 @@ namespace PortalBuilder.Tests.Web
                 settings.Last()
             }));
             Site(Folder, "start", Port.ToString());
-            File.Copy(Path.Combine(Root, "tests", "Web", "Setup.ashx"), Path.Combine(Folder, "Setup.ashx"));
-            SetupAnswer = new Browser().Get("Setup.ashx");
+            SetupAnswer = Setup(Folder, new Browser(), 1);
         }
 
-        static NodeTransition Transition(string name, ProcessNode start, ProcessNode end)
+        // A transition of the start node, with the action named, if one is.
+        static NodeTransition Transition(string name, ProcessNode start, ProcessNode end, string action)
         {
             NodeTransition transition = new NodeTransition();
             transition.UMID = Guid.NewGuid().ToString();
             transition.Name = name;
             transition.StartNode = start;
             transition.EndNode = end;
+            if (action != null)
+                transition.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance(action));
             start.TransitionCollection.Add(transition);
             return transition;
+        }
+
+        // The button starts the transition.
+        static void Bind(CButton button, INodeTransition transition)
+        {
+            button.Process = transition.StartNode.Process.ProcessName;
+            button.Node = transition.StartNode.Name;
+            button.Transition = transition.Name;
+        }
+
+        // A grid row action named after the transition it starts.
+        static PortalGridViewRowAction RowAction(INodeTransition transition)
+        {
+            PortalGridViewRowAction action = new PortalGridViewRowAction();
+            action.ModelName = action.Text = transition.Name;
+            action.Process = transition.StartNode.Process.ProcessName;
+            action.Node = transition.StartNode.Name;
+            action.Transition = transition.Name;
+            return action;
         }
 
         static ProcessNode Node(string name, IPortalPage page)
@@ -190,6 +180,24 @@ namespace PortalBuilder.Tests.Web
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target, true);
             }
+        }
+
+        /// <summary>
+        /// Puts the test handler into the site and runs it: the first start's page generation and
+        /// database creation, asking up to the number of times given, a second apart (an
+        /// application that restarts answers its old requests first).
+        /// </summary>
+        internal static string Setup(string folder, Browser visitor, int attempts)
+        {
+            File.Copy(Path.Combine(Root, "tests", "Web", "Setup.ashx"), Path.Combine(folder, "Setup.ashx"), true);
+            string answer = null;
+            for (int i = 0; i < attempts && answer != "DONE"; i++)
+            {
+                if (i > 0)
+                    Thread.Sleep(1000);
+                answer = visitor.Get("Setup.ashx");
+            }
+            return answer;
         }
 
         /// <summary>

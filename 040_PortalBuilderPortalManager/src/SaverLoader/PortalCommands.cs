@@ -114,11 +114,12 @@ namespace PortalBuilder.PortalManager.SaverLoader
         static void AddDefaultAccounts(IPortalManager manager)
         {
             string[] accounts = new string[] { UserAccountDefault.Administrator, UserAccountDefault.Anonymous };
+            string[] roleNames = RoleDefault.RoleNames;
             for (int i = 0; i < accounts.Length; i++)
             {
                 Role role = new Role();
                 role.ID = i + 1;
-                role.Name = RoleDefault.RoleNames[i];
+                role.Name = roleNames[i];
                 role.Active = true;
                 manager.AddRole(role);
                 UserAccount account = new UserAccount((i + 1).ToString(), accounts[i]);
