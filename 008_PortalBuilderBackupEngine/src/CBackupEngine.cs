@@ -13,8 +13,6 @@ using System.Diagnostics;
 
 using PortalBuilder.Backup.Config;
 using Scheduler;
-using PortalBuilder.Models;
-using PortalBuilder.Models.Site.Models;
 
 namespace PortalBuilder.Backup.Engine
 {
@@ -64,11 +62,11 @@ namespace PortalBuilder.Backup.Engine
 			// loses its trailing backslash, then everything from the last backslash, giving C:\App
 			// and a WEB_DIR of C:\App\Web\.
 			String APP_DIR = AppDomain.CurrentDomain.BaseDirectory;
-			if (APP_DIR.EndsWith("\\"))
+			if (APP_DIR.EndsWith("\\") || APP_DIR.EndsWith("/"))
 			{
 				APP_DIR = APP_DIR.Remove(APP_DIR.Length - 1, 1);
 			}
-			Int32 At = APP_DIR.LastIndexOf("\\");
+			Int32 At = APP_DIR.LastIndexOfAny(new char[] { '\\', '/' });
 			APP_DIR = APP_DIR.Remove(At);
 			WEB_DIR = APP_DIR + "\\Web\\";
             this.PortalConfiguration = PortalConfig.Read(WEB_DIR);

@@ -90,7 +90,7 @@ namespace PortalBuilder.Backup.Engine
             // name below.
             m_SqlServer2.Databases.Refresh(null);
 
-            m_Database2 = m_SqlServer2.Databases.Item(0, DatabaseName) as Database2;
+            m_Database2 = m_SqlServer2.Databases.Item(DatabaseName, null) as Database2;
             //========================
         }
 
