@@ -11,7 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
-using System.DirectoryServices;
+using IISMetabase;
 using System.IO;
 using System.Diagnostics;
 
