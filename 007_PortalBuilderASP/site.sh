@@ -16,7 +16,7 @@ if [ "$action" = stop ]; then
 fi
 
 port="$3"; fcgi=$((port + 1))
-mkdir -p "$site/Bin" "$site/Portal" "$site/Pages" "$site/STORAGE_FOLDER" "$run"
+mkdir -p "$site/Bin" "$site/Portal" "$site/Pages" "$site/STORAGE_FOLDER" "$site/StorageStuff" "$run"
 [ -e "$site/bin" ] || ln -s Bin "$site/bin"
 cp -r "$here"/Site/*.as?x "$here/Site/Web.config" "$here/Site/App_Browsers" "$site/"
 cp "$bin"/*.dll "$site/Bin/"

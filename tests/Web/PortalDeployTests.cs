@@ -9,6 +9,8 @@ using PortalBuilder.Base;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
 using PortalBuilder.PortalManager;
+using PortalBuilder.UploadWebService;
+using obleRix.ZipLib;
 using Xunit;
 using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
 using static PortalBuilder.Tests.Layout.LayoutAndNavigationTests;
@@ -61,15 +63,48 @@ namespace PortalBuilder.Tests.Web
             return Field<bool>(dialog.DialogContent, "m_UplaodSucess");
         }
 
+        // An empty web application whose upload service knows one administrator.
+        void StartEmptySite()
+        {
+            Directory.CreateDirectory(Path.Combine(m_Folder, "Bin"));
+            File.WriteAllText(Path.Combine(m_Folder, "Bin", "WindowsAccounts.xml"),
+                "<Accounts><Account Name=\"portalAdmin\" Password=\"secret\" Groups=\"Users;Portal Administrators\" />"
+                + "<Account Name=\"clerk\" Password=\"secret\" Groups=\"Users\" /></Accounts>");
+            PortalSite.Site(m_Folder, "start", Port.ToString());
+        }
+
+        [Fact]
+        public void UploadServiceTakesAPortalInOneMessageOnlyFromAnAdministratorAndStoresFiles()
+        {
+            StartEmptySite();
+            string source = Path.Combine(m_Folder, "source");
+            Directory.CreateDirectory(source);
+            File.WriteAllText(Path.Combine(source, "Shop.pdsr"), "<Portal />");
+            ZipUtil.CommpresFolder(source, m_Folder + "/Shop.zip", null);
+            byte[] portal = File.ReadAllBytes(m_Folder + "/Shop.zip");
+            UploadWSClient service = new UploadWSClient();
+            service.Url = "http://127.0.0.1:" + Port + "/UploadWS.asmx";
+
+            // A user outside the administrators' group is refused.
+            service.UserHeader = new UserHeader("clerk", "secret");
+            WServiceReturn<bool> refused = service.UploadPortal(portal, "Shop");
+            Assert.False(refused.Sucess);
+            Assert.Contains("Portal Administrators", refused.Exception);
+            Assert.False(File.Exists(Path.Combine(m_Folder, "Portal", "Shop.pdsr")));
+
+            service.UserHeader = new UserHeader("portalAdmin", "secret");
+            Assert.True(service.UploadPortal(portal, "Shop").Sucess);
+            Assert.Equal("<Portal />", File.ReadAllText(Path.Combine(m_Folder, "Portal", "Shop.pdsr")));
+            Assert.Equal("Shop", PortalConfig.Read(m_Folder).ApplicationName);
+
+            Assert.True(service.Upload(new byte[] { 1, 2, 3 }));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Directory.GetFiles(Path.Combine(m_Folder, "StorageStuff"), "*.bin").Single()));
+        }
+
         [Fact]
         public void PortalIsDeployedFromTheToolsMenuAndTheWebApplicationGeneratesItsPages()
         {
-            // An empty web application whose upload service knows one administrator.
-            Directory.CreateDirectory(Path.Combine(m_Folder, "Bin"));
-            File.WriteAllText(Path.Combine(m_Folder, "Bin", "WindowsAccounts.xml"),
-                "<Accounts><Account Name=\"portalAdmin\" Password=\"secret\" Groups=\"Users;Portal Administrators\" /></Accounts>");
-            PortalSite.Site(m_Folder, "start", Port.ToString());
-
+            StartEmptySite();
             IPortalManager manager = NewPortal();
             DataGroup orders = Group("Orders", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("Item", "String") }).ToArray());
             manager.AddDataGroup(orders);
