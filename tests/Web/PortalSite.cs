@@ -52,6 +52,12 @@ namespace PortalBuilder.Tests.Web
             PortalGridView paged = PagedPage.PortalControls.OfType<PortalGridView>().Single();
             paged.AllowPaging = true;
             paged.PageSize = 2;
+            // A dynamic filter over that grid.
+            DynamicFilter filter = new DynamicFilter();
+            filter.UMID = Guid.NewGuid().ToString();
+            filter.ModelName = "Filter";
+            filter.DataGridViewID = paged.ModelName;
+            PagedPage.PortalControls.Add(filter);
 
             PortalProcess process = new PortalProcess();
             process.UMID = Guid.NewGuid().ToString();

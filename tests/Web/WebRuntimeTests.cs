@@ -138,7 +138,7 @@ namespace PortalBuilder.Tests.Web
         }
 
         [Fact]
-        public void GridSortsByAColumnBothWaysAndShowsItsRowsPageByPage()
+        public void GridSortsByAColumnBothWaysShowsItsRowsPageByPageAndFiltersThem()
         {
             Browser ann = new Browser();
             ann.Login("ann", "secret");
@@ -156,6 +156,13 @@ namespace PortalBuilder.Tests.Web
             string descending = ann.PostBack(page, next, sort, "Sort$Item", new Dictionary<string, string>());
             string[] last = Rows(descending);
             Assert.Equal(last.OrderByDescending(r => r, System.StringComparer.Ordinal), last);
+
+            // The filter's first condition, on a column of the grid, keeps the rows that match.
+            string apply = Regex.Match(grid, "'([^']*Filter\\$ctl01)','APPLY_FILTER'").Groups[1].Value;
+            string condition = apply.Substring(0, apply.Length - 2);
+            Assert.Equal(new[] { "Item", "Quantity" }, Regex.Matches(grid, "<option value=\"(Item|Quantity)\">").Cast<Match>().Select(m => m.Groups[1].Value));
+            string filtered = ann.PostBack(page, descending, apply, "APPLY_FILTER", new Dictionary<string, string> { { condition + "05", "Item" }, { condition + "07", "Figs" } });
+            Assert.Equal(new[] { "Figs|1" }, Rows(filtered));
         }
 
         // Opens the upload of the control (its New button), then loads the file with its Load
