@@ -54,6 +54,10 @@ namespace PortalBuilder.Tests.Pages
             Invoke(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, grab.X + 40, grab.Y + 30, 0));
             Invoke(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, grab.X + 40, grab.Y + 30, 0));
             Assert.Equal(new Point(150 - page.X + 40, 120 - page.Y + 30), new Point(button.X, button.Y));
+            // The selected button is nudged by the arrow keys, a pixel a press.
+            foreach (Keys key in new[] { Keys.Right, Keys.Right, Keys.Up })
+                Invoke(canvas, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(key));
+            Assert.Equal(new Point(150 - page.X + 42, 120 - page.Y + 29), new Point(button.X, button.Y));
 
             Assert.True(editor.Save());
             string file = manager.PortalDescriptorFile;
@@ -62,6 +66,76 @@ namespace PortalBuilder.Tests.Pages
             IPortalPage reopened = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Single(p => p.UMID == page.UMID);
             Assert.Equal(new Point(button.X, button.Y), reopened.PortalControls.OfType<CButton>().Select(b => new Point(b.X, b.Y)).Single());
             Assert.Equal(label.X, reopened.PortalControls.OfType<CLabel>().Single().X);
+        }
+
+        [Fact]
+        public void PropertyEditorTabsSetTheTransitionColumnSourceAndLinkOfTheirControl()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Title", "String"));
+            DataGroup kinds = Group("Kinds", new DGColumn("Code", "String"), new DGColumn("Name", "String"));
+            manager.AddDataGroup(orders);
+            manager.AddDataGroup(kinds);
+            IPortalPage page = (IPortalPage)Dialog<IDialogContent>(() => tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalInsertPage\\New\\", orders),
+                (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK));
+            PortalProcess process = new PortalProcess();
+            process.ProcessName = "Ordering";
+            ProcessNode enter = Web.PortalSite.Node("Enter", page);
+            enter.Process = process;
+            process.Nodes.Add(enter);
+            Web.PortalSite.Transition("Save", enter, enter, null);
+            Web.PortalSite.Transition("Cancel", enter, enter, null);
+            manager.Portal.ProcessModel.ProcessCollection.Add(process);
+            HTMLEditor editor = oXWorkSpace.WorkSpace.WindowContents.OfType<HTMLEditor>().Single();
+
+            // Process tab: the page's node is found; its second transition is picked.
+            CButton button = new CButton();
+            UI.Modal<Form>(() => editor.Add(button), host =>
+            {
+                ComboBox transitions = Field<ComboBox>(All<PortalBuilder.PropertyEditors.ucProcessEditorTab>(host).Single(), "cmbTransition");
+                transitions.SelectedIndex = 1;
+                host.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(new[] { "Ordering", "Enter", "Cancel" }, new[] { button.Process, button.Node, button.Transition });
+
+            // Data group tab: the field takes the page's data group and is bound to the chosen column.
+            CBindEditFiled field = new CBindEditFiled();
+            UI.Modal<Form>(() => editor.Add(field), host =>
+            {
+                PortalBuilder.PropertyEditors.DataGroup.ucTabDataGroup tab = All<PortalBuilder.PropertyEditors.DataGroup.ucTabDataGroup>(host).Single();
+                ((TabControl)tab.Parent.Parent).SelectedTab = (TabPage)tab.Parent;
+                Application.DoEvents();
+                PortalBuilder.PropertyEditors.DataGroup.DataGroupTree tree = All<PortalBuilder.PropertyEditors.DataGroup.DataGroupTree>(tab).Single();
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Prepend(n))
+                    .OfType<PortalBuilder.PropertyEditors.DataGroup.DataColumnTreeNode>().Single(n => n.DGColumn.Name == "Title");
+                ((Button)Field<Control>(tab, "btnBindColumn")).PerformClick();
+                host.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(new[] { "Orders", "Title" }, new[] { field.DataGroup, field.DataColumn });
+
+            // Binding tab: a select box takes its items from another data group's columns.
+            CSelectedBox box = new CSelectedBox();
+            UI.Modal<Form>(() => editor.Add(box), host =>
+            {
+                PortalBuilder.PropertyEditors.Bind.ucBindTabPage tab = All<PortalBuilder.PropertyEditors.Bind.ucBindTabPage>(host).Single();
+                Field<CheckBox>(tab, "chkIsBind").Checked = true;
+                Field<ComboBox>(tab, "cmbSourceDataGroup").SelectedItem = kinds;
+                Field<ComboBox>(tab, "cmbSourceValueColumn").SelectedIndex = Field<ComboBox>(tab, "cmbSourceValueColumn").FindStringExact("Code");
+                Field<ComboBox>(tab, "cmbSourceTextColumn").SelectedIndex = Field<ComboBox>(tab, "cmbSourceTextColumn").FindStringExact("Name");
+                host.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(new object[] { true, "Kinds", "Code", "Name" }, new object[] { box.IsBind, box.SourceDataGroup, box.SourceValueColumn, box.SourceTextColumn });
+
+            // Link tab: the target is one of the portal's pages.
+            CLinkControl link = new CLinkControl();
+            UI.Modal<Form>(() => editor.Add(link), host =>
+            {
+                ComboBox targets = Field<ComboBox>(All<PortalBuilder.PropertyEditors.LinkControl.ucTabLinkControl>(host).Single(), "cmbTarget");
+                Assert.Contains(page.PageName, targets.Items.Cast<string>());
+                targets.SelectedItem = page.PageName;
+                host.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(page.PageName, link.Target);
         }
 
         /// <summary>

@@ -137,7 +137,7 @@ namespace PortalBuilder.Tests.Web
         }
 
         // A transition of the start node, with the action named, if one is.
-        static NodeTransition Transition(string name, ProcessNode start, ProcessNode end, string action)
+        internal static NodeTransition Transition(string name, ProcessNode start, ProcessNode end, string action)
         {
             NodeTransition transition = new NodeTransition();
             transition.UMID = Guid.NewGuid().ToString();
@@ -169,7 +169,7 @@ namespace PortalBuilder.Tests.Web
             return action;
         }
 
-        static ProcessNode Node(string name, IPortalPage page)
+        internal static ProcessNode Node(string name, IPortalPage page)
         {
             ProcessNode node = new ProcessNode();
             node.UMID = Guid.NewGuid().ToString();
