@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -32,14 +34,15 @@ namespace PortalBuilder.Tests.Installer
             Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\.NetFramework").SetValue("InstallRoot", Path.Combine(PortalSite.Root, "bin", "Framework"));
             Directory.CreateDirectory(m_Folder);
             string virtualDirectory = "pb" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            // The wizard's end exits the application, closing every window: the test's windows
-            // refuse, as a window may.
+            // The wizard's end exits the application, which asks every open window in turn to
+            // close and stops at the first that refuses: a window of the test's, put first in
+            // the application's list, refuses, so the IDE's windows are left alone.
             Form guard = new Form();
+            guard.FormClosing += (sender, e) => e.Cancel = e.CloseReason == CloseReason.ApplicationExitCall;
             guard.Show();
-            FormClosingEventHandler refuse = (sender, e) => e.Cancel = e.CloseReason == CloseReason.ApplicationExitCall;
-            Form[] open = Application.OpenForms.Cast<Form>().ToArray();
-            foreach (Form form in open)
-                form.FormClosing += refuse;
+            ArrayList forms = (ArrayList)typeof(ReadOnlyCollectionBase).GetProperty("InnerList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Application.OpenForms);
+            forms.Remove(guard);
+            forms.Insert(0, guard);
             try
             {
                 frmInstaller window = new frmInstaller();
@@ -83,8 +86,6 @@ namespace PortalBuilder.Tests.Installer
             }
             finally
             {
-                foreach (Form form in open)
-                    form.FormClosing -= refuse;
                 guard.Dispose();
             }
 
