@@ -14,6 +14,7 @@ using PortalBuilder.PortalManager;
 using Xunit;
 using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
 using static PortalBuilder.Tests.Pages.PageDesignerTests;
+using PortalBuilder.Tests.Pages;
 
 namespace PortalBuilder.Tests.Layout
 {
@@ -144,6 +145,66 @@ namespace PortalBuilder.Tests.Layout
             }
         }
 
+        // Adds nodes under the root with the new node dialog.
+        static void AddNodes(ucNavigationDesigner designer, NavigationTree tree, params string[] names)
+        {
+            foreach (string node in names)
+            {
+                tree.SelectedNode = tree.Nodes[0];
+                Dialog<ucNewNode>(() => tellaRio.Factory.ExecudeCommand("NewNavigationNode", designer), (content, dialog) =>
+                {
+                    Field<TextBox>(content, "txtName").Text = node;
+                    dialog.PreformClick(WorkspaceDialogButtons.OK);
+                });
+            }
+        }
+
+        [Fact]
+        public void NavigationNodesAreRenamedInPlaceMovedUnderAnotherAndLinkedToPagesNoOtherNodeLinks()
+        {
+            IPortalManager manager = NewPortal();
+            DataGroup orders = Group("Orders", new DGColumn("Title", "String"));
+            manager.AddDataGroup(orders);
+            IPortalPage entry = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", orders);
+            IPortalPage list = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
+            Menu(@"PortalBuider\MainMenu\Designers\NaviagtionDesigner\").Run();
+            ucNavigationDesigner designer = oXWorkSpace.WorkSpace.WindowContents.OfType<ucNavigationDesigner>().Single();
+            NavigationTree tree = All<NavigationTree>(designer).Single();
+            AddNodes(designer, tree, "Shop", "News");
+            NavigationTreeNode shop = (NavigationTreeNode)tree.Nodes[0].Nodes[0], news = (NavigationTreeNode)tree.Nodes[0].Nodes[1];
+
+            // Renamed in place; an empty name is refused.
+            foreach (string label in new[] { "", "Store" })
+            {
+                shop.BeginEdit();
+                All<TextBox>(tree).Single().Text = label;
+                shop.EndEdit(false);
+                Assert.Equal(label == "" ? "Shop" : label, manager.Portal.NavigationModel.RootNode.Nodes[0].Name);
+            }
+
+            // A node dropped on another goes under it.
+            Application.DoEvents();
+            Point target = tree.PointToScreen(new Point(shop.Bounds.X + 5, shop.Bounds.Y + shop.Bounds.Height / 2));
+            Invoke(tree, "OnDragDrop", new DragEventArgs(new DataObject(news), 0, target.X, target.Y, DragDropEffects.Move, DragDropEffects.Move));
+            INavigationNode root = manager.Portal.NavigationModel.RootNode;
+            Assert.Equal(new[] { "Store" }, root.Nodes.Select(n => n.Name));
+            Assert.Equal(new[] { "News" }, root.Nodes[0].Nodes.Select(n => n.Name));
+
+            // The page picker offers only the pages that no node links yet.
+            string[] pages = manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Select(p => p.PageName).ToArray();
+            Assert.Equal(pages, EditorsTests.Offered(shop, "Page"));
+            EditorsTests.Edit(shop, "Page", picker => ((ListBox)picker).SelectedItem = entry);
+            Assert.Equal(pages.Where(p => p != entry.PageName), EditorsTests.Offered(news, "Page"));
+            EditorsTests.Edit(news, "Page", picker => ((ListBox)picker).SelectedItem = list);
+
+            Assert.True(designer.Save());
+            string file = manager.PortalDescriptorFile;
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
+            INavigationNode store = oXPortalManager.Manager.Portal.NavigationModel.RootNode.Nodes.Cast<INavigationNode>().Single();
+            Assert.Equal(new[] { "Store", entry.PageName, "News", list.PageName }, new[] { store.Name, store.Page.PageName, store.Nodes[0].Name, store.Nodes[0].Page.PageName });
+        }
+
         [Fact]
         public void NavigationDesignerAddsDeletesAndSavesNodes()
         {
@@ -156,15 +217,7 @@ namespace PortalBuilder.Tests.Layout
             NavigationTree tree = All<NavigationTree>(designer).Single();
             tree.SelectedNode = tree.Nodes[0];
 
-            foreach (string node in new[] { "Shop", "News" })
-            {
-                tree.SelectedNode = tree.Nodes[0];
-                Dialog<ucNewNode>(() => tellaRio.Factory.ExecudeCommand("NewNavigationNode", designer), (content, dialog) =>
-                {
-                    Field<TextBox>(content, "txtName").Text = node;
-                    dialog.PreformClick(WorkspaceDialogButtons.OK);
-                });
-            }
+            AddNodes(designer, tree, "Shop", "News");
             INavigationNode root = manager.Portal.NavigationModel.RootNode;
             Assert.Equal(new[] { "Shop", "News" }, root.Nodes.Select(n => n.Name));
 

@@ -52,9 +52,9 @@ namespace PortalBuilder.Tests.Pages
             }
         }
 
-        static object Edit(object instance, string property, Action<Control> pick) => new GridEntry(instance, property, pick).Edit();
+        internal static object Edit(object instance, string property, Action<Control> pick) => new GridEntry(instance, property, pick).Edit();
 
-        static string[] Offered(object instance, string property)
+        internal static string[] Offered(object instance, string property)
         {
             string[] items = null;
             Edit(instance, property, control =>
