@@ -160,7 +160,7 @@ namespace PortalBuilder.Tests.Layout
         }
 
         [Fact]
-        public void NavigationNodesAreRenamedInPlaceMovedUnderAnotherAndLinkedToPagesNoOtherNodeLinks()
+        public void NavigationNodesAreRenamedInPlaceMovedUnderAnotherGivenAnImageAndLinkedToPagesNoOtherNodeLinks()
         {
             IPortalManager manager = NewPortal();
             DataGroup orders = Group("Orders", new DGColumn("Title", "String"));
@@ -197,12 +197,28 @@ namespace PortalBuilder.Tests.Layout
             Assert.Equal(pages.Where(p => p != entry.PageName), EditorsTests.Offered(news, "Page"));
             EditorsTests.Edit(news, "Page", picker => ((ListBox)picker).SelectedItem = list);
 
+            // The image picker lists the loadable images of the portal's navigation images.
+            string images = manager.PortalDirectory + "Images\\Navigation\\";
+            Directory.CreateDirectory(images);
+            using (Bitmap bitmap = new Bitmap(4, 4))
+            using (Stream stream = File.Create(images + "cart.png"))
+                bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            File.WriteAllText(images + "notes.txt", "not an image");
+            // The property grid sets what the picker returns.
+            shop.ImagePath = (string)EditorsTests.Edit(shop, "ImagePath", picker =>
+            {
+                ListBox entries = All<ListBox>(picker).Single();
+                Assert.Equal(1, entries.Items.Count);
+                entries.SelectedIndex = 0;
+            });
+            Assert.Equal("cart.png", shop.ImagePath);
+
             Assert.True(designer.Save());
             string file = manager.PortalDescriptorFile;
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
             INavigationNode store = oXPortalManager.Manager.Portal.NavigationModel.RootNode.Nodes.Cast<INavigationNode>().Single();
-            Assert.Equal(new[] { "Store", entry.PageName, "News", list.PageName }, new[] { store.Name, store.Page.PageName, store.Nodes[0].Name, store.Nodes[0].Page.PageName });
+            Assert.Equal(new[] { "Store", entry.PageName, "cart.png", "News", list.PageName }, new[] { store.Name, store.Page.PageName, store.ImagePath, store.Nodes[0].Name, store.Nodes[0].Page.PageName });
         }
 
         [Fact]
