@@ -924,9 +924,7 @@ namespace PortalBuilder.SQLDatabaseProviders
         {
             try
             {
-                // The constraint name is built as fk_<child column>_<parent column>. This is not
-                // relationship.Name, which Create uses for the name.
-                string strSQL = "alter table " + relationship.ChildDataGroup + " drop constraint fk_" + relationship.ChildDGColumn + "_" + relationship.ParentDGColumn;
+                string strSQL = "alter table " + relationship.ChildDataGroup + " drop constraint " + relationship.Name;
                 SqlCommand strSQL1 = new SqlCommand(strSQL, Connection, transaction);
                 strSQL1.ExecuteNonQuery();
             }

@@ -235,6 +235,52 @@ namespace PortalBuilder.Tests.Database
             Assert.True(orders.DGColumns["ID"].IsPrimaryKey);
         }
     
+        static void Ok(DBProviderReturn<bool> done)
+        {
+            Assert.True(done.Sucess, done.Exception == null ? "" : done.Exception.ToString());
+        }
+
+        [Fact]
+        public void SingleDefinitionsAddAGroupARelationAndAViewAndDropTheRelation()
+        {
+            IPortalDataModel model = Model();
+            IDBProviderManager manager = Open(model);
+            IDBDataModelProvider data = Provider<IDBDataModelProvider>(manager);
+            DataGroup notes = Group("Notes", Key("ID"), new DGColumn("CustomerID", ColumnDataType.Int32), new DGColumn("Text", ColumnDataType.String));
+            model.DataGroups.Add(notes);
+            Ok(data.Create(notes));
+            Relationship relation = new Relationship();
+            relation.Name = "FK_Notes_Customers";
+            relation.ParentDataGroup = "Customers";
+            relation.ParentDGColumn = "ID";
+            relation.ChildDataGroup = "Notes";
+            relation.ChildDGColumn = "CustomerID";
+            model.RelationShips.Add(relation);
+            Ok(data.Create(relation));
+
+            // A note of a missing customer is refused while the relation stands, and taken once it is dropped.
+            IDGRow note = notes.NewRow();
+            note.SetItemValue("ID", 1);
+            note.SetItemValue("CustomerID", 7);
+            note.SetItemValue("Text", "Call back");
+            Assert.False(data.Insert(note).Sucess);
+            Ok(data.Delete(relation));
+            Ok(data.Insert(note));
+
+            DataViewGroup view = new DataViewGroup();
+            view.Name = "CustomerNotes";
+            view.DataGroups.Add(model.DataGroups["Customers"]);
+            view.DataGroups.Add(notes);
+            view.Relations.Add(relation);
+            ((IDataViewGroup)view).DGColumns.Add(model.DataGroups["Customers"]["Name"]);
+            ((IDataViewGroup)view).DGColumns.Add(notes["Text"]);
+            view.Aliases.Add("Customers.Name", "CustomerName");
+            view.Aliases.Add("Notes.Text", "NoteText");
+            view.LeadingDataGroup = "Notes";
+            Ok(data.CreateView(view));
+            Assert.False(data.CreateView(view).Sucess);
+        }
+
         [Fact]
         public void ChangedModelUpgradesTheDatabase()
         {
