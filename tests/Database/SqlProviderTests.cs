@@ -155,6 +155,8 @@ namespace PortalBuilder.Tests.Database
             annRoles.Add(clerks);
             Assert.True(roles.AddUserToRoles(annRoles, ann).Sucess);
             Assert.True(roles.IsUserInRole("ann", 3).Object);
+            Assert.Equal(new[] { "ann" }, roles.GetUsersInRole("Clerks").Object.Cast<IUserAccount>().Select(a => a.Name));
+            Assert.Equal(new[] { "Clerks" }, roles.GetRolesForUser(ann).Object.Cast<IRole>().Select(r => r.Name));
 
             // A permission reaches the account through an enabled role only; by name and by ID.
             Permission orders = new Permission();
@@ -184,6 +186,11 @@ namespace PortalBuilder.Tests.Database
             }
             Assert.True(tokens.IsValid("t1").Object);
             Assert.False(tokens.IsValid("t-1").Object);
+            Assert.Equal("7", tokens.GetTokenByUsername(7).Object.UserID);
+
+            // Out of the role, the account has none.
+            Assert.True(roles.RemoveUserFromRoles(ann, annRoles).Sucess);
+            Assert.Empty(roles.GetRolesForUser(ann).Object.Cast<IRole>());
         }
 
         [Fact]
@@ -332,6 +339,9 @@ namespace PortalBuilder.Tests.Database
             ann.LastName = "Lee";
             Assert.True(persons.CreatePerson(ann).Sucess);
             Assert.True(persons.PersonExsist(7).Object);
+            ann.LastName = "Lee-Smith";
+            Assert.True(persons.UpdatePerson(ann).Sucess);
+            Assert.Equal("Lee-Smith", persons.GetPerson(7).Object.LastName);
             Assert.True(units.AddPersonInOrganizationUnit(ann, sales).Sucess);
             Assert.True(units.IsPersonInOrganizationUnit(ann, sales).Object);
             Assert.Equal("Ann", units.GetPersonsInOrganizationUnit(sales).Object.Cast<IPerson>().Single().FirstName);
