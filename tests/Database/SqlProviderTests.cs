@@ -230,6 +230,11 @@ namespace PortalBuilder.Tests.Database
                 // The server the settings name is listed; picking it lists its databases.
                 ComboBox servers = DataModel.DataModelDesignerTests.Field<ComboBox>(settings, "cmbBoxFindSQLserver");
                 servers.SelectedItem = PortalConfig.Config["KEY_SQLServer"];
+                // The test of the connection answers in a message.
+                string answer = null;
+                Assert.True(UI.Modal<Form>(() => Pages.PageDesignerTests.Invoke(DataModel.DataModelDesignerTests.Field<Control>(settings, "btnTestConnection"), "OnClick", EventArgs.Empty),
+                    box => answer = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box)));
+                Assert.Equal(cydeNex.Language.GetString("STR_Connection_Sucess"), answer);
                 ComboBox databases = DataModel.DataModelDesignerTests.Field<ComboBox>(settings, "cmbDataBases");
                 Assert.Contains(source.Name, databases.Items.Cast<string>());
                 databases.Text = source.Name;
