@@ -95,7 +95,7 @@ namespace PortalBuilder.Tests.Layout
         }
 
         [Fact]
-        public void LayoutShowsItsBackgroundImageFromThePortalsImages()
+        public void LayoutShowsItsBackgroundImageFromThePortalsImagesAndAFramesImageIsPickedIntoThem()
         {
             IPortalManager manager = NewPortal();
             string folder = Path.Combine(manager.PortalDirectory, "Images", "Layout");
@@ -106,6 +106,25 @@ namespace PortalBuilder.Tests.Layout
             manager.Portal.LayoutModel.BackgroundImagePath = "Back.png";
             ucLayoutDesigner designer = OpenLayoutDesigner(Menu(@"PortalBuider\MainMenu\Designers\Layout\Open\"));
             Assert.Equal(new Size(8, 8), All<ucLayout>(designer).Single().BackgroundImage.Size);
+
+            // A frame's image is picked in the file dialog and copied into the portal's layout
+            // images, its spaces made underscores.
+            Assert.True(Drop(designer, typeof(PortalLayoutFrameApplication), 10, 10));
+            ucFrame frame = All<ucFrame>(designer).Single();
+            string name = "pb-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string picture = Path.Combine(Path.GetTempPath(), name + " sky.png");
+            using (Bitmap image = new Bitmap(6, 6))
+            using (FileStream file = File.Create(picture))
+                image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            Assert.True(UI.Modal<Form>(() => EditorsTests.Edit(frame, "BackgroundImagePath", picker => { }), dialog =>
+            {
+                All<ComboBox>(dialog).Single(c => c.Text == "").Text = picture;
+                All<Button>(dialog).Single(b => b.Text == "Open").PerformClick();
+            }));
+            File.Delete(picture);
+            Assert.Equal(name + "_sky.png", frame.BackgroundImagePath);
+            Assert.True(File.Exists(Path.Combine(folder, name + "_sky.png")));
+            Assert.Equal(new Size(6, 6), frame.BackgroundImage.Size);
         }
 
         [Fact]
