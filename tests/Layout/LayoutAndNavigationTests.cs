@@ -63,6 +63,20 @@ namespace PortalBuilder.Tests.Layout
             Assert.Equal(3, frames.Length);
             Assert.Equal(3, frames.Select(f => f.ModelName).Distinct().Count());
 
+            // A sub-frame of an information frame moves with the mouse inside its frame.
+            ucFrameInfo information = All<ucFrameInfo>(designer).First();
+            PortalLayoutSubFrameInfo date = new PortalLayoutSubFrameInfo();
+            date.InfoType = SubFrameInfoType.Date;
+            PortalLayoutSubFrameInfoCollection subFrames = new PortalLayoutSubFrameInfoCollection();
+            subFrames.Add(date);
+            information.SubFrames = subFrames;
+            ucSubFrameInfo sub = All<ucSubFrameInfo>(information).Single();
+            Point from = sub.Location;
+            Invoke(sub, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Invoke(sub, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 15, 12, 0));
+            Invoke(sub, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 15, 12, 0));
+            Assert.Equal(new Point(from.X + 10, from.Y + 7), date.FramePosition);
+
             // The mouse moves a frame; the model follows.
             ucFrame application = All<ucFrame>(designer).Single(f => f.Frame == frames[0]);
             Point start = application.Location;
