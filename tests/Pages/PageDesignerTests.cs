@@ -169,7 +169,7 @@ namespace PortalBuilder.Tests.Pages
         }
 
         [Fact]
-        public void InsertPageFromADataGroupHasLabelsEditorsAndASaveButton()
+        public void InsertPageFromADataGroupHasLabelsEditorsAndASaveButtonAndAPreviewPageFromAViewAGrid()
         {
             IPortalManager manager = NewPortal();
             DataGroup orders = Group("Orders", new DGColumn("Title", "String"), new DGColumn("Amount", "Int32"));
@@ -180,6 +180,19 @@ namespace PortalBuilder.Tests.Pages
             Application.DoEvents();
             WebBrowserEx canvas = All<WebBrowserEx>(editor).Single();
             Assert.All(page.PortalControls.Cast<IPortalControl>(), c => Assert.NotNull(canvas.Document.GetElementById(c.UMID)));
+
+            // A preview page from a view lists the view's columns in a grid over the view.
+            DataViewGroup view = new DataViewGroup();
+            view.Name = "OrderTitles";
+            view.DataGroups.Add(orders);
+            ((IDataViewGroup)view).DGColumns.Add(orders["Title"]);
+            view.Aliases.Add("Orders.Title", "OrderTitle");
+            view.LeadingDataGroup = "Orders";
+            manager.AddDataViewGroup(view);
+            IPortalPage preview = Generate("IDE\\Pages\\PortalPreviewPage\\DataGroupView\\NewByTemplate\\", view);
+            IPortalGridView grid = preview.PortalControls.OfType<IPortalGridView>().Single();
+            Assert.Equal("OrderTitles", grid.DataGroup);
+            Assert.Equal(new[] { "OrderTitle" }, grid.GridColumns.Select(c => c.DataColumn));
         }
 
         [Fact]
