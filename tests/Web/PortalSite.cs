@@ -46,6 +46,18 @@ namespace PortalBuilder.Tests.Web
             UploadPage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", documents);
             ListPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");
             EditPage = Generate("IDE\\Pages\\PortalSelectPage\\NewByTemplate\\", orders);
+            // The select page also shows the order's quantity through a lookup in the sizes.
+            manager.AddDataGroup(Group("Sizes", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("Code", "Int32"), new DGColumn("Label", "String") }).ToArray()));
+            CViewField size = new CViewField();
+            size.UMID = Guid.NewGuid().ToString();
+            size.ModelName = "Size";
+            size.DataGroup = "Orders";
+            size.DataColumn = "Quantity";
+            size.IsBind = true;
+            size.SourceDataGroup = "Sizes";
+            size.SourceValueColumn = "Code";
+            size.SourceTextColumn = "Label";
+            EditPage.PortalControls.Add(size);
             manager.Portal.PageControlModel.PortalStartupPage = (PortalPage)ListPage;
             // A second list of the orders, two rows a page.
             PagedPage = Generate("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", orders, "PBStringGridColumn");

@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -202,8 +203,20 @@ namespace PortalBuilder.Tests.Web
         }
 
         [Fact]
-        public void RowOpenedOnTheSelectPageShowsItsValuesAndIsUpdatedThroughTheProcess()
+        public void RowOpenedOnTheSelectPageShowsItsValuesAndALookedUpTextAndIsUpdatedThroughTheProcess()
         {
+            // Size 5 is "Five" in the site's sizes, which the select page looks up.
+            PortalConfig settings = PortalConfig.Config;
+            using (SqlConnection database = new SqlConnection("Data Source=" + settings.SQLServer + ";User ID=" + settings.SQLUserName + ";Password=" + settings.SQLPassword
+                + ";Initial Catalog=dbWeb" + m_Site.Folder.Substring(m_Site.Folder.Length - 8)))
+            using (SqlCommand insert = new SqlCommand("INSERT INTO Sizes (RowID, Code, Label) VALUES (@row, @code, @label)", database))
+            {
+                database.Open();
+                insert.Parameters.AddWithValue("@row", 1);
+                insert.Parameters.AddWithValue("@code", 5);
+                insert.Parameters.AddWithValue("@label", "Five");
+                insert.ExecuteNonQuery();
+            }
             Browser ann = new Browser();
             ann.Login("ann", "secret");
             string grid = EnterOrder(ann, "Kiwis", "5");
@@ -214,6 +227,7 @@ namespace PortalBuilder.Tests.Web
             Dictionary<string, string> fields = page.PortalControls.OfType<CBindEditFiled>().ToDictionary(e => page.PageName + "$" + e.ModelName + "$ctl00", e => e.DataColumn);
             Dictionary<string, string> inputs = Browser.Inputs(html);
             Assert.Equal(new[] { "Kiwis", "5" }, fields.Keys.Select(k => inputs[k].Trim()));
+            Assert.Equal("Five", inputs[page.PageName + "$Size$ctl00"]);
             CButton update = page.PortalControls.OfType<CButton>().Single();
             string after = ann.PostBack(ann.Address.TrimStart('/'), html, page.PageName + "$" + update.ModelName, update.Transition,
                 fields.ToDictionary(f => f.Key, f => f.Value == "Item" ? "Kiwis" : "9"));
