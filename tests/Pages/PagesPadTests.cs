@@ -70,9 +70,20 @@ namespace PortalBuilder.Tests.Pages
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
             Assert.Equal("Directory", Node("Sales").Parent.Text);
 
-            MenuDelete delete = new MenuDelete();
-            delete.Owner = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Single(p => p.PageName == "PortalStartupPage");
-            delete.Run();
+            // A copy of the page has its own name and UMID.
+            IPortalPage[] pages = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().ToArray();
+            pad.SelectedPage = pages.Single(p => p.PageName == "Sales");
+            new MenuCopyPage().Run();
+            IPortalPage copy = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Except(pages).Single();
+            Assert.Equal("Sales_Copy", copy.PageName);
+            Assert.NotEqual(pad.SelectedPage.UMID, copy.UMID);
+
+            foreach (IPortalPage deleted in new[] { copy, pages.Single(p => p.PageName == "PortalStartupPage") })
+            {
+                MenuDelete delete = new MenuDelete();
+                delete.Owner = deleted;
+                delete.Run();
+            }
             pad.DeleteDirectory(Node("Directory"));
             Assert.Empty(oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>());
             Assert.Empty(Tree().Nodes[0].Nodes);
