@@ -28,6 +28,7 @@ namespace PortalBuilder.PortalInstaler
             m_InstallTabs.Add(new ucDatabaseInstaler());
             m_InstallTabs.Add(new ucSMTP());
             m_InstallTabs.Add(new ucActiveDirectory());
+            m_InstallTabs.Add(new ucFinished());
             // Orders the pages by the tabs' own comparison, so the order of the Add calls above
             // does not decide the page order.
             m_InstallTabs.Sort();

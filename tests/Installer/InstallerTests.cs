@@ -50,7 +50,7 @@ namespace PortalBuilder.Tests.Installer
                 Button next = Field<Button>(window, "btnNext");
                 IInstaller installer = Field<ucInstaller>(window, "m_Installer");
                 IInstalerTab[] pages = installer.Installers.ToArray();
-                Assert.Equal(new[] { typeof(ucApplication), typeof(ucIISManager), typeof(ucDatabaseInstaler), typeof(ucSMTP), typeof(ucActiveDirectory) }, pages.Select(p => p.GetType()));
+                Assert.Equal(new[] { typeof(ucApplication), typeof(ucIISManager), typeof(ucDatabaseInstaler), typeof(ucSMTP), typeof(ucActiveDirectory), typeof(ucFinished) }, pages.Select(p => p.GetType()));
 
                 // Application: the folder is missing, then given.
                 Field<TextBox>(pages[0], "txtName").Text = "Shop";
@@ -80,7 +80,11 @@ namespace PortalBuilder.Tests.Installer
                 Field<TextBox>(pages[3], "txtLSMTPUserPasswordConfirm").Text = "secret";
                 next.PerformClick();
 
+                next.PerformClick();
+
+                // The last page, which would open the installed application in a browser.
                 Assert.True(installer.IsLastTab);
+                Field<CheckBox>(pages[5], "chkStartApplication").Checked = false;
                 next.PerformClick();
                 Assert.True(window.IsDisposed);
             }
