@@ -216,6 +216,26 @@ namespace PortalBuilder.Tests.Processes
             Assert.Equal("Orders", loaded.EndNode.Page.PageName);
         }
     
+        [Fact]
+        public void ProcessDesignerDrawsARightAngleLinkAndACommentAndZooms()
+        {
+            PortalWithPages();
+            NewProcess("Ordering");
+            Designer diagram = Designer().DiagramDesigner;
+            DrawNode(diagram, 20, 20, "NewOrder", WorkspaceDialogButtons.OK);
+            DrawNode(diagram, 300, 200, "Orders", WorkspaceDialogButtons.OK);
+            Toolbar(cydeNex.Language.GetString("STR_RIGHTANGLE_LINK"));
+            Dialog<frmAddTransition>(() => { Drag(diagram, 90, 60, 370, 240); return null; }, (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK));
+            Assert.IsType<RightAngleLinkElement>(diagram.Document.Elements.OfType<BaseLinkElement>().Single());
+
+            Toolbar(cydeNex.Language.GetString("STR_COMMENT_BOX"));
+            Drag(diagram, 20, 320, 140, 380);
+            Assert.Single(diagram.Document.Elements.OfType<CommentBoxElement>());
+
+            Toolbar("50%");
+            Assert.Equal(0.5f, diagram.Document.Zoom);
+        }
+
         // Answers the workspace dialogs that the action opens one after the other.
         internal static void Dialogs(Action run, params Action<WorkspaceDialog>[] looks)
         {
