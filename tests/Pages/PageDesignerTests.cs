@@ -169,7 +169,7 @@ namespace PortalBuilder.Tests.Pages
         }
 
         [Fact]
-        public void InsertPageFromADataGroupHasLabelsEditorsAndASaveButtonAndAPreviewPageFromAViewAGrid()
+        public void InsertPageFromADataGroupHasLabelsEditorsAndASaveButtonABlankPageNoneAndAPreviewPageFromAViewAGrid()
         {
             IPortalManager manager = NewPortal();
             DataGroup orders = Group("Orders", new DGColumn("Title", "String"), new DGColumn("Amount", "Int32"));
@@ -180,6 +180,17 @@ namespace PortalBuilder.Tests.Pages
             Application.DoEvents();
             WebBrowserEx canvas = All<WebBrowserEx>(editor).Single();
             Assert.All(page.PortalControls.Cast<IPortalControl>(), c => Assert.NotNull(canvas.Document.GetElementById(c.UMID)));
+
+            // A blank select page on the data group picked in the dialog.
+            Processes.ProcessTests.Dialogs(() => tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalSelectPage\\Blank\\", null), dialog =>
+            {
+                ListBox groups = All<ListBox>(dialog.DialogContent.Control).Single();
+                groups.SelectedItem = groups.Items.Cast<IDataGroup>().Single(g => g.Name == "Orders");
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            }, dialog => dialog.PreformClick(WorkspaceDialogButtons.OK));
+            IPortalSelectPage blank = manager.Portal.PageControlModel.Pages.OfType<IPortalSelectPage>().Single();
+            Assert.Equal("Orders", blank.DataGroup);
+            Assert.Empty(blank.PortalControls);
 
             // A preview page from a view lists the view's columns in a grid over the view.
             DataViewGroup view = new DataViewGroup();

@@ -60,7 +60,8 @@ namespace PortalBuilder.Tests.Pages
 
             Assert.Equal(DialogResult.OK, Dialog<IDialogContent>(() => { new MenuPermissionItems().Run(); return DialogResult.OK; }, (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK)));
 
-            pad.AddDirectory(Tree().Nodes[0], "Directory");
+            pad.AddDirectory(Tree().Nodes[0], "Folder");
+            Rename(Node("Folder"), "Directory");
             TreeNode folder = Node("Directory");
             TreeNode sales = Node("Sales");
             sales.Remove();
