@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -65,8 +64,7 @@ namespace PortalBuilder.Tests.Backup
             IDBProviderManager manager = oXDBProviderManagerFactory.Factory.Create("SQLDBProvider");
             Assert.True(((IDBDataModelProvider)manager.GetProvider(typeof(IDBDataModelProvider))).Create(model).Sucess);
             PortalConfig settings = PortalConfig.Config;
-            string connection = "Data Source=" + settings.SQLServer + ";User ID=" + settings.SQLUserName + ";Password=" + settings.SQLPassword + ";Initial Catalog=";
-            Execute(connection + model.Name, "INSERT INTO tblRole (ID, Name) VALUES (@id, @name)", 7, "Editors");
+            PortalSite.Execute(model.Name, "INSERT INTO tblRole (ID, Name) VALUES (@p0, @p1)", 7, "Editors");
 
             string web = Path.Combine(m_Folder, "App", "Web");
             Directory.CreateDirectory(Path.Combine(web, "STORAGE_FOLDER"));
@@ -113,20 +111,7 @@ namespace PortalBuilder.Tests.Backup
             backup.RestoreData(folder, false);
             backup.Close();
             Assert.Equal("Restore completed sucessfully!", progress.Last());
-            Assert.Equal("Editors", Execute(connection + restored, "SELECT Name FROM tblRole WHERE ID = @id", 7));
-        }
-
-        static object Execute(string connection, string sql, params object[] values)
-        {
-            using (SqlConnection open = new SqlConnection(connection))
-            using (SqlCommand command = new SqlCommand(sql, open))
-            {
-                open.Open();
-                command.Parameters.AddWithValue("@id", values[0]);
-                if (values.Length > 1)
-                    command.Parameters.AddWithValue("@name", values[1]);
-                return command.ExecuteScalar();
-            }
+            Assert.Equal("Editors", PortalSite.Execute(restored, "SELECT Name FROM tblRole WHERE ID = @p0", 7));
         }
     }
 }

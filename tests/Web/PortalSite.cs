@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -179,6 +180,22 @@ namespace PortalBuilder.Tests.Web
             action.Node = transition.StartNode.Name;
             action.Transition = transition.Name;
             return action;
+        }
+
+        // Runs a statement with the values named @p0, @p1, … in a database of the SQL Server
+        // stand-in that the program's settings name; gives the first value it selects.
+        internal static object Execute(string database, string sql, params object[] values)
+        {
+            PortalConfig settings = PortalConfig.Config;
+            using (SqlConnection open = new SqlConnection("Data Source=" + settings.SQLServer + ";User ID=" + settings.SQLUserName
+                + ";Password=" + settings.SQLPassword + ";Initial Catalog=" + database))
+            using (SqlCommand command = new SqlCommand(sql, open))
+            {
+                open.Open();
+                for (int i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                return command.ExecuteScalar();
+            }
         }
 
         internal static ProcessNode Node(string name, IPortalPage page)

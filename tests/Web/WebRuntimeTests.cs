@@ -1,4 +1,3 @@
-using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -206,17 +205,7 @@ namespace PortalBuilder.Tests.Web
         public void RowOpenedOnTheSelectPageShowsItsValuesAndALookedUpTextAndIsUpdatedThroughTheProcess()
         {
             // Size 5 is "Five" in the site's sizes, which the select page looks up.
-            PortalConfig settings = PortalConfig.Config;
-            using (SqlConnection database = new SqlConnection("Data Source=" + settings.SQLServer + ";User ID=" + settings.SQLUserName + ";Password=" + settings.SQLPassword
-                + ";Initial Catalog=dbWeb" + m_Site.Folder.Substring(m_Site.Folder.Length - 8)))
-            using (SqlCommand insert = new SqlCommand("INSERT INTO Sizes (RowID, Code, Label) VALUES (@row, @code, @label)", database))
-            {
-                database.Open();
-                insert.Parameters.AddWithValue("@row", 1);
-                insert.Parameters.AddWithValue("@code", 5);
-                insert.Parameters.AddWithValue("@label", "Five");
-                insert.ExecuteNonQuery();
-            }
+            PortalSite.Execute("dbWeb" + m_Site.Folder.Substring(m_Site.Folder.Length - 8), "INSERT INTO Sizes (RowID, Code, Label) VALUES (@p0, @p1, @p2)", 1, 5, "Five");
             Browser ann = new Browser();
             ann.Login("ann", "secret");
             string grid = EnterOrder(ann, "Kiwis", "5");
