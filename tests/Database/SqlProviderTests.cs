@@ -36,25 +36,38 @@ namespace PortalBuilder.Tests.Database
             DataGroup orders = Group("Orders", Key("ID"), new DGColumn("CustomerID", ColumnDataType.Int32), new DGColumn("Total", ColumnDataType.Float));
             model.DataGroups.Add(customers);
             model.DataGroups.Add(orders);
+            Relationship relation = CustomerRelation(orders);
+            model.RelationShips.Add(relation);
+            model.DataViewGroups.Add(CustomerView("CustomerOrders", customers, orders, relation, "Total", "OrderTotal"));
+            return model;
+        }
+
+        // The relation of a child group's CustomerID to the customers' ID.
+        static Relationship CustomerRelation(DataGroup child)
+        {
             Relationship relation = new Relationship();
-            relation.Name = "FK_Orders_Customers";
+            relation.Name = "FK_" + child.Name + "_Customers";
             relation.ParentDataGroup = "Customers";
             relation.ParentDGColumn = "ID";
-            relation.ChildDataGroup = "Orders";
+            relation.ChildDataGroup = child.Name;
             relation.ChildDGColumn = "CustomerID";
-            model.RelationShips.Add(relation);
+            return relation;
+        }
+
+        // A view of the customer's name and a column of the child group, led by the child.
+        static DataViewGroup CustomerView(string name, IDataGroup customers, DataGroup child, Relationship relation, string column, string alias)
+        {
             DataViewGroup view = new DataViewGroup();
-            view.Name = "CustomerOrders";
+            view.Name = name;
             view.DataGroups.Add(customers);
-            view.DataGroups.Add(orders);
+            view.DataGroups.Add(child);
             view.Relations.Add(relation);
             ((IDataViewGroup)view).DGColumns.Add(customers["Name"]);
-            ((IDataViewGroup)view).DGColumns.Add(orders["Total"]);
+            ((IDataViewGroup)view).DGColumns.Add(child[column]);
             view.Aliases.Add("Customers.Name", "CustomerName");
-            view.Aliases.Add("Orders.Total", "OrderTotal");
-            view.LeadingDataGroup = "Orders";
-            model.DataViewGroups.Add(view);
-            return model;
+            view.Aliases.Add(child.Name + "." + column, alias);
+            view.LeadingDataGroup = child.Name;
+            return view;
         }
 
         // The provider as the runtime sets it up: created by name, then opened on the settings' database.
@@ -261,12 +274,7 @@ namespace PortalBuilder.Tests.Database
             DataGroup notes = Group("Notes", Key("ID"), new DGColumn("CustomerID", ColumnDataType.Int32), new DGColumn("Text", ColumnDataType.String));
             model.DataGroups.Add(notes);
             Ok(data.Create(notes));
-            Relationship relation = new Relationship();
-            relation.Name = "FK_Notes_Customers";
-            relation.ParentDataGroup = "Customers";
-            relation.ParentDGColumn = "ID";
-            relation.ChildDataGroup = "Notes";
-            relation.ChildDGColumn = "CustomerID";
+            Relationship relation = CustomerRelation(notes);
             model.RelationShips.Add(relation);
             Ok(data.Create(relation));
 
@@ -279,16 +287,7 @@ namespace PortalBuilder.Tests.Database
             Ok(data.Delete(relation));
             Ok(data.Insert(note));
 
-            DataViewGroup view = new DataViewGroup();
-            view.Name = "CustomerNotes";
-            view.DataGroups.Add(model.DataGroups["Customers"]);
-            view.DataGroups.Add(notes);
-            view.Relations.Add(relation);
-            ((IDataViewGroup)view).DGColumns.Add(model.DataGroups["Customers"]["Name"]);
-            ((IDataViewGroup)view).DGColumns.Add(notes["Text"]);
-            view.Aliases.Add("Customers.Name", "CustomerName");
-            view.Aliases.Add("Notes.Text", "NoteText");
-            view.LeadingDataGroup = "Notes";
+            DataViewGroup view = CustomerView("CustomerNotes", model.DataGroups["Customers"], notes, relation, "Text", "NoteText");
             Ok(data.CreateView(view));
             Assert.False(data.CreateView(view).Sucess);
         }
