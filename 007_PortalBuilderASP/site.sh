@@ -10,8 +10,13 @@ bin="$here/../bin"
 action="$1"; site="$(mkdir -p "$2" && cd "$2" && pwd)"; run="$site/.run"
 
 if [ "$action" = stop ]; then
-    [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
-    [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
+    # Waits until both have ended, so that their ports are free for the next start.
+    for pidfile in "$run/nginx.pid" "$run/fastcgi.pid"; do
+        [ -f "$pidfile" ] || continue
+        pid="$(cat "$pidfile")"; kill "$pid" 2>/dev/null || true
+        for i in $(seq 1 50); do ps -o stat= -p "$pid" | grep -qv Z || break; sleep 0.2; done
+        kill -9 "$pid" 2>/dev/null || true; rm -f "$pidfile"
+    done
     exit 0
 fi
 

@@ -243,7 +243,10 @@ namespace PortalBuilder.Tests.Web
             ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(Root, "007_PortalBuilderASP", "site.sh") + " " + arguments[0] + " " + folder + " " + string.Join(" ", arguments.Skip(1)));
             start.UseShellExecute = false;
             using (Process site = Process.Start(start))
+            {
                 site.WaitForExit();
+                Assert.Equal(0, site.ExitCode);
+            }
         }
 
         public void Dispose()
