@@ -61,6 +61,7 @@ namespace PortalBuilder.Base
 			// The handler is static and is hooked again by each instance; only the singleton is
 			// expected to create it.
 			AppDomain.CurrentDomain.AssemblyResolve +=new ResolveEventHandler(CurrentDomain_AssemblyResolve);
+			System.Windows.Forms.Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
         }
 
 		#region Public Methods

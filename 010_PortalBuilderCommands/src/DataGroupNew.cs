@@ -83,6 +83,7 @@ namespace PortalBuilder.Commands
         // setting IsNew throws.
         desinger = Base.Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(group.Type);
         (desinger as IDataGroupModelDesigner).IsNew = true;
+        desinger.Saved += new EventHandler(Designer_Saved);
         oXWorkSpace.WorkSpace.ShowWindowContent(desinger);
         desinger.Model = group;
         desinger.WorkspaceWindow.SelectWindow();
@@ -93,6 +94,12 @@ namespace PortalBuilder.Commands
       }
 
       return group;
+    }
+
+    // The database pad follows the portal manager's DataGroupChanged, so a saved group is handed on.
+    void Designer_Saved(object sender, EventArgs e)
+    {
+      oXPortalManager.Manager.DataGroupChange((sender as IDataGroupModelDesigner).DataGroup);
     }
     #region ICommand Members
 

@@ -15,8 +15,14 @@ namespace PortalBuilder.Model
         public ExternalDataGroups(IExternalDataGroupProvider provider)
         {
             m_Provider = provider;
-            if (provider.DataGroups != null)
-                foreach (IDataGroup dataGroup in provider.DataGroups)
+            CopyProviderGroups();
+        }
+
+        private void CopyProviderGroups()
+        {
+            m_DataGroups.Clear();
+            if (m_Provider.DataGroups != null)
+                foreach (IDataGroup dataGroup in m_Provider.DataGroups)
                     m_DataGroups.Add(dataGroup);
         }
 
@@ -38,6 +44,7 @@ namespace PortalBuilder.Model
         public void Synchronize()
         {
             m_Provider.Synchronize();
+            CopyProviderGroups();
         }
     }
 }

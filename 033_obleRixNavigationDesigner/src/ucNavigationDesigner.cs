@@ -16,7 +16,7 @@ namespace obleRix.NavigationDesigner
     /// Hosts the navigation tree as a workspace document. The tree is built only when Model is set,
     /// so members that touch m_NavigationTree assume a model was assigned first.
     /// </summary>
-    public class ucNavigationDesigner : UserControl ,INavigationDesigner
+    public class ucNavigationDesigner : UserControl ,INavigationDesigner, IPropertyGridObject
     {
         #region Designer Member Varaibles
         private System.ComponentModel.IContainer components = null;
@@ -249,6 +249,8 @@ namespace obleRix.NavigationDesigner
 
         void m_WorkspaceWindow_WindowSelected(object sender, EventArgs e)
         {
+            IPropertyGridPad propertyPad = (IPropertyGridPad)oXWorkSpace.WorkSpace.Pads["PropertyGridPad"];
+            propertyPad.PropertyGridObject = this;
         }
         #endregion
 

@@ -20,6 +20,7 @@ namespace PortalBuilder.PagesPad
         public ucPagesPad()
         {
             Dock = DockStyle.Fill;
+            m_PagesTree.Dock = DockStyle.Fill;
             Controls.Add(m_PagesTree);
         }
 

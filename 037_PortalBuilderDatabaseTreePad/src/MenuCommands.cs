@@ -36,6 +36,7 @@ namespace PortalBuilder.DatabaseTreePad
         designer = PortalBuilder.Base.Factory.oXFactory<IModelDesigner, ModelDesignerBuider>.Factory.Create(dataGroup.Type);
  
         (designer as IDataGroupModelDesigner).IsNew = false;
+        designer.Saved += new EventHandler(Designer_Saved);
 
         // The window is shown before the model is assigned, and the window is selected only after
         // that.
@@ -46,6 +47,12 @@ namespace PortalBuilder.DatabaseTreePad
       }
 
       return dataGroup;
+    }
+
+    // The pad follows the portal manager's DataGroupChanged, so a saved group is handed on.
+    void Designer_Saved(object sender, EventArgs e)
+    {
+      oXPortalManager.Manager.DataGroupChange((sender as IDataGroupModelDesigner).DataGroup);
     }
   }
 

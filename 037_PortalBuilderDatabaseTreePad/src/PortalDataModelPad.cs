@@ -45,6 +45,8 @@ namespace PortalBuilder.DatabaseTreePad
         public override object Run()
         {
             oXPortalManager.Manager.Portal.DataModel.ExternalDataGroups.Synchronize();
+            // The provider reports the change before the portal's copy of its groups is refreshed.
+            oXPortalManager.Manager.FireExternalTablesChanged();
             return null;
         }
     }

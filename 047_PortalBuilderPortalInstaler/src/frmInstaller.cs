@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using PortalBuilder.Base;
+using PortalBuilder.IDEServices;
 
 namespace PortalBuilder.PortalInstaler
 {
@@ -77,6 +78,8 @@ namespace PortalBuilder.PortalInstaler
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["FrameworkInstallRoot"]));
             Application.EnableVisualStyles();
             Application.Run(new frmInstaller());
+            // The IDE's services (the log service's queue thread among them) end as the IDE's do.
+            oXIDEServices.Services.Dispose();
         }
     }
 }

@@ -44,7 +44,10 @@ namespace obleRix.SetRowValuesAction
         /// </summary>
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's text box cell puts a plain text box of its own in place of the grid's editing
+            // control of EditType; there the grid sets its editing control up itself.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             ComboBox comboBox = this.DataGridView.EditingControl as ComboBox;
             comboBox.DropDownStyle = ComboBoxStyle.DropDown;
             comboBox.Items.Clear();

@@ -140,7 +140,7 @@ namespace obleRix.Workspace
             IToolboxItem item = node == null ? null : node.Tag as IToolboxItem;
             if (item == null || !item.IsEnabled || !m_GroupEnabled[item.Group])
                 return;
-            DoDragDrop(new DragTolboxItem(item), DragDropEffects.Copy);
+            DoDragDrop(new DragTolboxItem(item), DragDropEffects.Copy | DragDropEffects.Move);
         }
     }
 }
