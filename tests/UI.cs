@@ -90,6 +90,43 @@ namespace PortalBuilder.Tests
         }
 
         /// <summary>
+        /// Drags with the mouse's left button through the X server, as a user does, from one
+        /// screen point to another; the messages of the test's windows go on meanwhile.
+        /// </summary>
+        public static void Drag(System.Drawing.Point from, System.Drawing.Point to)
+        {
+            // A short move first, inside the item pressed, starts the drag.
+            string moves = string.Format("mousemove {0} {1} mousedown 1 sleep 0.3 mousemove {2} {1} sleep 0.3 mousemove {3} {4} sleep 0.3 mousemove {5} {4} sleep 0.3 mouseup 1 sleep 0.3",
+                from.X, from.Y, from.X + 8, to.X, to.Y, to.X + 1);
+            using (Process process = Process.Start(new ProcessStartInfo("xdotool", moves) { UseShellExecute = false }))
+            {
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (!process.HasExited && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>
+        /// Edits a grid's cell as a user's click into it does: the grid begins the edit, which
+        /// sets up the cell's editing control, the text goes into that control and the edit ends.
+        /// </summary>
+        public static void EditCell(DataGridViewCell cell, string text, Action<Control> look = null)
+        {
+            DataGridView grid = cell.DataGridView;
+            grid.CurrentCell = cell;
+            if (!grid.IsCurrentCellInEditMode)
+                grid.BeginEdit(true);
+            if (look != null)
+                look(grid.EditingControl);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        /// <summary>
         /// Presses keys on the form: keys is what follows in an xdotool command line, such as
         /// "key ctrl+F6" or "keydown ctrl sleep 0.3 key s sleep 0.3 keyup ctrl".
         /// </summary>

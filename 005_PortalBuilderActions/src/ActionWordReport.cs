@@ -85,8 +85,8 @@ namespace PortalBuilder.Actions
             {
                 row = (NodeTransition.StartNode.Page as IPortalPreviewPage).SelectedRow;
             }
-            // set the file field
-            if (row.Item(m_Config.RowFile).Value==string.Empty)
+            // set the file field; the model's empty value of a file column is blank
+            if (Convert.ToString(row.Item(m_Config.RowFile).Value).Trim() == string.Empty)
             {
                 // add guid so we create a unique name
                 PortalServices.IGUIDService guid = PortalBuilder.PortalServices.oXPortalServices.Services.GetService<PortalServices.IGUIDService>();

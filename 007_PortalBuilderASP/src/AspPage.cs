@@ -8,7 +8,7 @@ namespace PortalBuilder.ASP
     /// The page panel that a generated page holds inside its form (aspmodel:AspPage and its
     /// insert, select and preview kinds); the page's controls are its children.
     /// </summary>
-    public class AspPage : ASPPortalControl, IPortalPage, IRequestPermissions2
+    public class AspPage : ASPPortalControl, IPortalPage, IRequestPermissions2, IControlValues
     {
         public AspPage()
         {
@@ -53,6 +53,36 @@ namespace PortalBuilder.ASP
         public List<IRequestPermissionItem> PermissionItems
         {
             get { return new List<IRequestPermissionItem>(); }
+        }
+
+        /// <summary>
+        /// The IDs of the page's portal controls, which the generator gives their model names.
+        /// </summary>
+        public IEnumerable<string> ControlNames
+        {
+            get
+            {
+                foreach (Control control in Controls)
+                    if (control is IPortalControl)
+                        yield return control.ID;
+            }
+        }
+
+        public object this[string controlName]
+        {
+            get { return ControlValue(controlName); }
+        }
+
+        public object ControlValue(string controlName)
+        {
+            AspDataBindControl control = FindControl(controlName) as AspDataBindControl;
+            return control == null ? null : control.Value;
+        }
+
+        public string ControlText(string controlName)
+        {
+            ASPPortalControl control = FindControl(controlName) as ASPPortalControl;
+            return control == null ? string.Empty : control.Text;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using PortalBuilder.Base;
 using Xunit;
 
@@ -61,6 +62,34 @@ namespace PortalBuilder.Tests.Base
             Exception error = Assert.Throws<Exception>(() => manager.BuildAddins());
             Assert.Contains("Error loading addin:Test", error.Message);
             Assert.Contains("FileNotFoundException", error.Message);
+        }
+
+        [Fact]
+        public void AnExceptionInAWindowsEventLeavesTheIDEOpen()
+        {
+            PortalBuilder.IDE.IWorkspace workspace = Program.Start();
+            using (Form form = new Form())
+            {
+                bool thrown = false;
+                form.Paint += delegate
+                {
+                    if (thrown)
+                        return;
+                    thrown = true;
+                    throw new InvalidOperationException("thrown in a paint handler");
+                };
+                // No exception dialog is shown, and the IDE's window stays.
+                Assert.False(UI.Modal<ThreadExceptionDialog>(() =>
+                {
+                    form.Show();
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (!thrown && DateTime.Now < end)
+                        Application.DoEvents();
+                    Application.DoEvents();
+                }, dialog => { }));
+                Assert.True(thrown);
+            }
+            Assert.True(workspace.MainForm.Visible);
         }
     }
 }

@@ -64,7 +64,7 @@ namespace PortalBuilder.Tests.DataModel
             }
         }
 
-        static DataModelTree Tree()
+        internal static DataModelTree Tree()
         {
             return (DataModelTree)oXWorkSpace.WorkSpace.Pads["PortalDataModelPad"].Control.Controls[0];
         }
@@ -187,6 +187,8 @@ namespace PortalBuilder.Tests.DataModel
             Assert.Equal("80", orders["Customer"].Length);
             Assert.True(orders["Customer"].IsForeignKey);
             Assert.Equal("DateTime", orders["Placed"].DataType);
+            // The database pad shows the saved columns at once.
+            Assert.Equal(new[] { "OrderID(Int32)", "Customer(String)", "Placed(DateTime)" }, Tree().Nodes[0].Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 
             foreach (string refused in new[] { "Placed On", "Placed?" })
             {

@@ -5,6 +5,7 @@ using PortalBuilder.Base;
 using PortalBuilder.DatabaseProvider;
 using obleRix.Workspace;
 using PortalBuilder.IDE;
+using PortalBuilder.IDEServices;
 using PortalBuilder.Model;
 using PortalBuilder.PortalManager;
 using System.Windows.Forms;
@@ -223,7 +224,7 @@ namespace PortalBuilder.Tests.Database
         public void ExternalDataGroupsBringInTheTablesOfADatabase()
         {
             IPortalDataModel source = Model();
-            Open(source);
+            IDBDataModelProvider data = Provider<IDBDataModelProvider>(Open(source));
             IPortalManager manager = DataModel.DataModelDesignerTests.NewPortal();
             Processes.ProcessTests.Dialogs(() => tellaRio.Factory.ExecudeCommand("IDE\\DataGroups\\External\\", null), dialog =>
             {
@@ -258,6 +259,17 @@ namespace PortalBuilder.Tests.Database
             Assert.True(orders.IsExternal);
             Assert.Equal(new[] { "ID", "CustomerID", "Total" }, orders.DGColumns.Cast<IDGColumn>().Select(c => c.Name));
             Assert.True(orders.DGColumns["ID"].IsPrimaryKey);
+
+            // A table added to the database comes in with Synchronize on the External node's menu,
+            // is listed there and is saved with the portal.
+            Ok(data.Create(Group("Notes", Key("ID"))));
+            oXIDEServices.Services.GetService<IMenuService>().FindMenuCommandByPath(@"IDE\DatabaseTreePad\ConextMenu\ExternalDataGroups\Synhronise\").Run();
+            TreeNode external = Tree().Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "External");
+            Assert.Contains(source.Name + "..Notes", external.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            string file = manager.PortalDescriptorFile;
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
+            Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
+            Assert.Contains(source.Name + "..Notes", oXPortalManager.Manager.Portal.DataModel.ExternalDataGroups.DataGroups.Select(g => g.Name));
         }
     
         static void Ok(DBProviderReturn<bool> done)

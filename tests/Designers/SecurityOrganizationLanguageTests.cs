@@ -232,8 +232,8 @@ namespace PortalBuilder.Tests.Designers
 
             LanguageDataGrid grid = Field<LanguageDataGrid>(designer, "m_LanguageGrid");
             int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "STR_WELCOME").Index;
-            grid[1, row].Value = "Welcome";
-            grid[2, row].Value = "Willkommen";
+            UI.EditCell(grid[1, row], "Welcome");
+            UI.EditCell(grid[2, row], "Willkommen");
             Assert.True(designer.Save());
             Assert.False(designer.IsDirty);
             oXWorkSpace.WorkSpace.CloseAllWindowContents();

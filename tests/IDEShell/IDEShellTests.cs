@@ -1,13 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using obleRix.IDETranslator;
 using obleRix.StartupPage;
+using obleRix.Workspace;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
 using PortalBuilder.IDEServices;
+using PortalBuilder.PortalDialogs.UserAccount;
+using PortalBuilder.Tests.DataModel;
+using PortalBuilder.Tests.Web;
 using Xunit;
 
 namespace PortalBuilder.Tests.IDEShell
@@ -106,6 +111,38 @@ namespace PortalBuilder.Tests.IDEShell
             Assert.Equal("Startup page", page.WorkspaceWindow.Title);
         }
 
+        static IEnumerable<string> Texts(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n.Text }.Concat(Texts(n.Nodes)));
+        }
+
+        [Fact]
+        public void NewPageMenusAccountDialogAndSettingsTreeShowTextsNotStringIDs()
+        {
+            DataModelDesignerTests.NewPortal();
+            // The IDE's strings, as the program reads them from its language folder.
+            oXIDEServices.Services.GetService<ILanguageManager>().LoadLanguages(Path.Combine(PortalSite.Root, "bin", "Language", "PortalBuilder"));
+            try
+            {
+                IMenuService menus = oXIDEServices.Services.GetService<IMenuService>();
+                List<string> texts = ((ISubmenuBuilder)menus.FindMenuCommandByPath(@"PortalBuider\MainMenu\Designers\PageDesigner\")).BuildSubmenu(null)
+                    .OfType<ISubmenuBuilder>().Take(3).SelectMany(kind => kind.BuildSubmenu(null)).Select(entry => entry.Text).ToList();
+                Assert.Equal(6, texts.Count);
+                DataModelDesignerTests.Dialog<UserAccountDialog>(() => tellaRio.Factory.ExecudeCommand(@"IDE\UserAccount\New\", null), (content, dialog) =>
+                {
+                    texts.AddRange(DataModelDesignerTests.All<Label>(dialog).Select(label => label.Text));
+                    dialog.PreformClick(WorkspaceDialogButtons.Cancel);
+                });
+                Assert.True(UI.Modal<FormConfig>(() => menus.FindMenuCommandByPath(@"PortalBuider\MainMenu\Tools\ShowConfig\").Run(),
+                    settings => texts.AddRange(Texts(DataModelDesignerTests.All<TreeView>(settings).Single().Nodes))));
+                Assert.DoesNotContain(texts, text => text.StartsWith("STR_"));
+            }
+            finally
+            {
+                cydeNex.Language.Load("None");
+            }
+        }
+
         [Fact]
         public void TranslatorSavesAnEditedStringToTheLanguageFile()
         {
@@ -117,17 +154,19 @@ namespace PortalBuilder.Tests.IDEShell
             UseLanguageFolder(folder);
 
             ucLanguageDesigner translator = new ucLanguageDesigner();
+            Shell().ShowWindowContent(translator);
             DataGridView grid = translator.Controls.OfType<DataGridView>().Single();
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "STR_UNDO");
             Assert.Equal("English", grid.Columns[1].HeaderText);
             Assert.Equal("Undo", row.Cells[1].FormattedValue);
-            row.Cells[1].Value = "Take back";
+            UI.EditCell(row.Cells[1], "Take back");
 
             Assert.True(translator.Save());
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(folder, "English.xml"));
             Assert.Equal("Take back", doc.SelectSingleNode("/strings/string[@ID='STR_UNDO']").InnerText);
             Assert.Equal("Redo", doc.SelectSingleNode("/strings/string[@ID='STR_Redo']").InnerText);
+            translator.WorkspaceWindow.CloseWindow(true);
         }
     }
 }

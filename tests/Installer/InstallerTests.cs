@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Reflection;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using IISMetabase;
@@ -25,6 +27,33 @@ namespace PortalBuilder.Tests.Installer
         {
             if (Directory.Exists(m_Folder))
                 Directory.Delete(m_Folder, true);
+        }
+
+        [Fact]
+        public void InstallerProgramEndsWhenItsWindowCloses()
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "obleRix.PortalInstaler.exe") { WorkingDirectory = Path.Combine(PortalSite.Root, "bin"), UseShellExecute = false };
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process program = Process.Start(info))
+            {
+                try
+                {
+                    string window = "";
+                    for (int i = 0; i < 120 && window == ""; i++)
+                    {
+                        Thread.Sleep(500);
+                        window = UI.Xdotool("search --name \"^Portal Installer$\"");
+                    }
+                    Assert.NotEqual("", window);
+                    UI.Close(long.Parse(window.Split('\n')[0]));
+                    Assert.True(program.WaitForExit(30000));
+                }
+                finally
+                {
+                    if (!program.HasExited)
+                        program.Kill();
+                }
+            }
         }
 
         [Fact]

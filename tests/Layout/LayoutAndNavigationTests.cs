@@ -31,18 +31,19 @@ namespace PortalBuilder.Tests.Layout
             return oXWorkSpace.WorkSpace.WindowContents.OfType<ucLayoutDesigner>().Single();
         }
 
-        // Drags a frame of the type from the toolbox onto the layout; false when the layout refuses it.
+        // Drags a frame of the type from the Toolbox pad onto the layout with the mouse; false when
+        // the layout refuses it.
         static bool Drop(ucLayoutDesigner designer, Type frameType, int x, int y)
         {
-            ucLayout layout = All<ucLayout>(designer).Single();
-            DataObject data = new DataObject(new DragTolboxItem(new ToolboxItem(frameType)));
-            Point screen = designer.PointToScreen(new Point(x, y));
-            DragEventArgs e = new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.None);
-            Invoke(layout, "OnDragEnter", e);
-            if (e.Effect == DragDropEffects.None)
-                return false;
-            Invoke(layout, "OnDragDrop", e);
-            return true;
+            oXWorkSpace.WorkSpace.MainForm.Activate();
+            TreeView toolbox = All<TreeView>(oXWorkSpace.WorkSpace.Pads["ToolboxPad"].Control).Single();
+            TreeNode item = toolbox.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).Single(n => ((IToolboxItem)n.Tag).Type == frameType);
+            toolbox.SelectedNode = item;
+            item.EnsureVisible();
+            Application.DoEvents();
+            int frames = oXPortalManager.Manager.Portal.LayoutModel.FrameCollection.Count;
+            UI.Drag(toolbox.PointToScreen(new Point(item.Bounds.X + 4, item.Bounds.Y + item.Bounds.Height / 2)), designer.PointToScreen(new Point(x, y)));
+            return oXPortalManager.Manager.Portal.LayoutModel.FrameCollection.Count > frames;
         }
 
         [Fact]
@@ -223,12 +224,16 @@ namespace PortalBuilder.Tests.Layout
             Assert.Equal(new[] { "Store" }, root.Nodes.Select(n => n.Name));
             Assert.Equal(new[] { "News" }, root.Nodes[0].Nodes.Select(n => n.Name));
 
-            // The page picker offers only the pages that no node links yet.
+            // A node selected in the tree is shown in the Properties pad, whose page picker offers
+            // only the pages that no node links yet.
+            PropertyGrid properties = All<PropertyGrid>(oXWorkSpace.WorkSpace.Pads["PropertyGridPad"].Control).Single();
+            Func<NavigationTreeNode, object> select = node => { tree.SelectedNode = node; return properties.SelectedObject; };
             string[] pages = manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().Select(p => p.PageName).ToArray();
-            Assert.Equal(pages, EditorsTests.Offered(shop, "Page"));
-            EditorsTests.Edit(shop, "Page", picker => ((ListBox)picker).SelectedItem = entry);
-            Assert.Equal(pages.Where(p => p != entry.PageName), EditorsTests.Offered(news, "Page"));
-            EditorsTests.Edit(news, "Page", picker => ((ListBox)picker).SelectedItem = list);
+            Assert.Same(shop, select(shop));
+            Assert.Equal(pages, EditorsTests.Offered(properties.SelectedObject, "Page"));
+            EditorsTests.Edit(properties.SelectedObject, "Page", picker => ((ListBox)picker).SelectedItem = entry);
+            Assert.Equal(pages.Where(p => p != entry.PageName), EditorsTests.Offered(select(news), "Page"));
+            EditorsTests.Edit(properties.SelectedObject, "Page", picker => ((ListBox)picker).SelectedItem = list);
 
             // The image picker lists the loadable images of the portal's navigation images.
             string images = manager.PortalDirectory + "Images\\Navigation\\";

@@ -37,6 +37,8 @@ namespace PortalBuilder.Tests.Pages
         {
             IPortalManager manager = NewPortal();
             IPagesPad pad = (IPagesPad)oXWorkSpace.WorkSpace.Pads["PagesPad"];
+            // The tree fills the pad.
+            Assert.Equal(((Control)pad).ClientSize, Tree().Size);
             Assert.Equal(4, Node("PortalStartupPage").ImageIndex);
             PortalInsertPage orders = new PortalInsertPage();
             orders.PageName = "Orders";

@@ -315,6 +315,12 @@ namespace PortalBuilder.Tests.Processes
             Assert.Equal("Orders", Assert.IsAssignableFrom<IPortalInsertPage>(node.Page).DataGroup);
         }
 
+        // Types a value into a value cell of an action dialog, whose combo offers the cell's items.
+        static void TypeValue(DataGridViewCell cell, string value)
+        {
+            UI.EditCell(cell, value, editor => Assert.Equal(((ComboCell)cell).Items, ((ComboBox)editor).Items.Cast<object>()));
+        }
+
         [Fact]
         public void TransitionActionsAreConfiguredSavedWithThePortalAndCheckedAgainstThePage()
         {
@@ -324,7 +330,7 @@ namespace PortalBuilder.Tests.Processes
             INodeTransition transition = Link(diagram, content => AddAction<frmActionSetRowValues>(content, "ActionSetRowValues", (values, dialog) =>
             {
                 DataGridView grid = All<DataGridView>(values).Single();
-                grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Report").Cells[1].Value = "Done";
+                TypeValue(grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Report").Cells[1], "Done");
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             }));
             ActionSetRowValues action = Assert.IsType<ActionSetRowValues>(transition.Actions.Cast<IAction>().Single());
@@ -368,7 +374,7 @@ namespace PortalBuilder.Tests.Processes
                 DataGridView grid = Field<DataGridView>(insert, "fieldValueGrid");
                 // The destination's own columns are offered, not the default ones.
                 Assert.Equal(new[] { "Note" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
-                grid.Rows[0].Cells[1].Value = "Report";
+                TypeValue(grid.Rows[0].Cells[1], "Report");
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             }));
 
@@ -403,8 +409,8 @@ namespace PortalBuilder.Tests.Processes
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(new object[] { "[Number]", "[Customer]" }, ((ActionComboCell)grid[1, 0]).Items);
                 Assert.Equal("Report", All<ComboBox>(word).Single().SelectedItem);
-                grid[1, 0].Value = "[Number]";
-                grid[1, 1].Value = "[Customer]";
+                TypeValue(grid[1, 0], "[Number]");
+                TypeValue(grid[1, 1], "[Customer]");
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             }));
             WordReportConfig config = (WordReportConfig)transition.Actions.Cast<IAction>().Single().Config;

@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using PortalBuilder.Actions;
+using obleRix.SetRowValuesAction;
 using PortalBuilder.Base;
 using PortalBuilder.IDE;
 using PortalBuilder.Model;
@@ -32,7 +33,7 @@ namespace PortalBuilder.Tests.Web
         public const int Port = 8097;
         internal static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "pb-site-" + Guid.NewGuid().ToString("N"));
-        public IPortalPage InsertPage, ListPage, UploadPage, PagedPage, EditPage;
+        public IPortalPage InsertPage, ListPage, UploadPage, PagedPage, EditPage, InvoicePage;
         public string SetupAnswer;
 
         public PortalSite()
@@ -89,6 +90,31 @@ namespace PortalBuilder.Tests.Web
             grid.RowActions.Add(RowAction(Transition("Remove", list, list, "Delete Row")));
             grid.RowActions.Add(RowAction(Transition("Change", list, edit, null)));
             Bind(EditPage.PortalControls.OfType<CButton>().Single(), Transition("Update", edit, list, "Update Row"));
+            // Invoices are entered on a page of their own, whose Bill transition also archives
+            // the item, marks the invoice new and writes its Word report.
+            DataGroup invoices = Group("Invoices", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("Item", "String"), new DGColumn("Quantity", "Int32"), new DGColumn("Status", "String"), new DGColumn("Report", "FileType") }).ToArray());
+            manager.AddDataGroup(invoices);
+            manager.AddDataGroup(Group("Archive", DataGroup.CreateDefaultColumns().Cast<DGColumn>().Concat(new[] { new DGColumn("Note", "String") }).ToArray()));
+            InvoicePage = Generate("IDE\\Pages\\PortalInsertPage\\NewByTemplate\\", invoices);
+            ProcessNode bill = Node("Bill", InvoicePage);
+            bill.Process = process;
+            process.Nodes.Add(bill);
+            NodeTransition billing = Transition("Bill", bill, list, "Insert Row");
+            Bind(InvoicePage.PortalControls.OfType<CButton>().Single(), billing);
+            InsertOtherDGConfig archiving = (InsertOtherDGConfig)AddAction(billing, "Insert row to other DataGroup").Config;
+            archiving.SourceDG = "Invoices";
+            archiving.DestinationDG = "Archive";
+            archiving.DestinationRowsValues["Note"] = "Item";
+            ActionSetRowValuesConfig marking = (ActionSetRowValuesConfig)AddAction(billing, "ActionSetRowValues").Config;
+            marking.SourceDG = "Invoices";
+            marking.DestinationRowsValues["Status"] = "New";
+            WordReportConfig report = (WordReportConfig)AddAction(billing, "Word Report").Config;
+            report.WordFilePath = "Invoice.doc";
+            report.RowFile = "Report";
+            foreach (CBindEditFiled field in InvoicePage.PortalControls.OfType<CBindEditFiled>().Where(f => f.DataColumn == "Item" || f.DataColumn == "Quantity"))
+                report.ControlWordPairs.Add(new ControlWordPair { ControlID = field.ModelName, WordToMatch = "[" + field.DataColumn + "]" });
+            Directory.CreateDirectory(Path.Combine(manager.PortalDirectory, "WordReports"));
+            File.WriteAllText(Path.Combine(manager.PortalDirectory, "WordReports", "Invoice.doc"), "Order of [Item], quantity [Quantity]");
             manager.Portal.ProcessModel.ProcessCollection.Add(process);
 
             // Only the role Editors, which ann has, may enter orders.
@@ -161,6 +187,14 @@ namespace PortalBuilder.Tests.Web
                 transition.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance(action));
             start.TransitionCollection.Add(transition);
             return transition;
+        }
+
+        // Adds the action named to the transition.
+        static IAction AddAction(NodeTransition transition, string action)
+        {
+            IAction added = (IAction)oXActionManager.Manager.CreateIntsance(action);
+            transition.Actions.Add(added);
+            return added;
         }
 
         // The button starts the transition.

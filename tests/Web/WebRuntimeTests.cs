@@ -27,12 +27,13 @@ namespace PortalBuilder.Tests.Web
             return Regex.Matches(html, "<td[^>]*>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
         }
 
-        // Enters a row on the insert page and clicks its Save button, which runs the process.
-        string EnterOrder(Browser user, string item, string quantity)
+        // Enters a row on the insert page (of orders unless another is given) and clicks its
+        // button, which runs the process.
+        string EnterOrder(Browser user, string item, string quantity, IPortalPage page = null)
         {
-            IPortalPage page = m_Site.InsertPage;
+            page = page ?? m_Site.InsertPage;
             string html = user.Get(page.UMID + ".umid");
-            Dictionary<string, string> fields = page.PortalControls.OfType<CBindEditFiled>()
+            Dictionary<string, string> fields = page.PortalControls.OfType<CBindEditFiled>().Where(e => e.DataColumn == "Item" || e.DataColumn == "Quantity")
                 .ToDictionary(e => page.PageName + "$" + e.ModelName + "$ctl00", e => e.DataColumn == "Item" ? item : quantity);
             CButton save = page.PortalControls.OfType<CButton>().Single();
             return user.PostBack(user.Address.TrimStart('/'), html, page.PageName + "$" + save.ModelName, save.Transition, fields);
@@ -222,6 +223,22 @@ namespace PortalBuilder.Tests.Web
                 fields.ToDictionary(f => f.Key, f => f.Value == "Item" ? "Kiwis" : "9"));
             Assert.Contains("Kiwis|9", string.Join("|", Cells(after)));
             Assert.DoesNotContain("Kiwis|5", string.Join("|", Cells(after)));
+        }
+
+        [Fact]
+        public void BillingArchivesTheItemMarksTheInvoiceNewAndWritesEachItsWordReport()
+        {
+            Browser ann = new Browser();
+            ann.Login("ann", "secret");
+            string database = "dbWeb" + m_Site.Folder.Substring(m_Site.Folder.Length - 8);
+            foreach (string[] invoice in new[] { new[] { "Pen", "3" }, new[] { "Cup", "5" } })
+            {
+                EnterOrder(ann, invoice[0], invoice[1], m_Site.InvoicePage);
+                Assert.Equal(1, PortalSite.Execute(database, "SELECT COUNT(*) FROM Archive WHERE Note = @p0", invoice[0]));
+                Assert.Equal("New", PortalSite.Execute(database, "SELECT Status FROM Invoices WHERE Item = @p0", invoice[0]));
+                string report = (string)PortalSite.Execute(database, "SELECT Report FROM Invoices WHERE Item = @p0", invoice[0]);
+                Assert.Equal("Order of " + invoice[0] + ", quantity " + invoice[1], File.ReadAllText(Path.Combine(m_Site.Folder, "STORAGE_FOLDER", report.Trim(';') + ".doc")));
+            }
         }
 
         [Fact]
