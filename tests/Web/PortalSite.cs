@@ -36,6 +36,12 @@ namespace PortalBuilder.Tests.Web
         public IPortalPage InsertPage, ListPage, UploadPage, PagedPage, EditPage, InvoicePage;
         public string SetupAnswer;
 
+        // The site's database, named after the application that its settings name.
+        public string Database
+        {
+            get { return "dbWeb" + Folder.Substring(Folder.Length - 8); }
+        }
+
         public PortalSite()
         {
             IPortalManager manager = NewPortal();
@@ -184,7 +190,7 @@ namespace PortalBuilder.Tests.Web
             transition.StartNode = start;
             transition.EndNode = end;
             if (action != null)
-                transition.Actions.Add((IAction)oXActionManager.Manager.CreateIntsance(action));
+                AddAction(transition, action);
             start.TransitionCollection.Add(transition);
             return transition;
         }

@@ -206,7 +206,7 @@ namespace PortalBuilder.Tests.Web
         public void RowOpenedOnTheSelectPageShowsItsValuesAndALookedUpTextAndIsUpdatedThroughTheProcess()
         {
             // Size 5 is "Five" in the site's sizes, which the select page looks up.
-            PortalSite.Execute("dbWeb" + m_Site.Folder.Substring(m_Site.Folder.Length - 8), "INSERT INTO Sizes (RowID, Code, Label) VALUES (@p0, @p1, @p2)", 1, 5, "Five");
+            PortalSite.Execute(m_Site.Database, "INSERT INTO Sizes (RowID, Code, Label) VALUES (@p0, @p1, @p2)", 1, 5, "Five");
             Browser ann = new Browser();
             ann.Login("ann", "secret");
             string grid = EnterOrder(ann, "Kiwis", "5");
@@ -230,13 +230,12 @@ namespace PortalBuilder.Tests.Web
         {
             Browser ann = new Browser();
             ann.Login("ann", "secret");
-            string database = "dbWeb" + m_Site.Folder.Substring(m_Site.Folder.Length - 8);
             foreach (string[] invoice in new[] { new[] { "Pen", "3" }, new[] { "Cup", "5" } })
             {
                 EnterOrder(ann, invoice[0], invoice[1], m_Site.InvoicePage);
-                Assert.Equal(1, PortalSite.Execute(database, "SELECT COUNT(*) FROM Archive WHERE Note = @p0", invoice[0]));
-                Assert.Equal("New", PortalSite.Execute(database, "SELECT Status FROM Invoices WHERE Item = @p0", invoice[0]));
-                string report = (string)PortalSite.Execute(database, "SELECT Report FROM Invoices WHERE Item = @p0", invoice[0]);
+                Assert.Equal(1, PortalSite.Execute(m_Site.Database, "SELECT COUNT(*) FROM Archive WHERE Note = @p0", invoice[0]));
+                Assert.Equal("New", PortalSite.Execute(m_Site.Database, "SELECT Status FROM Invoices WHERE Item = @p0", invoice[0]));
+                string report = (string)PortalSite.Execute(m_Site.Database, "SELECT Report FROM Invoices WHERE Item = @p0", invoice[0]);
                 Assert.Equal("Order of " + invoice[0] + ", quantity " + invoice[1], File.ReadAllText(Path.Combine(m_Site.Folder, "STORAGE_FOLDER", report.Trim(';') + ".doc")));
             }
         }
