@@ -21,6 +21,11 @@ if [ "$action" = stop ]; then
 fi
 
 port="$3"; fcgi=$((port + 1))
+# A server left on one of the ports would answer in place of this site's.
+for p in $port $fcgi; do
+    for i in $(seq 1 50); do (exec 3<>/dev/tcp/127.0.0.1/$p) 2>/dev/null || continue 2; sleep 0.2; done
+    echo "port $p is still in use by another server" >&2; exit 1
+done
 mkdir -p "$site/Bin" "$site/Portal" "$site/Pages" "$site/STORAGE_FOLDER" "$site/StorageStuff" "$run"
 [ -e "$site/bin" ] || ln -s Bin "$site/bin"
 cp -r "$here"/Site/*.as?x "$here/Site/Web.config" "$here/Site/App_Browsers" "$site/"
