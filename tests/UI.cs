@@ -98,7 +98,16 @@ namespace PortalBuilder.Tests
             // A short move first, inside the item pressed, starts the drag.
             string moves = string.Format("mousemove {0} {1} mousedown 1 sleep 0.3 mousemove {2} {1} sleep 0.3 mousemove {3} {4} sleep 0.3 mousemove {5} {4} sleep 0.3 mouseup 1 sleep 0.3",
                 from.X, from.Y, from.X + 8, to.X, to.Y, to.X + 1);
-            using (Process process = Process.Start(new ProcessStartInfo("xdotool", moves) { UseShellExecute = false }))
+            Run(moves);
+        }
+
+        /// <summary>
+        /// Runs xdotool with the mouse's and keyboard's steps, such as "mousemove 10 10 click 1
+        /// type abc key Return", while the messages of the test's windows go on.
+        /// </summary>
+        public static void Run(string steps)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo("xdotool", steps) { UseShellExecute = false }))
             {
                 DateTime end = DateTime.Now.AddSeconds(10);
                 while (!process.HasExited && DateTime.Now < end)

@@ -103,9 +103,11 @@ namespace obleRix.IDETranslator
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             // Mono's text box cell puts a plain text box of its own in place of the grid's editing
-            // control of EditType; there the grid sets its editing control up itself.
+            // control of EditType; there the grid's own editing control takes the cell's text.
             if (Type.GetType("Mono.Runtime") == null)
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            else
+                DataGridView.EditingControl.Text = Convert.ToString(initialFormattedValue);
             StringIDEditingControl ctl = DataGridView.EditingControl as StringIDEditingControl;
             ctl.Language = this.Language;
         }

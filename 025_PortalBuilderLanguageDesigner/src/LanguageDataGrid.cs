@@ -347,11 +347,22 @@ namespace PortalBuilder.LanguageDesigner
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             // Mono's text box cell puts a plain text box of its own in place of the grid's editing
-            // control of EditType; there the grid sets its editing control up itself.
+            // control of EditType; there the grid's own editing control takes the cell's text.
             if (Type.GetType("Mono.Runtime") == null)
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            else
+                DataGridView.EditingControl.Text = Convert.ToString(initialFormattedValue);
             StringIDEditingControl editControl = this.DataGridView.EditingControl as StringIDEditingControl;
             editControl.Language = this.Language;
+        }
+
+        /// <summary>
+        /// A key with Ctrl, such as the designer's Ctrl+S, is a shortcut and doesn't start an edit,
+        /// which Mono's text box cell would start.
+        /// </summary>
+        public override bool KeyEntersEditMode(KeyEventArgs e)
+        {
+            return !e.Control && base.KeyEntersEditMode(e);
         }
 
         protected override void OnDataGridViewChanged()

@@ -45,13 +45,19 @@ namespace obleRix.SetRowValuesAction
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             // Mono's text box cell puts a plain text box of its own in place of the grid's editing
-            // control of EditType; there the grid sets its editing control up itself.
+            // control of EditType; there the grid's own editing control takes the cell's text
+            // after its list, and it knows its grid first, as it does on Windows.
             if (Type.GetType("Mono.Runtime") == null)
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             ComboBox comboBox = this.DataGridView.EditingControl as ComboBox;
             comboBox.DropDownStyle = ComboBoxStyle.DropDown;
             comboBox.Items.Clear();
             comboBox.Items.AddRange(m_Items.ToArray());
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                ((IDataGridViewEditingControl)comboBox).EditingControlDataGridView = DataGridView;
+                comboBox.Text = Convert.ToString(initialFormattedValue);
+            }
         }
 
         /// <summary>

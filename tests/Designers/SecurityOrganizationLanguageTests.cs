@@ -232,9 +232,23 @@ namespace PortalBuilder.Tests.Designers
 
             LanguageDataGrid grid = Field<LanguageDataGrid>(designer, "m_LanguageGrid");
             int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "STR_WELCOME").Index;
-            UI.EditCell(grid[1, row], "Welcome");
-            UI.EditCell(grid[2, row], "Willkommen");
-            Assert.True(designer.Save());
+            // As a user types: a click selects a cell and a second one starts its edit with the
+            // cell's text, Return ends it. The English text is opened once more and left with a
+            // click on the German one, and Ctrl+S saves, with no error shown.
+            Func<int, string> click = column =>
+            {
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+                System.Drawing.Point at = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                return string.Format("mousemove {0} {1} click 1 sleep 0.5 ", at.X, at.Y);
+            };
+            foreach (Tuple<int, string> edit in new[] { Tuple.Create(1, "Welcome"), Tuple.Create(2, "Willkommen") })
+            {
+                UI.Run(click(edit.Item1) + "click 1 sleep 0.5 key ctrl+a");
+                UI.Run("type " + edit.Item2);
+                UI.Run("key Return sleep 0.3");
+            }
+            UI.Run(click(1) + "click 1 sleep 0.5 " + click(2));
+            Assert.False(UI.Modal<Form>(() => UI.Run("key ctrl+s sleep 1"), error => { }));
             Assert.False(designer.IsDirty);
             oXWorkSpace.WorkSpace.CloseAllWindowContents();
 

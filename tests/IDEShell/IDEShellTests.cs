@@ -159,7 +159,7 @@ namespace PortalBuilder.Tests.IDEShell
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "STR_UNDO");
             Assert.Equal("English", grid.Columns[1].HeaderText);
             Assert.Equal("Undo", row.Cells[1].FormattedValue);
-            UI.EditCell(row.Cells[1], "Take back");
+            UI.EditCell(row.Cells[1], "Take back", editor => Assert.Equal("Undo", editor.Text));
 
             Assert.True(translator.Save());
             XmlDocument doc = new XmlDocument();

@@ -315,10 +315,15 @@ namespace PortalBuilder.Tests.Processes
             Assert.Equal("Orders", Assert.IsAssignableFrom<IPortalInsertPage>(node.Page).DataGroup);
         }
 
-        // Types a value into a value cell of an action dialog, whose combo offers the cell's items.
+        // Types a value into a value cell of an action dialog, whose combo offers the cell's items
+        // and starts with the cell's value.
         static void TypeValue(DataGridViewCell cell, string value)
         {
-            UI.EditCell(cell, value, editor => Assert.Equal(((ComboCell)cell).Items, ((ComboBox)editor).Items.Cast<object>()));
+            UI.EditCell(cell, value, editor =>
+            {
+                Assert.Equal(((ComboCell)cell).Items, ((ComboBox)editor).Items.Cast<object>());
+                Assert.Equal(Convert.ToString(cell.Value), editor.Text);
+            });
         }
 
         [Fact]
@@ -330,7 +335,9 @@ namespace PortalBuilder.Tests.Processes
             INodeTransition transition = Link(diagram, content => AddAction<frmActionSetRowValues>(content, "ActionSetRowValues", (values, dialog) =>
             {
                 DataGridView grid = All<DataGridView>(values).Single();
-                TypeValue(grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Report").Cells[1], "Done");
+                DataGridViewCell report = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Report").Cells[1];
+                TypeValue(report, "New");
+                TypeValue(report, "Done");
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             }));
             ActionSetRowValues action = Assert.IsType<ActionSetRowValues>(transition.Actions.Cast<IAction>().Single());
