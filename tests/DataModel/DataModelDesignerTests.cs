@@ -114,6 +114,8 @@ namespace PortalBuilder.Tests.DataModel
             object created = Dialog<DialogNewDataGroup>(() => Run(@"IDE\DataGroup\New\", null), (content, dialog) =>
             {
                 TextBox name = All<TextBox>(content).Single();
+                // The field shows whole below the dialog's description.
+                Assert.InRange(name.Bottom, 0, content.ClientSize.Height);
                 Assert.NotEqual("", name.Text);
                 Assert.Null(manager.Portal.DataModel.DataGroups[name.Text]);
                 foreach (string refused in new[] { "", "Orders" })

@@ -76,6 +76,7 @@ namespace obleRix.Workspace
             {
                 m_Description.Text = value;
                 m_Description.Visible = !string.IsNullOrEmpty(value);
+                FitContent();
             }
         }
 
@@ -88,12 +89,21 @@ namespace obleRix.Workspace
                 m_DialogContent = value;
                 if (m_DialogContent == null)
                     return;
-                Size size = m_DialogContent.DialogSize;
                 m_DialogContent.Control.Dock = DockStyle.Fill;
                 m_ContentPanel.Controls.Add(m_DialogContent.Control);
-                ClientSize = new Size(size.Width, size.Height + m_ButtonPanel.Height);
+                FitContent();
                 m_DialogContent.WorkspaceDialog = this;
             }
+        }
+
+        // The content gets its size below the description, when there is one, and above the buttons.
+        private void FitContent()
+        {
+            if (m_DialogContent == null)
+                return;
+            Size size = m_DialogContent.DialogSize;
+            int description = string.IsNullOrEmpty(m_Description.Text) ? 0 : m_Description.Height;
+            ClientSize = new Size(size.Width, description + size.Height + m_ButtonPanel.Height);
         }
 
         public DialogResult ShowWorkspaceDialog()
