@@ -373,9 +373,13 @@ namespace PortalBuilder.LanguageDesigner
         /// <summary>
         /// Records the edit in the column's table first, which marks the column dirty. It then
         /// bolds this cell to show the change and finally stores the value in the cell as usual.
+        /// The text the cell already shows is no edit: Mono's grid commits the editor's text at the
+        /// end of every edit, typed or not.
         /// </summary>
         protected override bool SetValue(int rowIndex, object value)
         {
+            if ((string)value == STR_ID_Value)
+                return base.SetValue(rowIndex, value);
             this.LanguageColumn.SetString(STR_ID, (string)value);
             Style.Font = new Font(DataGridView.Font, FontStyle.Bold);
             return base.SetValue(rowIndex, value);

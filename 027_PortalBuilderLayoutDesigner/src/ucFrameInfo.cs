@@ -83,7 +83,8 @@ namespace PortalBuilder.LayoutDesigner
         }
 
         /// <summary>
-        /// Adds and removes the model's sub-frames; new ones are PortalLayoutSubFrameInfo.
+        /// Adds and removes the model's sub-frames; new ones are PortalLayoutSubFrameInfo, named by
+        /// the naming service.
         /// </summary>
         public class SubFramesEditor : CollectionEditor
         {
@@ -98,6 +99,11 @@ namespace PortalBuilder.LayoutDesigner
             {
                 object result = base.EditValue(context, provider, value);
                 ((ucFrameInfo)context.Instance).SubFrames = (IPortalLayoutSubFrameInfoCollection)result;
+                // New sub-frames are named once they stand in the layout, so each name is unique in it.
+                PortalBuilder.IDEServices.INamingService naming = (PortalBuilder.IDEServices.INamingService)PortalBuilder.IDEServices.oXIDEServices.Services.GetService(typeof(PortalBuilder.IDEServices.INamingService));
+                foreach (IPortalLayoutSubFrameInfo subFrame in (IPortalLayoutSubFrameInfoCollection)result)
+                    if (string.IsNullOrEmpty(subFrame.ModelName))
+                        subFrame.ModelName = naming.GetSubName(PortalBuilder.IDE.oXPortalManager.Manager.Portal.LayoutModel);
                 return result;
             }
         }

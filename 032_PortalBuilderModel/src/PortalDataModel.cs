@@ -80,7 +80,8 @@ namespace PortalBuilder.Model
         }
 
         /// <summary>
-        /// New, empty default data groups for a new portal.
+        /// New default data groups for a new portal, empty but for tblPermission, which holds the
+        /// permissions of PortalPermissionsEnum that roles are given.
         /// </summary>
         public static IEnumerable<IDataGroup> CreateDefaultDataGroups()
         {
@@ -90,7 +91,16 @@ namespace PortalBuilder.Model
             yield return new DataGroup("tblUserRole", new DGColumn("UserID", ColumnDataType.Int32), new DGColumn("RoleID", ColumnDataType.Int32));
             yield return new DataGroup("tblRolePremision", new DGColumn("RoleID", ColumnDataType.Int32), new DGColumn("PremisionID", ColumnDataType.Int32),
                 new DGColumn("Allowed", ColumnDataType.Boolean));
-            yield return new DataGroup("tblPermission", Key("ID"), Column("Name"), Column("Description"));
+            DataGroup permissions = new DataGroup("tblPermission", Key("ID"), Column("Name"), Column("Description"));
+            foreach (PortalPermissionsEnum permission in Enum.GetValues(typeof(PortalPermissionsEnum)))
+            {
+                IDGRow row = permissions.NewRow();
+                row.Item("ID").Value = (int)permission;
+                row.Item("Name").Value = permission.ToString();
+                row.Item("Description").Value = string.Empty;
+                permissions.Rows.Add(row);
+            }
+            yield return permissions;
         }
 
         private static DGColumn Key(string name)

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 
@@ -42,6 +43,11 @@ namespace PortalBuilder.PortalInstaler
                 string startUrl = string.Format("http://localhost/{0}/Default.aspx", portalApp.VirtualDirectory);
                 Process p = new Process();
                 p.StartInfo.FileName = startUrl;
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    p.StartInfo.FileName = "xdg-open";
+                    p.StartInfo.Arguments = startUrl;
+                }
                 p.Start();
             }
         }

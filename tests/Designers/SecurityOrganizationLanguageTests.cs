@@ -160,10 +160,6 @@ namespace PortalBuilder.Tests.Designers
             Assert.Equal(new[] { "Sales", "Retail" }, new[] { sales.Name, retail.Name });
             Assert.Same(retail, ((OrganizationUnitTreeNode)tree.Nodes[0].Nodes[0].Nodes[0]).OrganizationUnit);
 
-            Field<ToolStripButton>(designer, "tsbRemoveUnit").PerformClick();
-            Assert.Empty(sales.Units.Cast<IOrganizationUnit>());
-            Assert.Empty(tree.Nodes[0].Nodes[0].Nodes);
-
             Field<TabControl>(designer, "tabControl1").SelectedIndex = 1;
             Dialog<UserAccountDialog>(() => { Field<ToolStripButton>(designer, "tsbAddPerson").PerformClick(); return null; }, (content, dialog) =>
             {
@@ -200,6 +196,14 @@ namespace PortalBuilder.Tests.Designers
             designer = (ucOrganizationDesigner)tellaRio.Factory.ExecudeCommand(@"IDE\Organization\Open\", null);
             persons = Field<TreeView>(designer, "trPersons");
 
+            // The reopened tree shows the sub-unit under its unit; removed, it leaves both.
+            tree = Field<OrganizationTree>(designer, "m_OrganizationTree");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+            Assert.Equal("Retail", tree.SelectedNode.Text);
+            Field<ToolStripButton>(designer, "tsbRemoveUnit").PerformClick();
+            Assert.Empty(reopened.OrganizationUnits.Cast<IOrganizationUnit>().Single().Units.Cast<IOrganizationUnit>());
+            Assert.Empty(tree.Nodes[0].Nodes[0].Nodes);
+
             Field<TabControl>(designer, "tabControl1").SelectedIndex = 1;
             persons.SelectedNode = persons.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Bob");
             Field<ToolStripButton>(designer, "tsbRemovePerson").PerformClick();
@@ -232,22 +236,26 @@ namespace PortalBuilder.Tests.Designers
 
             LanguageDataGrid grid = Field<LanguageDataGrid>(designer, "m_LanguageGrid");
             int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "STR_WELCOME").Index;
+            int untranslated = grid.Rows.Cast<DataGridViewRow>().First(r => r.Index != row && !r.IsNewRow).Index;
+            string untranslatedID = (string)grid[0, untranslated].Value;
             // As a user types: a click selects a cell and a second one starts its edit with the
             // cell's text, Return ends it. The English text is opened once more and left with a
-            // click on the German one, and Ctrl+S saves, with no error shown.
-            Func<int, string> click = column =>
+            // click on the German one, so is the German one of an untranslated string, which shows
+            // its ID, and Ctrl+S saves, with no error shown.
+            Func<int, int, string> click = (column, at) =>
             {
-                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
-                System.Drawing.Point at = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
-                return string.Format("mousemove {0} {1} click 1 sleep 0.5 ", at.X, at.Y);
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, at, false);
+                System.Drawing.Point point = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                return string.Format("mousemove {0} {1} click 1 sleep 0.5 ", point.X, point.Y);
             };
             foreach (Tuple<int, string> edit in new[] { Tuple.Create(1, "Welcome"), Tuple.Create(2, "Willkommen") })
             {
-                UI.Run(click(edit.Item1) + "click 1 sleep 0.5 key ctrl+a");
+                UI.Run(click(edit.Item1, row) + "click 1 sleep 0.5 key ctrl+a");
                 UI.Run("type " + edit.Item2);
                 UI.Run("key Return sleep 0.3");
             }
-            UI.Run(click(1) + "click 1 sleep 0.5 " + click(2));
+            UI.Run(click(1, row) + "click 1 sleep 0.5 " + click(2, row));
+            UI.Run(click(2, untranslated) + "click 1 sleep 0.5 " + click(2, row));
             Assert.False(UI.Modal<Form>(() => UI.Run("key ctrl+s sleep 1"), error => { }));
             Assert.False(designer.IsDirty);
             oXWorkSpace.WorkSpace.CloseAllWindowContents();
@@ -256,6 +264,7 @@ namespace PortalBuilder.Tests.Designers
             languages.LoadLanguages(manager.PortalDirectory + "Language\\");
             Assert.Equal("Willkommen", languages.GetLangStrings(languages.GetLanguage("German"))["STR_WELCOME"]);
             Assert.Equal("Welcome", languages.GetLangStrings(languages.GetLanguage("English"))["STR_WELCOME"]);
+            Assert.False(languages.GetLangStrings(languages.GetLanguage("German")).ContainsKey(untranslatedID));
             grid = Field<LanguageDataGrid>(Open<ucLanguageDesigner>("LanguageDesigner"), "m_LanguageGrid");
             row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "STR_WELCOME").Index;
             Assert.Equal("Willkommen", grid[2, row].FormattedValue);

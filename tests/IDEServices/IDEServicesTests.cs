@@ -63,7 +63,10 @@ namespace PortalBuilder.Tests.IDEServices
 
             provider.Button.IsEnabled = false;
             Assert.False(button.Enabled);
+            // The strip's removal disposes its items, so no item is left to its finalizer, which
+            // under Mono measures text on the finalizer's thread and ends the IDE at its exit.
             service.Remove("Test");
+            Assert.True(button.IsDisposed);
         }
 
         [Fact]

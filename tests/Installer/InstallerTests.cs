@@ -111,9 +111,9 @@ namespace PortalBuilder.Tests.Installer
 
                 next.PerformClick();
 
-                // The last page, which would open the installed application in a browser.
+                // The last page, which opens the installed application in the desktop's browser.
                 Assert.True(installer.IsLastTab);
-                Field<CheckBox>(pages[5], "chkStartApplication").Checked = false;
+                Assert.True(Field<CheckBox>(pages[5], "chkStartApplication").Checked);
                 next.PerformClick();
                 Assert.True(window.IsDisposed);
             }

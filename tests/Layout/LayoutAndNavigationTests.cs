@@ -64,14 +64,19 @@ namespace PortalBuilder.Tests.Layout
             Assert.Equal(3, frames.Length);
             Assert.Equal(3, frames.Select(f => f.ModelName).Distinct().Count());
 
-            // A sub-frame of an information frame moves with the mouse inside its frame.
+            // Sub-frames added in the Properties pad's collection editor get names unique in the
+            // layout; one moves with the mouse inside its frame.
             ucFrameInfo information = All<ucFrameInfo>(designer).First();
-            PortalLayoutSubFrameInfo date = new PortalLayoutSubFrameInfo();
-            date.InfoType = SubFrameInfoType.Date;
-            PortalLayoutSubFrameInfoCollection subFrames = new PortalLayoutSubFrameInfoCollection();
-            subFrames.Add(date);
-            information.SubFrames = subFrames;
-            ucSubFrameInfo sub = All<ucSubFrameInfo>(information).Single();
+            EditorsTests.Edit(information, "SubFrames", editor =>
+            {
+                Button add = All<Button>(editor).Single(b => b.Text == "Add");
+                add.PerformClick();
+                add.PerformClick();
+                All<Button>(editor).Single(b => b.Text == "OK").PerformClick();
+            });
+            Assert.Equal(new[] { "Sub Frame 1", "Sub Frame 2" }, information.SubFrames.Select(f => f.ModelName));
+            IPortalLayoutSubFrameInfo date = information.SubFrames.First();
+            ucSubFrameInfo sub = All<ucSubFrameInfo>(information).First();
             Point from = sub.Location;
             Invoke(sub, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Invoke(sub, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 15, 12, 0));

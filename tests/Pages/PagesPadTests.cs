@@ -6,6 +6,7 @@ using PortalBuilder.IDE;
 using PortalBuilder.IDEControls;
 using PortalBuilder.Model;
 using PortalBuilder.PagesPad;
+using PortalBuilder.PortalDialogs.RequestPermission;
 using PortalBuilder.PortalManager;
 using Xunit;
 using static PortalBuilder.Tests.DataModel.DataModelDesignerTests;
@@ -60,7 +61,18 @@ namespace PortalBuilder.Tests.Pages
             Rename(Node("Orders"), "Sales");
             Assert.Equal("Sales", orders.PageName);
 
-            Assert.Equal(DialogResult.OK, Dialog<IDialogContent>(() => { new MenuPermissionItems().Run(); return DialogResult.OK; }, (content, dialog) => dialog.PreformClick(WorkspaceDialogButtons.OK)));
+            // A new portal's permissions give the page's dialog its Access column, which a click
+            // ticks for a role before a click on OK.
+            Assert.Equal(DialogResult.OK, Dialog<IDialogContent>(() => { new MenuPermissionItems().Run(); return DialogResult.OK; }, (content, dialog) =>
+            {
+                RequestPermissionGrid grid = All<RequestPermissionGrid>((Control)content).Single();
+                Assert.Equal(new[] { "Access" }, grid.Columns.Cast<DataGridViewColumn>().Skip(1).Select(c => c.HeaderText));
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(1, 0, false);
+                System.Drawing.Point point = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                Button ok = Field<Button>(dialog, "m_OK");
+                System.Drawing.Point button = ok.PointToScreen(new System.Drawing.Point(ok.Width / 2, ok.Height / 2));
+                UI.Run(string.Format("mousemove {0} {1} click 1 sleep 0.5 mousemove {2} {3} click 1 sleep 0.5", point.X, point.Y, button.X, button.Y));
+            }));
 
             pad.AddDirectory(Tree().Nodes[0], "Folder");
             Rename(Node("Folder"), "Directory");
@@ -72,6 +84,9 @@ namespace PortalBuilder.Tests.Pages
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
             Assert.Equal("Directory", Node("Sales").Parent.Text);
+            IRequestPermissionItem access = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<PortalPage>().Single(p => p.PageName == "Sales").PermissionItems.Single();
+            Assert.Equal((int)PortalPermissionsEnum.Access, access.PermissionID);
+            Assert.Equal(new[] { 1 }, access.Roles.Cast<int>());
 
             // A copy of the page has its own name and UMID.
             IPortalPage[] pages = oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>().ToArray();

@@ -138,7 +138,7 @@ namespace PortalBuilder.Tests.Web
             roles.Add(editors);
             manager.AddUserInRoles(ann, roles);
             CRequestPermissionItem entering = new CRequestPermissionItem();
-            entering.PermissionID = 1;
+            entering.PermissionID = (int)PortalPermissionsEnum.Access;
             entering.Roles.Add(editors.ID);
             ((PortalPage)InsertPage).PermissionItems.Add(entering);
 
@@ -149,12 +149,16 @@ namespace PortalBuilder.Tests.Web
             manager.Portal.LayoutModel.FrameCollection.Add(application);
             PortalLayoutFrameInformation information = new PortalLayoutFrameInformation();
             information.UMID = Guid.NewGuid().ToString();
-            PortalLayoutSubFrameInfo login = new PortalLayoutSubFrameInfo();
-            login.UMID = Guid.NewGuid().ToString();
-            login.ModelName = "Login";
-            login.InfoType = SubFrameInfoType.User;
-            information.SubFrames.Add(login);
             manager.Portal.LayoutModel.FrameCollection.Add(information);
+            // The portal's name and the login, named as the layout designer names sub-frames.
+            foreach (SubFrameInfoType type in new[] { SubFrameInfoType.PortalName, SubFrameInfoType.User })
+            {
+                PortalLayoutSubFrameInfo subFrame = new PortalLayoutSubFrameInfo();
+                subFrame.UMID = Guid.NewGuid().ToString();
+                subFrame.InfoType = type;
+                subFrame.ModelName = PortalBuilder.IDEServices.oXIDEServices.Services.GetService<PortalBuilder.IDEServices.INamingService>().GetSubName(manager.Portal.LayoutModel);
+                information.SubFrames.Add(subFrame);
+            }
             PortalLayoutFrameMenu menu = new PortalLayoutFrameMenu();
             menu.FrameSize = new System.Drawing.Size(200, 300);
             menu.FramePosition = new System.Drawing.Point(0, 100);

@@ -95,12 +95,18 @@ namespace PortalBuilder.IDEServices.Toolbar
         }
 
         /// <summary>
-        /// Clearing Items before base.Dispose drops the references from the strip to the items.
+        /// The items are disposed with the strip, so none is left to its finalizer, and clearing
+        /// Items before base.Dispose drops the references from the strip to the items.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             m_ToolBarCommandProvider = null;
+            ToolStripItem[] items = new ToolStripItem[Items.Count];
+            Items.CopyTo(items, 0);
             Items.Clear();
+            if (disposing)
+                foreach (ToolStripItem item in items)
+                    item.Dispose();
 
             if (disposing && (components != null))
             {

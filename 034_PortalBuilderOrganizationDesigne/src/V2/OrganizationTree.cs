@@ -1,7 +1,7 @@
 /*
  * Shows an organization model as a tree: one root node for the organization, using image 0, with
  * unit nodes, using image 1, beneath it. The model constructor and RecreateTree build the root and
- * add every unit in OrganizationUnits directly under it. AddUnit and RemoveUnit then update single
+ * add every unit in OrganizationUnits directly under it, each unit node with its own units. AddUnit and RemoveUnit then update single
  * nodes as the model changes. They find nodes by reference equality of the unit, through a
  * depth-first search that starts at the root held in m_OrganizationNode. That root exists only
  * after the model constructor or RecreateTree has run, so the parameterless constructor alone
@@ -246,7 +246,7 @@ namespace PortalBuilder.OrganizationDesigner.V2
 
         /// <summary>
         /// Clears every node, dropping the old root, all unit nodes and the selection. Then
-        /// rebuilds the same flat layout as the model constructor.
+        /// rebuilds the same layout as the model constructor.
         /// </summary>
         public void RecreateTree(PortalBuilder.Model.IOrganizationModel organizationModel)
         {

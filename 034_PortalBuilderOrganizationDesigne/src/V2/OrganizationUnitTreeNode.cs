@@ -1,5 +1,6 @@
 /*
- * A node of the organization tree that stands for one organization unit, shown by its name.
+ * A node of the organization tree that stands for one organization unit, shown by its name, with
+ * a node for each of its own units beneath it.
  */
 using System.Windows.Forms;
 using PortalBuilder.Model;
@@ -14,6 +15,14 @@ namespace PortalBuilder.OrganizationDesigner.V2
         {
             m_OrganizationUnit = unit;
             Text = unit.Name;
+            // The unit's own units stand under it, as AddUnit puts them.
+            foreach (IOrganizationUnit subUnit in unit.Units)
+            {
+                OrganizationUnitTreeNode node = new OrganizationUnitTreeNode(subUnit);
+                node.ImageIndex = 1;
+                node.SelectedImageIndex = 1;
+                Nodes.Add(node);
+            }
         }
 
         public IOrganizationUnit OrganizationUnit
