@@ -246,7 +246,8 @@ namespace PortalBuilder.Tests.Designers
             {
                 System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, at, false);
                 System.Drawing.Point point = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
-                return string.Format("mousemove {0} {1} click 1 sleep 0.5 ", point.X, point.Y);
+                // Clicks on two cells stay further apart than a double click.
+                return string.Format("mousemove {0} {1} click 1 sleep 0.8 ", point.X, point.Y);
             };
             foreach (Tuple<int, string> edit in new[] { Tuple.Create(1, "Welcome"), Tuple.Create(2, "Willkommen") })
             {
@@ -254,8 +255,8 @@ namespace PortalBuilder.Tests.Designers
                 UI.Run("type " + edit.Item2);
                 UI.Run("key Return sleep 0.3");
             }
-            UI.Run(click(1, row) + "click 1 sleep 0.5 " + click(2, row));
-            UI.Run(click(2, untranslated) + "click 1 sleep 0.5 " + click(2, row));
+            UI.Run(click(1, row) + "click 1 sleep 0.8 " + click(2, row));
+            UI.Run(click(2, untranslated) + "click 1 sleep 0.8 " + click(2, row));
             Assert.False(UI.Modal<Form>(() => UI.Run("key ctrl+s sleep 1"), error => { }));
             Assert.False(designer.IsDirty);
             oXWorkSpace.WorkSpace.CloseAllWindowContents();
