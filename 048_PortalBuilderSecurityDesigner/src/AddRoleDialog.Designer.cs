@@ -30,15 +30,22 @@ namespace PortalBuilder.SecurityDesigner
             this.lstMembers = new System.Windows.Forms.ListView();
             this.clmMName = new System.Windows.Forms.ColumnHeader();
             this.clmMDescription = new System.Windows.Forms.ColumnHeader();
+            this.tabPermissions = new System.Windows.Forms.TabPage();
+            this.btnAddPermission = new PortalBuilder.IDEControls.RibbonMenuButton();
+            this.lstPermissions = new System.Windows.Forms.ListView();
+            this.clmPName = new System.Windows.Forms.ColumnHeader();
+            this.clmPDescription = new System.Windows.Forms.ColumnHeader();
             this.tabControl.SuspendLayout();
             this.tabRole.SuspendLayout();
             this.tabMembers.SuspendLayout();
+            this.tabPermissions.SuspendLayout();
             this.SuspendLayout();
             // 
             // tabControl
             // 
             this.tabControl.Controls.Add(this.tabRole);
             this.tabControl.Controls.Add(this.tabMembers);
+            this.tabControl.Controls.Add(this.tabPermissions);
             this.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl.Location = new System.Drawing.Point(0, 0);
             this.tabControl.Name = "tabControl";
@@ -232,6 +239,82 @@ namespace PortalBuilder.SecurityDesigner
             this.clmMDescription.Text = "Description";
             this.clmMDescription.Width = 246;
             // 
+            // tabPermissions
+            // 
+            this.tabPermissions.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(215)))), ((int)(((byte)(215)))), ((int)(((byte)(215)))));
+            this.tabPermissions.Controls.Add(this.btnAddPermission);
+            this.tabPermissions.Controls.Add(this.lstPermissions);
+            this.tabPermissions.Location = new System.Drawing.Point(4, 22);
+            this.tabPermissions.Name = "tabPermissions";
+            this.tabPermissions.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPermissions.Size = new System.Drawing.Size(422, 304);
+            this.tabPermissions.TabIndex = 2;
+            this.tabPermissions.Text = "Permissions";
+            // 
+            // btnAddPermission
+            // 
+            this.btnAddPermission.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnAddPermission.Arrow = PortalBuilder.IDEControls.RibbonMenuButton.e_arrow.None;
+            this.btnAddPermission.BackColor = System.Drawing.Color.Transparent;
+            this.btnAddPermission.ColorBase = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(209)))), ((int)(((byte)(240)))));
+            this.btnAddPermission.ColorBaseStroke = System.Drawing.Color.FromArgb(((int)(((byte)(152)))), ((int)(((byte)(187)))), ((int)(((byte)(213)))));
+            this.btnAddPermission.ColorOn = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(214)))), ((int)(((byte)(78)))));
+            this.btnAddPermission.ColorOnStroke = System.Drawing.Color.FromArgb(((int)(((byte)(196)))), ((int)(((byte)(177)))), ((int)(((byte)(118)))));
+            this.btnAddPermission.ColorPress = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(128)))), ((int)(((byte)(0)))));
+            this.btnAddPermission.ColorPressStroke = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(64)))), ((int)(((byte)(0)))));
+            this.btnAddPermission.FadingSpeed = 35;
+            this.btnAddPermission.FlatAppearance.BorderSize = 0;
+            this.btnAddPermission.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnAddPermission.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Bold);
+            this.btnAddPermission.ForeColor = System.Drawing.Color.MidnightBlue;
+            this.btnAddPermission.GroupPos = PortalBuilder.IDEControls.RibbonMenuButton.e_groupPos.None;
+            this.btnAddPermission.Image = global::PortalBuilder.SecurityDesigner.Properties.Resources.Add;
+            this.btnAddPermission.ImageLocation = PortalBuilder.IDEControls.RibbonMenuButton.e_imagelocation.Left;
+            this.btnAddPermission.ImageOffset = 2;
+            this.btnAddPermission.IsPressed = false;
+            this.btnAddPermission.KeepPress = false;
+            this.btnAddPermission.Location = new System.Drawing.Point(6, 273);
+            this.btnAddPermission.MaxImageSize = new System.Drawing.Point(0, 0);
+            this.btnAddPermission.MenuPos = new System.Drawing.Point(0, 0);
+            this.btnAddPermission.Name = "btnAddPermission";
+            this.btnAddPermission.Radius = 6;
+            this.btnAddPermission.ShowBase = PortalBuilder.IDEControls.RibbonMenuButton.e_showbase.Yes;
+            this.btnAddPermission.Size = new System.Drawing.Size(98, 25);
+            this.btnAddPermission.SplitButton = PortalBuilder.IDEControls.RibbonMenuButton.e_splitbutton.No;
+            this.btnAddPermission.SplitDistance = 0;
+            this.btnAddPermission.STR_ID = "STR_ADD";
+            this.btnAddPermission.TabIndex = 1;
+            this.btnAddPermission.Text = "STR_ADD";
+            this.btnAddPermission.Title = "";
+            this.btnAddPermission.UseVisualStyleBackColor = true;
+            this.btnAddPermission.Click += new System.EventHandler(this.btnAddPermission_Click);
+            // 
+            // lstPermissions
+            // 
+            this.lstPermissions.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.lstPermissions.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.clmPName,
+            this.clmPDescription});
+            this.lstPermissions.FullRowSelect = true;
+            this.lstPermissions.GridLines = true;
+            this.lstPermissions.Location = new System.Drawing.Point(6, 6);
+            this.lstPermissions.Name = "lstPermissions";
+            this.lstPermissions.Size = new System.Drawing.Size(410, 261);
+            this.lstPermissions.TabIndex = 0;
+            this.lstPermissions.UseCompatibleStateImageBehavior = false;
+            this.lstPermissions.View = System.Windows.Forms.View.Details;
+            // 
+            // clmPName
+            // 
+            this.clmPName.Text = "Name";
+            this.clmPName.Width = 133;
+            // 
+            // clmPDescription
+            // 
+            this.clmPDescription.Text = "Description";
+            this.clmPDescription.Width = 246;
+            // 
             // AddRoleDialog
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -244,6 +327,7 @@ namespace PortalBuilder.SecurityDesigner
             this.tabRole.ResumeLayout(false);
             this.tabRole.PerformLayout();
             this.tabMembers.ResumeLayout(false);
+            this.tabPermissions.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -258,6 +342,11 @@ namespace PortalBuilder.SecurityDesigner
         private System.Windows.Forms.TextBox txtName;
         private PortalBuilder.IDEControls.oXMultilangLabel oXMultilangLabel1;
         private System.Windows.Forms.TabPage tabMembers;
+        private System.Windows.Forms.TabPage tabPermissions;
+        private PortalBuilder.IDEControls.RibbonMenuButton btnAddPermission;
+        private System.Windows.Forms.ListView lstPermissions;
+        private System.Windows.Forms.ColumnHeader clmPName;
+        private System.Windows.Forms.ColumnHeader clmPDescription;
         private System.Windows.Forms.ListView lstMembers;
         private System.Windows.Forms.ColumnHeader clmMName;
         private System.Windows.Forms.ColumnHeader clmMDescription;

@@ -29,6 +29,9 @@ namespace PortalBuilder.SecurityDesigner
             tabMembers.Text = Language.GetString("STR_MEMBERS");
             clmMName.Text = Language.GetString("STR_NAME");
             clmMDescription.Text = Language.GetString("STR_DESCRIPTION");
+            tabPermissions.Text = Language.GetString("STR_PERMISSIONS");
+            clmPName.Text = clmMName.Text;
+            clmPDescription.Text = clmMDescription.Text;
             
             // A new role starts from the ID given by the caller; members and permissions added in
             // this dialog are stored under that ID.
@@ -50,6 +53,9 @@ namespace PortalBuilder.SecurityDesigner
             tabMembers.Text = Language.GetString("STR_MEMBERS");
             clmMName.Text = Language.GetString("STR_NAME");
             clmMDescription.Text = Language.GetString("STR_DESCRIPTION");
+            tabPermissions.Text = Language.GetString("STR_PERMISSIONS");
+            clmPName.Text = clmMName.Text;
+            clmPDescription.Text = clmMDescription.Text;
            
 
             m_Role = role;
@@ -187,6 +193,7 @@ namespace PortalBuilder.SecurityDesigner
                     item.Text = per.Name;
                     item.SubItems.Add(per.Description);
                     item.Tag = per;
+                    lstPermissions.Items.Add(item);
 
                     AddPermission(per);
                 }
@@ -426,6 +433,7 @@ namespace PortalBuilder.SecurityDesigner
                             litem.Text = acc.Name;
                             litem.SubItems.Add(acc.Description);
                             litem.Tag = acc;
+                            lstPermissions.Items.Add(litem);
                         }
                     }
                 }

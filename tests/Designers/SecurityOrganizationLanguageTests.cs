@@ -115,6 +115,15 @@ namespace PortalBuilder.Tests.Designers
                     picker.PreformClick(WorkspaceDialogButtons.OK);
                 });
                 Assert.Single(Field<ListView>(content, "lstMembers").Items);
+                // A new portal's permissions are offered to the role.
+                Field<TabControl>(content, "tabControl").SelectedIndex = 2;
+                Assert.True(UI.Modal<frmPermissionsList>(() => Click(content, "btnAddPermission"), picker =>
+                {
+                    CheckedListBox permissions = All<CheckedListBox>(picker).Single();
+                    permissions.SetItemChecked(permissions.Items.Cast<IPermission>().ToList().FindIndex(p => p.Name == "Access"), true);
+                    picker.DialogResult = DialogResult.OK;
+                }));
+                Assert.Single(Field<ListView>(content, "lstPermissions").Items);
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
             IRole editors = (IRole)Select(roles, "Editors").Tag;
@@ -124,6 +133,7 @@ namespace PortalBuilder.Tests.Designers
             Dialog<AddRoleDialog>(() => { Call(designer, "lstRoles_DoubleClick", EventArgs.Empty); return null; }, (content, dialog) =>
             {
                 Assert.Single(Field<ListView>(content, "lstMembers").Items);
+                Assert.Equal("Access", Field<ListView>(content, "lstPermissions").Items.Cast<ListViewItem>().Single().Text);
                 Field<TextBox>(content, "txtDescription").Text = "Writes pages";
                 dialog.PreformClick(WorkspaceDialogButtons.OK);
             });
