@@ -71,7 +71,7 @@ namespace PortalBuilder.Tests.Pages
                 System.Drawing.Point point = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
                 Button ok = Field<Button>(dialog, "m_OK");
                 System.Drawing.Point button = ok.PointToScreen(new System.Drawing.Point(ok.Width / 2, ok.Height / 2));
-                UI.Run(string.Format("mousemove {0} {1} click 1 sleep 0.5 mousemove {2} {3} click 1 sleep 0.5", point.X, point.Y, button.X, button.Y));
+                UI.Run(string.Format("mousemove {0} {1} click 1 sleep 0.8 mousemove {2} {3} click 1 sleep 0.5", point.X, point.Y, button.X, button.Y));
             }));
 
             pad.AddDirectory(Tree().Nodes[0], "Folder");
