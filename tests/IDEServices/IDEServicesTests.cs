@@ -24,8 +24,14 @@ namespace PortalBuilder.Tests.IDEServices
         class Provider : IToolBarCommandProvider
         {
             public CountButton Button = new CountButton();
+            public PortalBuilder.ProcessDesigner.ToolBarDropDown DropDown = new PortalBuilder.ProcessDesigner.ToolBarDropDown();
+            public Provider()
+            {
+                DropDown.Init(1);
+                DropDown.AddButton(new CountButton(), 0);
+            }
             public string ToolBarID { get { return "Test"; } }
-            public IToolBarCommand[] ToolBarCommands { get { return new IToolBarCommand[] { Button }; } }
+            public IToolBarCommand[] ToolBarCommands { get { return new IToolBarCommand[] { Button, DropDown }; } }
         }
 
         /// <summary>
@@ -56,17 +62,20 @@ namespace PortalBuilder.Tests.IDEServices
             Provider provider = new Provider();
             service.Add(provider);
 
-            CommandToolStrip strip = service.HostControl.Controls.OfType<CommandToolStrip>().Single(s => s.Items.Count == 1 && s.Items[0].ToolTipText == provider.Button.ToolTip);
+            CommandToolStrip strip = service.HostControl.Controls.OfType<CommandToolStrip>().Single(s => s.Items.Count == 2 && s.Items[0].ToolTipText == provider.Button.ToolTip);
             ToolStripItem button = strip.Items[0];
+            ToolStripItem dropDownItem = ((ToolStripDropDownItem)strip.Items[1]).DropDownItems[0];
             button.PerformClick();
             Assert.Equal(1, provider.Button.Runs);
 
             provider.Button.IsEnabled = false;
             Assert.False(button.Enabled);
-            // The strip's removal disposes its items, so no item is left to its finalizer, which
-            // under Mono measures text on the finalizer's thread and ends the IDE at its exit.
+            // The strip's removal disposes its items and a drop-down's items, so no item is left
+            // to its finalizer, which under Mono measures text on the finalizer's thread and ends
+            // the IDE at its exit.
             service.Remove("Test");
             Assert.True(button.IsDisposed);
+            Assert.True(dropDownItem.IsDisposed);
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace PortalBuilder.IDEServices.Toolbar
 				if (m_ToolStrips.ContainsKey(toolBarID))
 				{
 					ts = m_ToolStrips[toolBarID];
-					ts.Items.Clear();
+					CommandToolStrip.DisposeItems(ts.Items);
 				}
 				else
 				{
@@ -102,7 +102,7 @@ namespace PortalBuilder.IDEServices.Toolbar
 			if (m_ToolStrips.ContainsKey(commandProvider.ToolBarID))
 			{
 				ts = m_ToolStrips[commandProvider.ToolBarID];
-				ts.Items.Clear();
+				CommandToolStrip.DisposeItems(ts.Items);
 			}
 			else
 			{

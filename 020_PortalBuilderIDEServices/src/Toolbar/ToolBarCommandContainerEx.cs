@@ -49,7 +49,7 @@ namespace PortalBuilder.IDEServices.Toolbar
 				if (m_ToolStrips.ContainsKey(toolBarID))
 				{
 					ts = m_ToolStrips[toolBarID];
-					ts.Items.Clear();
+					CommandToolStrip.DisposeItems(ts.Items);
 				}
 				else
 				{
@@ -76,7 +76,7 @@ namespace PortalBuilder.IDEServices.Toolbar
 			if (m_ToolStrips.ContainsKey(commandProvider.ToolBarID))
 			{
 				ts = m_ToolStrips[commandProvider.ToolBarID];
-				ts.Items.Clear();
+				CommandToolStrip.DisposeItems(ts.Items);
 			}
 			else
 			{

@@ -95,18 +95,29 @@ namespace PortalBuilder.IDEServices.Toolbar
         }
 
         /// <summary>
-        /// The items are disposed with the strip, so none is left to its finalizer, and clearing
-        /// Items before base.Dispose drops the references from the strip to the items.
+        /// Clears the items and disposes them, so none is left to its finalizer. Under Mono a
+        /// drop-down does not dispose its own items, so the drop-downs here call this as well.
+        /// </summary>
+        public static void DisposeItems(ToolStripItemCollection collection)
+        {
+            ToolStripItem[] items = new ToolStripItem[collection.Count];
+            collection.CopyTo(items, 0);
+            collection.Clear();
+            foreach (ToolStripItem item in items)
+                item.Dispose();
+        }
+
+        /// <summary>
+        /// The items are disposed with the strip, and clearing Items before base.Dispose drops the
+        /// references from the strip to the items.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             m_ToolBarCommandProvider = null;
-            ToolStripItem[] items = new ToolStripItem[Items.Count];
-            Items.CopyTo(items, 0);
-            Items.Clear();
             if (disposing)
-                foreach (ToolStripItem item in items)
-                    item.Dispose();
+                DisposeItems(Items);
+            else
+                Items.Clear();
 
             if (disposing && (components != null))
             {
@@ -261,6 +272,13 @@ namespace PortalBuilder.IDEServices.Toolbar
             base.OnClick(e);
             if (m_MenuCommand != null)
                 m_MenuCommand.Run();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                CommandToolStrip.DisposeItems(DropDownItems);
+            base.Dispose(disposing);
         }
 
         public class MenuCommandToolItemStrip : ToolStripMenuItem
@@ -509,6 +527,13 @@ namespace PortalBuilder.IDEServices.Toolbar
             {
                 return m_Command;
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                CommandToolStrip.DisposeItems(DropDownItems);
+            base.Dispose(disposing);
         }
 
         public class ToolbarDropDownItem : ToolStripMenuItem
