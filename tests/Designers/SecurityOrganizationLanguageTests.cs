@@ -261,13 +261,15 @@ namespace PortalBuilder.Tests.Designers
             };
             foreach (Tuple<int, string> edit in new[] { Tuple.Create(1, "Welcome"), Tuple.Create(2, "Willkommen") })
             {
-                UI.Run(click(edit.Item1, row) + "click 1 sleep 0.5 key ctrl+a");
+                UI.Run(click(edit.Item1, row) + "click 1 sleep 0.5 keydown ctrl sleep 0.3 key a sleep 0.3 keyup ctrl");
                 UI.Run("type " + edit.Item2);
                 UI.Run("key Return sleep 0.3");
             }
             UI.Run(click(1, row) + "click 1 sleep 0.8 " + click(2, row));
             UI.Run(click(2, untranslated) + "click 1 sleep 0.8 " + click(2, row));
-            Assert.False(UI.Modal<Form>(() => UI.Run("key ctrl+s sleep 1"), error => { }));
+            // Ctrl is held before A or S is pressed: an S that the grid takes without Ctrl opens
+            // the cell's editor instead of saving.
+            Assert.False(UI.Modal<Form>(() => UI.Run("keydown ctrl sleep 0.3 key s sleep 0.3 keyup ctrl sleep 1"), error => { }));
             Assert.False(designer.IsDirty);
             oXWorkSpace.WorkSpace.CloseAllWindowContents();
 
