@@ -147,15 +147,14 @@ namespace PortalBuilder.Tests
                 Timer timer = new Timer();
                 timer.Interval = 100;
                 DateTime end = DateTime.Now.AddSeconds(10);
-                bool pressed = false;
+                Process pressing = null;
                 timer.Tick += delegate
                 {
-                    if (!pressed)
-                    {
-                        pressed = true;
-                        Process.Start(new ProcessStartInfo("xdotool", "search --sync --name " + form.Text + " windowfocus --sync " + keys) { UseShellExecute = false });
-                    }
-                    else if (done() || DateTime.Now > end)
+                    if (pressing == null)
+                        pressing = Process.Start(new ProcessStartInfo("xdotool", "search --sync --name " + form.Text + " windowfocus --sync " + keys) { UseShellExecute = false });
+                    // The form stays until xdotool has ended: closed under it, between a key's
+                    // press and its release, it would leave the key held down.
+                    else if ((done() && pressing.HasExited) || DateTime.Now > end)
                         form.Close();
                 };
                 form.Shown += delegate { timer.Start(); };
