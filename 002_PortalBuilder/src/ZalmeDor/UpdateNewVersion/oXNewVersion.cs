@@ -13,8 +13,10 @@ namespace ZalmeDor.UpdateNewVersion
         }
         public static void Get(string updateURL)
         {
-            frmUpdate frm = new frmUpdate(updateURL);
-            frm.ShowDialog();
+            using (frmUpdate frm = new frmUpdate(updateURL))
+            {
+                frm.ShowDialog();
+            }
         }
     }
 }
