@@ -33,7 +33,7 @@ namespace PortalBuilder.Actions
             if (NodeTransition == null || NodeTransition.StartNode == null || NodeTransition.StartNode.Page == null)
                 return false;
 
-            if (NodeTransition.StartNode.Page is IPortalSelectPage || NodeTransition.StartNode.Page is IPortalInsertPage)
+            if (NodeTransition.StartNode.Page is IPortalSelectPage || NodeTransition.StartNode.Page is IPortalInsertPage || NodeTransition.StartNode.Page is IPortalPreviewPage)
             {
                 IDGRow row = null;
                 if (NodeTransition.StartNode.Page is IPortalSelectPage)

@@ -44,15 +44,16 @@ namespace PortalBuilder.Actions
             if (NodeTransition == null || NodeTransition.StartNode == null || NodeTransition.StartNode.Page == null)
                 return false;
 
-            if (!(NodeTransition.StartNode.Page is IPortalSelectPage))
+            IPortalSelectPage page = NodeTransition.StartNode.Page as IPortalSelectPage;
+            IPortalPreviewPage preview = NodeTransition.StartNode.Page as IPortalPreviewPage;
+            if (page == null && preview == null)
                 return false;
-            
-            IPortalSelectPage page = (IPortalSelectPage)NodeTransition.StartNode.Page;
-            if (!HasPermission(page.DataGroup))
+            string dataGroup = page != null ? page.DataGroup : preview.DataGroup;
+            if (!HasPermission(dataGroup))
                 return false;
 
-            IDGRow row = page.GetRow();
-            if (!PortalDataModel.DefaultDataGroupsList.Contains(page.DataGroup))
+            IDGRow row = page != null ? page.GetRow() : preview.SelectedRow;
+            if (!PortalDataModel.DefaultDataGroupsList.Contains(dataGroup))
             {
                 string m_SecurityToken = PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken != null ? PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken.UserName : string.Empty;
                 row.SetItemValue("UpdateAccount", m_SecurityToken);
