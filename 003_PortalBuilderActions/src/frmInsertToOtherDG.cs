@@ -97,6 +97,8 @@ namespace PortalBuilder.Actions
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (config.DestinationDG != cmbDestinationDG.SelectedItem.ToString())
+                config.DestinationRowsValues.Clear();
             config.DestinationDG = cmbDestinationDG.SelectedItem.ToString();
 
             foreach (DataGridViewRow row in fieldValueGrid.Rows)
@@ -127,6 +129,8 @@ namespace PortalBuilder.Actions
             if (config != null && config.DestinationRowsValues.Count != 0)
             {
                 cmbDestinationDG.SelectedItem = config.DestinationDG;
+                if (cmbDestinationDG.SelectedItem == null)
+                    return;
 
                 IDataGroup destinationDG = m_dataModel.DataGroups[cmbDestinationDG.SelectedItem.ToString()];
                 IDataGroup sourceDG = m_dataModel.DataGroups[config.SourceDG];
@@ -216,8 +220,10 @@ namespace PortalBuilder.Actions
             if (e.Cancel)
                 return;
 
-            if (e.Button == WorkspaceDialogButtons.OK)
+            if (e.Button == WorkspaceDialogButtons.OK && cmbDestinationDG.SelectedItem != null)
             {
+                if (config.DestinationDG != cmbDestinationDG.SelectedItem.ToString())
+                    config.DestinationRowsValues.Clear();
                 config.DestinationDG = cmbDestinationDG.SelectedItem.ToString();
                 foreach (DataGridViewRow row in fieldValueGrid.Rows)
                 {
