@@ -57,7 +57,7 @@ namespace PortalBuilder.Actions
             {
                 // Each attribute decides from its own flags; a null page throws from IsSupportPage
                 // as soon as the list holds any entry.
-                if (actionAtr.IsSupportPage(portalPage))
+                if (actionAtr.ActionName != null && actionAtr.IsSupportPage(portalPage))
                     supportedActions.Add(actionAtr.ActionName);
             }
             return supportedActions;
@@ -77,7 +77,7 @@ namespace PortalBuilder.Actions
                 // Matches the name case-insensitively, or else the type string: for ActionType
                 // "Shop.Actions.SendMail, Shop" the name "SendMail" matches through the
                 // ".SendMail," segment, which is compared case-sensitively.
-                if (actionAtr.ActionName.ToLower() == actionName.ToLower() || actionAtr.ActionType.Contains("." + actionName + ","))
+                if ((actionAtr.ActionName != null && actionAtr.ActionName.ToLower() == actionName.ToLower()) || (actionAtr.ActionType != null && actionAtr.ActionType.Contains("." + actionName + ",")))
                 {
                     attr = actionAtr;
                     break;
@@ -107,7 +107,7 @@ namespace PortalBuilder.Actions
             {
                 // Unlike CreateIntsance, only the action name is matched here, not the type
                 // string.
-                if (actionAtr.ActionName.ToLower() == actionName.ToLower())
+                if (actionAtr.ActionName != null && actionAtr.ActionName.ToLower() == actionName.ToLower())
                 {
                     attr = actionAtr;
                     break;
