@@ -58,10 +58,10 @@ namespace PortalBuilder.ASP
         {
             // Spaces become underscores, so "Main Menu" gives ID "Main_Menu"; ModelName below
             // keeps the original text.
-            writer.WriteAttribute("ID", this.m_IBaseModel.ModelName.Replace(" ", "_"));
-            writer.WriteAttribute("UMID", this.m_IBaseModel.UMID);
+            writer.WriteAttribute("ID", System.Web.HttpUtility.HtmlAttributeEncode(this.m_IBaseModel.ModelName.Replace(" ", "_")));
+            writer.WriteAttribute("UMID", System.Web.HttpUtility.HtmlAttributeEncode(this.m_IBaseModel.UMID));
             writer.WriteAttribute("runat", "server");
-            writer.WriteAttribute("ModelName",this.m_IBaseModel.ModelName);
+            writer.WriteAttribute("ModelName", System.Web.HttpUtility.HtmlAttributeEncode(this.m_IBaseModel.ModelName));
         }
 
 

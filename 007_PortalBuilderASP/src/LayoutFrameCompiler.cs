@@ -42,9 +42,9 @@ namespace PortalBuilder.ASP
         {
             // Spaces become underscores so the name is usable as a server control ID; ModelName
             // keeps the unaltered text.
-            writer.WriteAttribute("ID", m_IBaseModel.ModelName.Replace(" ","_"));
+            writer.WriteAttribute("ID", System.Web.HttpUtility.HtmlAttributeEncode(m_IBaseModel.ModelName.Replace(" ","_")));
             writer.WriteAttribute("runat", "server");
-            writer.WriteAttribute("ModelName", m_IBaseModel.ModelName);	        
+            writer.WriteAttribute("ModelName", System.Web.HttpUtility.HtmlAttributeEncode(m_IBaseModel.ModelName));	        
         }
 
         public virtual void WriteStyleAttributes(ASPXWriter writer, IPortalLayoutFrame layoutFrame)
@@ -85,7 +85,7 @@ namespace PortalBuilder.ASP
                     writer.WriteStyleAttribute("background-position", "center center");
                     break;
                     case BackgroundImageLayoutEnum.Tile:
-                    writer.WriteStyleAttribute("background-repeat", "repeat-x  repeat-y");
+                    writer.WriteStyleAttribute("background-repeat", "repeat");
                     break;
             }
         }
