@@ -50,7 +50,7 @@ namespace PortalBuilder.ASP
             // then get an empty name.
             if (HttpContext.Current.Request.Browser.JavaScript)
             {
-                String strFun = " function " + sFunctionName + "()\n{  __doPostBack('" + UniqueIDWithDollars(ctrl) + "','" + eventArgs + "');\n } ";
+                String strFun = " function " + sFunctionName + "()\n{  __doPostBack('" + UniqueIDWithDollars(ctrl) + "','" + EscapeJs(eventArgs) + "');\n } ";
                 strFun = JScript(strFun);
                 String functionDoPostBack = scriptManage.GetPostBackEventReference(ctrl, "");
                 // The script is keyed by the control's type and UniqueID, so a second registration
@@ -67,10 +67,9 @@ namespace PortalBuilder.ASP
         {
             if (HttpContext.Current.Request.Browser.JavaScript)
             {
-                // msg and eventArgs are inserted unescaped; a quote in either ends the string
-                // literal early.
-                String strFun = " function " + sFunctionName + "()\n{   var answer=confirm(\"" + msg + "\")\n  if (answer) \n  {" +
-                    "      __doPostBack('" + UniqueIDWithDollars(ctrl) + "','" + eventArgs + "');\n  } \n} ";
+                // msg and eventArgs are escaped before being placed in the string literals.
+                String strFun = " function " + sFunctionName + "()\n{   var answer=confirm(\"" + EscapeJs(msg) + "\")\n  if (answer) \n  {" +
+                    "      __doPostBack('" + UniqueIDWithDollars(ctrl) + "','" + EscapeJs(eventArgs) + "');\n  } \n} ";
                 strFun = JScript(strFun);
                 String functionDoPostBack = scriptManage.GetPostBackEventReference(ctrl, "");
                 scriptManage.RegisterClientScriptBlock(ctrl.GetType(), ctrl.UniqueID, strFun);
@@ -102,18 +101,25 @@ namespace PortalBuilder.ASP
 
         }
 
+        private static string EscapeJs(String s)
+        {
+            if (s == null)
+                return s;
+            return s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+        }
+
         public static string GetInlineDoPostBack(Control ctrl, String eventArgs)
         {
             // The reference is requested so the page emits the __doPostBack script that the inline
             // string calls.
             String functionDoPostBack = ctrl.Page.ClientScript.GetPostBackEventReference(ctrl, "");
-            String sEventName = " __doPostBack('" + UniqueIDWithDollars(ctrl) + "','" + eventArgs + "');";
+            String sEventName = " __doPostBack('" + UniqueIDWithDollars(ctrl) + "','" + EscapeJs(eventArgs) + "');";
             return  "javascript:" + sEventName;
         }
 
         public static string GetTimeJS(Control ctrl)
         {
-            String strTime = "function ShowTime() {  var time=new Date();  var h=time.getHours();  var m=time.getMinutes();  var s=time.getSeconds();  document.getElementById('"+ ctrl.ID +"').value=h+\" : \"+m+\" : \"+s ;  t=setTimeout('ShowTime()',1000);  }";
+            String strTime = "function ShowTime() {  var time=new Date();  var h=time.getHours();  var m=time.getMinutes();  var s=time.getSeconds();  document.getElementById('"+ ctrl.ClientID +"').value=h+\" : \"+m+\" : \"+s ;  t=setTimeout('ShowTime()',1000);  }";
             return strTime;
         }
 
