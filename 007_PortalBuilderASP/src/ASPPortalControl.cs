@@ -33,8 +33,7 @@ namespace PortalBuilder.ASP
 
         public ASPPortalControl()
         {
-            // Keeps the Panel's own FontInfo as the fallback returned by Font until a value is
-            // stored in ViewState.
+            // Keeps the Panel's own FontInfo, which Font returns and its setter copies into.
             m_FontInfo = base.Font;
             // Written at construction, so ZOrder reads 0 rather than the getter's fallback of 1.
             ZOrder = 0;
@@ -78,8 +77,8 @@ namespace PortalBuilder.ASP
                 webControl.BackColor = BackColor;
                 webControl.ForeColor = ForeColor;
 
-                // Copies from the Panel's font, not the hidden Font property below, so a FontInfo
-                // stored in ViewState is not applied.
+                // Copies from the Panel's font, which also receives values set through the hidden
+                // Font property below.
                 webControl.Font.CopyFrom(base.Font);
                 webControl.Enabled = Enabled;
                 webControl.Visible = Visible;
@@ -389,8 +388,8 @@ namespace PortalBuilder.ASP
         }
 
         /// <summary>
-        /// Hides WebControl.Font; the stored FontInfo is read back by a cast and is used only
-        /// through this property.
+        /// Hides WebControl.Font; values set are copied into the Panel's own FontInfo, which
+        /// keeps them in its style state.
         /// </summary>
         public new FontInfo Font
         {
@@ -402,7 +401,7 @@ namespace PortalBuilder.ASP
             }
             set
             {
-                ViewState["m_Font"] = value;
+                m_FontInfo.CopyFrom(value);
             }
         }
 
