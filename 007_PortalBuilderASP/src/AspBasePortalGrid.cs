@@ -93,7 +93,7 @@ namespace PortalBuilder.ASP
                 // The row's data item comes from the cell's parent row, and DataField names the
                 // property read from it.
                 object data = DataBinder.GetPropertyValue(DataBinder.GetDataItem(cell.Parent), DataField);
-                if (data == null) throw new Exception("No value found");
+                if (data == null) return;
                 IDBDataModelProvider provider =
                 (IDBDataModelProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
                 DBCriteria criteria = new DBCriteria();
@@ -108,11 +108,18 @@ namespace PortalBuilder.ASP
 
                 if (result.Sucess)
                 {
-                    // Only the first matching row is read, so any further matches are ignored.
-                    if (result.Object.Read())
+                    try
                     {
-                        object value = result.Object.GetValue(this.SourceTextColumn);
-                        data = value;
+                        // Only the first matching row is read, so any further matches are ignored.
+                        if (result.Object.Read())
+                        {
+                            object value = result.Object.GetValue(this.SourceTextColumn);
+                            data = value;
+                        }
+                    }
+                    finally
+                    {
+                        result.Object.Close();
                     }
                 }
 
@@ -139,10 +146,10 @@ namespace PortalBuilder.ASP
     public class AspBasePortalGrid : ASPPortalControl, IRequestPermissions2, IPortalGridView, IPortalControl, IBaseModel, ICloneable
     {
         /// <summary>
-        /// Columns declared in markup, or null when none are given. InitializeGridView adds them to
+        /// Columns declared in markup, or empty when none are given. InitializeGridView adds them to
         /// the inner grid in their declared order.
         /// </summary>
-        protected DataControlFieldCollection m_Columns = null;
+        protected DataControlFieldCollection m_Columns = new DataControlFieldCollection();
         protected TableItemStyle m_AlternatingRowStyle = new TableItemStyle();
         protected TableItemStyle m_HeaderStyle = new TableItemStyle();
         protected DBCriteria m_SelectFilter = null;
