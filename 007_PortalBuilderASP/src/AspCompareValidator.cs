@@ -234,7 +234,7 @@ namespace PortalBuilder.ASP
                 // parse as neither, such as two words, always satisfy >= and <=.
                 if (x.Type != y.Type)
                     return false;
-                if (x.Decimal >= y.Decimal || x.DateTime >= y.DateTime)
+                if (x > y || (x.Decimal == y.Decimal && x.DateTime == y.DateTime))
                     return true;
                 return false;
             }
@@ -243,7 +243,7 @@ namespace PortalBuilder.ASP
             {
                 if (x.Type != y.Type)
                     return false;
-                if (x.Decimal <= y.Decimal || x.DateTime <= y.DateTime)
+                if (x < y || (x.Decimal == y.Decimal && x.DateTime == y.DateTime))
                     return true;
                 return false;
             }
