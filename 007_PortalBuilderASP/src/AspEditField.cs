@@ -102,9 +102,8 @@ namespace PortalBuilder.ASP
        {
            get
            {
-               // Reads from the editor, while the setter writes to the base control, so a set
-               // value is not read back.
-               return m_EditFieldControl.Text;
+               // Reads the editor's text once OnInit has created it; before that, the text set here.
+               return m_EditFieldControl != null ? m_EditFieldControl.Text : base.Text;
            }
            set 
            {
