@@ -47,6 +47,7 @@ namespace PortalBuilder.ASP
             {
                 this.m_TextBox = new TextBox();
                 this.m_TextBox.TextMode = TextBoxMode.MultiLine;
+                this.m_TextBox.Text = this.m_TextValue;
                 IPortalModelManagerService oPrivateModelManager = (IPortalModelManagerService)oXPortalProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService));
                 ServiceReturn<IDGColumn> oSReturn = null;
                       oSReturn=oPrivateModelManager.GetDGColumn(this.DataGroup, this.DataColumn);
@@ -92,11 +93,12 @@ namespace PortalBuilder.ASP
         {
             get
             {
-                return this.m_TextBox.Text;
+                return this.m_TextBox != null ? this.m_TextBox.Text : this.m_TextValue;
             }
             set
             {
                 base.Text = value;
+                this.TextValue = value;
             }
         }
     }
