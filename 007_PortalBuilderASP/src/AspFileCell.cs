@@ -101,7 +101,7 @@ namespace PortalBuilder.ASP
 
                     writer.Write("<td>");
                     // The URL is put into the href as it is, without HTML encoding.
-                    string link = @"<a runat=""server"" href=""" + GetFileLingPreviewURL(val) + @""" target=""_balnk"" >";
+                    string link = @"<a runat=""server"" href=""" + GetFileLingPreviewURL(val) + @""" target=""_blank"" >";
                     writer.Write(link);
                     img.RenderControl(writer);
                     writer.Write(@"</a>");

@@ -104,7 +104,7 @@ namespace PortalBuilder.ASP
         {
             writer.Write("<table><tr><td>");
 
-            string left = "<a runat=\"server\" href=\"" + GetFileLingPreviewURL() + "\" target=\"_balnk\" >";
+            string left = "<a runat=\"server\" href=\"" + GetFileLingPreviewURL() + "\" target=\"_blank\" >";
 
             writer.Write(left);
 
