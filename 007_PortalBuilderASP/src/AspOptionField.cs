@@ -114,6 +114,8 @@ namespace PortalBuilder.ASP
                 if (dpr.Sucess)
                 {
                     SafeDataReader sdr = dpr.Object;
+                    try
+                    {
                     while (sdr.Read())
                     {
                         // Each row becomes one item, with both values converted by ToString, so a
@@ -126,10 +128,13 @@ namespace PortalBuilder.ASP
                         tmpItem.Value = ValueText;
                         m_RadioButtonList.Items.Add(tmpItem);
                     }
-
+                    }
+                    finally
+                    {
                     sdr.Close();
                     sdr.Dispose();
                     sdr = null;
+                    }
                 }
                 #endregion
             }
@@ -152,6 +157,7 @@ namespace PortalBuilder.ASP
                 {
                     if (item.Value == stringValue) 
                     { 
+                        m_RadioButtonList.ClearSelection();
                         item.Selected = true; 
                         break; 
                     }
@@ -171,13 +177,20 @@ namespace PortalBuilder.ASP
 
 
         /// <summary>
-        /// Reading returns the live radio list items. Writing only stores a collection that OnInit
-        /// copies in once, so setting it after OnInit does not change the list.
+        /// Reading returns the stored markup collection before OnInit and the live radio list items
+        /// after it. Writing only stores a collection that OnInit copies in once, so setting it
+        /// after OnInit does not change the list.
         /// </summary>
         public ListItemCollection ItemCollection
         {
             get
             {
+                if (m_RadioButtonList == null)
+                {
+                    if (m_ItemCollection == null)
+                        m_ItemCollection = new ListItemCollection();
+                    return m_ItemCollection;
+                }
                 return m_RadioButtonList.Items;
             }
             set
@@ -287,13 +300,13 @@ namespace PortalBuilder.ASP
 
         /// <summary>
         /// Reads the radio list's own SelectedItem, without the first-item default that the
-        /// SelectedItem property applies.
+        /// SelectedItem property applies; before OnInit or with nothing selected, the text set here.
         /// </summary>
         public override string Text
         {
             get
             {
-                return m_RadioButtonList.SelectedItem.Text;
+                return m_RadioButtonList != null && m_RadioButtonList.SelectedItem != null ? m_RadioButtonList.SelectedItem.Text : base.Text;
             }
             set
             {
