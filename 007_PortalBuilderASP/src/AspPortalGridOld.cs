@@ -86,7 +86,7 @@ namespace PortalBuilder.ASP
                     oXPortalProxy.Proxy.PortalServices.GetService(typeof(IPortalModelManagerService));
                 ServiceReturn<IBaseModel> sr = modelMgr.GetModel(this.UMID);
                 // When the UMID does not resolve to an IPortalGridView, the grid keeps its default
-                // header, row and border settings.
+                // border settings, and its header and row styles come only from this control.
                 if (sr != null && sr.Object is IPortalGridView)
                 {
                     IPortalGridView gridView = sr.Object as IPortalGridView;
@@ -97,6 +97,8 @@ namespace PortalBuilder.ASP
                     m_GridView.BorderWidth = gridView.BorderWidth;
                 }
                 #endregion
+                m_GridView.HeaderStyle.CopyFrom(m_HeaderStyle);
+                m_GridView.AlternatingRowStyle.CopyFrom(m_AlternatingRowStyle);
                 // Columns are added after the model styles, in the order they appear in markup.
                 if (m_Columns != null)
                 {
