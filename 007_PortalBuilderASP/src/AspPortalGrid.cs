@@ -37,8 +37,10 @@ namespace PortalBuilder.ASP
             {
                 base.EventHandler(commndName, commandArgumnet);
 
-                if (commndName.ToLower() == "select")
-                    SelectRow(int.Parse(commandArgumnet));
+                // A missing or non-numeric argument selects no row.
+                int rowIndex;
+                if (commndName.ToLower() == "select" && int.TryParse(commandArgumnet, out rowIndex) && rowIndex >= 0)
+                    SelectRow(rowIndex);
             }
         }
         #endregion

@@ -67,10 +67,8 @@ namespace PortalBuilder.ASP
             {
                 base.EventHandler(commndName, commandArgumnet);
                 int rowIndex = -1;
-                // A missing or non-numeric argument leaves rowIndex at 0 (TryParse sets it to 0 on
-                // failure), so row 0 is selected rather than none.
-                int.TryParse(commandArgumnet, out rowIndex);
-                if (rowIndex >= 0)
+                // A missing or non-numeric argument selects no row.
+                if (int.TryParse(commandArgumnet, out rowIndex) && rowIndex >= 0)
                     base.SelectRow(rowIndex);
                 if (m_Parent != null && m_Parent.RowActions != null)
                 {
