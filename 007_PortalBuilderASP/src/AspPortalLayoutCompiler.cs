@@ -128,7 +128,7 @@ namespace PortalBuilder.ASP
                 writer.WriteStyleAttribute("background-position", "center center");
                     break;
                 case BackgroundImageLayoutEnum.Tile:
-                    writer.WriteStyleAttribute("background-repeat", "repeat-x  repeat-y");
+                    writer.WriteStyleAttribute("background-repeat", "repeat");
                     break;
                 default:
                     break;
