@@ -68,8 +68,14 @@ namespace PortalBuilder.ASP
             {
                 get
                 {
-                    // The getter returns the live ListBox items, not the stored markup collection,
-                    // so it throws before OnInit has created the ListBox.
+                    // Before OnInit has created the ListBox, the getter returns the stored markup
+                    // collection; afterwards it returns the live ListBox items.
+                    if (m_ListBox == null)
+                    {
+                        if (m_ItemCollection == null)
+                            m_ItemCollection = new ListItemCollection();
+                        return m_ItemCollection;
+                    }
                     return m_ListBox.Items;
                 }
                 set
@@ -96,18 +102,24 @@ namespace PortalBuilder.ASP
                     if (reader.Sucess)
                     {
                         SafeDataReader dataReader = reader.Object;
-                        while (dataReader.Read())
+                        try
                         {
-                            // Each row supplies only its text, taken from SourceDataColumn; a
-                            // ListItem built from text alone uses that text as its Value too.
-                            ListItem li = new ListItem(dataReader.GetValue(DataText).ToString());
-                            m_ListBox.Items.Add(li);
+                            while (dataReader.Read())
+                            {
+                                // Each row supplies only its text, taken from SourceDataColumn; a
+                                // ListItem built from text alone uses that text as its Value too.
+                                ListItem li = new ListItem(dataReader.GetValue(DataText).ToString());
+                                m_ListBox.Items.Add(li);
+                            }
                         }
-                        // The reader is closed and disposed only on this path; an exception inside
-                        // the loop skips both calls.
-                        dataReader.Close();
-                        dataReader.Dispose();
-                        dataReader = null;
+                        finally
+                        {
+                            // The reader is closed and disposed even when an exception occurs
+                            // inside the loop.
+                            dataReader.Close();
+                            dataReader.Dispose();
+                            dataReader = null;
+                        }
                     }
                 }
             }
@@ -124,9 +136,8 @@ namespace PortalBuilder.ASP
             public override void SetRowCellValue()
             {
                 base.SetRowCellValue();
-                // SelectedItem is null when the list has no items, so this throws on an empty
-                // list.
-                RowItem.Value = SelectedItem.Value;
+                // SelectedItem is null when the list has no items; an empty string is stored then.
+                RowItem.Value = SelectedItem != null ? SelectedItem.Value : string.Empty;
 
             }
             public ListItem SelectedItem
@@ -271,9 +282,9 @@ namespace PortalBuilder.ASP
                 writer.WriteLine();
                     foreach (ListItem it in  mmsltb.ItemCollection )
                     {
-                       // Value and Text are inserted without encoding, so quotes or angle brackets
-                       // in them pass straight into the markup.
-                       String strItem =  String.Format("<asp:ListItem Value=\"{0}\" >{1}</asp:ListItem>", it.Value, it.Text);
+                       // Value and Text are encoded, so quotes or angle brackets in them cannot
+                       // break the markup.
+                       String strItem =  String.Format("<asp:ListItem Value=\"{0}\" >{1}</asp:ListItem>", System.Web.HttpUtility.HtmlAttributeEncode(it.Value), System.Web.HttpUtility.HtmlEncode(it.Text));
                        writer.Write (strItem);
                        writer.WriteLine();
                     }
