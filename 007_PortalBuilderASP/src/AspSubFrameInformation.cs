@@ -62,7 +62,7 @@ namespace PortalBuilder.ASP
             switch (this.InfoType)
             {
                 case SubFrameInfoType.Address://地址
-                    if (organization != null) this.m_InfoLabel.Text = organization.Address;
+                    if (organization != null) this.m_InfoLabel.Text = System.Web.HttpUtility.HtmlEncode(organization.Address);
                     break;
                 case SubFrameInfoType.Date://日期
                     this.m_InfoLabel.Text = DateTime.Now.Date.ToShortDateString();
@@ -71,20 +71,20 @@ namespace PortalBuilder.ASP
                     if (portalDescriptor != null) this.m_InfoLabel.Text = portalDescriptor.Description;
                     break;
                 case SubFrameInfoType.Email://电子邮件
-                    // Only the text is set, so the "mailto:" prefix is shown to the user rather
+                    // Only the text is set, so the address is shown as plain text rather
                     // than forming a link.
-                    if (organization != null) this.m_InfoLabel.Text = "mailto:" + organization.Email;
+                    if (organization != null) this.m_InfoLabel.Text = System.Web.HttpUtility.HtmlEncode(organization.Email);
                     break;
                 case SubFrameInfoType.Fax://传真
-                    if (organization != null) this.m_InfoLabel.Text = organization.Fax;
+                    if (organization != null) this.m_InfoLabel.Text = System.Web.HttpUtility.HtmlEncode(organization.Fax);
                     break;
                 case SubFrameInfoType.None://无内容
                     break;
                 case SubFrameInfoType.OrganizationName://组织名称
-                    if (organization != null) this.m_InfoLabel.Text = organization.Name;
+                    if (organization != null) this.m_InfoLabel.Text = System.Web.HttpUtility.HtmlEncode(organization.Name);
                     break;
                 case SubFrameInfoType.Phone://电话
-                    if (organization != null) this.m_InfoLabel.Text = organization.Phone;
+                    if (organization != null) this.m_InfoLabel.Text = System.Web.HttpUtility.HtmlEncode(organization.Phone);
                     break;
                 case SubFrameInfoType.PortalName://门户名称
                     if (portalDescriptor != null) this.m_InfoLabel.Text = portalDescriptor.Name;
@@ -95,9 +95,9 @@ namespace PortalBuilder.ASP
                     if (organization != null)
                     {
                         if (organization.WebSite.StartsWith("http"))
-                            this.m_InfoLabel.Text = organization.WebSite;
+                            this.m_InfoLabel.Text = System.Web.HttpUtility.HtmlEncode(organization.WebSite);
                         else
-                            this.m_InfoLabel.Text = "http://" + organization.WebSite;
+                            this.m_InfoLabel.Text = System.Web.HttpUtility.HtmlEncode("http://" + organization.WebSite);
                     }
                     break;
             }
