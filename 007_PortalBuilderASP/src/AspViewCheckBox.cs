@@ -49,9 +49,10 @@ namespace PortalBuilder.ASP
        protected override object GetBindValue()
        {
            object ss = base.GetBindValue();
-           // A null bound value shows as unchecked; a non-null value must be a bool or the cast
-           // throws.
-           m_CheckBox.Checked = ss == null ? false : (bool)ss;
+           // A null bound value shows as unchecked; a non-bool value is checked only when its text
+           // parses as true.
+           bool parsed;
+           m_CheckBox.Checked = ss is bool ? (bool)ss : (ss != null && bool.TryParse(ss.ToString(), out parsed) && parsed);
            return  ss;
        }
        protected override void Render(HtmlTextWriter writer)
@@ -63,9 +64,11 @@ namespace PortalBuilder.ASP
        {
            get
            {
-               // The cast throws when Value is null or not a bool, unlike GetBindValue, which maps
-               // null to false.
-               return  (bool)Value;
+               // As in GetBindValue, null reads as false and a non-bool Value is true only when its
+               // text parses as true.
+               object v = Value;
+               bool b;
+               return v is bool ? (bool)v : (v != null && bool.TryParse(v.ToString(), out b) && b);
            }
            set
            {
