@@ -61,7 +61,7 @@ namespace PortalBuilder.ASP
                 val = oXPortalProxy.Proxy.RuntimeValues.GetRunTimeValue(RuntimeValue);                
                 val = oXPortalProxy.Proxy.RuntimeValues.GetRunTimeValue(RuntimeValue);                
             }
-            else if (RowItem != null)
+            else if (SelectedRow != null && RowItem != null)
             {
                 val = RowItem.Value;
             }
@@ -83,11 +83,19 @@ namespace PortalBuilder.ASP
                     DBProviderReturn<SafeDataReader> ret = reader.ExecuteReader(SourceDataGroup, c);
                     if (ret.Sucess)
                     {
-                        // Only the first row is read; any other matching rows are ignored.
-                        while (ret.Object.Read())
+                        try
                         {
-                            val = ret.Object.GetValue(SourceTextColumn);
-                            break;
+                            // Only the first row is read; any other matching rows are ignored.
+                            while (ret.Object.Read())
+                            {
+                                val = ret.Object.GetValue(SourceTextColumn);
+                                break;
+                            }
+                        }
+                        finally
+                        {
+                            IDisposable disposable = ((object)ret.Object) as IDisposable;
+                            if (disposable != null) disposable.Dispose();
                         }
                     }
             }
