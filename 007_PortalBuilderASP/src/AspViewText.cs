@@ -88,18 +88,19 @@ namespace PortalBuilder.ASP
         
 
         /// <summary>
-        /// Reads the displayed box text, but the setter stores to ViewState, so a value set here is
-        /// not what this getter returns.
+        /// Reads the displayed box text; the setter stores to ViewState and to the box, so a value
+        /// set here is what this getter returns.
         /// </summary>
         public override string Text
         {
             get 
             {
-                return m_TextBox.Text;
+                return m_TextBox != null ? m_TextBox.Text : m_TextValue;
             }
             set
             {
                 base.Text = value;
+                TextValue = value;
             }
         }
 
