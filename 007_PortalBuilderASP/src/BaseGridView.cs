@@ -186,7 +186,6 @@ namespace PortalBuilder.ASP
         /// </summary>
         protected override void RaisePostBackEvent(string eventArgument)
         {
-            base.RaisePostBackEvent(eventArgument);
             if (eventArgument != null && eventArgument.IndexOf('$') > 0)
             {
 
@@ -195,6 +194,8 @@ namespace PortalBuilder.ASP
                 string commandArgumnet = parts[1];
                 if(commndName != "Page" && commndName != "Sort")
                 EventHandler(commndName, commandArgumnet);
+                else
+                base.RaisePostBackEvent(eventArgument);
 
             }
             else
