@@ -66,7 +66,7 @@ namespace PortalBuilder.ASP
                 AspApplicationFrameComiler AspComiler = new AspApplicationFrameComiler();
                 // All application frames are applied in order, and Style.Add replaces an existing
                 // key, so the last application frame's values win.
-                foreach (IPortalLayoutFrame frame in oXPortalProxyA.Proxy.Portal.LayoutModel.FrameCollection)
+                foreach (IPortalLayoutFrame frame in oXPortalProxy.Proxy.Portal.LayoutModel.FrameCollection)
                 {
                     if (frame is IPortalLayoutFrameApplication)
                     {
@@ -113,7 +113,7 @@ namespace PortalBuilder.ASP
                                 break;
                             case BackgroundImageLayoutEnum.Tile:
                                 if (PageBody != null)
-                                    PageBody.Style.Add("background-repeat", "repeat-x  repeat-y");
+                                    PageBody.Style.Add("background-repeat", "repeat");
                                 break;
                         }
                     }
