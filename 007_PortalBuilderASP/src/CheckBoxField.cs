@@ -23,7 +23,7 @@ namespace PortalBuilder.ASP
                 object value =
                     DataBinder.GetPropertyValue(DataBinder.GetDataItem(cell.Parent), DataField);
 
-                // A null field value throws instead of showing an unchecked box.
+                // A missing field (null) throws; a database NULL shows an unchecked box.
                 if (value == null)
                     throw new Exception("No value found");
 
@@ -37,7 +37,7 @@ namespace PortalBuilder.ASP
                         tb.Text = value.ToString();
                 }
                 else
-                    cb.Checked = System.Convert.ToBoolean(value.ToString());
+                    cb.Checked = value != DBNull.Value && System.Convert.ToBoolean(value.ToString());
 
 
                 cell.HorizontalAlign = HorizontalAlign.Center;
