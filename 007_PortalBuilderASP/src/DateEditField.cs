@@ -57,7 +57,7 @@ namespace PortalBuilder.ASP
             }
         }
         /// <summary>
-        /// The base view state is read but not included, so only these three entries round-trip
+        /// The base view state is included alongside these three entries so all of them round-trip
         /// between postbacks.
         /// </summary>
         protected override object SaveViewState()
@@ -67,6 +67,7 @@ namespace PortalBuilder.ASP
             myState.Add("EditMode", this.EditMode);
             myState.Add("m_Value", m_Value);
             myState.Add("zIndex", zIndex);
+            myState.Add("base", baseState);
             return myState;
         }
         protected override void LoadViewState(object savedState)
@@ -74,6 +75,7 @@ namespace PortalBuilder.ASP
             // Expects exactly the dictionary built by SaveViewState; any other saved shape makes
             // the casts below throw.
             Dictionary<string, object> myState = savedState as Dictionary<string, object>;
+            base.LoadViewState(myState["base"]);
             this.EditMode = (bool)myState["EditMode"];
             m_Value = myState["m_Value"];
             this.zIndex = (string)myState["zIndex"];
@@ -118,6 +120,7 @@ namespace PortalBuilder.ASP
             m_Kalendar.Visible = EditMode;
             // m_Value must hold a DateTime here; any other stored type throws on this cast.
             m_Kalendar.SelectedDate = (DateTime)m_Value;
+            this.m_DateTime.Text = ((DateTime)m_Value).ToShortDateString();
             (this.Parent as WebControl).Style.Add(HtmlTextWriterStyle.ZIndex, this.zIndex);
         }
         /// <summary>
@@ -195,6 +198,7 @@ namespace PortalBuilder.ASP
             set
             {
                 m_Value = value;
+                if (value is DateTime) this.m_DateTime.Text = ((DateTime)value).ToShortDateString();
                 if (m_Kalendar != null) m_Kalendar.SelectedDate = (DateTime)value;
             }
         }
