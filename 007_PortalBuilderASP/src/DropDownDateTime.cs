@@ -541,7 +541,7 @@ namespace PortalBuilder.ASP
 					+ "{oH=document.all[w+'_Hour'];oMi=document.all[w+'_Minute'];oS=document.all[w+'_Second'];oAP=document.all[w+'_AMPM'];"
 					+ "oD=document.all[w+'_Day'];oM=document.all[w+'_Month'];oY=document.all[w+'_Year'];CheckBoxObject=document.all[w+'_Checkbox'];} "
 					+ "var D=oD[oD.selectedIndex].value;var M=oM[oM.selectedIndex].value;var Y=oY[oY.selectedIndex].value;dfts=nDM(M, Y);cdis=oD.length; "
-					+ "\tif (cdis>dfts){if (oD.selectedIndex>=(cdis-1)) oD.selectedIndex=(dfts-1);"
+					+ "\tif (cdis>dfts){if (oD.selectedIndex>=dfts) oD.selectedIndex=(dfts-1);"
 					+ "for (i=0;i<(cdis-dfts);i++){oD.options[oD.options.length - 1]=null;}}; "
 					+ "if (dfts>cdis){for (i=0;i<(dfts-cdis);i++){NewOption=new Option(oD.options.length+1);oD.add(NewOption);}};"
 					+ "if (oD.selectedIndex<0) oD.selectedIndex==0; "
@@ -809,8 +809,8 @@ namespace PortalBuilder.ASP
 		}
 
 		/// <summary>
-		/// Splits a stored string into the Selected* parts using DateTime.Parse with the current
-		/// culture. The fmt pattern built here is not passed to the parse.
+		/// Splits a stored string into the Selected* parts, parsing it with DateFormat + TimeFormat
+		/// (or DateFormat) as SelectedDateString writes it, and falling back to DateTime.Parse.
 		/// </summary>
 		private void SetSelected(string StoredValue)
 		{
@@ -839,7 +839,7 @@ namespace PortalBuilder.ASP
 				else
 				{
 					DateTime dtStoredValue = new DateTime();
-					dtStoredValue = DateTime.Parse(StoredValue);
+					dtStoredValue = ParseStoredValue(StoredValue);
 					SelectedDay = dtStoredValue.Day;
 					SelectedMonth = dtStoredValue.Month;
 					SelectedYear = dtStoredValue.Year;
@@ -857,7 +857,7 @@ namespace PortalBuilder.ASP
 				try
 				{
 					DateTime dtStoredValue = new DateTime();
-					dtStoredValue = DateTime.Parse(StoredValue);
+					dtStoredValue = ParseStoredValue(StoredValue);
 					SelectedDay = dtStoredValue.Day;
 					SelectedMonth = dtStoredValue.Month;
 					SelectedYear = dtStoredValue.Year;
@@ -868,6 +868,16 @@ namespace PortalBuilder.ASP
 					IsValidDateTime = false;
 				}
 			}
+		}
+		private DateTime ParseStoredValue(string StoredValue)
+		{
+			DateTime result;
+			DateTimeFormatInfo fmt = new DateTimeFormatInfo();
+			if (DateTime.TryParseExact(StoredValue, new string[] { DateFormat + TimeFormat, DateFormat }, fmt, DateTimeStyles.AllowWhiteSpaces, out result))
+			{
+				return result;
+			}
+			return DateTime.Parse(StoredValue);
 		}
 		#region properties
 		[
@@ -897,11 +907,12 @@ namespace PortalBuilder.ASP
 			}
 			set
 			{	
-				// "auto" stores the raw Accept-Language header, which may hold several languages
-				// with weights, e.g. "en-GB,en;q=0.8".
+				// "auto" stores the first language of the Accept-Language header, without its weight,
+				// e.g. "en-GB" from "en-GB,en;q=0.8".
 				if (value.ToLower() == "auto") // mapp to server accept-language
 				{
-					_Culture = HttpContext.Current.Request.ServerVariables["HTTP_ACCEPT_LANGUAGE"];
+					string lang = HttpContext.Current.Request.ServerVariables["HTTP_ACCEPT_LANGUAGE"];
+					_Culture = (lang == null) ? null : lang.Split(',')[0].Split(';')[0].Trim();
 				}
 				else
 				{
@@ -1374,7 +1385,7 @@ namespace PortalBuilder.ASP
             {
                 try
                 {
-                    DateTime.Parse(this.Value as string);
+                    ParseStoredValue(this.Value as string);
                 }
                 catch
                 {
