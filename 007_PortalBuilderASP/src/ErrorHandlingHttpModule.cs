@@ -51,7 +51,7 @@ namespace PortalBuilder.ASP
                    DateTime.Now,
                    "garroRenEngine",
                    LogLevelEnum.Error,
-                   ex.ToString());
+                   ex.ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;"));
 
                 tw.WriteLine(logtext);
                 tw.Flush();
