@@ -72,7 +72,8 @@ namespace PortalBuilder.ASP
             this.Controls.Clear();
             this.EnsureChildControls();
             this.Controls.Add(m_Image);
-            m_Image.ImageUrl =HandlerHelper.GetFilePreview( m_FieID );
+            if (string.IsNullOrEmpty(m_Image.ImageUrl))
+                m_Image.ImageUrl =HandlerHelper.GetFilePreview( m_FieID );
  
 
             m_DeleteImage = new DeleteFileButton();
@@ -98,7 +99,7 @@ namespace PortalBuilder.ASP
 
             writer.Write("<table><tr><td>");
             // The link points at the file itself while the image shows its preview.
-            string href =  "<a runat=\"server\" href=\""+ HandlerHelper.GetFile ( m_FieID ) +"\" target=\"_balnk\" >";
+            string href =  "<a runat=\"server\" href=\""+ HandlerHelper.GetFile ( m_FieID ) +"\" target=\"_blank\" >";
             writer.Write(href);
             m_Image.RenderControl(writer);
             string hrefEND = "";

@@ -63,9 +63,10 @@ namespace PortalBuilder.ASP
             this.Controls.Clear();
             this.EnsureChildControls();
             this.Controls.Add(m_Image);
-            // At init this overwrites any preview URL set earlier with a 32x32 thumbnail of the
-            // current file.
-            m_Image.ImageUrl = HandlerHelper.GetImageThumbnailFile(m_FieID,32,32);
+            // At init a preview URL from FileID gives way to a 32x32 thumbnail of the current file;
+            // an ImageUrl set earlier is kept.
+            if (string.IsNullOrEmpty(m_ImageUrl))
+                m_Image.ImageUrl = HandlerHelper.GetImageThumbnailFile(m_FieID,32,32);
             m_DeleteImage = new DeleteFileButton();
             m_DeleteImage.ID = "ImageDelete";
             this.Controls.Add(m_DeleteImage);
@@ -84,7 +85,7 @@ namespace PortalBuilder.ASP
         protected override void RenderContents(HtmlTextWriter writer)
         {
             writer.Write("<table><tr><td>");
-            string linkBegin = "<a runat=\"server\" href=\"" + HandlerHelper.GetFile(this.m_FieID) + "\" target=\"_balnk\" >";
+            string linkBegin = "<a runat=\"server\" href=\"" + HandlerHelper.GetFile(this.m_FieID) + "\" target=\"_blank\" >";
             writer.Write(linkBegin);
             m_Image.RenderControl(writer);
 
