@@ -47,21 +47,21 @@ namespace PortalBuilder.ASP
 
 
                         writer.Write("<p align=\"center\" style=\"height=20;\" >");
-                        writer.WriteLine(model.Name);
+                        writer.WriteLine(HttpUtility.HtmlEncode(model.Name));
                         writer.Write(", ");
-                        writer.WriteLine(model.Address);
+                        writer.WriteLine(HttpUtility.HtmlEncode(model.Address));
                         writer.Write("<p/>");
                         writer.Write("<p align=\"center\" style=\"height=20;\" >");
-                        // WebSite and Email are written into attributes and text exactly as
-                        // stored, with no encoding.
-                        writer.Write("<a href=\"" + model.WebSite + "\" target=\"_blank\" >");
-                        writer.WriteLine(model.WebSite);
+                        // WebSite and Email are HTML-encoded; a WebSite link with a scheme other
+                        // than http or https is rendered with an empty href.
+                        writer.Write("<a href=\"" + HttpUtility.HtmlAttributeEncode(SafeWebSite(model.WebSite)) + "\" target=\"_blank\" >");
+                        writer.WriteLine(HttpUtility.HtmlEncode(model.WebSite));
                         writer.Write("</a>");
                         writer.Write("<p/>");
 
                         writer.Write("<p align=\"center\" style=\"height=20;\" >");
-                        writer.Write("<a href=\"mailto:" + model.Email + "\" target=\"_blank\" >");
-                        writer.WriteLine(model.Email);
+                        writer.Write("<a href=\"mailto:" + HttpUtility.HtmlAttributeEncode(model.Email) + "\" target=\"_blank\" >");
+                        writer.WriteLine(HttpUtility.HtmlEncode(model.Email));
                         writer.Write("</a>");
                         writer.Write("<p/>");
                     }
@@ -78,6 +78,25 @@ namespace PortalBuilder.ASP
 
             }
 
+        }
+
+        private static string SafeWebSite(string url)
+        {
+            if (url == null) return string.Empty;
+            System.Text.StringBuilder compact = new System.Text.StringBuilder();
+            foreach (char c in url)
+            {
+                if (c > ' ') compact.Append(c);
+            }
+            string s = compact.ToString();
+            int colon = s.IndexOf(':');
+            int delim = s.IndexOfAny(new char[] { '/', '?', '#' });
+            if (colon >= 0 && (delim < 0 || colon < delim))
+            {
+                string scheme = s.Substring(0, colon).ToLowerInvariant();
+                if (scheme != "http" && scheme != "https") return string.Empty;
+            }
+            return url;
         }
     }
 }
