@@ -28,10 +28,9 @@ namespace PortalBuilder.ASP
                 // The data item is taken from the cell's parent row, so this only works when the
                 // cell sits inside a bound row.
                 object value = DataBinder.GetPropertyValue(DataBinder.GetDataItem(cell.Parent), this.DataField);
-                // A null field value stops binding with an exception rather than showing an empty
-                // cell.
+                // A null field value leaves the cell empty.
                 if (value == null)
-                    throw new Exception("No value found");
+                    return;
                 item.FileID =  value.ToString();
                 cell.HorizontalAlign = HorizontalAlign.Center  ;
                 cell.Controls.Add(item) ;

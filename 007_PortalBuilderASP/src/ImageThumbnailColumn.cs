@@ -24,9 +24,9 @@ namespace PortalBuilder.ASP
                 object value =
                     DataBinder.GetPropertyValue(DataBinder.GetDataItem(cell.Parent), DataField);
 
-                // A row without a value throws, so every bound row must have a file ID.
+                // A row without a value shows no thumbnail.
                 if (value == null)
-                    throw new Exception("No value found");
+                    return;
 
                 ic.FileID = value.ToString();
 
