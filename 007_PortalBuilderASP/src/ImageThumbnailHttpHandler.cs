@@ -34,16 +34,22 @@ namespace PortalBuilder.ASP
             if (base.ValidateParameters(context))
             {
                 if (!string.IsNullOrEmpty(context.Request.QueryString[WIDTH_PARAM]))
-                    Width = int.Parse(context.Request.QueryString[WIDTH_PARAM]);
+                {
+                    if (!int.TryParse(context.Request.QueryString[WIDTH_PARAM], out Width))
+                        return false;
+                }
                 else
                     Width = 0;
 
                 if (!string.IsNullOrEmpty(context.Request.QueryString[HEIGHT_PARAM]))
-                    Height = int.Parse(context.Request.QueryString[HEIGHT_PARAM]);
+                {
+                    if (!int.TryParse(context.Request.QueryString[HEIGHT_PARAM], out Height))
+                        return false;
+                }
                 else
                     Height = 0;
 
-                if (Width <= 0 && Height <= 0)
+                if (Width < 0 || Height < 0 || (Width <= 0 && Height <= 0))
                     return false;
                 else
                     return true;
