@@ -73,7 +73,7 @@ namespace PortalBuilder.ASP
                 {
                     // Each item becomes an asp:ListItem element with its Value in an attribute and
                     // its Text as the element content, one per line.
-                    string ListItem = string.Format("<asp:ListItem Value=\"{0}\" >{1}</asp:ListItem>", item.Value, item.Text);
+                    string ListItem = string.Format("<asp:ListItem Value=\"{0}\" >{1}</asp:ListItem>", System.Web.HttpUtility.HtmlAttributeEncode(item.Value), System.Web.HttpUtility.HtmlEncode(item.Text));
                     writer.Write(ListItem);
                     writer.WriteLine();
                 }
