@@ -97,6 +97,8 @@ namespace PortalBuilder.ASP
                 // group per session; a later select replaces it.
                 HttpContext.Current.Session[ret.Object.iDataGroup.Name + ".Row"] = ret.Object;
             }
+            else if (ret.Sucess)
+                HttpContext.Current.Session.Remove(DataGroupName + ".Row");
             else
                 throw ret.Exception;
         }
@@ -781,8 +783,8 @@ namespace PortalBuilder.ASP
 
     #region PBDataSourceCommandEventArgs  PBDataSourceCommandEventArgs 
     /// <summary>
-    /// Carries the user name and ID to the before events. Cancel has only a getter, so it stays
-    /// false as shown.
+    /// Carries the user name and ID to the before events. A handler sets Cancel to stop the
+    /// operation.
     /// </summary>
     public class PBDataSourceCommandEventArgs : EventArgs
     {        
@@ -818,6 +820,10 @@ namespace PortalBuilder.ASP
             get
             {
                 return cancel;
+            }
+            set
+            {
+                cancel = value;
             }
         }
      
