@@ -1,7 +1,7 @@
 /*
  * Checks, before each request's handler runs, whether the signed-in user may use it, and gives
  * controls the same permission service through HasPermission. Init hooks PreRequestHandlerExecute.
- * For handlers marked IRequestPermissions, pages are checked once their init phase completes and
+ * For handlers marked IRequestPermissions or IRequestPermissions2, pages are checked once their init phase completes and
  * other handlers are checked at once, both through Process. Each check fetches IPermissionService
  * from the portal proxy and asks it about the user name held in TokenHttpModule.Token. A denied
  * request is redirected to ~/AccessDenyPage.aspx, while the public HasPermission overloads return
@@ -40,7 +40,7 @@ namespace PortalBuilder.ASP
         void context_PreRequestHandlerExecute(object sender, EventArgs e)
         {
             HttpContext context = ((HttpApplication)sender).Context;
-            if (context.Handler is IRequestPermissions)
+            if (context.Handler is IRequestPermissions || context.Handler is IRequestPermissions2)
             {
                 // For pages the check waits for InitComplete, so it runs after the page's Init
                 // phase rather than before the page starts.
@@ -72,6 +72,11 @@ namespace PortalBuilder.ASP
             List<int> oPermissions = oIRequestPermissions.Permissions;
             if (oPermissions != null && oPermissions.Count > 0)
             {
+                if (TokenHttpModule.Token == null)
+                {
+                    Response.Redirect("~/AccessDenyPage.aspx", true);
+                    return;
+                }
                  CRequestPermissions requestPermissions = new CRequestPermissions(oPermissions);
                       
                 PortalBuilder.PortalServices.IPermissionService portalService = (PortalBuilder.PortalServices.IPermissionService)
@@ -95,10 +100,20 @@ namespace PortalBuilder.ASP
         {
             HttpResponse Response = oContext.Response;
             IRequestPermissions2 IRequesPermission = oContext.Handler as IRequestPermissions2;
-            // Only handlers that implement IRequestPermissions2 and list at least one permission
-            // item are checked; any other handler passes.
+            if (IRequesPermission == null && oContext.Handler is IRequestPermissions)
+            {
+                ProcessEx(oContext);
+                return;
+            }
+            // Handlers that implement IRequestPermissions2 are checked when they list at least one
+            // permission item; handlers with only IRequestPermissions go through ProcessEx.
             if (IRequesPermission != null && IRequesPermission.PermissionItems != null && IRequesPermission.PermissionItems.Count > 0)
             {
+                if (TokenHttpModule.Token == null)
+                {
+                    Response.Redirect("~/AccessDenyPage.aspx", true);
+                    return;
+                }
                 PortalBuilder.PortalServices.IPermissionService portalService = (PortalBuilder.PortalServices.IPermissionService)
                          oXPortalProxy.Proxy.PortalServices.GetService(typeof(PortalBuilder.PortalServices.IPermissionService));
                 ServiceReturn<bool> ret = portalService.HasPermission(TokenHttpModule.Token.UserName, IRequesPermission);
@@ -210,7 +225,7 @@ namespace PortalBuilder.ASP
             if (TokenHttpModule.Token == null)
                 return false;
 
-            if (requesPermisision != null && requesPermisision.PermissionItems.Count > 0)
+            if (requesPermisision != null && requesPermisision.PermissionItems != null && requesPermisision.PermissionItems.Count > 0)
             {
                 PortalBuilder.PortalServices.IPermissionService portalService = (PortalBuilder.PortalServices.IPermissionService)
                          oXPortalProxy.Proxy.PortalServices.GetService(typeof(PortalBuilder.PortalServices.IPermissionService));
