@@ -59,9 +59,10 @@ namespace PortalBuilder.ASP
                 {
                     if (m_IsLoaded) return;
                     PortalAddingManager.Manager.AddinExtension = "paddin";
-                    // Appends to the current path, so a second Load after End would add "Bin\"
-                    // again.
-                    PortalAddingManager.Manager.AddinPath += "Bin\\";
+                    // Appends "Bin\" to the current path unless an earlier Load already added it.
+                    if (PortalAddingManager.Manager.AddinPath == null
+                        || !PortalAddingManager.Manager.AddinPath.EndsWith("Bin\\", StringComparison.OrdinalIgnoreCase))
+                        PortalAddingManager.Manager.AddinPath += "Bin\\";
                     PortalAddingManager.Manager.ReadAddins();
                     PortalAddingManager.Manager.BuildAddins();
                     oXPortalServices.Initilaize();
