@@ -143,7 +143,7 @@ namespace PortalBuilder.ASP
         protected override void OnMenuItemDataBound(MenuEventArgs e)
         {
             base.OnMenuItemDataBound(e);
-            if (e.Item.DataItem is SiteMapNode)
+            if (e.Item.DataItem is PortalSiteMapNode)
             {
                 PortalSiteMapNode node = e.Item.DataItem as PortalSiteMapNode;
                 e.Item.Target = node.Target;
@@ -160,7 +160,7 @@ namespace PortalBuilder.ASP
                     }
                 }
 
-                e.Item.Selected = true;
+                e.Item.Selected = node.Equals(node.Provider.CurrentNode);
             }
         }
 
@@ -171,7 +171,7 @@ namespace PortalBuilder.ASP
 
         protected override void OnMenuItemClick(MenuEventArgs e)
         {
-            if (e.Item.DataItem is SiteMapNode)
+            if (e.Item.DataItem is PortalSiteMapNode)
             {
                 PortalSiteMapNode node = e.Item.DataItem as PortalSiteMapNode;
                 IRequestPermissions2 right = node.NavigationNode;
