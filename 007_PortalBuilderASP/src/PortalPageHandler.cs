@@ -42,11 +42,11 @@ namespace PortalBuilder.ASP
                 string strBuildPageVirtualPath = @"Pages/" + portalPage.PageName + ".aspx";
 
                    string strQueryString= Request.QueryString.ToString();
-                   Session["APP_PAGE"]=strBuildPageVirtualPath;
+                   Session["APP_PAGE"]=strBuildPageVirtualPath + (strQueryString.Length > 0 ? "?" + strQueryString : "");
                    Application["INTERNAL_PAGE"] = true;
 
                    // Passing true stops this request after the redirect.
-                   Response.Redirect("~/_app_page.aspx", true);                  
+                   Response.Redirect("~/_app_page.aspx" + (strQueryString.Length > 0 ? "?" + strQueryString : ""), true);                  
             }
         }
 
