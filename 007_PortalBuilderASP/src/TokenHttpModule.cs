@@ -50,9 +50,9 @@ namespace PortalBuilder.ASP
         {
             get
             {
-                // Needs session state; throws when HttpContext.Current or its Session is null,
-                // such as outside AcquireRequestState.
-                ISecurityToken st = HttpContext.Current.Session["TOKEN"] as ISecurityToken;
+                // Needs session state; throws when HttpContext.Current is null and returns null
+                // when its Session is null, such as outside AcquireRequestState.
+                ISecurityToken st = HttpContext.Current.Session == null ? null : HttpContext.Current.Session["TOKEN"] as ISecurityToken;
                 return st;
             }
             set
@@ -103,6 +103,8 @@ namespace PortalBuilder.ASP
                 token = tokenService.AnonymousToken().Object;
                 if (app.Session != null)
                     app.Session["TOKEN"] = token;
+                if (token != null)
+                {
                 ILoginContext loginContext = oXPortalProxy.Proxy.LoginContext;
                 loginContext.Token = token;
                 loginContext.UserAccount = new UserAccount(token.UserID, token.UserName);
@@ -111,6 +113,7 @@ namespace PortalBuilder.ASP
                 // int.Parse throws FormatException if the anonymous token's UserID is not an
                 // integer.
                 loginContext.Person.UserAccountID = int.Parse(token.UserID);
+                }
 
             }
             // Reached only if the anonymous token service returned null, because the block above
