@@ -61,7 +61,8 @@ namespace PortalBuilder.Base.Baseservices
                 try
                 {
                     ILogProvider lp = (ILogProvider)m_LogProviders[0];
-                    this.m_LogProviders.Remove(lp);
+                    lock (m_LogProviders)
+                        this.m_LogProviders.Remove(lp);
                     lp.Close();
                 }
                 catch
@@ -153,10 +154,12 @@ namespace PortalBuilder.Base.Baseservices
                 ILogMessage iLogMessage = queueObj;
                 if (iLogMessage != null)
                 {                    
-                    // The enumeration itself runs outside the lock, so adding a provider during
-                    // delivery can make the foreach throw, and the outer catch then drops the
-                    // message for the remaining providers.
-                    foreach (ILogProvider iLogProvider in m_LogProviders)
+                    // The providers are copied under the lock, so adding or removing one during
+                    // delivery does not disturb the loop.
+                    object[] providers;
+                    lock (m_LogProviders)
+                        providers = m_LogProviders.ToArray();
+                    foreach (ILogProvider iLogProvider in providers)
                     {
                         lock (m_LogProviders)
                         {
