@@ -4,6 +4,7 @@ using System.Resources;
 using System.IO;
 using System.Collections;
 using System.Windows.Forms;
+using System.Runtime.InteropServices;
 
 
 namespace PortalBuilder.Base.Baseservices
@@ -89,7 +90,14 @@ namespace PortalBuilder.Base.Baseservices
 			if (obj is Icon)
 				return (Icon)obj;
 
-			Icon ico = Icon.FromHandle(((Bitmap)obj).GetHicon());
+			IntPtr hIcon = ((Bitmap)obj).GetHicon();
+			Icon ico;
+			using (Icon tmp = Icon.FromHandle(hIcon))
+			{
+				ico = (Icon)tmp.Clone();
+			}
+			if (Environment.OSVersion.Platform != PlatformID.Unix)
+				DestroyIcon(hIcon);
 			return ico;
 		}
 
@@ -136,6 +144,9 @@ namespace PortalBuilder.Base.Baseservices
 		#endregion
 
 		#region privatemmembers
+		[DllImport("user32.dll", SetLastError = true)]
+		private static extern bool DestroyIcon(IntPtr handle);
+
 		private Hashtable Load(string resourceName)
 		{
 
