@@ -115,7 +115,13 @@ namespace PortalBuilder.Base
 							if (OnQue != null)
 							{
 
-								OnQue(this, obj);
+								try
+								{
+									OnQue(this, obj);
+								}
+								catch (Exception)
+								{
+								}
 							}
 
 						}
@@ -143,13 +149,15 @@ namespace PortalBuilder.Base
 		{
 			if (m_Thread != null)
 			{
-				if (m_Queue != null)
+				Queue<TObj> queue = m_Queue;
+				AutoResetEvent queEvent = m_QueEvent;
+				if (queue != null && queEvent != null)
 				{
-					lock (m_Queue)
+					lock (queue)
 					{
 						{
-							m_Queue.Enqueue(o);
-							m_QueEvent.Set();
+							queue.Enqueue(o);
+							queEvent.Set();
 						}
 					}
 				}
