@@ -69,7 +69,10 @@ namespace PortalBuilder.Base
 		#region IList Member
 		int IList.Add(object value)
 		{
+			int countBefore = m_DBCriteriaCollection.Count;
 			m_DBCriteriaCollection.Add(value as DBCriteriaItem);
+			if (m_DBCriteriaCollection.Count == countBefore)
+				return -1;
 			return m_DBCriteriaCollection.Count - 1;
 		}
 
