@@ -42,6 +42,8 @@ namespace PortalBuilder.Base.Inercept
                 {
                     string propName = mcm.MethodName.Substring(4);
                     PropertyInfo pi = GetProperty(propName);
+                    if (pi == null || !pi.CanRead || pi.GetIndexParameters().Length > 0)
+                        return NextSink.SyncProcessMessage(msg);
 
                     object oldVal = pi.GetValue(m_Owner, null);
                     
