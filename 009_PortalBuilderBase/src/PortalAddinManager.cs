@@ -444,7 +444,8 @@ namespace PortalBuilder.Base
                 if (!asmName.ToLower().EndsWith(".dll"))
                     asmName += ".dll";
                 string filePath = Path.Combine(addinPath, asmName);
-				ret =  Assembly.LoadFile(filePath);
+				if (File.Exists(filePath))
+					ret =  Assembly.LoadFile(filePath);
 			}
 			catch(Exception exc)
 			{
