@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Remoting.Channels.Http;
 using System.Runtime.Serialization.Formatters;
 using System.Collections;
 
@@ -71,6 +72,10 @@ namespace PortalBuilder.Base
                 if (Protocol.ToUpper() == "TCP")
                 {
                     channel = new TcpServerChannel(channelName, m_Port,  sinkProvider);
+                }
+                else if (Protocol.ToUpper() == "HTTP")
+                {
+                    channel = new HttpServerChannel(channelName, m_Port, sinkProvider);
                 }
                 ChannelServices.RegisterChannel(channel);
             }
