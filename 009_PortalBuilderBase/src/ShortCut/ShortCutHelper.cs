@@ -157,7 +157,7 @@ namespace PortalBuilder.Base.ShortCut
                    async.BeginInvoke(null, null);                           
               }                
           }
-          if (queueObj.Key!=Keys.ShiftKey && queueObj.Key != Keys.Alt && queueObj.Key != Keys.Shift ) 
+          if (queueObj.Key!=Keys.ShiftKey && queueObj.Key != Keys.Menu && queueObj.Key != Keys.LMenu && queueObj.Key != Keys.RMenu && queueObj.Key != Keys.LShiftKey && queueObj.Key != Keys.RShiftKey ) 
           {
             m_PreviousKey = queueObj.Key;
 
