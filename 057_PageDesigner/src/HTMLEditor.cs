@@ -971,7 +971,8 @@ namespace PageDesigner
                 if (ctrl is IImage)
                 {
                     // Image Control
-                    OpenFileDialog newFile = new OpenFileDialog();
+                    using (OpenFileDialog newFile = new OpenFileDialog())
+                    {
 
                     newFile.RestoreDirectory = true;
 
@@ -985,6 +986,7 @@ namespace PageDesigner
                         (m_Controls[ctrl.UMID] as HTMLImage).ImagePath = ImagePath;
 
                         LoadPortalPageHTML(m_PortalPage);
+                    }
                     }
                 }
 
@@ -1308,6 +1310,7 @@ namespace PageDesigner
                 {
 
                     ControlAddUndoRedo item = new ControlAddUndoRedo(htmlControl);
+                    m_UndoRedoManager.RedoStack.Clear();
                     m_UndoRedoManager.AddToUndo(item);
                 }
             }
@@ -1347,6 +1350,7 @@ namespace PageDesigner
             {
 
                 ControlRemoveUndoRedo item = new ControlRemoveUndoRedo(htmlControl);
+                m_UndoRedoManager.RedoStack.Clear();
                 m_UndoRedoManager.AddToUndo(item);
             }
         }
@@ -1369,6 +1373,7 @@ namespace PageDesigner
             {
 
                 ControlAddUndoRedo item = new ControlAddUndoRedo(htmlControl);
+                m_UndoRedoManager.RedoStack.Clear();
                 m_UndoRedoManager.AddToUndo(item);
             }
         }
@@ -1390,6 +1395,7 @@ namespace PageDesigner
 
                 ControlRemoveUndoRedo item = new ControlRemoveUndoRedo(htmlControl);
 
+                m_UndoRedoManager.RedoStack.Clear();
                 m_UndoRedoManager.AddToUndo(item);
             }
         }

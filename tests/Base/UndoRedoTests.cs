@@ -57,6 +57,11 @@ namespace PortalBuilder.Tests.Base
 
             undo.Redo();
             Assert.Equal("second", watched.Name);
+
+            // A new edit after an undo drops what could be redone.
+            undo.Undo();
+            watched.Name = "third";
+            Assert.False(undo.AllowRedo);
         }
     }
 }

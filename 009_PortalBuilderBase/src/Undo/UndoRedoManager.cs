@@ -176,6 +176,8 @@ namespace PortalBuilder.Base.Undo
         /// </summary>
         protected bool m_RequireUndo = true;
 
+        private bool m_InRedo = false;
+
         public UndoRedoManager()
         {
             m_RedoStack = new UndoRedoStack();
@@ -238,6 +240,8 @@ namespace PortalBuilder.Base.Undo
             {
                 UndoRedoStackItem item = new UndoRedoStackItem(sender, e.Property, e.OldValue);
                 m_UndoStack.Push(item);
+                if (!m_InRedo)
+                    m_RedoStack.Clear();
                 OnUndoRedoChange();
             }
         }
@@ -282,6 +286,7 @@ namespace PortalBuilder.Base.Undo
                 // Recording is off during the write so that the property set the item performs
                 // does not push a new undo entry; the finally block turns it back on even if the
                 // undo step fails.
+                UndoRedoStackItem item = null;
                 try
                 {
                     try
@@ -289,7 +294,7 @@ namespace PortalBuilder.Base.Undo
                         // fix endless looping
                         m_RequireUndo = false;
 
-                        UndoRedoStackItem item = m_UndoStack.Pop();
+                        item = m_UndoStack.Pop();
                         item.Undo(this);
 
                         OnUndo(item);
@@ -297,6 +302,12 @@ namespace PortalBuilder.Base.Undo
                     }
                     catch
                     {
+                        if (item != null)
+                        {
+                            m_UndoStack.Push(item);
+                            OnUndoRedoChange();
+                        }
+                        throw;
                     }
                 }
                 finally
@@ -313,13 +324,15 @@ namespace PortalBuilder.Base.Undo
         /// </summary>
         public void Redo()
         {
+            UndoRedoStackItem item = null;
             try
             {
                 try
                 {
                     if (RedoLevle > 0)
                     {
-                        UndoRedoStackItem item = m_RedoStack.Pop();
+                        m_InRedo = true;
+                        item = m_RedoStack.Pop();
                         item.Redo(this);
 
                         OnRedo(item);
@@ -328,10 +341,17 @@ namespace PortalBuilder.Base.Undo
                 }
                 catch
                 {
+                    if (item != null)
+                    {
+                        m_RedoStack.Push(item);
+                        OnUndoRedoChange();
+                    }
+                    throw;
                 }
             }
             finally
             {
+                m_InRedo = false;
             }
         }
 
