@@ -239,8 +239,8 @@ namespace PortalBuilder.IDEServices
   }
 
   /// <summary>
-  /// Data views are shown in the picker, but the chosen item goes to the NewByTemplate command,
-  /// which only builds a page for an IDataGroup and returns null otherwise.
+  /// Data views are shown in the picker; a chosen data view goes to the data-view NewByTemplate command,
+  /// and any other item goes to the NewByTemplate command, which only builds a page for an IDataGroup.
   /// </summary>
   [CommandAttribute("IDE\\Pages\\PortalPreviewPage\\NewByWizard\\")]
   public class CreatePreviewPageW : AbstractCommand
@@ -260,7 +260,10 @@ namespace PortalBuilder.IDEServices
       System.Windows.Forms.DialogResult rs = workdialog.ShowWorkspaceDialog();
       if (rs == System.Windows.Forms.DialogResult.OK)
       {
-        retModel = tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", dialog.DataGroup) as IPortalPage;
+        if (dialog.DataGroup is IDataViewGroup)
+          retModel = tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalPreviewPage\\DataGroupView\\NewByTemplate\\", dialog.DataGroup) as IPortalPage;
+        else
+          retModel = tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalPreviewPage\\NewByTemplate\\", dialog.DataGroup) as IPortalPage;
       }
       return retModel;
     }
