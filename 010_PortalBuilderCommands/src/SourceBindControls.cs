@@ -41,13 +41,13 @@ namespace PortalBuilder.Commands
           IDataGroup dg = null;
           if (String.IsNullOrEmpty(dgName))
           {
-            oXIDEOutput.WriteLine(String.Format(" {1} -{0}", "SourceDataGroup property is empty", "", ctl.ModelName),
+            oXIDEOutput.WriteLine(String.Format(" {1} -{0}", "SourceDataGroup property is empty", ctl.ModelName),
               OutputMsgStyle.NotValid);
             valid = false;
             allValid = false;
-            // An empty SourceDataGroup on a bound control stops the whole scan, so later controls
-            // on the page are not checked.
-            break;
+            // An empty SourceDataGroup on a bound control skips the remaining checks for that
+            // control; later controls on the page are still checked.
+            continue;
           }
 
           // Data sets are looked up before data views, so a data set shadows a data view with the
