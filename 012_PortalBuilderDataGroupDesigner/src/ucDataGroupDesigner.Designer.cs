@@ -172,7 +172,8 @@ namespace PortalBuilder.DataGroupDesigner
         /// </summary>
         private void OnDataGroupChanged()
         {
-            m_WorkspaceWindow.Title = m_DataGroup.Name;
+            if (m_DataGroup != null)
+                m_WorkspaceWindow.Title = m_DataGroup.Name;
             dataGroupGridView.Rows.Clear();
             dataGroupGridView.Columns.Clear();
 
@@ -373,7 +374,7 @@ namespace PortalBuilder.DataGroupDesigner
             }
 			
 			this.m_DataGroup.Name = dg.Name;
-			this.m_DataGroup.DGColumns.Clear();
+			List<PortalBuilder.Model.IDGColumn> columns = new List<PortalBuilder.Model.IDGColumn>();
 			
 			if (dataGroupGridView.RowCount == 1)
 			{
@@ -441,8 +442,12 @@ namespace PortalBuilder.DataGroupDesigner
                 else
                     dgc.IsForeignKey = false;
 
-				m_DataGroup.AddColumn(dgc);
+				columns.Add(dgc);
 			}
+
+			this.m_DataGroup.DGColumns.Clear();
+			foreach (PortalBuilder.Model.IDGColumn column in columns)
+				m_DataGroup.AddColumn(column);
 
 			if (Saved != null)
 				Saved(this, System.EventArgs.Empty);

@@ -199,6 +199,8 @@ namespace PortalBuilder.Tests.DataModel
             }
             grid.Rows.Clear();
             Assert.True(UI.Modal<Form>(() => Assert.False(designer.Save()), box => { }));
+            // A refused save leaves the group's columns as they were.
+            Assert.Equal(new[] { "OrderID", "Customer", "Placed" }, orders.DGColumns.Cast<IDGColumn>().Select(c => c.Name));
             Assert.True(designer.WorkspaceWindow.CloseWindow(true));
         }
 
@@ -277,6 +279,14 @@ namespace PortalBuilder.Tests.DataModel
             IRelationShip join = view.Relations.Cast<IRelationShip>().Single();
             Assert.Equal(new[] { "Customers", "CustomerID", "Orders", "CustomerID" }, new[] { join.ParentDataGroup, join.ParentDGColumn, join.ChildDataGroup, join.ChildDGColumn });
             Assert.Same(view, manager.Portal.DataModel.DataViewGroups["CustomerOrders"]);
+
+            // A refused name keeps the view in the model and the designer dirty.
+            grid["Alias", 1].Value = "Order";
+            view.Name = "Customer Orders";
+            Assert.True(UI.Modal<Form>(() => Assert.False(designer.Save()), box => { }));
+            Assert.Contains(view, manager.Portal.DataModel.DataViewGroups.Cast<IDataViewGroup>());
+            Assert.True(designer.IsDirty);
+            view.Name = "CustomerOrders";
             Assert.True(designer.WorkspaceWindow.CloseWindow(true));
         }
 
