@@ -134,9 +134,8 @@ namespace PortalBuilder.DataViewGroupDesigner
 
         public bool Save()
         {
-            // IsDirty is cleared before the Saving handlers run and again after a successful save.
-            // A cancelled or rejected save therefore still leaves the editor marked clean.
-            IsDirty = false;
+            // IsDirty is cleared only after a successful save, so a cancelled or rejected save
+            // leaves the editor marked dirty.
             System.ComponentModel.CancelEventArgs args = new System.ComponentModel.CancelEventArgs(false);
             if (Saving != null)
                 Saving(this, args);
@@ -144,13 +143,6 @@ namespace PortalBuilder.DataViewGroupDesigner
             if (args.Cancel)
                 return false;
       
-            // The group is removed from the portal before being re-added at the end, so a rename
-            // or column change replaces the stored entry instead of duplicating it. If validation
-            // below fails, it stays removed.
-            if(m_DataViewGroup != null && PortalBuilder.IDE.oXPortalManager.Manager.Portal.DataModel.DataViewGroups.Contains(m_DataViewGroup))
-            {
-                PortalBuilder.IDE.oXPortalManager.Manager.RemoveDataViewGroup(m_DataViewGroup);
-            }
              IDataViewGroup dataViewGroup = SelectedObject as IDataViewGroup;
           
             // A name with any space, or one that is empty after trimming, is rejected; the message
@@ -160,15 +152,24 @@ namespace PortalBuilder.DataViewGroupDesigner
                 MessageBox.Show(cydeNex.Language.GetString("STR_GROUP_NO_WHITE_SPACE"));
                 return false;
             }
+            // The group is removed from the portal before being re-added at the end, so a rename
+            // or column change replaces the stored entry instead of duplicating it. It is removed
+            // only after the name has been checked.
+            if(m_DataViewGroup != null && PortalBuilder.IDE.oXPortalManager.Manager.Portal.DataModel.DataViewGroups.Contains(m_DataViewGroup))
+            {
+                PortalBuilder.IDE.oXPortalManager.Manager.RemoveDataViewGroup(m_DataViewGroup);
+            }
             m_DataViewGroup.Name = dataViewGroup.Name;
 
             // The column list is rebuilt from the grid on every save, so the grid's row order
             // becomes the model's column order.
             m_DataViewGroup.DGColumns.Clear();
             // The last grid row is skipped because it is the grid's empty new-row placeholder;
-            // every other row needs both TableCol and Column filled, or ToString throws.
+            // rows without both TableCol and Column filled are skipped.
             for (int i = 0; i < dataGroupGridView.Rows.Count - 1; i++)
             {
+                if (dataGroupGridView["TableCol", i].Value == null || dataGroupGridView["Column", i].Value == null)
+                    continue;
                 String table = dataGroupGridView["TableCol", i].Value.ToString();
                 PortalBuilder.Model.IDataGroup dataGroup = PortalBuilder.IDE.oXPortalManager.Manager.Portal.DataModel.DataGroups[table];
                 String column = dataGroupGridView["Column", i].Value.ToString();
@@ -268,15 +269,20 @@ namespace PortalBuilder.DataViewGroupDesigner
 
         void m_WorkspaceWindow_WindowSelected(object sender, EventArgs e)
         {
-             // OnDataViewGroupChanged reads m_WorkspaceWindow and m_DataViewGroup, so both must be
-             // set before the window is first selected.
+             // OnDataViewGroupChanged reads m_WorkspaceWindow, so it must be set before the window
+             // is first selected; m_DataViewGroup may still be null, as the window is shown before
+             // Model is set.
              OnDataViewGroupChanged();
-            m_WorkspaceWindow.Title = m_DataViewGroup.Name;
+            if (m_DataViewGroup != null)
+                m_WorkspaceWindow.Title = m_DataViewGroup.Name;
             SelectedObject = m_DataViewGroup;
              
-            // The handler is attached each time the window is selected and detached only in
-            // CloseContent.
+            // The handler is detached before being attached, so repeated selection keeps a single
+            // subscription; CloseContent detaches it.
+            dataGroupGridView.CellValueChanged -= new DataGridViewCellEventHandler(dataGroupGridView_CellValueChanged);
             dataGroupGridView.CellValueChanged += new DataGridViewCellEventHandler(dataGroupGridView_CellValueChanged);
+            if (m_DataViewGroup == null)
+                return;
             foreach (IDataGroup dataGroup in m_DataViewGroup.DataGroups)
             {
                 ShowTable(dataGroup);
@@ -306,10 +312,9 @@ namespace PortalBuilder.DataViewGroupDesigner
 
         void OnDataViewGroupChanged()
         {
-            // The title is set from m_DataViewGroup before the null check below.
-            m_WorkspaceWindow.Title = m_DataViewGroup.Name;
             if (m_DataViewGroup != null)
             {
+                m_WorkspaceWindow.Title = m_DataViewGroup.Name;
                 if (m_DataViewGroup.DGColumns != null && m_DataViewGroup.DGColumns.Count > 0)
                     foreach (IDGColumn dg in m_DataViewGroup.DGColumns)
                     {
@@ -624,7 +629,7 @@ namespace PortalBuilder.DataViewGroupDesigner
                 // The table cell is filled and its Column combo is populated before the column
                 // value is set, because a combo cell value has to be one of its items.
                 OnTableNameChanged(m_DataViewGroup.DataGroups[dataGroup], index);
-                string _alias = getAlias(column + "." + dataGroup, string.Empty, index);
+                string _alias = getAlias(column, string.Empty, index);
                 dataGroupGridView.Rows[index].Cells["Column"].Value = column;
                 dataGroupGridView.Rows[index].Cells["Alias"].Value = _alias;
 
@@ -645,8 +650,10 @@ namespace PortalBuilder.DataViewGroupDesigner
                 if ((row.Cells["TableCol"].Value as string) == dataGroup && (row.Cells["Column"].Value as string) == column)
                 {
                     m_DataGroupSelected = dataGroup;
-                    // The row is removed while the Rows collection is being enumerated.
+                    m_RowSelected = column;
+                    // The row is removed and the loop ends, since a Table/Column pair appears once.
                     dataGroupGridView.Rows.Remove(row);
+                    break;
 
                 }
             }
@@ -777,13 +784,15 @@ namespace PortalBuilder.DataViewGroupDesigner
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
-            ucRelation relation = new ucRelation(m_DataViewGroup);
-            relation.ShowDialog();
-            if (relation.DialogResult == System.Windows.Forms.DialogResult.OK)
+            using (ucRelation relation = new ucRelation(m_DataViewGroup))
             {
-                flowpnlRelations.Controls.Add(new ucRelationships(relation.Relation));
-                m_DataViewGroup.Relations.Add(relation.Relation);
-                IsDirty = true;
+                relation.ShowDialog();
+                if (relation.DialogResult == System.Windows.Forms.DialogResult.OK)
+                {
+                    flowpnlRelations.Controls.Add(new ucRelationships(relation.Relation));
+                    m_DataViewGroup.Relations.Add(relation.Relation);
+                    IsDirty = true;
+                }
             }
         }
 
@@ -834,9 +843,10 @@ namespace PortalBuilder.DataViewGroupDesigner
 
         private void btnRemove_Click(object sender, EventArgs e)
         {
-            // Controls are removed from the collection while it is being enumerated.
-            foreach (Control ctrl in flowpnlRelations.Controls)
+            // The collection is walked from the end, so removing a control skips none of the others.
+            for (int i = flowpnlRelations.Controls.Count - 1; i >= 0; i--)
             {
+                Control ctrl = flowpnlRelations.Controls[i];
 
                 if (ctrl is ucRelationships)
                 {
@@ -844,6 +854,7 @@ namespace PortalBuilder.DataViewGroupDesigner
                     {
                         m_DataViewGroup.Relations.Remove((ctrl as ucRelationships).Relation);
                         flowpnlRelations.Controls.Remove(ctrl);
+                        ctrl.Dispose();
                     }
                 }
             }
@@ -858,11 +869,13 @@ namespace PortalBuilder.DataViewGroupDesigner
                 {
                     if ((ctrl as ucRelationships).Selected)
                     {
-                        ucRelation relation = new ucRelation(m_DataViewGroup, (ctrl as ucRelationships).Relation);
-                        relation.ShowDialog();
-                        if (relation.DialogResult == System.Windows.Forms.DialogResult.OK)
+                        using (ucRelation relation = new ucRelation(m_DataViewGroup, (ctrl as ucRelationships).Relation))
                         {
-                            (ctrl as ucRelationships).Relation = relation.Relation;
+                            relation.ShowDialog();
+                            if (relation.DialogResult == System.Windows.Forms.DialogResult.OK)
+                            {
+                                (ctrl as ucRelationships).Relation = relation.Relation;
+                            }
                         }
 
                     }

@@ -611,6 +611,7 @@ namespace PortalBuilder.DataViewGroupDesigner
                             (control as ucRelationships).Relation = ucRel.Relation;
                             IsDirty = true;
                         }
+                        ucRel.Dispose();
                     }
 
                 }
