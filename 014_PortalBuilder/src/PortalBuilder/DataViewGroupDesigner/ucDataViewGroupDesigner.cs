@@ -169,9 +169,8 @@ namespace PortalBuilder.DataViewGroupDesigner
         public bool Save()
         {
 
-            // IsDirty is cleared before the Saving handlers run, so a cancelled or rejected save
-            // still leaves the designer marked clean.
-            IsDirty = false;
+            // IsDirty is cleared only once the save completes, so a cancelled or rejected save
+            // leaves the designer marked dirty.
 
             // raise saving event 
             CancelEventArgs e = new CancelEventArgs(false);
@@ -179,14 +178,6 @@ namespace PortalBuilder.DataViewGroupDesigner
             //cancel save, if nessesary
             if (e.Cancel) return false;
 
-
-            // Removing the group from the data model before the name check means a rejected name
-            // returns with the group already taken out. It is only added back at the end, through
-            // AddDataViewGroup.
-            if (m_DataViewGroup != null && ((IList)oXPortalManager.Manager.Portal.DataModel.DataViewGroups).Contains(m_DataViewGroup))
-            {
-                oXPortalManager.Manager.RemoveDataViewGroup(m_DataViewGroup);
-            }
 
             IDataViewGroup doa = SelectedObject as IDataViewGroup;
             // A name is rejected if it holds any space or is blank after trimming, so "My View"
@@ -200,6 +191,13 @@ namespace PortalBuilder.DataViewGroupDesigner
             else
             {
                 m_DataViewGroup.Name = doa.Name;
+            }
+
+            // The group is taken out of the data model only after the name check passes. It is
+            // added back at the end, through AddDataViewGroup.
+            if (m_DataViewGroup != null && ((IList)oXPortalManager.Manager.Portal.DataModel.DataViewGroups).Contains(m_DataViewGroup))
+            {
+                oXPortalManager.Manager.RemoveDataViewGroup(m_DataViewGroup);
             }
 
 
@@ -217,7 +215,7 @@ namespace PortalBuilder.DataViewGroupDesigner
                     continue;
                 }
                 IDGColumn dgColumn = grid.DGColumn;
-                string alias = grid.Alias;
+                string alias = string.IsNullOrEmpty(grid.Alias) ? dgColumn.Name : grid.Alias;
                 m_DataViewGroup.DGColumns.Add(dgColumn);
                 // Alias keys have the form "DataGroupName.ColumnName", e.g. "Orders.Total". The
                 // same column in two grid rows would add the same key twice. If Aliases is a
@@ -568,6 +566,7 @@ namespace PortalBuilder.DataViewGroupDesigner
                 m_DataViewGroup.Relations.Add(ucRel.Relation);
                 IsDirty = true;
             }
+            ucRel.Dispose();
 
         }
 
@@ -577,7 +576,7 @@ namespace PortalBuilder.DataViewGroupDesigner
         /// </summary>
         private void btnRemove_Click(object sender, EventArgs e)
         {
-            foreach (Control control in flowpnlRelations.Controls)
+            foreach (Control control in new ArrayList(flowpnlRelations.Controls))
             {
                 if (control is ucRelationships)
                 {
@@ -692,9 +691,9 @@ namespace PortalBuilder.DataViewGroupDesigner
 
             }
 
-            // This subscribes on every assignment of DataViewGroup, including null. Repeated
-            // assignments attach the handler more than once, and each edit then raises
-            // DirtyChanged once per subscription.
+            // This subscribes on every assignment of DataViewGroup, including null. The handler is
+            // detached first, so repeated assignments leave a single subscription.
+            m_DataViewGroupGrid.CellEndEdit -= new DataGridViewCellEventHandler(m_DataViewGroupGrid_CellEndEdit);
             m_DataViewGroupGrid.CellEndEdit += new DataGridViewCellEventHandler(m_DataViewGroupGrid_CellEndEdit);
 
         }
