@@ -15,6 +15,8 @@ namespace PortalBuilder.DataViewGroupDesigner
 
         private IDataViewGroup m_DataViewGroup;
         private IRelationShip m_Relation;
+        private IDataGroup m_RemovedFromChild;
+        private IDataGroup m_RemovedFromParent;
         
         #endregion
 
@@ -129,33 +131,45 @@ namespace PortalBuilder.DataViewGroupDesigner
             if (cmbParentDG.SelectedItem != null)
                 m_Relation.ParentDataGroup = cmbParentDG.SelectedItem.ToString();
             else
+            {
                 MessageBox.Show(IDE.cydeNex.Language.GetString("STR_NO_PARENTDG"), 
                     IDE.cydeNex.Language.GetString("STR_NO_PARENTDG"), 
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
 
             // Parent DG Column
             if (cmbParentDGColumn.SelectedItem != null)
                 m_Relation.ParentDGColumn = cmbParentDGColumn.SelectedItem.ToString();
             else
+            {
                 MessageBox.Show(IDE.cydeNex.Language.GetString("STR_NO_PARENTDG_COLUMN"),
                     IDE.cydeNex.Language.GetString("STR_NO_PARENTDG_COLUMN"),
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
 
             // Child DG
             if (cmbChildDG.SelectedItem != null)
                 m_Relation.ChildDataGroup = cmbChildDG.SelectedItem.ToString();
             else
+            {
                 MessageBox.Show(IDE.cydeNex.Language.GetString("STR_NO_CHILDDG"),
                     IDE.cydeNex.Language.GetString("STR_NO_CHILDDG"),
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
 
             // Child DG Column
             if (cmbChildDGColumn.SelectedItem != null)
                 m_Relation.ChildDGColumn = cmbChildDGColumn.SelectedItem.ToString();
             else
+            {
                 MessageBox.Show(IDE.cydeNex.Language.GetString("STR_NO_CHILDDG_COLUMN"),
                     IDE.cydeNex.Language.GetString("STR_NO_CHILDDG_COLUMN"),
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
 
             // The name typed by the user is used for both Name and ModelName.
             m_Relation.Name = txtRelationName.Text;
@@ -173,6 +187,12 @@ namespace PortalBuilder.DataViewGroupDesigner
             IDataGroup relationDG = cmbParentDG.SelectedItem as IDataGroup;
             cmbParentDGColumn.Items.Clear();
 
+            if (m_RemovedFromChild != null)
+            {
+                cmbChildDG.Items.Add(m_RemovedFromChild);
+                m_RemovedFromChild = null;
+            }
+
             if (relationDG == null)
                 return;
 
@@ -182,12 +202,19 @@ namespace PortalBuilder.DataViewGroupDesigner
             }
 
             // Removing the parent from the child list keeps a group from relating to itself.
-            // Groups removed here are not added back when the selection changes.
+            // The group removed by the previous selection is added back above.
             cmbChildDG.Items.Remove(relationDG);
+            m_RemovedFromChild = relationDG;
         }
 
         private void cmbChildDG_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (m_RemovedFromParent != null)
+            {
+                cmbParentDG.Items.Add(m_RemovedFromParent);
+                m_RemovedFromParent = null;
+            }
+
             if (cmbChildDG.SelectedItem == null)
             {
                 cmbChildDGColumn.Items.Clear();
@@ -206,6 +233,7 @@ namespace PortalBuilder.DataViewGroupDesigner
 
             // Mirrors line 244: the chosen child can no longer be picked as parent.
             cmbParentDG.Items.Remove(relationDG);
+            m_RemovedFromParent = relationDG;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
