@@ -52,11 +52,11 @@ namespace obleRix.DataViewGroupDesigner
                 {
                     return m_DGColumn;
                 }
-                // Any assigned value is ignored and the field is cleared, so setting this property
-                // only resets the cell to the base formatting path.
+                // Stores the assigned model column; assigning null returns the cell to the base
+                // formatting path.
                 set
                 {
-                    m_DGColumn = null;
+                    m_DGColumn = value;
                 }
             }
             //added for propper copy of ctor values
