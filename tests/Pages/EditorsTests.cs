@@ -95,6 +95,9 @@ namespace PortalBuilder.Tests.Pages
                     Field<ListView>(form, list).Items[0].Checked = true;
             });
             Assert.Equal(new[] { "Ordering", "Enter", "Send" }, new[] { button.Process, button.Node, button.Transition });
+            // Opened again and closed without a change, the editor keeps all three.
+            Edit(button, "Process", form => { });
+            Assert.Equal(new[] { "Ordering", "Enter", "Send" }, new[] { button.Process, button.Node, button.Transition });
 
             // The criteria rows build the grid's select filter over its data group's columns.
             HTMLGridView grid = new HTMLGridView(new PortalGridView { DataGroup = "Orders" });

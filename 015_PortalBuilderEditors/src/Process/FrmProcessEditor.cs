@@ -88,9 +88,12 @@ namespace PortalBuilder.Editors.Process
 
                 // A new process invalidates any step and exit picked under the previous one, so
                 // both are reset here.
+                if (ActionControl.Process != process.ProcessName)
+                {
+                    ActionControl.Node = "";
+                    ActionControl.Transition = "";
+                }
                 ActionControl.Process = process.ProcessName;
-                ActionControl.Node = "";
-                ActionControl.Transition = "";
 
                 foreach (IProcessNode node in process.Nodes)
                 {
@@ -101,6 +104,13 @@ namespace PortalBuilder.Editors.Process
             }
             else
             {
+                if (this.listProcesses.CheckedItems.Count > 0)
+                {
+                    if (e.Item.Text == ActionControl.Process)
+                        listProcesses_ItemChecked(sender, new ItemCheckedEventArgs(this.listProcesses.CheckedItems[0]));
+                    return;
+                }
+
                 this.listTransitions.Items.Clear();
                 this.listNodes.Items.Clear();
 
@@ -121,6 +131,8 @@ namespace PortalBuilder.Editors.Process
 
                 IProcessNode node = e.Item.Tag as IProcessNode;
 
+                if (ActionControl.Node != node.Name)
+                    ActionControl.Transition = "";
                 ActionControl.Node = node.Name;
 
                 foreach (INodeTransition transition in node.TransitionCollection)
@@ -132,6 +144,13 @@ namespace PortalBuilder.Editors.Process
             }
             else
             {
+                if (this.listNodes.CheckedItems.Count > 0)
+                {
+                    if (e.Item.Text == ActionControl.Node)
+                        listNodes_ItemChecked(sender, new ItemCheckedEventArgs(this.listNodes.CheckedItems[0]));
+                    return;
+                }
+
                 // Unchecking a step also clears the exit, since an exit belongs to its step.
                 this.listTransitions.Items.Clear();
 
@@ -150,8 +169,12 @@ namespace PortalBuilder.Editors.Process
             }
             else
             {
-                // An empty string marks the exit as unset.
-                ActionControl.Transition = "";
+                // An empty string marks the exit as unset; unchecking the current exit while
+                // another stays checked moves to that one.
+                if (this.listTransitions.CheckedItems.Count == 0)
+                    ActionControl.Transition = "";
+                else if (e.Item.Text == ActionControl.Transition)
+                    ActionControl.Transition = this.listTransitions.CheckedItems[0].Text;
             }
         }
     }
