@@ -58,7 +58,7 @@ namespace PortalBuilder.Editors
 				// by an empty string, and items must be strings for the cast to succeed.
 				string selectedValue = (lbRuntimeValues.SelectedItem !=null? (string)lbRuntimeValues.SelectedItem: string.Empty);
 
-				lbRuntimeValues.DoubleClick += new EventHandler(lbRuntimeValues_DoubleClick);
+				lbRuntimeValues.DoubleClick -= new EventHandler(lbRuntimeValues_DoubleClick);
 				lbRuntimeValues.Dispose();
 				lbRuntimeValues = null;
 				return selectedValue;
