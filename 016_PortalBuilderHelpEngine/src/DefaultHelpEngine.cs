@@ -59,7 +59,7 @@ namespace PortalBuilder.HelpEngine
         /// <summary>
         /// As an iterator, this reads the file only when enumeration starts, and the lock stays
         /// held until enumeration ends. The whole XML is therefore reread on every lookup. The
-        /// reader is closed only when enumeration runs to the end, which both Show overloads do.
+        /// reader is closed when enumeration ends, is disposed, or throws.
         /// </summary>
         private IEnumerable<IHelpEntry> FindEntry(string entryKey)
         {
@@ -69,6 +69,8 @@ namespace PortalBuilder.HelpEngine
                 {
                     XmlDocument xmlDoc = new XmlDocument();
                     XmlTextReader xmlR = new XmlTextReader(m_HelpEntryFile);
+                    try
+                    {
                     // A null resolver stops the reader from fetching external DTDs or entities.
                     xmlR.XmlResolver = null;
                     xmlDoc.Load(xmlR);
@@ -113,7 +115,11 @@ namespace PortalBuilder.HelpEngine
                                 yield return helpEntry;
                         }
                     }
-                    xmlR.Close();
+                    }
+                    finally
+                    {
+                        xmlR.Close();
+                    }
                 }
             }
         }
@@ -128,11 +134,13 @@ namespace PortalBuilder.HelpEngine
         {
             string strChmFile = GetChmFile(helpEntry);
             if (!File.Exists(strChmFile)) return;
-            Process process = new Process();
+            using (Process process = new Process())
+            {
             process.StartInfo.FileName = "hh.exe";
             process.StartInfo.Arguments = GetChmLink(helpEntry, GetChmFile(helpEntry));
             process.Start();
             IDE.oXIDEOutput.WriteLine(string.Format("HelpLink->{0}", process.StartInfo.Arguments));
+            }
         }
 
         public void Show(object sender, string helpCode)

@@ -41,7 +41,8 @@ namespace PortalBuilder.PortalInstaler
             if (this.chkStartApplication.Checked)
             {
                 string startUrl = string.Format("http://localhost/{0}/Default.aspx", portalApp.VirtualDirectory);
-                Process p = new Process();
+                using (Process p = new Process())
+                {
                 p.StartInfo.FileName = startUrl;
                 if (Type.GetType("Mono.Runtime") != null)
                 {
@@ -49,6 +50,7 @@ namespace PortalBuilder.PortalInstaler
                     p.StartInfo.Arguments = startUrl;
                 }
                 p.Start();
+                }
             }
         }
     }
