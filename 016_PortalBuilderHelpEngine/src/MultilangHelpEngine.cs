@@ -67,8 +67,8 @@ namespace PortalBuilder.HelpEngine
 
         /// <summary>
         /// This iterates over the entry file chosen by Initialize. Nothing is read until
-        /// enumeration starts, the lock is held until it ends, and the reader is closed only when
-        /// enumeration completes.
+        /// enumeration starts, the lock is held until it ends, and the reader is closed when
+        /// enumeration ends, is abandoned or fails.
         /// </summary>
         private IEnumerable<IHelpEntry> FindEntry(string entryKey)
         {
@@ -78,6 +78,8 @@ namespace PortalBuilder.HelpEngine
                 {
                     XmlDocument xmlDoc = new XmlDocument();
                     XmlTextReader xmlR = new XmlTextReader(m_HelpEntryFile);
+                    try
+                    {
                     // A null resolver prevents loading external DTDs or entities.
                     xmlR.XmlResolver = null;
                     xmlDoc.Load(xmlR);
@@ -120,7 +122,11 @@ namespace PortalBuilder.HelpEngine
                                 yield return helpEntry;
                         }
                     }
-                    xmlR.Close();
+                    }
+                    finally
+                    {
+                        xmlR.Close();
+                    }
                 }
             }
         }
@@ -135,11 +141,13 @@ namespace PortalBuilder.HelpEngine
         {
             string strChmFile = GetChmFile(helpEntry);
             if (!File.Exists(strChmFile)) return;
-            Process process = new Process();
+            using (Process process = new Process())
+            {
             process.StartInfo.FileName = "hh.exe";
             process.StartInfo.Arguments = GetChmLink(helpEntry, GetChmFile(helpEntry));
             process.Start();
             IDE.oXIDEOutput.WriteLine(string.Format("HelpLink->{0}", process.StartInfo.Arguments));
+            }
         }
 
         public void Show(object sender, string helpCode)
