@@ -34,6 +34,7 @@ namespace PortalBuilder.IDEControls
                                 0, 0, myImage.Width, myImage.Height,
                                 GraphicsUnit.Pixel, imageAttributes);
             g.Dispose();
+            imageAttributes.Dispose();
             return bmpGreyscale;
         }
     }
