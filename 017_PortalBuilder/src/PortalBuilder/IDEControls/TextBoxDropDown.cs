@@ -64,6 +64,11 @@ namespace PortalBuilder.IDEControls
             {
                 components.Dispose();
             }
+            if (disposing && dropDown != null)
+            {
+                dropDown.Dispose();
+                dropDown = null;
+            }
             base.Dispose(disposing);
         }
 
@@ -184,6 +189,8 @@ namespace PortalBuilder.IDEControls
                 this.m_ControlHost.AutoSize = true;
                 this.m_ControlHost.Padding = System.Windows.Forms.Padding.Empty;
 
+                if (this.dropDown != null)
+                    this.dropDown.Dispose();
                 this.dropDown = new ToolStripDropDown();
                 this.dropDown.Items.Add(m_ControlHost);
                 this.dropDown.Closing += new ToolStripDropDownClosingEventHandler(dropDown_Closing);
@@ -322,12 +329,14 @@ namespace PortalBuilder.IDEControls
 
         /// <summary>
         /// The control supplied by the type editor is shown as given, bypassing
-        /// DropDownControlType. The call returns as soon as the drop-down is displayed.
+        /// DropDownControlType. The call returns once the drop-down has closed.
         /// </summary>
         void IWindowsFormsEditorService.DropDownControl(System.Windows.Forms.Control control)
         {
             con = control;
             ShowDropDown(con);
+            while (this.dropDown != null && this.dropDown.Visible)
+                Application.DoEvents();
         }
 
         public event ShowDropDownControlDelegate ShowDropDownControl;
