@@ -60,9 +60,9 @@ namespace PortalBuilder.IDEControls
                 if (drgevent.Data.GetDataPresent(typeof(oXTreeNode)))
                     draggedNode = (oXTreeNode)drgevent.Data.GetData(typeof(oXTreeNode));
 
-                // A node cannot be dropped on itself, and only directory nodes accept a drop, so
-                // items never gain children this way.
-                if (draggedNode != null && draggedNode == targetNode)
+                // A node cannot be dropped on itself or on a node below it, and only directory
+                // nodes accept a drop, so items never gain children this way.
+                if (draggedNode != null && IsSameOrAncestor(draggedNode, targetNode))
                     drgevent.Effect = DragDropEffects.None;
                 else
                 {
@@ -74,6 +74,14 @@ namespace PortalBuilder.IDEControls
             }
 
             base.OnDragOver(drgevent);
+        }
+
+        private static bool IsSameOrAncestor(TreeNode node, TreeNode target)
+        {
+            for (TreeNode n = target; n != null; n = n.Parent)
+                if (n == node)
+                    return true;
+            return false;
         }
 
         protected override void OnItemDrag(ItemDragEventArgs e)
@@ -104,7 +112,7 @@ namespace PortalBuilder.IDEControls
             p = this.PointToClient(p);
             TreeNode targetNode = GetNodeAt(p);
             // A drop is delivered only while the effect is not None, which OnDragOver sets for
-            // folders other than the dragged node.
+            // folders outside the dragged node's subtree.
             if (targetNode != null)
             {
                 TreeNode draggedNode = (TreeNode)drgevent.Data.GetData(typeof(oXTreeNode));
