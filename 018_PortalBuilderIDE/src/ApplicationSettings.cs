@@ -53,15 +53,17 @@ namespace PortalBuilder.IDE
         {
             get
             {
-                 if (m_Config == null)
+                 Configuration config = m_Config;
+                 if (config == null)
                  {
                      lock (lockObject)
                      {
                          if (m_Config == null)
                              BuildDeafultConfig();
+                         config = m_Config;
                      }
                  }
-                 return m_Config;
+                 return config;
             }
         }
         /// <summary>
