@@ -55,7 +55,7 @@ namespace PortalBuilder.IDE
 
 		~CBaseConfigPad()
 		{
-			if(!this.IsDisposed) base.Dispose();
+			Dispose(false);
 		}
 
 		#region Component Designer generated code
