@@ -30,10 +30,11 @@ namespace PortalBuilder.IDEServices
 			ILanguageManager langManager = (ILanguageManager)oXIDEServices.Services.GetService(typeof (ILanguageManager));
 
 			string imgPath = langManager.GetLangugeImage(lang);
-			// When the file is absent the row is drawn with text only; Image.FromFile keeps the
-			// file open for as long as the image exists.
+			// When the file is absent the row is drawn with text only. The flag is copied into a
+			// Bitmap so the file is released once it is loaded.
 			if (File.Exists(imgPath))
-				m_Image = Image.FromFile(imgPath);
+				using (Image src = Image.FromFile(imgPath))
+					m_Image = new Bitmap(src);
 			
 			m_StringFormat = new StringFormat();
 			m_StringFormat.LineAlignment = StringAlignment.Center;
@@ -57,7 +58,8 @@ namespace PortalBuilder.IDEServices
 
 			// The name is centred on the whole row rather than beside the flag, so a long name can
 			// run over the image.
-			gfx.DrawString(m_Lang.Name, m_Font, new SolidBrush(e.ForeColor), rect, m_StringFormat);
+			using (SolidBrush brush = new SolidBrush(e.ForeColor))
+				gfx.DrawString(m_Lang.Name, m_Font, brush, rect, m_StringFormat);
 		} 
 
 		public void DrawItemEx(DrawItemEventArgs e)
@@ -82,12 +84,13 @@ namespace PortalBuilder.IDEServices
 			// Matching the exact state values alone would miss other flag combinations, so the
 			// parent's SelectedIndex is checked as well.
 			if (e.State == DrawItemState.Selected || e.State == (DrawItemState.Selected | DrawItemState.NoFocusRect | DrawItemState.NoAccelerator | DrawItemState.Focus) || m_Parent.SelectedIndex == e.Index)
- 				gfx.FillRectangle(new SolidBrush(Color.Gray),rect1);
+ 				gfx.FillRectangle(Brushes.Gray,rect1);
 			else
- 				gfx.FillRectangle(new SolidBrush(Color.Gainsboro),rect1);
+ 				gfx.FillRectangle(Brushes.Gainsboro,rect1);
 			
-			gfx.DrawString(m_Lang.Name, m_Font, new SolidBrush(Color.Black), imgRect, m_StringFormat);
- 			gfx.DrawString(m_Lang.Name, m_Font, new SolidBrush(Color.Black), bottomTextRect, m_StringFormat);
+			if (m_Image != null)
+				gfx.DrawImage(m_Image, imgRect);
+ 			gfx.DrawString(m_Lang.Name, m_Font, Brushes.Black, bottomTextRect, m_StringFormat);
 		}
 
 		public Language Language
