@@ -36,7 +36,10 @@ namespace PortalBuilder.IDEServices
                 // confirmed.
                 page = CreateInsertPage(dataGroup, dialog.SelectedColumns);
                 if (page == null)
+                {
+                    dialog.Dispose();
                     return null;
+                }
                 // The page is registered with the portal manager before a designer is created for
                 // it, so it exists in the portal when the designer gets it as its model.
                 oXPortalManager.Manager.AddPage(page);
@@ -250,7 +253,10 @@ namespace PortalBuilder.IDEServices
             {
                 page = CreatePreviewPage(dataGroup, dialog.SelectedColumns);
                 if (page == null)
+                {
+                    dialog.Dispose();
                     return null;
+                }
                 oXPortalManager.Manager.AddPage(page);
                 IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
                 IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
@@ -258,6 +264,7 @@ namespace PortalBuilder.IDEServices
                 pDesigner.Model = page;
             }
 
+            dialog.Dispose();
             return page;
         }
 
@@ -439,7 +446,10 @@ namespace PortalBuilder.IDEServices
             {
                 page = CreateViewPreviewPage(dataViewGroup, dialog.SelectedColumns);
                 if (page == null)
+                {
+                    dialog.Dispose();
                     return null;
+                }
                 oXPortalManager.Manager.AddPage(page);
                 IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
                 IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
@@ -447,6 +457,7 @@ namespace PortalBuilder.IDEServices
                 pDesigner.Model = page;
             }
 
+            dialog.Dispose();
             return page;
         }
 
@@ -597,13 +608,17 @@ namespace PortalBuilder.IDEServices
             {
                 page = CreateSelectPage(dataGroup, dialog.SelectedColumns);
                 if (page == null)
+                {
+                    dialog.Dispose();
                     return null;
+                }
                 oXPortalManager.Manager.AddPage(page);
                 IModelDesigner pDesigner = oXModelDesignerFactory.Factory.Create(page.Type) as IModelDesigner;
                 IWorkspaceWindow pWindow = oXWorkSpace.WorkSpace.ShowWindowContent(pDesigner);
                 pWindow.SelectWindow();
                 pDesigner.Model = page;
             }
+            dialog.Dispose();
             return page;
         }
 
