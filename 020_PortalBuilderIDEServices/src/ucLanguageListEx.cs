@@ -98,8 +98,8 @@ namespace PortalBuilder.IDEServices
 				string imgPath = langManager.GetLangugeImage(lang);
 				if (System.IO.File.Exists(imgPath))
 				{
-					Image img = Image.FromFile(imgPath);
-					imageList1.Images.Add(img);
+					using (Image src = Image.FromFile(imgPath))
+						imageList1.Images.Add(new Bitmap(src));
 					// Images are appended in load order, so the last index is the one just added;
 					// a language without a flag file keeps no image.
 					item.ImageIndex = this.imageList1.Images.Count - 1;
