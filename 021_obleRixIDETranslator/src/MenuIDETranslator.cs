@@ -52,7 +52,8 @@ namespace obleRix.IDETranslator
                 }
                 else
                 {
-                    FolderBrowserDialog oSelectFolder = new FolderBrowserDialog();
+                    using (FolderBrowserDialog oSelectFolder = new FolderBrowserDialog())
+                    {
                     // The folder is Language\<host executable name>\ under the application base
                     // directory, used as the start folder only if it exists.
                     string strPath = AppDomain.CurrentDomain.BaseDirectory + "Language\\" + System.IO.Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName) + "\\";
@@ -78,6 +79,7 @@ namespace obleRix.IDETranslator
                         // Cleared after showing so the newly opened editor starts as unchanged.
                         thisContent.IsDirty = false;
                         
+                    }
                     }
                 }
                 

@@ -73,7 +73,8 @@ namespace PageDesigner
         {
             try
             {
-                OpenFileDialog dlg = new OpenFileDialog();
+                using (OpenFileDialog dlg = new OpenFileDialog())
+                {
                 dlg.RestoreDirectory = true;
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
@@ -89,6 +90,7 @@ namespace PageDesigner
                         (
                             new ImageEntry(PortalBuilder.IDEControls.ImageFile.Read(destPath), -1, destPath)
                         );
+                }
                 }
             }
             catch (System.Exception exc)
