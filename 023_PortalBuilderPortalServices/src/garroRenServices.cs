@@ -39,6 +39,12 @@ namespace PortalBuilder.PortalServices
         /// is service initialized
         /// </summary>
         private static bool IsInitialized = false;
+
+        /// <summary>
+        /// Set once the manager is filled and initialized; until then every read of Services
+        /// takes the lock.
+        /// </summary>
+        private static volatile bool m_ServicesReady = false;
         #endregion 
 
         #region Constructors
@@ -68,9 +74,9 @@ namespace PortalBuilder.PortalServices
         {
             get
             {
-                // This null check outside the lock keeps later reads lock-free; the null test is
-                // repeated under the lock.
-                if (m_Services == null)
+                // This ready check outside the lock keeps later reads lock-free; the manager is
+                // only reported ready after it is filled and initialized under the lock.
+                if (!m_ServicesReady)
                 {
                     lock (lockObject)
                     {
@@ -79,11 +85,11 @@ namespace PortalBuilder.PortalServices
                         // manager exists yet.
                         if (!IsInitialized) Initilaize();
                         
-                        if (m_Services == null) m_Services = new ServiceManger();
-                        // A manager that is already initialized is left untouched, so only a fresh
-                        // one receives the listed services.
-                        if (!m_Services.IsInitialized)
+                        // Only a fresh manager receives the listed services.
+                        if (m_Services == null)
                         {
+                            m_Services = new ServiceManger();
+
                             IService service;
                             // Services are added in list order, so any added through AddNewService
                             // before the first read come ahead of the three base services.
@@ -99,6 +105,7 @@ namespace PortalBuilder.PortalServices
                             // Emptying the list after initialization keeps these services from
                             // being added again to a later manager.
                             m_NewServices.Clear();
+                            m_ServicesReady = true;
                         }
                     }
                 }
@@ -112,15 +119,18 @@ namespace PortalBuilder.PortalServices
         /// <param name="service">The service.</param>
         public static void AddNewService(IService service)
         {
+            lock (lockObject)
+            {
             // The manager's state decides the route: with no manager, or one not yet initialized,
             // the service waits in the list for the next read of Services.
             if (m_Services != null && m_Services.IsInitialized)
             {
-                // Services returns the existing manager here, because m_Services is non-null.
+                // Services returns the existing manager here; a non-null one is never replaced.
                 Services.AddService(service);
             }else
             {
                 m_NewServices.Add(service);
+            }
             }
         }
 
@@ -155,6 +165,7 @@ namespace PortalBuilder.PortalServices
             }
             // After this, the next read of Services builds a new manager, but IsInitialized stays
             // true, so the base services are not queued again.
+            m_ServicesReady = false;
             m_Services = null;
         }
         #endregion

@@ -3,7 +3,7 @@
  * services queued before it existed. AddNewService queues services until the manager is
  * initialized and registers them directly after that. Initilaize queues the standard log, undo,
  * resource, language and menu services, then reads Services to build the manager and attach
- * logging. The lock is taken only while the manager is still null.
+ * logging. The getter takes the lock only until the manager is ready; AddNewService always takes it.
  */
 using System.Collections.Generic;
 
@@ -18,6 +18,7 @@ namespace PortalBuilder.IDEServices
         static private List<IService> m_NewServices = new List<IService>();
         static private object lockObject = new object();
         static private bool IsInitialized = false;
+        static private volatile bool m_ServicesReady = false;
 
         /// <summary>
         /// The finalizer of any instance disposes the shared static manager.
@@ -35,7 +36,7 @@ namespace PortalBuilder.IDEServices
             get
             {   
                 //protect from mutitreading
-                if (m_Services == null)
+                if (!m_ServicesReady)
                 {
                     lock (lockObject)
                     {
@@ -44,10 +45,10 @@ namespace PortalBuilder.IDEServices
                         // initializes the manager, and this outer read skips the block below.
                         if (IsInitialized == false) Initilaize();
 
-                        if (m_Services == null) m_Services = new ServiceManger();
-
-                        if (m_Services.IsInitialized == false)
+                        if (m_Services == null)
                         {
+                            m_Services = new ServiceManger();
+
                             foreach (IService service in m_NewServices)
                                 m_Services.AddService(service);
 
@@ -56,6 +57,7 @@ namespace PortalBuilder.IDEServices
                             // Clearing the queue keeps a later rebuild from registering these
                             // instances a second time.
                             m_NewServices.Clear();
+                            m_ServicesReady = true;
                         }
                     }
                 }
@@ -65,6 +67,8 @@ namespace PortalBuilder.IDEServices
 
         public static void AddNewService(IService service)
         {
+            lock (lockObject)
+            {
             //The ServiceManager already existis and initialized 
             if (m_Services != null && m_Services.IsInitialized)
             {
@@ -73,6 +77,7 @@ namespace PortalBuilder.IDEServices
             else //the ServiceManager doesn't exist yet
             {
                 m_NewServices.Add(service);
+            }
             }
         }
 
@@ -107,6 +112,7 @@ namespace PortalBuilder.IDEServices
                 m_Services.Dispose();
             // IsInitialized stays true, so the next read of Services builds a new manager holding
             // only services queued since this point.
+            m_ServicesReady = false;
             m_Services = null;
         }
 
