@@ -65,6 +65,12 @@ namespace PortalBuilder.LanguageDesigner
         {
             // Clearing first lets LoadLanguages be called again to rebuild the grid without
             // duplicating columns.
+            foreach (DataGridViewColumn oldColumn in this.Columns)
+            {
+                LanguageColumnHeaderCell oldHeader = oldColumn.HeaderCell as LanguageColumnHeaderCell;
+                if (oldHeader != null)
+                    oldHeader.Dispose();
+            }
             this.Columns.Clear();
             m_StrngIDColumn = new DataGridViewTextBoxColumn();
             m_StrngIDColumn.ReadOnly = true;
@@ -378,9 +384,9 @@ namespace PortalBuilder.LanguageDesigner
         /// </summary>
         protected override bool SetValue(int rowIndex, object value)
         {
-            if ((string)value == STR_ID_Value)
+            if (Convert.ToString(value) == STR_ID_Value)
                 return base.SetValue(rowIndex, value);
-            this.LanguageColumn.SetString(STR_ID, (string)value);
+            this.LanguageColumn.SetString(STR_ID, Convert.ToString(value));
             Style.Font = new Font(DataGridView.Font, FontStyle.Bold);
             return base.SetValue(rowIndex, value);
         }
@@ -470,12 +476,22 @@ namespace PortalBuilder.LanguageDesigner
         }
 
         /// <summary>
-        /// Because the value is empty, the base painter draws the background and borders but no
-        /// text.
+        /// The value stays empty; Paint hands the base painter m_HeaderText when there is no flag
+        /// and draws the name itself beside the flag otherwise.
         /// </summary>
         protected override object GetValue(int rowIndex)
         {
             return string.Empty;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_LangImage != null)
+            {
+                m_LangImage.Dispose();
+                m_LangImage = null;
+            }
+            base.Dispose(disposing);
         }
 
         protected override void Paint(
@@ -493,7 +509,7 @@ namespace PortalBuilder.LanguageDesigner
         {
             if (m_LangImage == null)
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState,
-                    value, formattedValue, errorText, cellStyle,
+                    m_HeaderText, m_HeaderText, errorText, cellStyle,
                         advancedBorderStyle, paintParts);
             else
             {
@@ -504,15 +520,16 @@ namespace PortalBuilder.LanguageDesigner
                         advancedBorderStyle, paintParts);
 
                 // The image gets a 35 px box 2 px in from the left edge, and the text starts 5 px
-                // after that box. With cellBounds.X = 100 and a 250 px clip, the image spans 102
+                // after that box. With cellBounds.X = 100 and a 250 px cell, the image spans 102
                 // to 137 and the text box starts at 140 with a width of 205. The top and the width
-                // come from clipBounds, with 4 px kept above and below.
-                Rectangle rectImage = new Rectangle(cellBounds.X + 2, clipBounds.Y + 4, 35, clipBounds.Height - 8);
-                Rectangle rectText = new Rectangle(cellBounds.X + 35 + 5, clipBounds.Y + 4, clipBounds.Width - 35 - 10, clipBounds.Height - 8);
+                // come from cellBounds, with 4 px kept above and below.
+                Rectangle rectImage = new Rectangle(cellBounds.X + 2, cellBounds.Y + 4, 35, cellBounds.Height - 8);
+                Rectangle rectText = new Rectangle(cellBounds.X + 35 + 5, cellBounds.Y + 4, cellBounds.Width - 35 - 10, cellBounds.Height - 8);
 
                 graphics.DrawImage(m_LangImage, rectImage);
-                graphics.DrawString(m_HeaderText, cellStyle.Font,
-                    new SolidBrush(cellStyle.ForeColor), rectText, m_StringFormat);
+                using (SolidBrush textBrush = new SolidBrush(cellStyle.ForeColor))
+                    graphics.DrawString(m_HeaderText, cellStyle.Font,
+                        textBrush, rectText, m_StringFormat);
             }
         }
     }// end of LanguageColumnHeaderCell
