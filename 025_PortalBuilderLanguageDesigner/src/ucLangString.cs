@@ -35,6 +35,7 @@ namespace PortalBuilder.LanguageDesigner
             // A null or empty path from the language manager leaves the picture box blank instead
             // of loading a file.
             imgLang.Image = String.IsNullOrEmpty(strFlag) ? null : Image.FromFile(strFlag);
+            this.Disposed += delegate { if (imgLang.Image != null) imgLang.Image.Dispose(); };
         }
 
         void txtString_LostFocus(object sender, EventArgs e)
