@@ -215,7 +215,7 @@ namespace PortalBuilder.LanguageDesigner
             {
                 if (Statusbar != null) 
                     Statusbar.SetMessage("Saving languages.");
-                if (OnSaving()) WasSaved = false;  
+                if (OnSaving()) return false;
                 // The grid's own result decides the outcome: false leaves IsDirty set, raises no
                 // Saved event and returns false.
                 if (SaveLanguages())
