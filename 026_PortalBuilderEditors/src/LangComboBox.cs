@@ -65,15 +65,21 @@ namespace PortalBuilder.Editors {
             Rectangle imageBounds = new Rectangle(bounds.X + 2, bounds.Y + 2, 25, bounds.Height - 4);
             Rectangle textBounds = new Rectangle(bounds.X + 2+ 25+2, bounds.Y + 2, bounds.Width-31, bounds.Height - 4);
 
-            e.Graphics.DrawString(this[e.Index].DisplayName, e.Font, new SolidBrush(e.ForeColor), textBounds);
-            var image = this[this[e.Index]];
-            if(image != null)
-                e.Graphics.DrawImage(image, imageBounds);
+            using (var brush = new SolidBrush(e.ForeColor))
+                e.Graphics.DrawString(this[e.Index].DisplayName, e.Font, brush, textBounds);
+            using (var image = this[this[e.Index]])
+                if(image != null)
+                    e.Graphics.DrawImage(image, imageBounds);
         }
 
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
+            }
+            if (disposing) {
+                foreach (var img in m_Images.Values)
+                    img.Dispose();
+                m_Images.Clear();
             }
             base.Dispose(disposing);
         }
