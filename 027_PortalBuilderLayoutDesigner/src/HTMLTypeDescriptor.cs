@@ -46,7 +46,7 @@ namespace PortalBuilder.LayoutDesigner
                 // Only properties whose names also exist on PortalLayoutFrameHtmlPage are shown;
                 // the descriptors still come from ucFrameHTML, so reads and writes go to the
                 // control.
-                if (m_ShowProperties.Contains(property.Name))
+                if (m_ShowProperties.Contains(property.Name) && (attributes == null || property.Attributes.Contains(attributes)))
                     newPropertyCollection.Add(property);
             }
 
@@ -494,7 +494,7 @@ namespace PortalBuilder.LayoutDesigner
 
             foreach (PropertyDescriptor property in propertyCollection)
             {
-                if (m_ShowProperties.Contains(property.Name))
+                if (m_ShowProperties.Contains(property.Name) && (attributes == null || property.Attributes.Contains(attributes)))
                     newPropertyCollection.Add(property);
             }
 
@@ -547,7 +547,7 @@ namespace PortalBuilder.LayoutDesigner
 
         /// <summary>
         /// Unlike the other descriptors, this filters the parent descriptor's properties, so the
-        /// attribute filter from the grid is applied first.
+        /// attribute filter from the grid is applied by the base call, before the name check.
         /// </summary>
         public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
         {
@@ -610,6 +610,8 @@ namespace PortalBuilder.LayoutDesigner
                 Filter.Append(" (*.*)|*.*");
                 Dialog.Filter = Filter.ToString();
 
+                try
+                {
                 if (Dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     System.IO.FileInfo fi = new System.IO.FileInfo(Dialog.FileName);
@@ -642,7 +644,11 @@ namespace PortalBuilder.LayoutDesigner
                     else if (context.Instance is PortalBuilder.Model.IPortalLayout) ((PortalBuilder.Model.IPortalLayout)context.Instance).BackgroundImagePath = (new System.IO.FileInfo(dest)).Name;
                     
                 }
-                Dialog.Dispose();
+                }
+                finally
+                {
+                    Dialog.Dispose();
+                }
                 Dialog = null;
             }
 
