@@ -100,10 +100,16 @@ namespace PortalBuilder.LayoutDesigner
             get { return m_Frame.BackgroundImagePath; }
             set { 
                 FirePropertyChanged("BackgroundImagePath", m_Frame.BackgroundImagePath, value);
-                // This must run while the model still holds the old path: it releases the current
-                // image and removes the old file from the portal's layout image folder before the
-                // new name is stored.
-                DeleteImage();
+                // When the name changes, this must run while the model still holds the old path: it
+                // releases the current image and removes the old file from the portal's layout image
+                // folder before the new name is stored.
+                if (value != m_Frame.BackgroundImagePath)
+                    DeleteImage();
+                else if (this.BackgroundImage != null)
+                {
+                    this.BackgroundImage.Dispose();
+                    this.BackgroundImage = null;
+                }
                 m_Frame.BackgroundImagePath = value;
                 SetImage();
                 FireOnPropertyChanged();
@@ -207,6 +213,7 @@ namespace PortalBuilder.LayoutDesigner
             // content.
             Matrix transform = new Matrix(1, 0, 0, 1, this.AutoScrollPosition.X, this.AutoScrollPosition.Y);
             e.Graphics.Transform = transform;
+            transform.Dispose();
 
             Rectangle RectBorder = new Rectangle(1, 1, this.Size.Width - 2, this.Size.Height - 2);
             e.Graphics.DrawRectangle(Pens.Blue, RectBorder);

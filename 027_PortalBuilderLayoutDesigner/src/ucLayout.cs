@@ -146,10 +146,16 @@ namespace PortalBuilder.LayoutDesigner
             get { return m_PortalLayout.BackgroundImagePath; }
             set
             {
-                // DeleteImage must run before the new path is stored, because it builds the file
-                // path from the current BackgroundImagePath. It disposes the shown image and
-                // deletes the old file from the Images\Layout folder.
-                DeleteImage();
+                // When the name changes, DeleteImage must run before the new path is stored,
+                // because it builds the file path from the current BackgroundImagePath. It disposes
+                // the shown image and deletes the old file from the Images\Layout folder.
+                if (value != m_PortalLayout.BackgroundImagePath)
+                    DeleteImage();
+                else if (this.BackgroundImage != null)
+                {
+                    this.BackgroundImage.Dispose();
+                    this.BackgroundImage = null;
+                }
                 m_PortalLayout.BackgroundImagePath = value;
                 // SetImage then loads the new file, if present, from the same folder.
                 SetImage();
@@ -466,7 +472,7 @@ namespace PortalBuilder.LayoutDesigner
             // Keep only the properties of the frame information model
             foreach (PropertyDescriptor descriptor in cols)
             {
-                if(m_ShowProperties.Contains(descriptor.Name))
+                if(m_ShowProperties.Contains(descriptor.Name) && (attributes == null || descriptor.Attributes.Contains(attributes)))
                     newcols.Add(descriptor);
             }
             return newcols;
