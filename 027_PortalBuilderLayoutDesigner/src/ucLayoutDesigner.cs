@@ -374,7 +374,7 @@ namespace PortalBuilder.LayoutDesigner
                 IGUIDService guidService = (IGUIDService)oXPortalServices.Services.GetService(typeof(IGUIDService));
 
                 // Set Properties
-                frame.FramePosition = PointToClient(new Point(e.X, e.Y));
+                frame.FramePosition = m_LayoutControl.PointToClient(new Point(e.X, e.Y));
                 frame.BackgroundColor = Color.White;
                 ((IBaseModel)frame).UMID = guidService.GetGUID();
 
@@ -448,9 +448,9 @@ namespace PortalBuilder.LayoutDesigner
         /// </summary>
         void LayoutDesigner_ControlRemoved(object sender, ControlEventArgs e)
         {
-            foreach (Control control in m_LayoutControl.Controls)
+            Control control = e.Control;
             {
-                if (control is ucFrame && e.Control == control)
+                if (control is ucFrame)
                 {
                     ((ucFrame)control).OnControlSelected -= new EventHandler(Frame_OnControlSelected);
                     ((ucFrame)control).OnPropertyChanged -= new EventHandler(Frame_OnPropertyChanged);
@@ -884,6 +884,11 @@ namespace PortalBuilder.LayoutDesigner
             frame.OnControlSelected += new EventHandler(Frame_OnControlSelected);
             frame.OnPropertyChanged += new EventHandler(Frame_OnPropertyChanged);
             frame.OnControlDelete += new EventHandler(Frame_OnControlDelete);
+            if (frame is ucFrameInfo)
+            {
+                ((ucFrameInfo)frame).OnSubFrameCollectionChanged += new EventHandler(LayoutDesigner_OnSubFrameCollectionChanged);
+                ((ucFrameInfo)frame).OnSubFrameSelected += new EventHandler(LayoutDesigner_OnSubFrameSelected);
+            }
 
             // Get Portal
             CPortal portal = null;
