@@ -163,7 +163,8 @@ namespace PortalBuilder.LayoutDesigner
 
             e.Graphics.DrawRectangle(Pens.DarkGray, RectInfo);
             
-            e.Graphics.DrawString(m_FrameText, this.Font, new SolidBrush(ForeColor), RectInfo, sf);
+            using (SolidBrush TextBrush = new SolidBrush(ForeColor))
+                e.Graphics.DrawString(m_FrameText, this.Font, TextBrush, RectInfo, sf);
             
         }
         
@@ -333,7 +334,7 @@ namespace PortalBuilder.LayoutDesigner
 
             foreach (PropertyDescriptor current in serverPDC)
             {
-                if (m_ShowProperties.Contains(current.Name))
+                if (m_ShowProperties.Contains(current.Name) && (attributes == null || current.Attributes.Contains(attributes)))
                     clientPDC.Add(current);
             }
             
