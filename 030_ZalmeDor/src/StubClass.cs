@@ -155,11 +155,12 @@ namespace ZalmeDor
                 if (child.SchemaClassName == UserSchemaClassName)
                 {
                     WinUser user = new WinUser();
-                    // Each read calls ToString on Value, so a child whose property has no value
-                    // raises NullReferenceException and ends the enumeration.
+                    // The name is read with ToString, so a child with no name raises
+                    // NullReferenceException and ends the enumeration; a missing full name or
+                    // description reads as empty.
                     user.UserName = child.Properties[NameSchemaName].Value.ToString();
-                    user.FullName = child.Properties[FullNameSchemaName].Value.ToString();
-                    user.Description = child.Properties[DescriptionSchemaName].Value.ToString();
+                    user.FullName = Convert.ToString(child.Properties[FullNameSchemaName].Value);
+                    user.Description = Convert.ToString(child.Properties[DescriptionSchemaName].Value);
                     yield return user;
                 }
             }
@@ -179,7 +180,7 @@ namespace ZalmeDor
                 {
                     WinGroup group = new WinGroup();
                     group.Name = child.Properties[NameSchemaName].Value.ToString();
-                    group.Description = child.Properties[DescriptionSchemaName].Value.ToString();
+                    group.Description = Convert.ToString(child.Properties[DescriptionSchemaName].Value);
                     yield return group;
                 }
             }
@@ -207,7 +208,7 @@ namespace ZalmeDor
                 DirectoryEntry memberdir = new DirectoryEntry(member);
                 WinGroup group = new WinGroup();
                 group.Name = memberdir.Properties[NameSchemaName].Value.ToString();
-                group.Description = memberdir.Properties[DescriptionSchemaName].Value.ToString();
+                group.Description = Convert.ToString(memberdir.Properties[DescriptionSchemaName].Value);
                 ret.Add(group);
             }
             return ret;
@@ -335,10 +336,10 @@ namespace ZalmeDor
                 DirectoryEntry memberdir = new DirectoryEntry(member);
                 WinUser user = new WinUser();
                 user.UserName = memberdir.Properties[NameSchemaName].Value.ToString();
-                user.Description = memberdir.Properties[DescriptionSchemaName].Value.ToString();
-                // FullName is read for every member, so a member whose FullName has no value makes
-                // this call throw.
-                user.FullName = memberdir.Properties[FullNameSchemaName].Value.ToString();
+                user.Description = Convert.ToString(memberdir.Properties[DescriptionSchemaName].Value);
+                // FullName is read for every member; a member whose FullName has no value gets an
+                // empty full name.
+                user.FullName = Convert.ToString(memberdir.Properties[FullNameSchemaName].Value);
                 ret.Add(user);
             }
             return ret;
@@ -355,12 +356,12 @@ namespace ZalmeDor
             bool exsits = false;
             try
             {
-                // The comparison is exact and case-sensitive: asking about "administrators" when
-                // the group is listed as "Administrators" returns false.
+                // The comparison ignores case, as Windows account names do: asking about
+                // "administrators" matches the group listed as "Administrators".
                 foreach (WinGroup group in GetUserGroups(userName))
                 {
 
-                    if (group.Name == groupName)
+                    if (string.Equals(group.Name, groupName, StringComparison.OrdinalIgnoreCase))
                     {
                         exsits = true;
                         break;
@@ -392,7 +393,7 @@ namespace ZalmeDor
                 foreach (WinGroup group in GetGroups())
                 {
 
-                    if (group.Name == groupName)
+                    if (string.Equals(group.Name, groupName, StringComparison.OrdinalIgnoreCase))
                     {
                         exsits = true;
                         break;
