@@ -78,6 +78,10 @@ namespace ZalmeDor
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
                 return false;
             }
+            finally
+            {
+                ADVAPI32.CloseHandle(winLogonToken);
+            }
 
             return true;
         }
@@ -98,10 +102,12 @@ namespace ZalmeDor
 
             userName = string.Empty;
             userPassword = string.Empty;
+            RegistryKey registryKey1 = null;
+            RegistryKey registryKey2 = null;
             try
             {
-                RegistryKey registryKey1 = Registry.LocalMachine.OpenSubKey("Software");
-                RegistryKey registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL);
+                registryKey1 = Registry.LocalMachine.OpenSubKey("Software");
+                registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL);
                 userName = (string)registryKey2.GetValue(STR_REG_Username, string.Empty);
                 pwd = (string)registryKey2.GetValue(STR_REG_Password, string.Empty);
             }
@@ -110,6 +116,13 @@ namespace ZalmeDor
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
                 userName = string.Empty;
                 userPassword = string.Empty;
+            }
+            finally
+            {
+                if (registryKey2 != null)
+                    registryKey2.Close();
+                if (registryKey1 != null)
+                    registryKey1.Close();
             }
 
             try
@@ -130,16 +143,20 @@ namespace ZalmeDor
 
             userName = string.Empty;
             userPassword = string.Empty;
+            RegistryKey remoteKey = null;
+            RegistryKey registryKey1 = null;
+            RegistryKey registryKey2 = null;
             try
             {
-                RegistryKey registryKey1 = null;
-
                 if (MachineName != null)
-                    registryKey1 = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, MachineName).OpenSubKey("Software");
+                {
+                    remoteKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, MachineName);
+                    registryKey1 = remoteKey.OpenSubKey("Software");
+                }
                 else
                     registryKey1 = Registry.LocalMachine.OpenSubKey("Software");
 
-                RegistryKey registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL);
+                registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL);
                 userName = (string)registryKey2.GetValue(STR_REG_Username, string.Empty);
                 pwd = (string)registryKey2.GetValue(STR_REG_Password, string.Empty);
             }
@@ -149,6 +166,15 @@ namespace ZalmeDor
                 userName = string.Empty;
                 userPassword = string.Empty;
                 throw ex;
+            }
+            finally
+            {
+                if (registryKey2 != null)
+                    registryKey2.Close();
+                if (registryKey1 != null)
+                    registryKey1.Close();
+                if (remoteKey != null)
+                    remoteKey.Close();
             }
 
             try
@@ -166,11 +192,13 @@ namespace ZalmeDor
 
         public static void SaveUserToRegisry(string userName, string userPassword)
         {
+            RegistryKey softwareKey = null;
+            RegistryKey registryKey2 = null;
             try
             {
                 RegistryKey registryKey1 = Registry.LocalMachine;
-                RegistryKey registryKey2 = registryKey1.CreateSubKey("Software");
-                registryKey2 = registryKey2.CreateSubKey(STR_REG_PIXEL);
+                softwareKey = registryKey1.CreateSubKey("Software");
+                registryKey2 = softwareKey.CreateSubKey(STR_REG_PIXEL);
                 registryKey2.SetValue(STR_REG_Username, userName);
 
                 string Pwd = userPassword;
@@ -180,16 +208,27 @@ namespace ZalmeDor
             catch (System.Exception ex)
             {
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
+                throw;
+            }
+            finally
+            {
+                if (registryKey2 != null)
+                    registryKey2.Close();
+                if (softwareKey != null)
+                    softwareKey.Close();
             }
         }
 
         public static void SaveUserToRegisry(string machineName, string userName, string userPassword)
         {
+            RegistryKey registryKey1 = null;
+            RegistryKey softwareKey = null;
+            RegistryKey registryKey2 = null;
             try
             {
-                RegistryKey registryKey1 = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
-                RegistryKey registryKey2 = registryKey1.CreateSubKey("Software");
-                registryKey2 = registryKey2.CreateSubKey(STR_REG_PIXEL);
+                registryKey1 = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
+                softwareKey = registryKey1.CreateSubKey("Software");
+                registryKey2 = softwareKey.CreateSubKey(STR_REG_PIXEL);
                 registryKey2.SetValue(STR_REG_Username, userName);
 
                 string Pwd = userPassword;
@@ -200,6 +239,15 @@ namespace ZalmeDor
             {
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
                 throw ex;
+            }
+            finally
+            {
+                if (registryKey2 != null)
+                    registryKey2.Close();
+                if (softwareKey != null)
+                    softwareKey.Close();
+                if (registryKey1 != null)
+                    registryKey1.Close();
             }
         }
 
@@ -312,20 +360,29 @@ namespace ZalmeDor
             bool ok = LogonUser(userName, password, out winLogonToken);
             if (ok)
             {
-                WindowsIdentity wi = new WindowsIdentity(winLogonToken);
-                WindowsPrincipal wp = new WindowsPrincipal(wi);
-
-                string sServer = Environment.MachineName;
-                if (userName.Contains("@"))
+                WindowsIdentity wi = null;
+                try
                 {
-                    int idx = userName.IndexOf("@") + 1;
-                    sServer = userName.Substring(idx, userName.Length - idx);
+                    wi = new WindowsIdentity(winLogonToken);
+                    WindowsPrincipal wp = new WindowsPrincipal(wi);
+
+                    string sServer = Environment.MachineName;
+                    if (userName.Contains("@"))
+                    {
+                        int idx = userName.IndexOf("@") + 1;
+                        sServer = userName.Substring(idx, userName.Length - idx);
+                    }
+
+                    ok = wp.IsInRole(sServer + @"\" + roleName);
                 }
+                finally
+                {
+                    if (wi != null)
+                        wi.Dispose();
 
-                ok = wp.IsInRole(sServer + @"\" + roleName);
-
-                //  Release the handle
-                ADVAPI32.CloseHandle(winLogonToken);
+                    //  Release the handle
+                    ADVAPI32.CloseHandle(winLogonToken);
+                }
             }
             return ok;
 
