@@ -38,8 +38,7 @@ namespace PortalBuilder.ModelDesigner
 			m_Commands[4] = new DeleteButton();
 			m_Commands[5] = new UndoButton();
 			m_Commands[6] = new RedoButton();
-			// The provider stays subscribed to this static event for its whole life; Dispose does
-			// not unsubscribe.
+			// The provider stays subscribed to this static event until Dispose unsubscribes.
 			WorkSpace.ActivWindowChanged += new EventHandler(WorkSpace_ActivWindowChanged);
 		}
 
@@ -122,9 +121,9 @@ namespace PortalBuilder.ModelDesigner
 				{
 					m_Commands[0].IsEnabled = true;
 
-					// The cut button follows AllowCopy here and in OnTimer, while the Ctrl+X
-					// shortcut checks AllowCut.
-					m_Commands[1].IsEnabled = activeDesigner.AllowCopy;
+					// The cut button follows AllowCut here and in OnTimer, as the Ctrl+X
+					// shortcut does.
+					m_Commands[1].IsEnabled = activeDesigner.AllowCut;
 					m_Commands[2].IsEnabled = activeDesigner.AllowCopy;
 					m_Commands[3].IsEnabled = activeDesigner.AllowPaste;
 					m_Commands[4].IsEnabled = activeDesigner.AllowDelete;
@@ -136,13 +135,18 @@ namespace PortalBuilder.ModelDesigner
 					StartTimer();
 				}
 				// Undo and redo are only refreshed here when the designer also manages undo;
-				// otherwise buttons 5 and 6 keep their previous state.
+				// otherwise buttons 5 and 6 are disabled.
 				if (activeDesigner is IUndoRedoManager)
 				{
 					m_UndoRedoManager        = activeDesigner as IUndoRedoManager;
 					m_Commands[5].IsEnabled  = m_UndoRedoManager.Manager.AllowUndo;
 					m_Commands[6].IsEnabled  = m_UndoRedoManager.Manager.AllowRedo;
 					m_UndoRedoManager.Manager.UndoRedoChange += new EventHandler(Manager_UndoRedoChange);
+				}
+				else
+				{
+					m_Commands[5].IsEnabled  = false;
+					m_Commands[6].IsEnabled  = false;
 				}
 			}
 			else
@@ -200,12 +204,13 @@ namespace PortalBuilder.ModelDesigner
 		/// </summary>
 		private void OnTimer(object obj)
 		{
-			if (m_ModelDesigner != null)
+			IModelDesigner designer = m_ModelDesigner;
+			if (designer != null)
 			{
-				m_Commands[1].IsEnabled =	m_ModelDesigner.AllowCopy;
-				m_Commands[2].IsEnabled =	m_ModelDesigner.AllowCopy;
-				m_Commands[3].IsEnabled =	m_ModelDesigner.AllowPaste;
-				m_Commands[4].IsEnabled =	m_ModelDesigner.AllowDelete;
+				m_Commands[1].IsEnabled =	designer.AllowCut;
+				m_Commands[2].IsEnabled =	designer.AllowCopy;
+				m_Commands[3].IsEnabled =	designer.AllowPaste;
+				m_Commands[4].IsEnabled =	designer.AllowDelete;
 			}
 			else
 			{
@@ -242,6 +247,7 @@ namespace PortalBuilder.ModelDesigner
 		/// </summary>
 		public void Dispose()
 		{
+			WorkSpace.ActivWindowChanged -= new EventHandler(WorkSpace_ActivWindowChanged);
 			if (m_KeyboarHook != null)
 			{
 				m_KeyboarHook.UnInstall();
