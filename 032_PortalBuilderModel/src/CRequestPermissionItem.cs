@@ -44,6 +44,7 @@ namespace PortalBuilder.Model
         public object Clone()
         {
             CRequestPermissionItem result = this.MemberwiseClone() as CRequestPermissionItem;
+            result.m_Roles = new List<int>(m_Roles);
 
             return result;
         }

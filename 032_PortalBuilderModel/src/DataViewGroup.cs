@@ -81,7 +81,9 @@ namespace PortalBuilder.Model
             copy.m_Aliases = new Dictionary<string, string>(m_Aliases);
             copy.m_SortDGColumn = new Dictionary<string, SortType>(m_SortDGColumn);
             copy.m_Rows = new DGRowCollection();
-            copy.m_PermissionItems = new List<IRequestPermissionItem>(m_PermissionItems);
+            copy.m_PermissionItems = new List<IRequestPermissionItem>();
+            foreach (IRequestPermissionItem item in m_PermissionItems)
+                copy.m_PermissionItems.Add((IRequestPermissionItem)item.Clone());
             return copy;
         }
 
