@@ -24,7 +24,7 @@ namespace PortalBuilder.Model
         {
             m_DGColumn = new DGColumn ();
             m_IsModify = false;
-            m_Value = new object();
+            m_Value = null;
         }
 
         #region IDGRowItem 成员
