@@ -89,7 +89,16 @@ namespace PortalBuilder.Model
 
         public void Remove(IDGRowItem iDGRowItem)
         {
-            this.Remove(iDGRowItem.DGColumn.Name);
+            string key = iDGRowItem.DGColumn.Name;
+            foreach (KeyValuePair<string, IDGRowItem> pair in this)
+            {
+                if (object.ReferenceEquals(pair.Value, iDGRowItem))
+                {
+                    key = pair.Key;
+                    break;
+                }
+            }
+            this.Remove(key);
         }
 
         public void RemoveAt(int index)
