@@ -212,7 +212,7 @@ namespace PortalBuilder.Model
 
         public bool IsSynchronized
         {
-            get { return true; }
+            get { return false; }
         }
 
         public object SyncRoot
@@ -231,6 +231,7 @@ namespace PortalBuilder.Model
         public object Clone()
         {
             PortalControlCollection pcc = this.MemberwiseClone() as PortalControlCollection;
+            pcc.m_Controls = new List<IPortalControl>(m_Controls);
             return pcc;
         }
         #endregion
