@@ -176,7 +176,7 @@ namespace PortalBuilder.Model
 
         bool ICollection.IsSynchronized
         {
-            get { return true; }
+            get { return false; }
         }
 
         object ICollection.SyncRoot
