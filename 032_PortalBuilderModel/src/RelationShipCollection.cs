@@ -157,7 +157,7 @@ namespace PortalBuilder.Model
 
         public void CopyTo(Array array, int index)
         {
-            m_RelationShips.CopyTo((IRelationShip[])array, index);
+            ((ICollection)m_RelationShips).CopyTo(array, index);
 
         }
 
