@@ -88,7 +88,8 @@ namespace obleRix.NavigationDesigner
 
             e.Graphics.DrawImage(entry.Image, ri);
             // Only the file name is shown, not the full path.
-            e.Graphics.DrawString(Path.GetFileName(entry.Path), e.Font, new SolidBrush(e.ForeColor), rf);            
+            using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                e.Graphics.DrawString(Path.GetFileName(entry.Path), e.Font, brush, rf);
         }
     }
 }

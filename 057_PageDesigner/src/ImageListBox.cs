@@ -74,7 +74,8 @@ namespace PageDesigner
             // Every item is assumed to be an ImageEntry with an image; anything else would fail
             // here.
             e.Graphics.DrawImage(ie.Image, imageBounds);
-            e.Graphics.DrawString(Path.GetFileName(ie.Path), e.Font, new SolidBrush(e.ForeColor), stringBounds);
+            using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                e.Graphics.DrawString(Path.GetFileName(ie.Path), e.Font, brush, stringBounds);
         }
         #endregion
 
