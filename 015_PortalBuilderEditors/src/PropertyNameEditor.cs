@@ -73,6 +73,7 @@ namespace PortalBuilder.Editors
                     }
 
                 }
+                listBox.Dispose();
             }
             return value;
         }
@@ -150,6 +151,7 @@ namespace PortalBuilder.Editors
                     }
 
                 }
+                listBox.Dispose();
             }
             return value;
         }

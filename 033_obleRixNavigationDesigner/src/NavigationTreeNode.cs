@@ -282,6 +282,7 @@ namespace obleRix.NavigationDesigner
                 listBox.Items.Clear();
                 (mContex.Instance as INavigationNode).Page = selectedPage;
                 listBox.DoubleClick -= new EventHandler(listBox_DoubleClick);
+                listBox.Dispose();
                 return selectedPage;
             }
 
