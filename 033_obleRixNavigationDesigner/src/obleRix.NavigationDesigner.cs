@@ -234,6 +234,12 @@ namespace obleRix.NavigationDesigner
 
                 NavigationTreeNode newNode = (NavigationTreeNode)drgevent.Data.GetData(typeof(NavigationTreeNode));
 
+                TreeNode ancestor = hoverNode;
+                while (ancestor != null && ancestor != newNode)
+                    ancestor = ancestor.Parent;
+                if (ancestor != null)
+                    return;
+
                 //change old parent's references
                 newNode.DeleteNode();
                 (hoverNode as NavigationTreeNode).AddExistentNode(newNode);
@@ -593,7 +599,8 @@ namespace obleRix.NavigationDesigner
             List<IPortalPage> pages = GetAllReferncedPages();
 
             foreach (IPortalPage page in oXPortalManager.Manager.Portal.PageControlModel.Pages)
-                pages.Add(page);
+                if (!pages.Contains(page))
+                    pages.Add(page);
             StandardValuesCollection retPageIDs =
                 new StandardValuesCollection(pages);
             return retPageIDs;
@@ -614,7 +621,7 @@ namespace obleRix.NavigationDesigner
 
         private void AddPage(INavigationNode navigationNode, List<IPortalPage> pages)
         {
-            if (navigationNode.Page != null)
+            if (navigationNode.Page != null && !pages.Contains(navigationNode.Page))
                 pages.Add(navigationNode.Page);
             foreach (INavigationNode childNode in navigationNode.Nodes)
                 AddPage(childNode, pages);
