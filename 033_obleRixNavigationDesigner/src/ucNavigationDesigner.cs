@@ -125,8 +125,8 @@ namespace obleRix.NavigationDesigner
                 // A model that is not an INavigationModel becomes null here, yet a tree is still
                 // built from it.
                 m_NavigationModel = value as INavigationModel;
-                // Each call adds another NavigationTree to Controls without removing the previous
-                // one, and attaches handlers to the new tree only.
+                // Each call replaces the previous NavigationTree in Controls and attaches handlers
+                // to the new tree only.
                 OnNavigationModelChanged();                
             }
         }
@@ -259,6 +259,13 @@ namespace obleRix.NavigationDesigner
         #region Custom methods
         private void OnNavigationModelChanged()
         {
+            if (m_NavigationTree != null)
+            {
+                m_NavigationTree.AfterSelect -= new TreeViewEventHandler(m_NavigationTree_AfterSelect);
+                m_NavigationTree.MouseDown -= new MouseEventHandler(m_NavigationTree_MouseDown);
+                this.Controls.Remove(m_NavigationTree);
+                m_NavigationTree.Dispose();
+            }
             m_NavigationTree = new NavigationTree(m_NavigationModel , this);
             this.Controls.Add(m_NavigationTree);
            
