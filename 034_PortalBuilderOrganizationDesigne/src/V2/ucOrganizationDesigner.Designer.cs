@@ -20,6 +20,13 @@ namespace PortalBuilder.OrganizationDesigner.V2
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                oXPortalManager.Manager.AccountAdded -= new PortalBuilder.PortalManager.AccountChangeDelegate(Manager_AccountAdded);
+                oXPortalManager.Manager.AccountDeleted -= new PortalBuilder.PortalManager.AccountChangeDelegate(Manager_AccountDeleted);
+                oXPortalManager.Manager.OrganizationUnitRemoved -= new PortalBuilder.PortalManager.OrganizationUnitDelegate(Manager_OrganizationUnitRemoved);
+                oXPortalManager.Manager.OrganizationUnitAdded -= new PortalBuilder.PortalManager.OrganizationUnitDelegate(Manager_OrganizationUnitAdded);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -622,11 +629,20 @@ namespace PortalBuilder.OrganizationDesigner.V2
 
         private OrganizationTree m_OrganizationTree = null;
 
+        private static void ClearAndDisposeControls(Control.ControlCollection Controls)
+        {
+            Control[] OldControls = new Control[Controls.Count];
+            Controls.CopyTo(OldControls, 0);
+            Controls.Clear();
+            foreach (Control Old in OldControls)
+                Old.Dispose();
+        }
+
         void m_OrganizationTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                this.splitContainer1.Panel2.Controls.Clear();
+                ClearAndDisposeControls(this.splitContainer1.Panel2.Controls);
                 if (m_OrganizationTree.SelectedOrganizationNode != null)
                 {
                     this.splitContainer1.Panel2.Controls.Add(new ucOrganization(((PortalBuilder.Model.IOrganizationModel)m_ModelOrganization).Organization,this));
@@ -771,7 +787,7 @@ namespace PortalBuilder.OrganizationDesigner.V2
         {
             try
             {
-                this.splitContainer2.Panel2.Controls.Clear();
+                ClearAndDisposeControls(this.splitContainer2.Panel2.Controls);
                 if (e.Node != m_PersonsTreeNode)
                 {
                     if (e.Node.Tag != null)
