@@ -347,7 +347,8 @@ namespace PortalBuilder.OrganizationDesigner
             {
                 // Each selection builds a new edit pane. The old one is removed first so only one
                 // pane shows in Panel2 at a time.
-                this.splitContainer1.Panel2.Controls.Clear();
+                while (this.splitContainer1.Panel2.Controls.Count > 0)
+                    this.splitContainer1.Panel2.Controls[0].Dispose();
                 if (e.Node == m_OrganizationTreeNode)
                 {
                     // This cast requires the model to implement IOrganizationModel. If it does
@@ -492,7 +493,8 @@ namespace PortalBuilder.OrganizationDesigner
         {
             try
             {
-                this.splitContainer2.Panel2.Controls.Clear();
+                while (this.splitContainer2.Panel2.Controls.Count > 0)
+                    this.splitContainer2.Panel2.Controls[0].Dispose();
                 if (e.Node != m_PersonsTreeNode)
                 {
                     if (e.Node.Tag != null)
