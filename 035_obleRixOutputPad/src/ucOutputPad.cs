@@ -54,6 +54,11 @@ namespace obleRix.OutputPad
                 m_MSGQueuer = null;
             }
 
+            if (disposing && m_IsInitialize)
+            {
+                oXWorkSpace.WorkSpace.MainForm.FormClosed -= new FormClosedEventHandler(MainForm_FormClosed);
+            }
+
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -68,10 +73,11 @@ namespace obleRix.OutputPad
         public void Write(String msg)
         {
             // Write and WriteLine only enqueue. If Initialize has not run yet, or the queue was
-            // stopped when the main form closed, m_MSGQueuer is null and this call throws
-            // NullReferenceException.
+            // stopped when the main form closed, m_MSGQueuer is null and the message is dropped.
             OutputMsg msgObject = new OutputMsg(MsgType.Write, msg, OutputMsgStyle.Default);
-            m_MSGQueuer.AddQue(msgObject);
+            CQueuer<OutputMsg> queuer = m_MSGQueuer;
+            if (queuer != null)
+                queuer.AddQue(msgObject);
         }
 
         /// <summary>
@@ -81,7 +87,9 @@ namespace obleRix.OutputPad
         public void WriteLine(String msg)
         {
             OutputMsg msgObject = new OutputMsg(MsgType.WriteLine, msg, OutputMsgStyle.Default);
-            m_MSGQueuer.AddQue(msgObject);
+            CQueuer<OutputMsg> queuer = m_MSGQueuer;
+            if (queuer != null)
+                queuer.AddQue(msgObject);
         }
 
         /// <summary>
@@ -92,7 +100,9 @@ namespace obleRix.OutputPad
         public void Write(String msg, OutputMsgStyle msgStyle)
         {
             OutputMsg msgObject = new OutputMsg(MsgType.Write, msg, msgStyle);
-            m_MSGQueuer.AddQue(msgObject);
+            CQueuer<OutputMsg> queuer = m_MSGQueuer;
+            if (queuer != null)
+                queuer.AddQue(msgObject);
         }
 
         /// <summary>
@@ -103,7 +113,9 @@ namespace obleRix.OutputPad
         public void WriteLine(String msg, OutputMsgStyle msgStyle)
         {
             OutputMsg msgObject = new OutputMsg(MsgType.WriteLine, msg, msgStyle);
-            m_MSGQueuer.AddQue(msgObject);
+            CQueuer<OutputMsg> queuer = m_MSGQueuer;
+            if (queuer != null)
+                queuer.AddQue(msgObject);
         }
 
         /// <summary>
@@ -113,7 +125,9 @@ namespace obleRix.OutputPad
         {
             // Empties the pending queue before the text box, so queued messages are not appended
             // after the clear. startIndex goes back to 0 to match the empty text.
-            m_MSGQueuer.ClearQue();
+            CQueuer<OutputMsg> queuer = m_MSGQueuer;
+            if (queuer != null)
+                queuer.ClearQue();
             rtbMessages.Clear();
             startIndex = 0;
         }
