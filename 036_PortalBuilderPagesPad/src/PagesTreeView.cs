@@ -471,7 +471,9 @@ namespace PortalBuilder.PagesPad
         {
             // Pages inside are removed from the model first, found by the UMID in Node.Name;
             // removing a page raises PageRemoved, which also takes its node out of the tree.
-            foreach (oXTreeNode Node in DirNode.Nodes)
+            TreeNode[] ChildNodes = new TreeNode[DirNode.Nodes.Count];
+            DirNode.Nodes.CopyTo(ChildNodes, 0);
+            foreach (oXTreeNode Node in ChildNodes)
             {
                 if (Node.IsDirectory)
                 {
@@ -595,9 +597,8 @@ namespace PortalBuilder.PagesPad
                 oXTreeNode OldNode= GetNodeByPage((oXTreeNode)RootNode, (IPortalPage)OldStartupPage);
                 if (OldNode != null)
                 {
-                    // The old startup page drops back to its plain icon, which also hides a role
-                    // startup icon it may have had.
-                    SetImageIndex(OldStartupPage, OldNode, false, false);
+                    // The old startup page drops back to its plain or role startup icon.
+                    SetImageIndex(OldStartupPage, OldNode, false, oXPortalManager.Manager.Portal.PageControlModel.RoleStartupPage.ContainsValue((PortalPage)OldStartupPage));
                 }
 
                 oXTreeNode NewNode = GetNodeByPage((oXTreeNode)RootNode, (IPortalPage)NewStartupPage);
@@ -620,10 +621,10 @@ namespace PortalBuilder.PagesPad
             try
             {
                 oXTreeNode Node = GetNodeByPage((oXTreeNode)RootNode, Page);
-                // Passing false for portal startup hides the portal startup icon when a role
-                // setting changes on that page.
+                // The portal startup state is kept so its icon stays when a role setting changes
+                // on that page.
                 if (Node != null)
-                    SetImageIndex(Page, Node, false, IsStartup);
+                    SetImageIndex(Page, Node, oXPortalManager.Manager.Portal.PageControlModel.PortalStartupPage == Page, IsStartup);
                 Invalidate();
             }
             catch (Exception ex)

@@ -102,6 +102,10 @@ namespace PortalBuilder.Tests.Pages
                 delete.Owner = deleted;
                 delete.Run();
             }
+            // A second page in the folder, which goes with it.
+            Tree().SelectedNode = Node("Directory");
+            oXPortalManager.Manager.AddPage(new PortalPage { PageName = "Extra", UMID = Guid.NewGuid().ToString() });
+            Assert.Equal(2, Node("Directory").Nodes.Count);
             pad.DeleteDirectory(Node("Directory"));
             Assert.Empty(oXPortalManager.Manager.Portal.PageControlModel.Pages.Cast<IPortalPage>());
             Assert.Empty(Tree().Nodes[0].Nodes);
