@@ -26,7 +26,7 @@ namespace PortalBuilder.DatabaseTreePad
             get
             {
                 if (DGColumn != null)
-                    return string.Format("{0}({1}-{2})", DGColumn.Name, DGColumn.DataType, m_Alias);
+                    return string.Format("{0}({1})-{2}", DGColumn.Name, DGColumn.DataType, m_Alias);
                 return base.Text;
             }
             set
