@@ -52,6 +52,7 @@ namespace PortalBuilder.PortalDeploy
     /// </summary>
     private FileStream fStream = null;
     private BinaryReader br = null;
+    private string m_DeployFolder = null;
     /// <summary>
     /// Carries the progress maximum computed on the worker thread to SetProgressSteps, which runs
     /// on the UI thread through Invoke.
@@ -239,6 +240,7 @@ namespace PortalBuilder.PortalDeploy
       if (!tmpDir.EndsWith("\\"))
         tmpDir += "\\";
       string sFolder = tmpDir + sfileName + "\\";
+      m_DeployFolder = sFolder;
       tmpDir = tmpDir + sfileName + "\\Portal\\";
 
       // The random name rarely exists already; if it does, deleting it first means only the fresh
@@ -328,6 +330,7 @@ namespace PortalBuilder.PortalDeploy
       catch (Exception ex)
       {
         MessageBox.Show(ex.ToString());
+        WorkSpace.MainForm.Cursor = Cursors.Default;
         WorkspaceDialog.EnableButton(WorkspaceDialogButtons.Apply, true);
         WorkspaceDialog.EnableButton(WorkspaceDialogButtons.Help, true);
       }
@@ -436,6 +439,15 @@ namespace PortalBuilder.PortalDeploy
       }
       if (fStream != null)
         fStream.Close();
+      try
+      {
+        if (m_DeployFolder != null && Directory.Exists(m_DeployFolder))
+          Directory.Delete(m_DeployFolder, true);
+      }
+      catch (Exception)
+      {
+      }
+      m_DeployFolder = null;
       m_UploadThread = null;
       m_wsClient = null;
       WorkSpace.MainForm.Cursor = Cursors.Default;
