@@ -73,7 +73,7 @@ namespace PortalBuilder.PortalDialogs.SelectDataColumn
             {
                 pnlCommands.Enabled = false;
             }
-            else if (PortalDataModel.DefaultDataGroupsList.Contains(m_DataGroup.Name) || m_DataGroup.IsExternal)
+            else if (m_DataGroup == null || PortalDataModel.DefaultDataGroupsList.Contains(m_DataGroup.Name) || m_DataGroup.IsExternal)
             {
                 pnlCommands.Enabled = false;
             }
