@@ -39,8 +39,8 @@ namespace PortalBuilder.PortalServices
 		public byte[] Hash(string plaintext)
 		{
 			// Initialize the crypto service provider.
-			HashAlgorithm cryptoService = HashAlgorithm.Create(_strHashAlgo);
-
+			using (HashAlgorithm cryptoService = HashAlgorithm.Create(_strHashAlgo))
+			{
 			// Convert the text into the byte array
 			byte[] buffer = new UnicodeEncoding().GetBytes(plaintext);
 
@@ -48,6 +48,7 @@ namespace PortalBuilder.PortalServices
 			byte[] hash = cryptoService.ComputeHash(buffer);
 
 			return hash;
+			}
 		}
 
 		
@@ -63,11 +64,14 @@ namespace PortalBuilder.PortalServices
 			// The ushort doubles on each call, 1, 2, 4 up to 32768, then overflows to 0 and is
 			// reset to 1. Together with the counter, this keeps IDs requested within the same tick
 			// from hashing the same text.
+			lock(this)
+			{
 			BYTE <<= 1;
 			StringValue += (" " + BYTE);
 			if(BYTE==0) BYTE=1;
 			m_DummyData += 1;
 			StringValue += m_DummyData;
+			}
 
 			try
 			{
