@@ -117,10 +117,10 @@ namespace PortalBuilder.PortalServices
 				}
 
 				DBProviderReturn<IRole> AdminRoleReturn = rprovider.GetRole("Administrators");
-				DBProviderReturn<bool> adminReturn = rprovider.IsUserInRole(accountName, AdminRoleReturn.Object.ID);
+				DBProviderReturn<bool> adminReturn = (AdminRoleReturn != null && AdminRoleReturn.Object != null) ? rprovider.IsUserInRole(accountName, AdminRoleReturn.Object.ID) : null;
 				// A failed administrator lookup is not fatal here; the check falls through to the
 				// per-item role test.
-				if(adminReturn.Sucess && adminReturn.Object)
+				if(adminReturn != null && adminReturn.Sucess && adminReturn.Object)
 				{
 					services.Object = true;
 					return services;
