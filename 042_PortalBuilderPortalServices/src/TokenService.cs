@@ -74,6 +74,12 @@ namespace PortalBuilder.PortalServices {
             DBProviderReturn<IUserAccount> ret = pr.GetUserAccount("Anonymous");
             if (ret.Object == null)
                 ret = pr.GetUserAccount("Anonimous");
+            if (ret.Object == null) {
+                ServiceReturn<ISecurityToken> fail = new ServiceReturn<ISecurityToken>();
+                fail.Sucess = false;
+                fail.Exception = ret.Exception;
+                return fail;
+            }
             return CreateToken(Int32.Parse(ret.Object.UserID), ret.Object.Name);
         }
 
