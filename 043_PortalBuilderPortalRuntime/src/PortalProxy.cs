@@ -139,12 +139,13 @@ namespace PortalBuilder.PortalRuntime
     public class DBProviderProxy : IDBProviderProxy
     {
         IDBProviderManager dbProvaderManager = null;
+        Exception initError = null;
         public DBProviderProxy()
         {
             try
             {
-                // Any failure while creating or initialising the provider manager is swallowed,
-                // leaving dbProvaderManager null so GetProvider calls later throw instead.
+                // Any failure while creating or initialising the provider manager is kept, and
+                // GetProvider reports it as the inner exception when no manager was created.
                 dbProvaderManager = oXDBProviderManagerFactory.Factory.Create(Config.DBProvider);
                 dbProvaderManager.InitializeProvider(Config);
 
@@ -152,17 +153,22 @@ namespace PortalBuilder.PortalRuntime
             catch (Exception ex)
             {
                 string exString = ex.ToString();
+                initError = ex;
               
             }
         }
 
         public IDBProvider GetProvider(Type providerType)
         {
+            if (dbProvaderManager == null)
+                throw new InvalidOperationException("Database provider manager is not available.", initError);
             return dbProvaderManager.GetProvider(providerType);
         }
 
         public IDBProvider GetProvider(string providerName)
         {
+            if (dbProvaderManager == null)
+                throw new InvalidOperationException("Database provider manager is not available.", initError);
             return dbProvaderManager.GetProvider(providerName);
         }
     }
@@ -364,9 +370,9 @@ namespace PortalBuilder.PortalRuntime
                     // criteria values are left as typed.
                     if (RuntimeDatabindValues.IsRuntimeValue(item.Value))
                     {
-                        // ToString is called on the result, so any placeholder that resolves to
-                        // null, such as a row value with no session row, throws here.
-                        item.Value = this.GetRunTimeValue(item.Value).ToString();
+                        // A placeholder that resolves to null, such as a row value with no
+                        // session row, becomes an empty string.
+                        item.Value = Convert.ToString(this.GetRunTimeValue(item.Value));
                     }
                 }
             }
