@@ -188,7 +188,7 @@ namespace PortalBuilder.PropertyEditors
                                 ActionControl.Node = node.Name;
                                 if (node.TransitionCollection.Count == 1)
                                     ActionControl.Transition = node.TransitionCollection[0].Name;
-                                break;
+                                return;
 
                             }
                         }
