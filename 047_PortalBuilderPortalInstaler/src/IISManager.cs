@@ -72,18 +72,26 @@ namespace PortalBuilder.PortalInstaler
         {
             string path = GetIISPath(m_Host, "1", "");
             DirectoryEntry entry = new DirectoryEntry(path);
-            DirectoryEntry child = entry.Children.Add(portalApp.VirtualDirectory, entry.SchemaClassName.ToString());
-            // This first commit writes the new entry to the metabase before its properties are set
-            // and before AppCreate is invoked on it.
-            child.CommitChanges();
-            ApplayProperties(child.Properties, portalApp);
-            child.CommitChanges();
-            // Makes the entry an application; the true argument is AppCreate's in-process flag.
-            child.Invoke("AppCreate", new object[] { true });
-            child.CommitChanges();
-            entry.CommitChanges();
-            child.Close();
-            entry.Close();
+            DirectoryEntry child = null;
+            try
+            {
+                child = entry.Children.Add(portalApp.VirtualDirectory, entry.SchemaClassName.ToString());
+                // This first commit writes the new entry to the metabase before its properties are set
+                // and before AppCreate is invoked on it.
+                child.CommitChanges();
+                ApplayProperties(child.Properties, portalApp);
+                child.CommitChanges();
+                // Makes the entry an application; the true argument is AppCreate's in-process flag.
+                child.Invoke("AppCreate", new object[] { true });
+                child.CommitChanges();
+                entry.CommitChanges();
+            }
+            finally
+            {
+                if (child != null)
+                    child.Close();
+                entry.Close();
+            }
             return true;
         }
 
@@ -94,9 +102,15 @@ namespace PortalBuilder.PortalInstaler
         {
             string path = GetIISPath(m_Host, "1", portalApp.VirtualDirectory);
             DirectoryEntry entry = new DirectoryEntry(path);
-            ApplayProperties(entry.Properties, portalApp);
-            entry.CommitChanges();
-            entry.Close();
+            try
+            {
+                ApplayProperties(entry.Properties, portalApp);
+                entry.CommitChanges();
+            }
+            finally
+            {
+                entry.Close();
+            }
             return true;
         }
         /// <summary>
@@ -242,8 +256,11 @@ namespace PortalBuilder.PortalInstaler
         public static string GetFrameworkDirectory()
         {
             string aspNetKeyRegistry = @"Software\Microsoft\.NetFramework";
-            Microsoft.Win32.RegistryKey aspNetKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(aspNetKeyRegistry, false);
-            string frameworkVersion = aspNetKey.GetValue("InstallRoot").ToString();
+            string frameworkVersion;
+            using (Microsoft.Win32.RegistryKey aspNetKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(aspNetKeyRegistry, false))
+            {
+                frameworkVersion = aspNetKey.GetValue("InstallRoot").ToString();
+            }
             string result = string.Empty;
             if (System.IO.Directory.Exists(frameworkVersion))
             {
@@ -299,12 +316,14 @@ namespace PortalBuilder.PortalInstaler
                 StringBuilder psStdErr = new StringBuilder(1024);
                 // ReadToEnd returns only when its stream closes at process exit, so the loop body
                 // normally runs once. The reads after the loop collect anything still buffered.
+                System.Threading.Thread errThread = new System.Threading.Thread(delegate() { psStdErr.Append(seStream.ReadToEnd()); });
+                errThread.Start();
                 while (!proc.HasExited)
                 {
-                    psStdErr.Append(seStream.ReadToEnd());
                     psStdOut.Append(soStream.ReadToEnd());
                     proc.WaitForExit(50);
                 }
+                errThread.Join();
                 psStdOut.Append(soStream.ReadToEnd());
                 psStdErr.Append(seStream.ReadToEnd());
 
@@ -354,8 +373,10 @@ namespace PortalBuilder.PortalInstaler
             try
             {
                 string path = GetIISPath("localhost", "1");
-                DirectoryEntry entry = new DirectoryEntry(path);
-                ret = Int64.Parse(entry.Properties["ServerState"][0].ToString());
+                using (DirectoryEntry entry = new DirectoryEntry(path))
+                {
+                    ret = Int64.Parse(entry.Properties["ServerState"][0].ToString());
+                }
             }
             catch (Exception ex)
             {
@@ -377,12 +398,14 @@ namespace PortalBuilder.PortalInstaler
                 server.Exsist = IISExsist();
                 if (server.Exsist)
                 {
-                    DirectoryEntry entry = new DirectoryEntry(path);
-                    long state = Int64.Parse(entry.Properties["ServerState"][0].ToString());
-                    // The ServerState number is cast straight to the enum, so a code outside 1 to
-                    // 7 gives an unnamed enum value.
-                    server.State = (IIServer.IIServerStateEnum)state;
-                    server.Name = (string)entry.Properties["ServerComment"][0];
+                    using (DirectoryEntry entry = new DirectoryEntry(path))
+                    {
+                        long state = Int64.Parse(entry.Properties["ServerState"][0].ToString());
+                        // The ServerState number is cast straight to the enum, so a code outside 1 to
+                        // 7 gives an unnamed enum value.
+                        server.State = (IIServer.IIServerStateEnum)state;
+                        server.Name = (string)entry.Properties["ServerComment"][0];
+                    }
                 }
             }
             catch (Exception ex)
@@ -586,8 +609,8 @@ namespace PortalBuilder.PortalInstaler
         }
 
         /// <summary>
-        /// The write bit is OR-ed into the stored field, so after one read with AccessWrite true it
-        /// stays set in later reads. With the defaults the result is 533, or 535 with write.
+        /// The write bit in the stored field follows AccessWrite on each read. With the defaults
+        /// the result is 533, or 535 with write.
         /// </summary>
         [Browsable(false)]
         public long AccessFlags
@@ -596,17 +619,25 @@ namespace PortalBuilder.PortalInstaler
             {
                 if (m_AccessWrite)
                     m_AccessFlags |= AccessFlagsEnum.MD_ACCESS_WRITE;
+                else
+                    m_AccessFlags &= ~AccessFlagsEnum.MD_ACCESS_WRITE;
                 return (long)m_AccessFlags;
             }
         }
 
         /// <summary>
-        /// Set only by the constructor, since there is no setter.
+        /// The constructor's flags, anonymous plus NT (5); the anonymous bit is dropped while
+        /// AllowAnonymous is false (4).
         /// </summary>
         [Browsable(false)]
         public long AuthFlags
         {
-            get { return m_AuthFlags; }
+            get
+            {
+                if (!m_AllowAnonymous)
+                    return m_AuthFlags & ~(long)AuthFlagsEnum.MD_AUTH_ANONYMOUS;
+                return m_AuthFlags;
+            }
         }
 
         public bool DebugMode

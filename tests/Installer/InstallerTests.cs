@@ -94,6 +94,7 @@ namespace PortalBuilder.Tests.Installer
                 folder.Text = "";
                 Assert.False(next.Enabled);
                 folder.Text = virtualDirectory;
+                Field<CheckBox>(pages[1], "chkBoxAnonymousAccess").Checked = false;
                 next.PerformClick();
 
                 Assert.Same(pages[2].Control, Field<Panel>(installer, "pnlInstallTab").Controls[0]);
@@ -135,6 +136,8 @@ namespace PortalBuilder.Tests.Installer
             DirectoryEntry application = new DirectoryEntry(path);
             Assert.Equal(m_Folder, application.Properties["Path"][0]);
             Assert.Equal("/LM/W3SVC/1/Root/" + virtualDirectory, application.Properties["AppRoot"][0]);
+            // Anonymous access unticked: NT authentication only.
+            Assert.Equal(4L, Convert.ToInt64(application.Properties["AuthFlags"][0]));
             object[] scriptMaps = (object[])application.Properties["ScriptMaps"].Value;
             Assert.Contains(".asmx,aspnet_isapi.dll,1,GET,HEAD,POST,DEBUG", scriptMaps);
             Assert.Contains(".umid," + Path.Combine(PortalSite.Root, "bin", "Framework", "v2.0.50727") + "\\aspnet_isapi.dll,1,GET,HEAD,POST,DEBUG", scriptMaps);

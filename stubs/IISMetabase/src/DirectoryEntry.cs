@@ -10,7 +10,7 @@ using System.Xml.Linq;
 
 namespace IISMetabase
 {
-    public class DirectoryEntry
+    public class DirectoryEntry : IDisposable
     {
         private readonly string m_Key;
         private string m_SchemaClassName;
@@ -79,6 +79,11 @@ namespace IISMetabase
 
         public void Close()
         {
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
 
         internal string Key
