@@ -448,6 +448,8 @@ namespace PortalBuilder.PortalInstaler
 
 				// Value must lie within the control's Minimum..Maximum (the designer leaves the 0
 				// to 100 default), or the assignment throws.
+				sessionTimeout.Maximum		= Math.Max(sessionTimeout.Maximum, m_PortalApplication.AspSesionTimeout);
+				scriptTimeout.Maximum		= Math.Max(scriptTimeout.Maximum, m_PortalApplication.AspScriptTimeout);
 				sessionTimeout.Value		= m_PortalApplication.AspSesionTimeout;
 				scriptTimeout.Value			= m_PortalApplication.AspScriptTimeout;
 
@@ -474,6 +476,8 @@ namespace PortalBuilder.PortalInstaler
                 txtPass.Text = m_PortalApplication.AnonymousUserPass;
                 txtUser.Text = m_PortalApplication.AnonymousUserName;
 
+                sessionTimeout.Maximum = Math.Max(sessionTimeout.Maximum, m_PortalApplication.AspSesionTimeout);
+                scriptTimeout.Maximum = Math.Max(scriptTimeout.Maximum, m_PortalApplication.AspScriptTimeout);
                 sessionTimeout.Value = m_PortalApplication.AspSesionTimeout;
                 scriptTimeout.Value = m_PortalApplication.AspScriptTimeout;
 
