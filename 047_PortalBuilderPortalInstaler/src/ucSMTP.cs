@@ -57,7 +57,7 @@ namespace PortalBuilder.PortalInstaler
 
         private void chkUseLDAP_CheckedChanged(object sender, EventArgs e)
         {
-            if (String.IsNullOrEmpty(txtSMTPHost.Text) || String.IsNullOrEmpty(txtSMTPUser.Text) || String.IsNullOrEmpty(txtLSMTPUserPassword.Text))
+            if (String.IsNullOrEmpty(txtSMTPHost.Text) || String.IsNullOrEmpty(txtSMTPUser.Text) || String.IsNullOrEmpty(txtLSMTPUserPassword.Text) || txtLSMTPUserPassword.Text != this.txtLSMTPUserPasswordConfirm.Text)
             {
                 m_Instaler.InstallerCommands.AllowNext = false;
                 return;
