@@ -14,6 +14,7 @@ namespace PortalBuilder.SecurityDesigner
     {
         bool m_bEditing = false;
         IRole m_Role = null;
+        string m_OriginalName = null;
         IWorkspaceDialog m_WorkspaceDialog = null;
 
         /// <summary>
@@ -60,6 +61,7 @@ namespace PortalBuilder.SecurityDesigner
 
             m_Role = role;
             m_bEditing = true;
+            m_OriginalName = m_Role.Name;
             txtName.Text = m_Role.Name;
             txtDescription.Text = m_Role.Description;
             chkRoleIsActive.Checked = m_Role.Active;
@@ -677,9 +679,8 @@ namespace PortalBuilder.SecurityDesigner
             m_Role.Name = txtName.Text;
             m_Role.Description = txtDescription.Text;
 
-            // The duplicate-name check runs only for a new role, because an edited role's own name
-            // is already in tblRole and would always match itself.
-            if (!m_bEditing)
+            // The duplicate-name check is skipped only when an edited role keeps its original name.
+            if (!m_bEditing || m_Role.Name != m_OriginalName)
             {
                 // The comparison in RoleExists is an exact, case-sensitive string match against
                 // every row of tblRole.

@@ -37,6 +37,7 @@ namespace PortalBuilder.SecurityDesigner
 
 		private bool		m_bEditing = false;
 		private IRole		m_Role = null;
+		private string		m_strOriginalName = null;
 		private System.ComponentModel.IContainer components = null;
 
 		#region Constructor Members
@@ -73,12 +74,13 @@ namespace PortalBuilder.SecurityDesigner
 			chkRoleIsActive.Text = cydeNex.Language.GetString("STR_ACTIVE_ROLE");
 			tabRole.Text = cydeNex.Language.GetString("STR_ROLE");
 			tabMembers.Text = cydeNex.Language.GetString("STR_MEMBERS");
-			btnCreate.STR_ID = cydeNex.Language.GetString("STR_OK");
+			btnCreate.STR_ID = "STR_OK";
 			clmMName.Text = cydeNex.Language.GetString("STR_NAME");
 			clmMDescription.Text = cydeNex.Language.GetString("STR_DESCRIPTION");
 			
 			m_Role = role;
 			m_bEditing = true;
+			m_strOriginalName = m_Role.Name;
 			txtName.Text = m_Role.Name;
 			txtDescription.Text = m_Role.Description;
 			chkRoleIsActive.Checked = m_Role.Active;
@@ -120,15 +122,18 @@ namespace PortalBuilder.SecurityDesigner
 			m_Role.Name			= txtName.Text;
 			m_Role.Description	= txtDescription.Text;
 
-			// The duplicate-name check runs only for a new role, so an edited role can keep its
-			// own name. The comparison is an exact, case-sensitive string match against tblRole.
-			if(!m_bEditing && RoleExists(m_Role.Name))
+			// The duplicate-name check is skipped only when an edited role keeps its original
+			// name. The comparison is an exact, case-sensitive string match against tblRole.
+			if((!m_bEditing || m_Role.Name != m_strOriginalName) && RoleExists(m_Role.Name))
 			{
 				MessageBox.Show(cydeNex.Language.GetString("STR_ROLE_EXISTS"), this.Text, 
 					MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			else
+			{
+				this.DialogResult = DialogResult.OK;
 				Close();
+			}
 		}
 		#endregion
 
@@ -746,7 +751,7 @@ namespace PortalBuilder.SecurityDesigner
 			this.btnCreate.ColorOnStroke = System.Drawing.Color.FromArgb(((System.Byte)(196)),((System.Byte)(177)),((System.Byte)(118)));
 			this.btnCreate.ColorPress = System.Drawing.Color.FromArgb(((System.Byte)(255)),((System.Byte)(128)),((System.Byte)(0)));
 			this.btnCreate.ColorPressStroke = System.Drawing.Color.FromArgb(((System.Byte)(128)),((System.Byte)(64)),((System.Byte)(0)));
-			this.btnCreate.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.btnCreate.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.btnCreate.Enabled = false;
 			this.btnCreate.FadingSpeed = 35;
 			this.btnCreate.FlatAppearance.BorderSize = 0;
