@@ -280,8 +280,22 @@ namespace PortalBuilder.SecurityDesigner
 
                 // The lists are filled in the constructor. Any failure there is shown through
                 // FireOnError, and construction still completes.
-                FillUsers();
-                FillRoles();
+                try
+                {
+                    FillUsers();
+                }
+                catch (Exception Ex)
+                {
+                    FireOnError(Ex);
+                }
+                try
+                {
+                    FillRoles();
+                }
+                catch (Exception Ex)
+                {
+                    FireOnError(Ex);
+                }
 
                 // The image lists are attached after filling. Items keep their ImageIndex and pick
                 // up the images once the list is assigned.
@@ -425,25 +439,32 @@ namespace PortalBuilder.SecurityDesigner
             ListViewItem Li = lstUsers.SelectedItems[0];
             IUserAccount CIU = (IUserAccount)Li.Tag;
 
-            if (e.KeyCode == Keys.Delete)
+            try
             {
-                // The Delete key bypasses the Remove button, so the default-account check is
-                // repeated here. Without it, a built-in account could be deleted from the
-                // keyboard.
-                if (!UserAccountDefault.IsDefault(CIU.Name))
+                if (e.KeyCode == Keys.Delete)
                 {
-                    oXPortalManager.Manager.DeleteUserAccount(int.Parse(CIU.UserID));
-                    IsDirty = true;
+                    // The Delete key bypasses the Remove button, so the default-account check is
+                    // repeated here. Without it, a built-in account could be deleted from the
+                    // keyboard.
+                    if (!UserAccountDefault.IsDefault(CIU.Name))
+                    {
+                        oXPortalManager.Manager.DeleteUserAccount(int.Parse(CIU.UserID));
+                        IsDirty = true;
+                    }
+                }
+                else if (e.KeyCode == Keys.Return)
+                {
+                    bool ret = (bool)tellaRio.Factory.ExecudeCommand("IDE\\UserAccount\\Edit\\", CIU);
+                    if (ret)
+                    {
+                        IsDirty = true;
+                        FillUsers();
+                    }
                 }
             }
-            else if (e.KeyCode == Keys.Return)
+            catch (Exception Ex)
             {
-                bool ret = (bool)tellaRio.Factory.ExecudeCommand("IDE\\UserAccount\\Edit\\", CIU);
-                if (ret)
-                {
-                    IsDirty = true;
-                    FillUsers();
-                }
+                FireOnError(Ex);
             }
         }
 
@@ -451,26 +472,33 @@ namespace PortalBuilder.SecurityDesigner
         {
             // The dialog is seeded with the next free role number. The using block disposes it
             // after the workspace dialog closes.
-            using (AddRoleDialog ARD = new AddRoleDialog(GetRoleID()))
+            try
             {
-                IWorkspaceDialog WD = oXWorkSpace.WorkSpace.WorkspaceLayout.CreateDialog(ARD as IDialogContent);
-                try
+                using (AddRoleDialog ARD = new AddRoleDialog(GetRoleID()))
                 {
-                    if (WD.ShowWorkspaceDialog() == DialogResult.OK)
+                    IWorkspaceDialog WD = oXWorkSpace.WorkSpace.WorkspaceLayout.CreateDialog(ARD as IDialogContent);
+                    try
                     {
-                        // An OK result with no role built adds nothing and leaves the dirty flag
-                        // unchanged.
-                        if (ARD.Role != null)
+                        if (WD.ShowWorkspaceDialog() == DialogResult.OK)
                         {
-                            oXPortalManager.Manager.AddRole(ARD.Role);
-                            IsDirty = true;
+                            // An OK result with no role built adds nothing and leaves the dirty flag
+                            // unchanged.
+                            if (ARD.Role != null)
+                            {
+                                oXPortalManager.Manager.AddRole(ARD.Role);
+                                IsDirty = true;
+                            }
                         }
                     }
+                    catch (Exception Ex)
+                    {
+                        FireOnError(Ex);
+                    }
                 }
-                catch (Exception Ex)
-                {
-                    FireOnError(Ex);
-                }
+            }
+            catch (Exception Ex)
+            {
+                FireOnError(Ex);
             }
         }
 
@@ -557,37 +585,46 @@ namespace PortalBuilder.SecurityDesigner
 
             ListViewItem Li = lstRoles.SelectedItems[0];
             IRole CIU = (IRole)Li.Tag;
+            if (CIU == null)
+                return;
 
-            if (e.KeyCode == Keys.Delete)
+            try
             {
-                // The default-role check is repeated for the Delete key for the same reason.
-                if (!RoleDefault.IsDefault(CIU.Name))
+                if (e.KeyCode == Keys.Delete)
                 {
-                    oXPortalManager.Manager.DeleteRole(CIU);
-                    IsDirty = true;
-                }
-            }
-            else if (e.KeyCode == Keys.Return)
-            {
-
-                using (AddRoleDialog ARD = new AddRoleDialog(CIU))
-                {
-                    IWorkspaceDialog WD = oXWorkSpace.WorkSpace.WorkspaceLayout.CreateDialog(ARD as IDialogContent);
-                    try
+                    // The default-role check is repeated for the Delete key for the same reason.
+                    if (!RoleDefault.IsDefault(CIU.Name))
                     {
-                        if (WD.ShowWorkspaceDialog() == DialogResult.OK)
+                        oXPortalManager.Manager.DeleteRole(CIU);
+                        IsDirty = true;
+                    }
+                }
+                else if (e.KeyCode == Keys.Return)
+                {
+
+                    using (AddRoleDialog ARD = new AddRoleDialog(CIU))
+                    {
+                        IWorkspaceDialog WD = oXWorkSpace.WorkSpace.WorkspaceLayout.CreateDialog(ARD as IDialogContent);
+                        try
                         {
-                            oXPortalManager.Manager.UpdateRole(ARD.Role);
-                            FillRoles();
-                            IsDirty = true;
+                            if (WD.ShowWorkspaceDialog() == DialogResult.OK)
+                            {
+                                oXPortalManager.Manager.UpdateRole(ARD.Role);
+                                FillRoles();
+                                IsDirty = true;
+                            }
+                        }
+                        catch (Exception Ex)
+                        {
+                            FireOnError(Ex);
                         }
                     }
-                    catch (Exception Ex)
-                    {
-                        FireOnError(Ex);
-                    }
-                }
 
+                }
+            }
+            catch (Exception Ex)
+            {
+                FireOnError(Ex);
             }
         }
 
@@ -700,6 +737,13 @@ namespace PortalBuilder.SecurityDesigner
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                oXPortalManager.Manager.AccountDeleted -= new AccountChangeDelegate(Manager_AccountDeleted);
+                oXPortalManager.Manager.AccountAdded -= new AccountChangeDelegate(Manager_AccountAdded);
+                oXPortalManager.Manager.RoleAdded -= new RoleChangeDelegate(Manager_RoleAdded);
+                oXPortalManager.Manager.RoleDeleted -= new RoleChangeDelegate(Manager_RoleDeleted);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
