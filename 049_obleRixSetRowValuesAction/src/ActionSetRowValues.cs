@@ -1,5 +1,5 @@
 /*
- * When navigation leaves a select or insert page, writes each configured destination column of
+ * When navigation leaves a select, insert or preview page, writes each configured destination column of
  * that page's current row. Execute walks the destination-to-source map held in
  * ActionSetRowValuesConfig. For each source it tries, in order, a column of the same row, then a
  * runtime value, and otherwise treats it as literal text. ShowConfig first stores the start page's
@@ -38,7 +38,7 @@ namespace obleRix.SetRowValuesAction
         }
 
         /// <summary>
-        /// Returns true only when the start page is a select or insert page and the map has been
+        /// Returns true only when the start page is a select, insert or preview page and the map has been
         /// applied; a null transition, node or page, or any other page kind, returns false and
         /// changes nothing.
         /// </summary>
@@ -47,7 +47,7 @@ namespace obleRix.SetRowValuesAction
             if(NodeTransition == null || NodeTransition.StartNode == null || NodeTransition.StartNode.Page == null)
                 return false;
 
-            if( NodeTransition.StartNode.Page is IPortalSelectPage || NodeTransition.StartNode.Page is IPortalInsertPage  )
+            if( NodeTransition.StartNode.Page is IPortalSelectPage || NodeTransition.StartNode.Page is IPortalInsertPage || NodeTransition.StartNode.Page is IPortalPreviewPage )
             {
                 //Fetch Row object
                 IDGRow SelectedRow = null;
