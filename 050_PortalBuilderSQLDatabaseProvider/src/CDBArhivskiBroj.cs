@@ -31,9 +31,9 @@ namespace PortalBuilder.SQLDatabaseProviders
             string strCmd;
             SqlCommand Cmd ;
 
-      		 // The SERIALIZABLE hint keeps the read range locked until commit, so a concurrent
+      		 // The UPDLOCK and SERIALIZABLE hints keep the read range locked until commit, so a concurrent
       		 // caller's read waits and cannot get the same old value.
-      		 strCmd = "SELECT ArhivskiBroj FROM tblArhiva WITH ( SERIALIZABLE ) ";
+      		 strCmd = "SELECT ArhivskiBroj FROM tblArhiva WITH ( UPDLOCK, SERIALIZABLE ) ";
        		 Cmd = new SqlCommand(strCmd, this.Connection);            
 
               strCmd = "UPDATE tblArhiva "
