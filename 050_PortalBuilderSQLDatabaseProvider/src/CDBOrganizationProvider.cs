@@ -170,12 +170,13 @@ namespace PortalBuilder.SQLDatabaseProviders
                 {
                     AddOrganizationUnit(orgUnit, dbOrgUnit, iOrganization);
                 }
+                dbProviderReturn.Object = true;
+                dbProviderReturn.Sucess = true;
 
             }
             catch (Exception ex)
             {
-                // Only the failure path sets fields here. On success the return keeps whatever
-                // DBProviderReturn defaults to.
+                // The failure path records the exception and reports False.
                 dbProviderReturn.Exception = ex;
                 dbProviderReturn.Sucess = false;
             }
@@ -195,11 +196,15 @@ namespace PortalBuilder.SQLDatabaseProviders
             // duplicates.
             if (dbOrgUnit.GetOrganizationUnit(orgUnit.ID).Object != null)
             {
-                dbOrgUnit.Update(orgUnit);
+                var updateReturn = dbOrgUnit.Update(orgUnit);
+                if (!updateReturn.Sucess)
+                    throw updateReturn.Exception ?? new Exception("Organization unit could not be updated.");
             }
             else
             {
-                dbOrgUnit.Create(iOrganization, orgUnit);
+                var createReturn = dbOrgUnit.Create(iOrganization, orgUnit);
+                if (!createReturn.Sucess)
+                    throw createReturn.Exception ?? new Exception("Organization unit could not be created.");
             }
 
             // Recurses depth first, so a parent unit is written before its sub units. Every level
@@ -233,7 +238,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                 // values change per unit. An empty units collection runs no delete and still
                 // returns True.
                 cmd.Parameters.Add("@Name", System.Data.SqlDbType.NVarChar);
-                cmd.Parameters.Add("@Description",System.Data.SqlDbType.VarChar);
+                cmd.Parameters.Add("@Description",System.Data.SqlDbType.NVarChar);
                 foreach (IOrganizationUnit orgUnit in units)
                 {
                     cmd.Parameters["@Name"].Value = orgUnit.Name;
