@@ -137,7 +137,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                 command.Parameters.Add("@ID", SqlDbType.NVarChar).Value = iOrganiztionUnit.ID;
                 command.Parameters.Add("@OrganizationID", SqlDbType.Int).Value = iOrganiztionUnit.Organization.ID;
                 command.Parameters.Add("@Name", SqlDbType.NVarChar).Value = iOrganiztionUnit.Name;
-                command.Parameters.Add("@Description", SqlDbType.VarChar).Value = iOrganiztionUnit.Description;
+                command.Parameters.Add("@Description", SqlDbType.NVarChar).Value = iOrganiztionUnit.Description;
 
                 // Uses the same empty-string convention for a missing parent as Create, so a unit
                 // whose Parent is null in memory has its stored parent cleared.
