@@ -174,8 +174,7 @@ namespace PortalBuilder.SQLDatabaseProviders
 
             try
             {
-                // A failed lookup is not propagated. Its Object is null, so a query error reads as
-                // "does not exist" with Sucess true.
+                // A failed lookup is propagated through Sucess and Exception.
                 DBProviderReturn<IPermission> permiss = GetPermision(permission);
                 if ((permiss.Object != null))
                 {
@@ -186,7 +185,8 @@ namespace PortalBuilder.SQLDatabaseProviders
                     ret.Object = false;
                 }
 
-                ret.Sucess = true;
+                ret.Sucess = permiss.Sucess;
+                ret.Exception = permiss.Exception;
             }
             catch (Exception ex)
             {
