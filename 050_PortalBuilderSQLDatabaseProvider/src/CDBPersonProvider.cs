@@ -39,12 +39,12 @@ namespace PortalBuilder.SQLDatabaseProviders
                 // disposed here, so the connection has to be open before this call.
                 SqlCommand sqlCommand = new SqlCommand(sqlQ, this.Connection);
                 sqlCommand.Parameters.Add("@UserID", SqlDbType.Int).Value = person.UserAccountID;
-                sqlCommand.Parameters.Add("@FirstName", SqlDbType.NVarChar).Value = person.FirstName;
-                sqlCommand.Parameters.Add("@LastName", SqlDbType.NVarChar).Value = person.LastName;
-                sqlCommand.Parameters.Add("@Title", SqlDbType.NVarChar).Value = person.Title;
-                sqlCommand.Parameters.Add("@Address", SqlDbType.NVarChar).Value = person.Address;
-                sqlCommand.Parameters.Add("@eMail", SqlDbType.NVarChar).Value = person.eMail;
-                sqlCommand.Parameters.Add("@FullName", SqlDbType.NVarChar).Value = person.FullName;                
+                sqlCommand.Parameters.Add("@FirstName", SqlDbType.NVarChar).Value = (object)person.FirstName ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@LastName", SqlDbType.NVarChar).Value = (object)person.LastName ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@Title", SqlDbType.NVarChar).Value = (object)person.Title ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@Address", SqlDbType.NVarChar).Value = (object)person.Address ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@eMail", SqlDbType.NVarChar).Value = (object)person.eMail ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@FullName", SqlDbType.NVarChar).Value = (object)person.FullName ?? DBNull.Value;
                 sqlCommand.ExecuteNonQuery();
 
                 oRet.Object = true;
@@ -62,8 +62,8 @@ namespace PortalBuilder.SQLDatabaseProviders
         }
 
         /// <summary>
-        /// Every column except UserID is overwritten, so fields left null on the person are sent as
-        /// parameters for the whole row.
+        /// Every column except UserID is overwritten; fields left null on the person are
+        /// stored as NULL.
         /// </summary>
         public DBProviderReturn<bool> UpdatePerson(IPerson person)
         {
@@ -81,13 +81,13 @@ namespace PortalBuilder.SQLDatabaseProviders
                               "WHERE UserID = @UserID";
 
                 SqlCommand sqlCommand = new SqlCommand(sqlQ, this.Connection);
-                sqlCommand.Parameters.Add("@FirstName", SqlDbType.NVarChar).Value = person.FirstName;
-                sqlCommand.Parameters.Add("@LastName", SqlDbType.NVarChar).Value = person.LastName;
-                sqlCommand.Parameters.Add("@Title", SqlDbType.NVarChar).Value = person.Title;
-                sqlCommand.Parameters.Add("@Address", SqlDbType.NVarChar).Value = person.Address;
-                sqlCommand.Parameters.Add("@eMail", SqlDbType.NVarChar).Value = person.eMail;
+                sqlCommand.Parameters.Add("@FirstName", SqlDbType.NVarChar).Value = (object)person.FirstName ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@LastName", SqlDbType.NVarChar).Value = (object)person.LastName ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@Title", SqlDbType.NVarChar).Value = (object)person.Title ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@Address", SqlDbType.NVarChar).Value = (object)person.Address ?? DBNull.Value;
+                sqlCommand.Parameters.Add("@eMail", SqlDbType.NVarChar).Value = (object)person.eMail ?? DBNull.Value;
                 sqlCommand.Parameters.Add("@UserID", SqlDbType.Int).Value = person.UserAccountID;
-                sqlCommand.Parameters.Add("@FullName", SqlDbType.NVarChar).Value = person.FullName;
+                sqlCommand.Parameters.Add("@FullName", SqlDbType.NVarChar).Value = (object)person.FullName ?? DBNull.Value;
                 
                 // When no row has this UserID, nothing is updated and the call still reports
                 // success, because the affected-row count is not checked.
