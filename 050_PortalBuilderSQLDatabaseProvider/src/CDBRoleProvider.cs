@@ -48,9 +48,7 @@ namespace PortalBuilder.SQLDatabaseProviders
 				cmd.Parameters.Add("@ID", SqlDbType.Int).Value = iRole.ID;	
 				cmd.Parameters.Add("@Enabled", SqlDbType.Bit).Value = iRole.Active;
 				cmd.Parameters.Add("@Name", SqlDbType.NVarChar).Value = iRole.Name;
-				// Description is sent as VarChar while Name is NVarChar, so characters outside the
-				// database code page may not survive in the description.
-				cmd.Parameters.Add("@Description", SqlDbType.VarChar).Value = iRole.Description;
+				cmd.Parameters.Add("@Description", SqlDbType.NVarChar).Value = iRole.Description;
 
 				cmd.ExecuteNonQuery();
 				
@@ -90,9 +88,11 @@ namespace PortalBuilder.SQLDatabaseProviders
 					users = (PortalBuilder.Model.UserAccountCollection)result.Object;	
 				}
 
-				// When the membership lookup fails, users stays an empty collection, so a
-				// populated role can still be deleted even with throwOnPopulatedRole set; the
-				// check only blocks when the lookup succeeds and returns members.
+				// When the membership lookup fails and throwOnPopulatedRole is set, the lookup's
+				// exception is thrown and nothing is deleted; otherwise the check only blocks
+				// when the lookup returns members.
+				if(throwOnPopulatedRole && !result.Sucess)
+					throw result.Exception;
 				if(throwOnPopulatedRole)
 					if(users.Count != 0)
 						throw new Exception("This role is populated!");
@@ -128,7 +128,7 @@ namespace PortalBuilder.SQLDatabaseProviders
 				// converted by the parameter.
 				cmd.Parameters.Add("@Enabled", SqlDbType.Int).Value = iRole.Active;
 				cmd.Parameters.Add("@Name", SqlDbType.NVarChar).Value = iRole.Name;
-				cmd.Parameters.Add("@Description", SqlDbType.VarChar).Value = iRole.Description;
+				cmd.Parameters.Add("@Description", SqlDbType.NVarChar).Value = iRole.Description;
 				
 				cmd.ExecuteNonQuery();
 				
@@ -574,8 +574,9 @@ namespace PortalBuilder.SQLDatabaseProviders
 				DBProviderReturn<Model.IRole> result = new DBProviderReturn<Model.IRole>();
 				result = GetRole(roleName);
 				
-				// A lookup failure is folded into "does not exist": the result is false with
-				// Sucess = true and the underlying exception is not passed on.
+				// A lookup failure is passed on as Sucess = false with the underlying exception.
+				if(!result.Sucess)
+					throw result.Exception;
 				if(result.Sucess && result.Object != null)
 				{
 					retVal.Object = true;
@@ -605,10 +606,10 @@ namespace PortalBuilder.SQLDatabaseProviders
 				// Active is set on the caller's object before saving, so the in-memory role shows
 				// as enabled even when the database update fails.
 				iRole.Active = true;
-				// The result of UpdateRole is ignored, so this reports success even when the
-				// update failed; callers see a failure here only if setting Active or the call
-				// itself throws.
+				// A failed UpdateRole is passed on as Sucess = false with its exception.
 				result = UpdateRole(iRole);
+				if(!result.Sucess)
+					throw result.Exception;
 				
 				retVal.Sucess = true;
 			}
@@ -628,9 +629,11 @@ namespace PortalBuilder.SQLDatabaseProviders
 				DBProviderReturn<bool> result = new DBProviderReturn<bool>();
 				// The caller's role object is marked inactive before the save is attempted.
 				iRole.Active = false;
-				// As in EnableRole, the update's result is dropped and success is always reported
-				// unless an exception escapes.
+				// As in EnableRole, a failed update is passed on as Sucess = false with its
+				// exception.
 				result = UpdateRole(iRole);
+				if(!result.Sucess)
+					throw result.Exception;
                 
 				retVal.Sucess = true;
 			}
