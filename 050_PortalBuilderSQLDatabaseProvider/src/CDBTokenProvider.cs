@@ -181,6 +181,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                 {
                     retVal.Object = false;
                 }
+                retVal.Sucess = true;
             }
             catch (Exception ex)
             {

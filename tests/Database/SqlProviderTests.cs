@@ -199,6 +199,7 @@ namespace PortalBuilder.Tests.Database
                 Assert.True(tokens.Create(token).Sucess);
             }
             Assert.True(tokens.IsValid("t1").Object);
+            Assert.True(tokens.IsValid("t1").Sucess);
             Assert.False(tokens.IsValid("t-1").Object);
             Assert.Equal("7", tokens.GetTokenByUsername(7).Object.UserID);
 
@@ -345,7 +346,9 @@ namespace PortalBuilder.Tests.Database
             sales.Name = "Sales";
             OrganizationUnitCollection shopUnits = new OrganizationUnitCollection();
             shopUnits.Add(sales);
-            Assert.Null(organizations.AddUnitsToOrganization(shopUnits, shop).Exception);
+            DBProviderReturn<bool> added = organizations.AddUnitsToOrganization(shopUnits, shop);
+            Assert.Null(added.Exception);
+            Assert.True(added.Sucess);
             Assert.Equal("Main Street 1", organizations.GetOrganization("Shop").Object.Address);
             Assert.Equal("Sales", organizations.GetOrganizationUnits(shop).Object.Cast<IOrganizationUnit>().Single().Name);
 
