@@ -17,6 +17,7 @@ namespace PortalBuilder.SQLDatabaseProviders
         public FindSQLServers()
         {
             InitializeComponent();
+            cmbBoxFindSQLserver.TextChanged += cmbBoxFindSQLserver_SelectedIndexChanged;
         }
 
         /// <summary>
@@ -226,6 +227,7 @@ namespace PortalBuilder.SQLDatabaseProviders
 
         public new void Dispose()
         {
+            base.Dispose();
         }
 
         #endregion

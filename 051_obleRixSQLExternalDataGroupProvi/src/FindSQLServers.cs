@@ -32,6 +32,7 @@ namespace obleRix.SQLExternalDataGroupProvider
         public FindSQLServers()
         {
             InitializeComponent();
+            cmbBoxFindSQLserver.TextChanged += delegate { if (cmbBoxFindSQLserver.Text != "") m_SQLserver = cmbBoxFindSQLserver.Text; };
             OnInitialize();
 
             // Try to read config already stored
