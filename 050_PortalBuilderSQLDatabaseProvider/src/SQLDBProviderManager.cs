@@ -80,8 +80,6 @@ namespace PortalBuilder.SQLDatabaseProviders
                     m_ConnectionString = connectionString;
                 }
 
-                m_ConnectionString = CreateConnectionString(config, string.Empty);
-
                                 
                 // The connection is opened before the providers are initialized, so each one gets
                 // a connection that is already open.
@@ -104,6 +102,9 @@ namespace PortalBuilder.SQLDatabaseProviders
                 EventLog.WriteEntry("SQLDBProviderManager", string.Format("Connection: {0}", HidePassword(m_ConnectionString)), EventLogEntryType.Error);
                 EventLog.WriteEntry("SQLDBProviderManager", string.Format("Exception: {0}", ex.Message), EventLogEntryType.Error);
                 EventLog.WriteEntry("SQLDBProviderManager", string.Format("User: {0} ", Environment.UserName), EventLogEntryType.Error);
+
+                if (m_Connection != null)
+                    m_Connection.Close();
 
                 throw ex;
             }
