@@ -21,10 +21,11 @@ namespace PortalBuilder.SQLDatabaseProviders
         {
 			DBProviderReturn<SafeDataReader> oRet = new DBProviderReturn<SafeDataReader>();
             SqlDataReader reader = null;
+            SqlConnection conn = null;
 
 			try
 			{
-				SqlConnection conn = new SqlConnection(ConnectionString);
+				conn = new SqlConnection(ConnectionString);
 				conn.Open();
 				SqlCommand cmd = new SqlCommand(commandText, conn);
 				reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
@@ -34,6 +35,7 @@ namespace PortalBuilder.SQLDatabaseProviders
 			}
 			catch (Exception ex)
 			{
+                if (conn != null) conn.Close();
                 oRet.Exception = ex;
                 oRet.Sucess = false;
 			}
@@ -47,16 +49,17 @@ namespace PortalBuilder.SQLDatabaseProviders
 
         /// <summary>
         /// Fills a DataTable on a new connection built from Connection.ConnectionString, which
-        /// requires the shared Connection to be non-null. The new connection is not closed here.
+        /// requires the shared Connection to be non-null. The new connection is closed before returning.
         /// </summary>
         public DBProviderReturn<DataTable> GetDataAdapter(string commandText)
         {
 			DBProviderReturn<DataTable> oRet = new DBProviderReturn<DataTable>();
             
 
+			SqlConnection conn = null;
 			try
 			{
-				SqlConnection conn = new SqlConnection(Connection.ConnectionString);
+				conn = new SqlConnection(Connection.ConnectionString);
 				conn.Open();
 				SqlCommand cmd = new SqlCommand(commandText, conn);
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
@@ -74,6 +77,7 @@ namespace PortalBuilder.SQLDatabaseProviders
 			}
 			finally
 			{
+				if (conn != null) conn.Close();
 			}
 
 			return oRet;
