@@ -30,10 +30,10 @@ namespace PortalBuilder.SQLDatabaseProviders
             try
             {
                 string commText = "SELECT CATALOG_NAME FROM INFORMATION_SCHEMA.SCHEMATA";
-                // When the server version string starts with "09", the list comes from
-                // sys.databases. Any other version uses INFORMATION_SCHEMA.SCHEMATA, which lists
-                // schemas of the current database rather than all databases.
-                if (sqlConn.ServerVersion.StartsWith("09"))
+                // When the server major version is 9 or higher, the list comes from
+                // sys.databases. Any older version uses INFORMATION_SCHEMA.SCHEMATA.
+                int serverMajor;
+                if (int.TryParse(sqlConn.ServerVersion.Split('.')[0], out serverMajor) && serverMajor >= 9)
                     commText = "SELECT name FROM sys.databases";
 
                 sqlCommand = new SqlCommand(commText, sqlConn);
@@ -165,9 +165,14 @@ namespace PortalBuilder.SQLDatabaseProviders
                         if (!sqlDataReader.IsDBNull(4))
                         {
                             string tmp = sqlDataReader.GetString(4);
-                            // DATA_TYPE is mapped onto SqlDbType by its name, ignoring case. A
+                            // DATA_TYPE is mapped onto SqlDbType by its name, ignoring case, with
+                            // numeric and sql_variant taken as Decimal and Variant. A
                             // type name with no matching enum member throws, and that aborts the
                             // whole list.
+                            if (tmp.Trim().Equals("numeric", StringComparison.OrdinalIgnoreCase))
+                                tmp = "Decimal";
+                            else if (tmp.Trim().Equals("sql_variant", StringComparison.OrdinalIgnoreCase))
+                                tmp = "Variant";
                             SqlDbType dataType = (SqlDbType)Enum.Parse(typeof(SqlDbType), tmp, true);
                             col.DataType = ColumnDataType.GetTypeFormSqlDbType(dataType);
                         }
@@ -399,6 +404,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                         DatabaseID = sqlDataReader.GetString(0);
 
                     }
+                    res = true;
                 }
             }
             catch (Exception ex)

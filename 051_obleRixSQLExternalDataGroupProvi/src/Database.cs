@@ -475,7 +475,7 @@ namespace obleRix.SQLExternalDataGroupProvider
     }
 
     /// <summary>
-    /// One unique-key row; as with CFK, GetTableIX puts one column per object.
+    /// One unique key; GetTableIX gathers all its columns, in reader order, into Column_Names.
     /// </summary>
     public class CIX
     {

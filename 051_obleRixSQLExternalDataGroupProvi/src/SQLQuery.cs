@@ -142,9 +142,8 @@ namespace obleRix.SQLExternalDataGroupProvider
                      "AND id=OBJECT_ID(@tblNAME) ";
 
                 sqlCmd = new SqlCommand(sqlQuery, sqlConn);
-                // A null name is sent as an empty string, since AddWithValue with null would leave
-                // the parameter without a value.
-                sqlCmd.Parameters.AddWithValue("@DatabaseName", (object)databaseName ?? string.Empty);
+                // A null or empty name is sent as the connection's current database.
+                sqlCmd.Parameters.AddWithValue("@DatabaseName", string.IsNullOrEmpty(databaseName) ? sqlConn.Database : databaseName);
                 sqlCmd.Parameters.AddWithValue("@tblNAME", (object)tblName ?? string.Empty);
                 dataReader = sqlCmd.ExecuteReader();
                 if (dataReader.HasRows)
