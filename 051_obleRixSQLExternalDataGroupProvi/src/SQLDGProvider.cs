@@ -1,7 +1,7 @@
 /*
  * Reads the configured SQL Server database's tables into external data groups and merges them into
  * the open portal's data model. Synchronize drives the whole run: it puts a progress control in
- * the status bar, opens the connection once through Connect using the shared
+ * the status bar, opens the connection through Connect using the shared
  * SQLConnection.Connection settings, then calls GetDataGroups. GetDataGroups lists the tables,
  * builds one group per table with columns typed by SQLTypeToDGType, and flags primary-key columns.
  * A finished group is added to the portal only when no group of that name exists there, yet every
@@ -33,8 +33,8 @@ namespace obleRix.SQLExternalDataGroupProvider {
         /// </summary>
         private IDataGroupCollection m_DataGroups = null;
         /// <summary>
-        /// Opened once by Connect and kept open for later runs; it stays null when the settings
-        /// hold no keys.
+        /// Opened by Connect on each Synchronize, replacing any earlier connection; it stays null
+        /// when the settings hold no keys.
         /// </summary>
         private SqlConnection m_Connection = null;
         #endregion
@@ -138,6 +138,7 @@ namespace obleRix.SQLExternalDataGroupProvider {
         /// lists, such as Binary, reach default and also give String.
         /// </summary>
         private string SQLTypeToDGType(string sqlType) {
+            if (sqlType == "numeric") sqlType = "Decimal";
 
             string result = "";
             try {
@@ -147,6 +148,7 @@ namespace obleRix.SQLExternalDataGroupProvider {
                     case SqlDbType.NText:
                     case SqlDbType.NVarChar:
                     case SqlDbType.UniqueIdentifier:
+                    case SqlDbType.Timestamp:
                     case SqlDbType.Text:
                     case SqlDbType.VarChar:
                     case SqlDbType.Xml:
@@ -170,7 +172,6 @@ namespace obleRix.SQLExternalDataGroupProvider {
                         break;
                     case SqlDbType.DateTime :
                     case SqlDbType.SmallDateTime:
-                    case SqlDbType.Timestamp:
                     case SqlDbType.Date:
                     case SqlDbType.Time:
                     case SqlDbType.DateTime2:
@@ -244,7 +245,11 @@ namespace obleRix.SQLExternalDataGroupProvider {
                 Application.DoEvents();
 
 
-                if (m_Connection == null) Connect();
+                if (m_Connection != null) {
+                    m_Connection.Close();
+                    m_Connection = null;
+                }
+                Connect();
                 // Cleared before reading, so if reading throws, DataGroups is left empty.
                 m_DataGroups.Clear();
 
