@@ -26,9 +26,10 @@ namespace obleRix.SQLExternalDataGroupProvider
             try
             { 
                 string sqlQuery = "SELECT CATALOG_NAME FROM INFORMATION_SCHEMA.SCHEMATA";
-                // Server versions starting with "09" use sys.databases instead of
+                // Server versions 09 and later use sys.databases instead of
                 // INFORMATION_SCHEMA.SCHEMATA.
-                if (sqlConn.ServerVersion.StartsWith("09"))
+                int majorVersion;
+                if (int.TryParse(sqlConn.ServerVersion.Split('.')[0], out majorVersion) && majorVersion >= 9)
                     sqlQuery = "SELECT name FROM sys.databases";
 
                 sqlCmd = new SqlCommand(sqlQuery, sqlConn);
@@ -353,11 +354,24 @@ namespace obleRix.SQLExternalDataGroupProvider
                     lRet = new ArrayList();
                     while (dataReader.Read())
                     {
-                        CIX tmpIX = new CIX();
-                        tmpIX.IX_NAME = dataReader.GetString(0);
-                        tmpIX.TABLE_NAME = dataReader.GetString(1);
+                        string ixName = dataReader.GetString(0);
+                        CIX tmpIX = null;
+                        foreach (CIX existingIX in lRet)
+                        {
+                            if (existingIX.IX_NAME == ixName)
+                            {
+                                tmpIX = existingIX;
+                                break;
+                            }
+                        }
+                        if (tmpIX == null)
+                        {
+                            tmpIX = new CIX();
+                            tmpIX.IX_NAME = ixName;
+                            tmpIX.TABLE_NAME = dataReader.GetString(1);
+                            lRet.Add(tmpIX);
+                        }
                         tmpIX.Column_Names.Add(dataReader.GetString(2));
-                        lRet.Add(tmpIX);
                     }
                 }
             }
