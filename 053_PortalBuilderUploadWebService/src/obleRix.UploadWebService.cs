@@ -68,12 +68,17 @@ namespace PortalBuilder.UploadWebService {
 		[WebMethod]
 		[SoapHeader("UserHeader", Required=true)]
 		public bool Upload( byte[] fileBytes ) {
+			this.UserAuthentication();
 			string fileName = this.StorageFolder+DateTime.Now.Ticks.ToString()+".bin";
 			StreamWriter sw = new StreamWriter( fileName );
-			BinaryWriter bw = new BinaryWriter( sw.BaseStream );
-			bw.Write( fileBytes );
-			sw.Flush();
-			sw.Close();
+			try {
+				BinaryWriter bw = new BinaryWriter( sw.BaseStream );
+				bw.Write( fileBytes );
+				sw.Flush();
+			}
+			finally {
+				sw.Close();
+			}
 			return true;
 		}
         [WebMethod]

@@ -91,6 +91,8 @@ namespace PortalBuilder.Tests.Web
             Assert.False(refused.Sucess);
             Assert.Contains("Portal Administrators", refused.Exception);
             Assert.False(File.Exists(Path.Combine(m_Folder, "Portal", "Shop.pdsr")));
+            Assert.ThrowsAny<Exception>(() => service.Upload(new byte[] { 9 }));
+            Assert.Empty(Directory.GetFiles(Path.Combine(m_Folder, "StorageStuff")));
 
             service.UserHeader = new UserHeader("portalAdmin", "secret");
             Assert.True(service.UploadPortal(portal, "Shop").Sucess);
