@@ -38,7 +38,7 @@ namespace PageDesigner
 			if (oXWorkSpace.WorkSpace.ActivWindow != null && oXWorkSpace.WorkSpace.ActivWindow.WindowContent is IModelDesigner){
 					designer = oXWorkSpace.WorkSpace.ActivWindow.WindowContent as IModelDesigner;
 					m_Owner = designer.SelectedElement;
-					if (m_Owner == null) IsEnabled = false;
+					IsEnabled = m_Owner != null;
 					return;
 			}
 			IsEnabled = false;
