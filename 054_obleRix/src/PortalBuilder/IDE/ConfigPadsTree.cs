@@ -73,8 +73,8 @@ namespace PortalBuilder.IDE
         {
             if (tn == null || nodes == null) return;
 
-            // The search only follows the first node at each level, because the loop returns on
-            // the first item either way.
+            // The search walks every node at each level, and its subtree, until a node with the
+            // same path is found.
             ConfigNode parentTn = FindNodeByPath(tn.ConfigPath, nodes);
             if (parentTn != null)
             {
@@ -93,7 +93,8 @@ namespace PortalBuilder.IDE
                 foreach (ConfigNode tn in nodes)
                 {
                     if (tn.ConfigPath == path) return tn;
-                    return FindNodeByPath(path, tn.Nodes);
+                    ConfigNode found = FindNodeByPath(path, tn.Nodes);
+                    if (found != null) return found;
                 }
             return null;
         }
