@@ -245,7 +245,11 @@ namespace obleRix.Workspace
                 if (oXWorkSpace.WorkSpace.WindowContents.IndexOf(content) >= 0) return false;
             }
 						// inClose prevents calling Close again from inside OnClosing.
-						if (!inClose) this.Close();
+						if (!inClose){
+							  inClose = true;
+							  try{ this.Close(); }
+							  finally{ inClose = false; }
+						}
             return true;
         }
 				
@@ -301,7 +305,7 @@ namespace obleRix.Workspace
 				}
 
 		    public void ShowConfig(){
-					  FormConfig Config = new FormConfig();
+					  using (FormConfig Config = new FormConfig())
 					  Config.ShowDialog(this);
 			  }
         #endregion
@@ -314,6 +318,7 @@ namespace obleRix.Workspace
 			  protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 			  {
 				  base.OnClosing(e);
+				  if (this.inClose) return;
 				  this.inClose = true;
 				  e.Cancel = !Exit();
 				  this.inClose = false;
