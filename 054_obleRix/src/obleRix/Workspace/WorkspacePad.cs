@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI;
@@ -15,6 +17,10 @@ namespace obleRix.Workspace
     {
         private IContainer components = null;
         private IPadContent m_PadContent = null;
+        private Icon m_Icon = null;
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         protected override void Dispose(bool disposing)
         {
@@ -22,6 +28,7 @@ namespace obleRix.Workspace
             m_PadContent = null;
             TabText = string.Empty;
             Icon = null;
+            if (disposing && m_Icon != null) { m_Icon.Dispose(); m_Icon = null; }
             // Clean up any resources being used.
             if (disposing && (components != null))
             {
@@ -89,7 +96,13 @@ namespace obleRix.Workspace
             m_PadContent = padContent;
             TabText = padContent.Title;
             // An HICON is created from the pad's bitmap for the form icon.
-            if (m_PadContent.Icon != null) this.Icon = Icon.FromHandle(m_PadContent.Icon.GetHicon());
+            if (m_PadContent.Icon != null)
+            {
+                IntPtr hIcon = m_PadContent.Icon.GetHicon();
+                using (Icon tmp = Icon.FromHandle(hIcon)) m_Icon = (Icon)tmp.Clone();
+                if (Environment.OSVersion.Platform != PlatformID.Unix) DestroyIcon(hIcon);
+                this.Icon = m_Icon;
+            }
             this.Controls.Add(m_PadContent.Control);
         }
     }
