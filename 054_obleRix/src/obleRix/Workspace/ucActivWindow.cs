@@ -106,7 +106,8 @@ namespace obleRix.Workspace
             base.OnPaint(e);
             if (m_Selected)
             {
-                e.Graphics.FillRectangle(new SolidBrush(m_FillColor), 0, 0, this.Width, this.Height);
+                using (SolidBrush fillBrush = new SolidBrush(m_FillColor))
+                    e.Graphics.FillRectangle(fillBrush, 0, 0, this.Width, this.Height);
                 ControlPaint.DrawBorder(e.Graphics, new Rectangle(0, 0, this.Width, this.Height), m_BorderColor, ButtonBorderStyle.Solid);
             }
         }
