@@ -201,11 +201,10 @@ namespace PortalBuilder.XMLSerializer
                         if ( !subReader.IsEmptyElement )
                         {
                             String strvalue = (String)subReader.ReadElementContentAsString();
-                            // The group separator is replaced by the decimal separator before
-                            // parsing in the current UI culture. A value written under another
-                            // culture may parse as a different number or fail.
-                            strvalue = strvalue.Replace( CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator, CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator );
-                            fsize = float.Parse( strvalue, CultureInfo.CurrentUICulture.NumberFormat );
+                            // A comma is taken as the decimal point and the value is parsed with
+                            // the invariant culture, so "8,5" and "8.5" both give 8.5.
+                            strvalue = strvalue.Replace( ',', '.' );
+                            fsize = float.Parse( strvalue, CultureInfo.InvariantCulture );
                         }
                     }
                     else if ( subReader.Name == "Style" )
@@ -260,9 +259,9 @@ namespace PortalBuilder.XMLSerializer
                         if ( !subReader.IsEmptyElement )
                         {
                             String strvalue = (String)subReader.ReadElementContentAsString();
-                            strvalue = strvalue.Replace( CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator, CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator );
+                            strvalue = strvalue.Replace( CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator );
 
-                            bvalue = double.Parse( strvalue, CultureInfo.CurrentUICulture.NumberFormat );
+                            bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
                         }
                     }
                 }
@@ -310,9 +309,9 @@ namespace PortalBuilder.XMLSerializer
                         if ( !subReader.IsEmptyElement )
                         {
                             String strvalue = (String)subReader.ReadElementContentAsString();
-                            strvalue = strvalue.Replace( CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator, CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator );
+                            strvalue = strvalue.Replace( CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator );
 
-                            bvalue = double.Parse( strvalue, CultureInfo.CurrentUICulture.NumberFormat );
+                            bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
                         }
                     }
                 }
@@ -350,9 +349,9 @@ namespace PortalBuilder.XMLSerializer
                         if ( !subReader.IsEmptyElement )
                         {
                             String strvalue = (String)subReader.ReadElementContentAsString();
-                            strvalue = strvalue.Replace( CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator, CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator );
+                            strvalue = strvalue.Replace( CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator );
 
-                            bvalue = double.Parse( strvalue, CultureInfo.CurrentUICulture.NumberFormat );
+                            bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
                         }
                     }
                 }

@@ -248,13 +248,11 @@ namespace PortalBuilder.XMLSerializer
                         if (!readerSubTree.IsEmptyElement)
                         {
                             string strValue = readerSubTree.ReadElementContentAsString();
-                            // Turns the group separator into the decimal separator before parsing.
-                            // A value written with a comma decimal, such as "12,5", then parses as
-                            // 12.5 where the culture uses a period. In a culture whose group
-                            // separator matches the decimal, nothing changes.
-                            strValue = strValue.Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator, 
-                                                        CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator);
-                            dWidthValue = double.Parse(strValue, CultureInfo.CurrentUICulture.NumberFormat);
+                            // A comma is taken as the decimal point and the value is parsed with the
+                            // invariant culture, so "12,5" and "12.5" both give 12.5.
+                            strValue = strValue.Replace(CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, 
+                                                        CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator);
+                            dWidthValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }
                     }                  
                 }
@@ -285,9 +283,9 @@ namespace PortalBuilder.XMLSerializer
                         if (!readerSubTree.IsEmptyElement)
                         {
                             string strValue = readerSubTree.ReadElementContentAsString();
-                            strValue = strValue.Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator,
-                                                        CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator);
-                            dHeightValue = double.Parse(strValue, CultureInfo.CurrentUICulture.NumberFormat);
+                            strValue = strValue.Replace(CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator,
+                                                        CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator);
+                            dHeightValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
                     }
                 }
@@ -418,9 +416,8 @@ namespace PortalBuilder.XMLSerializer
                         if (!readerSubTree.IsEmptyElement)
                         {
                             string strValue = readerSubTree.ReadElementContentAsString();
-                            strValue = strValue.Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator,
-                                                        CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator);
-                            fSize = float.Parse(strValue, CultureInfo.CurrentUICulture.NumberFormat);
+                            strValue = strValue.Replace(',', '.');
+                            fSize = float.Parse(strValue, CultureInfo.InvariantCulture);
                         }
                     }
                     else if (readerSubTree.Name == "Style")
@@ -464,9 +461,9 @@ namespace PortalBuilder.XMLSerializer
                         if (!readerSubTree.IsEmptyElement)
                         {
                             string strValue = readerSubTree.ReadElementContentAsString();
-                            strValue = strValue.Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator,
-                                                        CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator);
-                            dWidthValue = double.Parse(strValue, CultureInfo.CurrentUICulture.NumberFormat);
+                            strValue = strValue.Replace(CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator,
+                                                        CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator);
+                            dWidthValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
                     }
                 }
