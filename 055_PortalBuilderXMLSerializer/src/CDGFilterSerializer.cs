@@ -91,9 +91,9 @@ namespace PortalBuilder.XMLSerializer
                         while (filtReader.Read())
                         {
 
-                            // Matches by Name alone, so the DGFilterItem end tag also matches. Its
-                            // ReadToFollowing calls then find nothing and an item is still added.
-                            if (filtReader.Name == "DGFilterItem")
+                            // Matches DGFilterItem start tags only, so the end tag does not
+                            // start a new item.
+                            if (filtReader.NodeType == XmlNodeType.Element && filtReader.Name == "DGFilterItem")
                             {
                                 IDGFilterItem item = new DGFilterItem();
                                 ReadStartBase(filtReader, item);
@@ -114,7 +114,7 @@ namespace PortalBuilder.XMLSerializer
                                         {
                                             while (itemsreader.Read())
                                             {
-                                                if (itemsreader.Name == "DBCriteriaItem")
+                                                if (itemsreader.NodeType == XmlNodeType.Element && itemsreader.Name == "DBCriteriaItem")
                                                 {
                                                     DBCriteriaItem dbCriteriItem = new DBCriteriaItem();
                                                     // Within one criterion, a missing element leaves

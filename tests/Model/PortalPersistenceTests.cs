@@ -61,6 +61,11 @@ namespace PortalBuilder.Tests.Model
         {
             string folder = NewFolder();
             PortalDescriptor saved = SamplePortal.Create("Shop");
+            DGFilter roles = new DGFilter();
+            roles.ModelName = "Roles";
+            roles.Filter.Add(new DGFilterItem { RoleID = 1 });
+            roles.Filter.Add(new DGFilterItem { RoleID = 2 });
+            ((PortalPage)saved.Portal.PageControlModel.Pages[0]).PortalControls.Add(roles);
             string file = Save(saved, folder);
 
             PortalDescriptor loaded = oXPortalSaver.Saver.Load(file, true);
@@ -100,6 +105,7 @@ namespace PortalBuilder.Tests.Model
             Assert.Equal("Customers", filter.DataGroupName);
             Assert.Equal("Name", filter.FilterCriteria.DBCriteriaItemsCollection[0].ColumnName);
             Assert.Equal("Cu", filter.FilterCriteria.DBCriteriaItemsCollection[0].Value);
+            Assert.Equal(new[] { 1, 2 }, ((DGFilter)home.PortalControls["Roles"]).Filter.Cast<IDGFilterItem>().Select(i => i.RoleID));
             PortalInsertPage insert = (PortalInsertPage)portal.PageControlModel.Pages[1];
             Assert.Equal("Customers", insert.DataGroup);
             CEditField field = (CEditField)insert.PortalControls["CustomerName"];
