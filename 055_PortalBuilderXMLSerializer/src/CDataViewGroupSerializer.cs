@@ -181,7 +181,7 @@ namespace PortalBuilder.XMLSerializer
                    {
                        if (element.NodeType == XmlNodeType.Element)
                        {
-                           if (element.Name == "DataGroupUMID")
+                           while (element.NodeType == XmlNodeType.Element && element.Name == "DataGroupUMID")
                            {
                                string UMID = element.ReadElementContentAsString();
                                IDataGroup group = GetDataGroupByUMID(UMID);
@@ -267,6 +267,7 @@ namespace PortalBuilder.XMLSerializer
                            if (element.Name == "Relationship")
                            {
                                IRelationShip relationship = new Relationship();
+                               int relationDepth = element.Depth;
                                ReadStartBase(element, relationship);
                                if (element.ReadToFollowing("Name"))
                                {
@@ -295,9 +296,10 @@ namespace PortalBuilder.XMLSerializer
                                        relationship.ParentDGColumn = element.ReadElementContentAsString();
                                }
                                dataViewGroup.Relations.Add(relationship);
-                               // Skip moves the reader past the rest of this relationship, so its
+                               // Skip moves the reader to this relationship's end tag, so its
                                // child elements are not read again as new items.
-                               element.Skip();
+                               while (element.Depth > relationDepth)
+                                   element.Skip();
                            }
                        }
                    }
@@ -420,10 +422,12 @@ namespace PortalBuilder.XMLSerializer
                                            {
                                                while (role.Read())
                                                {
-                                                   if (role.Name == "Role")
+                                                   while (role.NodeType == XmlNodeType.Element && role.Name == "Role")
                                                    {
                                                        if (!role.IsEmptyElement)
                                                            item.Roles.Add(role.ReadElementContentAsInt());
+                                                       else
+                                                           role.Read();
                                                    }
                                                }
                                            }

@@ -195,10 +195,12 @@ namespace PortalBuilder.XMLSerializer
                                            {
                                                while (subsubsubReader.Read())
                                                {
-                                                   if (subsubsubReader.Name == "Role")
+                                                   while (subsubsubReader.NodeType == XmlNodeType.Element && subsubsubReader.Name == "Role")
                                                    {
                                                        if (!subsubsubReader.IsEmptyElement)
                                                            item.Roles.Add(subsubsubReader.ReadElementContentAsInt());
+                                                       else
+                                                           subsubsubReader.Read();
                                                    }
                                                }
                                            }

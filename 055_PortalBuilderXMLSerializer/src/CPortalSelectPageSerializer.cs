@@ -181,10 +181,12 @@ namespace PortalBuilder.XMLSerializer
                                             {
                                                 while (rolesReader.Read())
                                                 {
-                                                    if (rolesReader.Name == "Role")
+                                                    while (rolesReader.NodeType == XmlNodeType.Element && rolesReader.Name == "Role")
                                                     {
                                                         if (!rolesReader.IsEmptyElement)
                                                             item.Roles.Add(rolesReader.ReadElementContentAsInt());
+                                                        else
+                                                            rolesReader.Read();
                                                     }
                                                 }
                                             }
