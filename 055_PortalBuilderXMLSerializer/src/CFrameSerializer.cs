@@ -169,7 +169,7 @@ namespace PortalBuilder.XMLSerializer
                             if (!sub.IsEmptyElement)
                                 height = sub.ReadElementContentAsInt();
                         }
-                    } while (sub.Read());
+                    } while ((sub.NodeType == XmlNodeType.Element && (sub.Name == "Width" || sub.Name == "Height") && !sub.IsEmptyElement) || sub.Read());
                     _frame.FrameSize = new System.Drawing.Size(width, height);
                     sub.Close();
                     sub = null;
@@ -195,7 +195,7 @@ namespace PortalBuilder.XMLSerializer
                         {
                             y = sub.ReadElementContentAsInt();
                         }
-                    } while (sub.Read());
+                    } while ((sub.NodeType == XmlNodeType.Element && (sub.Name == "X" || sub.Name == "Y")) || sub.Read());
                     _frame.FramePosition = new System.Drawing.Point(x,y);
                     sub.Close();
                     sub = null;
@@ -266,7 +266,7 @@ namespace PortalBuilder.XMLSerializer
                                                   if (!sub2.IsEmptyElement)
                                                       height = sub2.ReadElementContentAsInt();
                                               }
-                                          } while (sub2.Read());
+                                          } while ((sub2.NodeType == XmlNodeType.Element && (sub2.Name == "Width" || sub2.Name == "Height") && !sub2.IsEmptyElement) || sub2.Read());
                                           s.FrameSize = new System.Drawing.Size(width, height);
                                           sub2.Close();
                                           sub2 = null;
@@ -290,7 +290,7 @@ namespace PortalBuilder.XMLSerializer
                                               {
                                                   y = sub2.ReadElementContentAsInt();
                                               }
-                                          } while (sub2.Read());
+                                          } while ((sub2.NodeType == XmlNodeType.Element && (sub2.Name == "X" || sub2.Name == "Y")) || sub2.Read());
                                           s.FramePosition = new System.Drawing.Point(x, y);
                                           sub2.Close();
                                           sub2 = null;
@@ -319,12 +319,11 @@ namespace PortalBuilder.XMLSerializer
                                                   if (!sub2.IsEmptyElement)
                                                   {
                                                       String tmpDouble = sub2.ReadElementContentAsString();
-                                                      // This turns the culture's group separator into its
-                                                      // decimal separator before parsing. With a comma as
-                                                      // decimal and a dot as group separator, "8.25"
-                                                      // becomes "8,25", which gives 8.25.
-                                                      tmpDouble = tmpDouble.Replace(CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator, CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator);
-                                                      fontSize = float.Parse(tmpDouble,  CultureInfo.CurrentUICulture); 
+                                                      // A comma is turned into a dot before parsing with
+                                                      // the invariant culture, so "8,25" and "8.25"
+                                                      // both give 8.25.
+                                                      tmpDouble = tmpDouble.Replace(',', '.');
+                                                      fontSize = float.Parse(tmpDouble, CultureInfo.InvariantCulture); 
                                                   }
                                               }
                                               else if (sub2.Name == "Style")
@@ -338,7 +337,7 @@ namespace PortalBuilder.XMLSerializer
                                                       fontUnit = (System.Drawing.GraphicsUnit)Enum.Parse(typeof(System.Drawing.GraphicsUnit), sub2.ReadElementContentAsString());
                                               }
                                           }
-                                      } while (sub2.Read());
+                                      } while ((sub2.NodeType == XmlNodeType.Element && (sub2.Name == "Name" || sub2.Name == "Size" || sub2.Name == "Style" || sub2.Name == "Unit") && !sub2.IsEmptyElement) || sub2.Read());
                                       sub2.Close();
                                       sub2 = null;
                                       s.InfoFont = new System.Drawing.Font(fontName, fontSize, fontStyle, fontUnit);
