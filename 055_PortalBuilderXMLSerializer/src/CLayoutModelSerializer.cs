@@ -83,7 +83,7 @@ namespace PortalBuilder.XMLSerializer
                             if (!sub.IsEmptyElement)
                                 width = sub.ReadElementContentAsInt();
                         }
-                        else if (sub.Name == "Height")
+                        if (sub.Name == "Height")
                         {
                             if (!sub.IsEmptyElement)
                                 height = sub.ReadElementContentAsInt();
