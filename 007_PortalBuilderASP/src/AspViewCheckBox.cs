@@ -49,11 +49,17 @@ namespace PortalBuilder.ASP
        protected override object GetBindValue()
        {
            object ss = base.GetBindValue();
-           // A null bound value shows as unchecked; a non-bool value is checked only when its text
-           // parses as true.
-           bool parsed;
-           m_CheckBox.Checked = ss is bool ? (bool)ss : (ss != null && bool.TryParse(ss.ToString(), out parsed) && parsed);
+           m_CheckBox.Checked = IsChecked(ss);
            return  ss;
+       }
+       /// <summary>
+       /// A null value reads as unchecked; a non-bool value is checked only when its text parses
+       /// as true.
+       /// </summary>
+       private static bool IsChecked(object value)
+       {
+           bool parsed;
+           return value is bool ? (bool)value : (value != null && bool.TryParse(value.ToString(), out parsed) && parsed);
        }
        protected override void Render(HtmlTextWriter writer)
        {
@@ -64,11 +70,7 @@ namespace PortalBuilder.ASP
        {
            get
            {
-               // As in GetBindValue, null reads as false and a non-bool Value is true only when its
-               // text parses as true.
-               object v = Value;
-               bool b;
-               return v is bool ? (bool)v : (v != null && bool.TryParse(v.ToString(), out b) && b);
+               return IsChecked(Value);
            }
            set
            {

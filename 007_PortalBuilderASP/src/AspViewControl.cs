@@ -94,8 +94,7 @@ namespace PortalBuilder.ASP
                         }
                         finally
                         {
-                            IDisposable disposable = ((object)ret.Object) as IDisposable;
-                            if (disposable != null) disposable.Dispose();
+                            ret.Object.Dispose();
                         }
                     }
             }

@@ -42,11 +42,12 @@ namespace PortalBuilder.ASP
                 string strBuildPageVirtualPath = @"Pages/" + portalPage.PageName + ".aspx";
 
                    string strQueryString= Request.QueryString.ToString();
-                   Session["APP_PAGE"]=strBuildPageVirtualPath + (strQueryString.Length > 0 ? "?" + strQueryString : "");
+                   string strQuery = strQueryString.Length > 0 ? "?" + strQueryString : "";
+                   Session["APP_PAGE"]=strBuildPageVirtualPath + strQuery;
                    Application["INTERNAL_PAGE"] = true;
 
                    // Passing true stops this request after the redirect.
-                   Response.Redirect("~/_app_page.aspx" + (strQueryString.Length > 0 ? "?" + strQueryString : ""), true);                  
+                   Response.Redirect("~/_app_page.aspx" + strQuery, true);                  
             }
         }
 

@@ -102,27 +102,20 @@ namespace ZalmeDor
 
             userName = string.Empty;
             userPassword = string.Empty;
-            RegistryKey registryKey1 = null;
-            RegistryKey registryKey2 = null;
             try
             {
-                registryKey1 = Registry.LocalMachine.OpenSubKey("Software");
-                registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL);
-                userName = (string)registryKey2.GetValue(STR_REG_Username, string.Empty);
-                pwd = (string)registryKey2.GetValue(STR_REG_Password, string.Empty);
+                using (RegistryKey registryKey1 = Registry.LocalMachine.OpenSubKey("Software"))
+                using (RegistryKey registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL))
+                {
+                    userName = (string)registryKey2.GetValue(STR_REG_Username, string.Empty);
+                    pwd = (string)registryKey2.GetValue(STR_REG_Password, string.Empty);
+                }
             }
             catch (System.Exception ex)
             {
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
                 userName = string.Empty;
                 userPassword = string.Empty;
-            }
-            finally
-            {
-                if (registryKey2 != null)
-                    registryKey2.Close();
-                if (registryKey1 != null)
-                    registryKey1.Close();
             }
 
             try
@@ -143,22 +136,16 @@ namespace ZalmeDor
 
             userName = string.Empty;
             userPassword = string.Empty;
-            RegistryKey remoteKey = null;
-            RegistryKey registryKey1 = null;
-            RegistryKey registryKey2 = null;
             try
             {
-                if (MachineName != null)
+                // Registry.LocalMachine itself is shared and stays open; only keys opened here are closed.
+                using (RegistryKey remoteKey = MachineName != null ? RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, MachineName) : null)
+                using (RegistryKey registryKey1 = (remoteKey ?? Registry.LocalMachine).OpenSubKey("Software"))
+                using (RegistryKey registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL))
                 {
-                    remoteKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, MachineName);
-                    registryKey1 = remoteKey.OpenSubKey("Software");
+                    userName = (string)registryKey2.GetValue(STR_REG_Username, string.Empty);
+                    pwd = (string)registryKey2.GetValue(STR_REG_Password, string.Empty);
                 }
-                else
-                    registryKey1 = Registry.LocalMachine.OpenSubKey("Software");
-
-                registryKey2 = registryKey1.OpenSubKey(STR_REG_PIXEL);
-                userName = (string)registryKey2.GetValue(STR_REG_Username, string.Empty);
-                pwd = (string)registryKey2.GetValue(STR_REG_Password, string.Empty);
             }
             catch (System.Exception ex)
             {
@@ -166,15 +153,6 @@ namespace ZalmeDor
                 userName = string.Empty;
                 userPassword = string.Empty;
                 throw ex;
-            }
-            finally
-            {
-                if (registryKey2 != null)
-                    registryKey2.Close();
-                if (registryKey1 != null)
-                    registryKey1.Close();
-                if (remoteKey != null)
-                    remoteKey.Close();
             }
 
             try
@@ -192,62 +170,45 @@ namespace ZalmeDor
 
         public static void SaveUserToRegisry(string userName, string userPassword)
         {
-            RegistryKey softwareKey = null;
-            RegistryKey registryKey2 = null;
             try
             {
                 RegistryKey registryKey1 = Registry.LocalMachine;
-                softwareKey = registryKey1.CreateSubKey("Software");
-                registryKey2 = softwareKey.CreateSubKey(STR_REG_PIXEL);
-                registryKey2.SetValue(STR_REG_Username, userName);
+                using (RegistryKey softwareKey = registryKey1.CreateSubKey("Software"))
+                using (RegistryKey registryKey2 = softwareKey.CreateSubKey(STR_REG_PIXEL))
+                {
+                    registryKey2.SetValue(STR_REG_Username, userName);
 
-                string Pwd = userPassword;
+                    string Pwd = userPassword;
 
-                registryKey2.SetValue(STR_REG_Password, Pwd);
+                    registryKey2.SetValue(STR_REG_Password, Pwd);
+                }
             }
             catch (System.Exception ex)
             {
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
                 throw;
             }
-            finally
-            {
-                if (registryKey2 != null)
-                    registryKey2.Close();
-                if (softwareKey != null)
-                    softwareKey.Close();
-            }
         }
 
         public static void SaveUserToRegisry(string machineName, string userName, string userPassword)
         {
-            RegistryKey registryKey1 = null;
-            RegistryKey softwareKey = null;
-            RegistryKey registryKey2 = null;
             try
             {
-                registryKey1 = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
-                softwareKey = registryKey1.CreateSubKey("Software");
-                registryKey2 = softwareKey.CreateSubKey(STR_REG_PIXEL);
-                registryKey2.SetValue(STR_REG_Username, userName);
+                using (RegistryKey registryKey1 = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName))
+                using (RegistryKey softwareKey = registryKey1.CreateSubKey("Software"))
+                using (RegistryKey registryKey2 = softwareKey.CreateSubKey(STR_REG_PIXEL))
+                {
+                    registryKey2.SetValue(STR_REG_Username, userName);
 
-                string Pwd = userPassword;
+                    string Pwd = userPassword;
 
-                registryKey2.SetValue(STR_REG_Password, Pwd);
+                    registryKey2.SetValue(STR_REG_Password, Pwd);
+                }
             }
             catch (System.Exception ex)
             {
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
                 throw ex;
-            }
-            finally
-            {
-                if (registryKey2 != null)
-                    registryKey2.Close();
-                if (softwareKey != null)
-                    softwareKey.Close();
-                if (registryKey1 != null)
-                    registryKey1.Close();
             }
         }
 

@@ -75,9 +75,7 @@ namespace obleRix.OutputPad
             // Write and WriteLine only enqueue. If Initialize has not run yet, or the queue was
             // stopped when the main form closed, m_MSGQueuer is null and the message is dropped.
             OutputMsg msgObject = new OutputMsg(MsgType.Write, msg, OutputMsgStyle.Default);
-            CQueuer<OutputMsg> queuer = m_MSGQueuer;
-            if (queuer != null)
-                queuer.AddQue(msgObject);
+            Enqueue(msgObject);
         }
 
         /// <summary>
@@ -87,9 +85,7 @@ namespace obleRix.OutputPad
         public void WriteLine(String msg)
         {
             OutputMsg msgObject = new OutputMsg(MsgType.WriteLine, msg, OutputMsgStyle.Default);
-            CQueuer<OutputMsg> queuer = m_MSGQueuer;
-            if (queuer != null)
-                queuer.AddQue(msgObject);
+            Enqueue(msgObject);
         }
 
         /// <summary>
@@ -100,9 +96,7 @@ namespace obleRix.OutputPad
         public void Write(String msg, OutputMsgStyle msgStyle)
         {
             OutputMsg msgObject = new OutputMsg(MsgType.Write, msg, msgStyle);
-            CQueuer<OutputMsg> queuer = m_MSGQueuer;
-            if (queuer != null)
-                queuer.AddQue(msgObject);
+            Enqueue(msgObject);
         }
 
         /// <summary>
@@ -113,9 +107,7 @@ namespace obleRix.OutputPad
         public void WriteLine(String msg, OutputMsgStyle msgStyle)
         {
             OutputMsg msgObject = new OutputMsg(MsgType.WriteLine, msg, msgStyle);
-            CQueuer<OutputMsg> queuer = m_MSGQueuer;
-            if (queuer != null)
-                queuer.AddQue(msgObject);
+            Enqueue(msgObject);
         }
 
         /// <summary>
@@ -130,6 +122,15 @@ namespace obleRix.OutputPad
                 queuer.ClearQue();
             rtbMessages.Clear();
             startIndex = 0;
+        }
+
+        // The queue is read once, so a Stop on another thread cannot null it between the check and
+        // the call.
+        private void Enqueue(OutputMsg msgObject)
+        {
+            CQueuer<OutputMsg> queuer = m_MSGQueuer;
+            if (queuer != null)
+                queuer.AddQue(msgObject);
         }
 
         #region IOutputPad Memthods

@@ -262,7 +262,6 @@ namespace PortalBuilder.ProcessDesigner
 							{
 								m_UndoRedoManager.AddObject(m_Designer.Document.Elements[m_Designer.Document.Elements.Count-1]);
 								ElementAddUndoRedo undoRedo = new ElementAddUndoRedo(m_Designer.Document.Elements[m_Designer.Document.Elements.Count-1]);
-								m_UndoRedoManager.RedoStack.Clear();
 								m_UndoRedoManager.AddToUndo(undoRedo);
 							}
 						}
@@ -321,7 +320,6 @@ namespace PortalBuilder.ProcessDesigner
 						{
 							m_UndoRedoManager.AddObject(link);
 							ElementAddUndoRedo undoRedo = new ElementAddUndoRedo(link);
-							m_UndoRedoManager.RedoStack.Clear();
 							m_UndoRedoManager.AddToUndo(undoRedo);
 
 							// Action changes made inside the transition dialog are recorded after
@@ -399,7 +397,6 @@ namespace PortalBuilder.ProcessDesigner
 					{
 						Save();
 						IsDirty = true;
-						m_UndoRedoManager.RedoStack.Clear();
 
 						foreach(IAction act in frmTransition.AddedActions)
 						{
@@ -436,7 +433,6 @@ namespace PortalBuilder.ProcessDesigner
 				if (m_UndoRedoManager.RequireUndo)
 				{
 					ElementRemoveUndoRedo undoRedo = new ElementRemoveUndoRedo(args.Element);
-					m_UndoRedoManager.RedoStack.Clear();
 					m_UndoRedoManager.AddToUndo(undoRedo);
 				}
 			}
@@ -455,7 +451,6 @@ namespace PortalBuilder.ProcessDesigner
 				if (m_UndoRedoManager.RequireUndo)
 				{
 					ElementRemoveUndoRedo undoRedo = new ElementRemoveUndoRedo(args.Element);
-					m_UndoRedoManager.RedoStack.Clear();
 					m_UndoRedoManager.AddToUndo(undoRedo);
 				}
 			}

@@ -477,22 +477,15 @@ namespace PortalBuilder.SecurityDesigner
                 using (AddRoleDialog ARD = new AddRoleDialog(GetRoleID()))
                 {
                     IWorkspaceDialog WD = oXWorkSpace.WorkSpace.WorkspaceLayout.CreateDialog(ARD as IDialogContent);
-                    try
+                    if (WD.ShowWorkspaceDialog() == DialogResult.OK)
                     {
-                        if (WD.ShowWorkspaceDialog() == DialogResult.OK)
+                        // An OK result with no role built adds nothing and leaves the dirty flag
+                        // unchanged.
+                        if (ARD.Role != null)
                         {
-                            // An OK result with no role built adds nothing and leaves the dirty flag
-                            // unchanged.
-                            if (ARD.Role != null)
-                            {
-                                oXPortalManager.Manager.AddRole(ARD.Role);
-                                IsDirty = true;
-                            }
+                            oXPortalManager.Manager.AddRole(ARD.Role);
+                            IsDirty = true;
                         }
-                    }
-                    catch (Exception Ex)
-                    {
-                        FireOnError(Ex);
                     }
                 }
             }
@@ -601,25 +594,8 @@ namespace PortalBuilder.SecurityDesigner
                 }
                 else if (e.KeyCode == Keys.Return)
                 {
-
-                    using (AddRoleDialog ARD = new AddRoleDialog(CIU))
-                    {
-                        IWorkspaceDialog WD = oXWorkSpace.WorkSpace.WorkspaceLayout.CreateDialog(ARD as IDialogContent);
-                        try
-                        {
-                            if (WD.ShowWorkspaceDialog() == DialogResult.OK)
-                            {
-                                oXPortalManager.Manager.UpdateRole(ARD.Role);
-                                FillRoles();
-                                IsDirty = true;
-                            }
-                        }
-                        catch (Exception Ex)
-                        {
-                            FireOnError(Ex);
-                        }
-                    }
-
+                    // Return edits the selected role as a double click does.
+                    lstRoles_DoubleClick(sender, e);
                 }
             }
             catch (Exception Ex)

@@ -259,7 +259,7 @@ namespace PortalBuilder.XMLSerializer
                         if ( !subReader.IsEmptyElement )
                         {
                             String strvalue = (String)subReader.ReadElementContentAsString();
-                            strvalue = strvalue.Replace( CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator );
+                            strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
                         }
@@ -309,7 +309,7 @@ namespace PortalBuilder.XMLSerializer
                         if ( !subReader.IsEmptyElement )
                         {
                             String strvalue = (String)subReader.ReadElementContentAsString();
-                            strvalue = strvalue.Replace( CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator );
+                            strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
                         }
@@ -349,7 +349,7 @@ namespace PortalBuilder.XMLSerializer
                         if ( !subReader.IsEmptyElement )
                         {
                             String strvalue = (String)subReader.ReadElementContentAsString();
-                            strvalue = strvalue.Replace( CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator );
+                            strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
                         }

@@ -250,8 +250,7 @@ namespace PortalBuilder.XMLSerializer
                             string strValue = readerSubTree.ReadElementContentAsString();
                             // A comma is taken as the decimal point and the value is parsed with the
                             // invariant culture, so "12,5" and "12.5" both give 12.5.
-                            strValue = strValue.Replace(CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, 
-                                                        CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator);
+                            strValue = strValue.Replace(',', '.');
                             dWidthValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }
                     }                  
@@ -283,8 +282,7 @@ namespace PortalBuilder.XMLSerializer
                         if (!readerSubTree.IsEmptyElement)
                         {
                             string strValue = readerSubTree.ReadElementContentAsString();
-                            strValue = strValue.Replace(CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator,
-                                                        CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator);
+                            strValue = strValue.Replace(',', '.');
                             dHeightValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
                     }
@@ -461,8 +459,7 @@ namespace PortalBuilder.XMLSerializer
                         if (!readerSubTree.IsEmptyElement)
                         {
                             string strValue = readerSubTree.ReadElementContentAsString();
-                            strValue = strValue.Replace(CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator,
-                                                        CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator);
+                            strValue = strValue.Replace(',', '.');
                             dWidthValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
                     }

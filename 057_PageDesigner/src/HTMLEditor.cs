@@ -1310,7 +1310,6 @@ namespace PageDesigner
                 {
 
                     ControlAddUndoRedo item = new ControlAddUndoRedo(htmlControl);
-                    m_UndoRedoManager.RedoStack.Clear();
                     m_UndoRedoManager.AddToUndo(item);
                 }
             }
@@ -1350,7 +1349,6 @@ namespace PageDesigner
             {
 
                 ControlRemoveUndoRedo item = new ControlRemoveUndoRedo(htmlControl);
-                m_UndoRedoManager.RedoStack.Clear();
                 m_UndoRedoManager.AddToUndo(item);
             }
         }
@@ -1373,7 +1371,6 @@ namespace PageDesigner
             {
 
                 ControlAddUndoRedo item = new ControlAddUndoRedo(htmlControl);
-                m_UndoRedoManager.RedoStack.Clear();
                 m_UndoRedoManager.AddToUndo(item);
             }
         }
@@ -1395,7 +1392,6 @@ namespace PageDesigner
 
                 ControlRemoveUndoRedo item = new ControlRemoveUndoRedo(htmlControl);
 
-                m_UndoRedoManager.RedoStack.Clear();
                 m_UndoRedoManager.AddToUndo(item);
             }
         }

@@ -238,11 +238,7 @@ namespace PortalBuilder.Base.Undo
             // so that Undo can write it back.
             if (m_RequireUndo && IsUndoableProperty(sender, e.Property) && !IsEquals(e.OldValue, e.NewValue))
             {
-                UndoRedoStackItem item = new UndoRedoStackItem(sender, e.Property, e.OldValue);
-                m_UndoStack.Push(item);
-                if (!m_InRedo)
-                    m_RedoStack.Clear();
-                OnUndoRedoChange();
+                AddToUndo(new UndoRedoStackItem(sender, e.Property, e.OldValue));
             }
         }
 
@@ -357,11 +353,15 @@ namespace PortalBuilder.Base.Undo
 
         /// <summary>
         /// Lets callers push hand-built entries, such as UndoRedoStackItem subclasses overriding
-        /// Undo or Redo, and raises UndoRedoChange.
+        /// Undo or Redo, and raises UndoRedoChange. A new edit, pushed while recording is on and
+        /// outside a redo, drops what could be redone; entries pushed while an undo or redo
+        /// replays keep it.
         /// </summary>
         public void AddToUndo(UndoRedoStackItem item)
         {
             m_UndoStack.Push(item);
+            if (m_RequireUndo && !m_InRedo)
+                m_RedoStack.Clear();
             OnUndoRedoChange();
         }
         public void AddToRedo(UndoRedoStackItem item)

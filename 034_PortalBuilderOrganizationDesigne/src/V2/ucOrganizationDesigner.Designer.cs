@@ -629,20 +629,13 @@ namespace PortalBuilder.OrganizationDesigner.V2
 
         private OrganizationTree m_OrganizationTree = null;
 
-        private static void ClearAndDisposeControls(Control.ControlCollection Controls)
-        {
-            Control[] OldControls = new Control[Controls.Count];
-            Controls.CopyTo(OldControls, 0);
-            Controls.Clear();
-            foreach (Control Old in OldControls)
-                Old.Dispose();
-        }
-
         void m_OrganizationTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                ClearAndDisposeControls(this.splitContainer1.Panel2.Controls);
+                // Disposing a pane also removes it from the panel.
+                while (this.splitContainer1.Panel2.Controls.Count > 0)
+                    this.splitContainer1.Panel2.Controls[0].Dispose();
                 if (m_OrganizationTree.SelectedOrganizationNode != null)
                 {
                     this.splitContainer1.Panel2.Controls.Add(new ucOrganization(((PortalBuilder.Model.IOrganizationModel)m_ModelOrganization).Organization,this));
@@ -787,7 +780,9 @@ namespace PortalBuilder.OrganizationDesigner.V2
         {
             try
             {
-                ClearAndDisposeControls(this.splitContainer2.Panel2.Controls);
+                // Disposing a pane also removes it from the panel.
+                while (this.splitContainer2.Panel2.Controls.Count > 0)
+                    this.splitContainer2.Panel2.Controls[0].Dispose();
                 if (e.Node != m_PersonsTreeNode)
                 {
                     if (e.Node.Tag != null)
