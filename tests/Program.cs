@@ -31,6 +31,9 @@ namespace PortalBuilder.Tests
                 ((AppDomainSetup)setup.GetValue(AppDomain.CurrentDomain, null)).ApplicationBase += Path.DirectorySeparatorChar;
             }
             ServiceManger services = oXIDEServices.Services;
+            // The program's start loads its language before the add-ins take their titles from it;
+            // a test that ran earlier may have left other languages, or none, loaded.
+            services.GetService<ILanguageManager>().LoadLanguages(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", "PortalBuilder"));
             IPortalAddinManager manager = PortalAddingManager.Manager;
             manager.Addins.Clear();
             manager.AddinPath = AppDomain.CurrentDomain.BaseDirectory;
