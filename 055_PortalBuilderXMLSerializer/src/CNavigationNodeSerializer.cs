@@ -179,7 +179,7 @@ namespace PortalBuilder.XMLSerializer
                         {
                             if (sr.NodeType == XmlNodeType.Element)
                             {
-                                if (sr.Name == "PermissionID")
+                                while (sr.NodeType == XmlNodeType.Element && sr.Name == "PermissionID")
                                 {
                                     int pid = sr.ReadElementContentAsInt();
                                     ((PB.Model.IRequestPermissions)lmodel).Permissions.Add(pid);
@@ -223,7 +223,7 @@ namespace PortalBuilder.XMLSerializer
                                             XmlReader sr3 = sr2.ReadSubtree();
                                             try {
                                                 while (sr3.Read()) {
-                                                    if (sr3.Name == "Role") {
+                                                    while (sr3.Name == "Role" && !sr3.IsEmptyElement) {
                                                         if (!sr3.IsEmptyElement)
                                                             item.Roles.Add(sr3.ReadElementContentAsInt());
                                                     }
