@@ -192,12 +192,15 @@ namespace PortalBuilder.XMLSerializer
                                             XmlReader _Reader3 = _SubReader.ReadSubtree();
                                             try
                                             {
-                                                while (_Reader3.Read())
+                                                while (!_Reader3.EOF)
                                                 {
-                                                    if (_Reader3.Name == "Role")
+                                                    if (_Reader3.NodeType == XmlNodeType.Element && _Reader3.Name == "Role" && !_Reader3.IsEmptyElement)
                                                     {
-                                                        if (!_Reader3.IsEmptyElement)
-                                                            _Item.Roles.Add(_Reader3.ReadElementContentAsInt());
+                                                        _Item.Roles.Add(_Reader3.ReadElementContentAsInt());
+                                                    }
+                                                    else if (!_Reader3.Read())
+                                                    {
+                                                        break;
                                                     }
                                                 }
                                             }
