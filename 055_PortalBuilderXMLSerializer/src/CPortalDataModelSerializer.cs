@@ -203,7 +203,8 @@ namespace PortalBuilder.XMLSerializer
                             // in that case the text values stay at the defaults of the
                             // Relationship object.
                             _DataModel.RelationShips.Add(_Relationship);
-                            _Reader.Skip();
+                            if (_Reader.NodeType != XmlNodeType.EndElement)
+                                _Reader.Skip();
                         }
                     }
                 }
@@ -213,10 +214,14 @@ namespace PortalBuilder.XMLSerializer
             XmlReader _DataGroupReader = null;
             if (reader.ReadToFollowing("DataViewGroupCollection"))
             {
-                // A second, independent reader is opened on the same document through BaseURI.
+                // The DataViewGroupCollection element is buffered into a second, independent reader.
                 // This lets the view groups be parsed later, once the external data groups below
-                // have been loaded. It only works when the source reader has a resolvable BaseURI.
-                XmlTextReader _TextReader = new XmlTextReader(reader.BaseURI, reader.NameTable);
+                // have been loaded.
+                XmlReader _ViewReader = reader.ReadSubtree();
+                _ViewReader.MoveToContent();
+                string _ViewXml = _ViewReader.ReadOuterXml();
+                _ViewReader.Close();
+                XmlTextReader _TextReader = new XmlTextReader(new StringReader(_ViewXml), reader.NameTable);
                 // With no resolver, external entities and DTD references in the reopened document
                 // are not fetched.
                 _TextReader.XmlResolver = null;
@@ -275,7 +280,7 @@ namespace PortalBuilder.XMLSerializer
         }
 
         /// <summary>
-        /// Reads the view groups through the reopened reader and closes that reader when done, even
+        /// Reads the view groups through the buffered reader and closes that reader when done, even
         /// if an error occurs. Each view serializer gets the complete DataGroups collection so that
         /// it can resolve references to groups by name.
         /// </summary>
