@@ -129,17 +129,13 @@ namespace PortalBuilder.XMLSerializer
             if (reader.ReadToFollowing("Permissions"))
             {
                 XmlReader reader1 = reader.ReadSubtree();
-                while (reader1.Read())
+                while (!reader1.EOF)
                 {
-                    if (reader1.NodeType == XmlNodeType.Element)
-                    {
-                        if (reader1.Name == "PermissionID")
-                        {
-                            // An empty PermissionID element is skipped, not added as zero.
-                            if (!reader1.IsEmptyElement)
-                                _PortalInsertPage.Permissions.Add(reader1.ReadElementContentAsInt());
-                        }
-                    }
+                    // An empty PermissionID element is skipped, not added as zero.
+                    if (reader1.NodeType == XmlNodeType.Element && reader1.Name == "PermissionID" && !reader1.IsEmptyElement)
+                        _PortalInsertPage.Permissions.Add(reader1.ReadElementContentAsInt());
+                    else
+                        reader1.Read();
                 }
                 reader1.Close();
             }
@@ -178,13 +174,12 @@ namespace PortalBuilder.XMLSerializer
                                             XmlReader rolesReader = itemReader.ReadSubtree();
                                             try
                                             {
-                                                while (rolesReader.Read())
+                                                while (!rolesReader.EOF)
                                                 {
-                                                    if (rolesReader.Name == "Role")
-                                                    {
-                                                        if (!rolesReader.IsEmptyElement)
-                                                            item.Roles.Add(rolesReader.ReadElementContentAsInt());
-                                                    }
+                                                    if (rolesReader.NodeType == XmlNodeType.Element && rolesReader.Name == "Role" && !rolesReader.IsEmptyElement)
+                                                        item.Roles.Add(rolesReader.ReadElementContentAsInt());
+                                                    else
+                                                        rolesReader.Read();
                                                 }
                                             }
                                             finally
