@@ -129,15 +129,20 @@ namespace PortalBuilder.XMLSerializer
             if (reader.ReadToFollowing("Permissions"))
             {
                 XmlReader reader1 = reader.ReadSubtree();
-                while (reader1.Read())
+                bool atNextPermission = false;
+                while (atNextPermission || reader1.Read())
                 {
+                    atNextPermission = false;
                     if (reader1.NodeType == XmlNodeType.Element)
                     {
                         if (reader1.Name == "PermissionID")
                         {
                             // An empty PermissionID element is skipped, not added as zero.
                             if (!reader1.IsEmptyElement)
+                            {
                                 _PortalPreviewPage.Permissions.Add(reader1.ReadElementContentAsInt());
+                                atNextPermission = true;
+                            }
                         }
                     }
                 }
@@ -178,12 +183,17 @@ namespace PortalBuilder.XMLSerializer
                                             XmlReader rolesReader = itemReader.ReadSubtree();
                                             try
                                             {
-                                                while (rolesReader.Read())
+                                                bool atNextRole = false;
+                                                while (atNextRole || rolesReader.Read())
                                                 {
+                                                    atNextRole = false;
                                                     if (rolesReader.Name == "Role")
                                                     {
                                                         if (!rolesReader.IsEmptyElement)
+                                                        {
                                                             item.Roles.Add(rolesReader.ReadElementContentAsInt());
+                                                            atNextRole = true;
+                                                        }
                                                     }
                                                 }
                                             }
