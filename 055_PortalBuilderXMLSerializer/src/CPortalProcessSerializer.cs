@@ -112,10 +112,10 @@ namespace PortalBuilder.XMLSerializer
                                     CProcessNodeSerializer serializer = new CProcessNodeSerializer();
                                     PB.Model.ProcessNode node = new PB.Model.ProcessNode();
                                     serializer.Pages = this.m_Pages;
-                                    // The outer reader, not the subtree reader, is passed on, so
-                                    // the node serializer reads from the same position the subtree
-                                    // has reached; the extra third argument is the owning process.
-                                    serializer.Deserialize(reader, node, lmodel);
+                                    // The subtree reader is passed on, so the node serializer reads
+                                    // from the position the subtree has reached and stays within
+                                    // Nodes; the extra third argument is the owning process.
+                                    serializer.Deserialize(sr, node, lmodel);
                                     // Each node serializer is kept so its state can be read after
                                     // the whole process is loaded.
                                     this.m_SerializerList.Add(serializer);
