@@ -150,7 +150,7 @@ namespace PortalBuilder.XMLSerializer
                    {
                        if (subReader.Name == "PermissionID")
                        {
-                           if (!subReader.IsEmptyElement)
+                           while (subReader.NodeType == XmlNodeType.Element && subReader.Name == "PermissionID" && !subReader.IsEmptyElement)
                                aNew.Permissions.Add(subReader.ReadElementContentAsInt());
                        }
                    }

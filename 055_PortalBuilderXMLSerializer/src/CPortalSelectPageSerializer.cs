@@ -137,7 +137,7 @@ namespace PortalBuilder.XMLSerializer
                         if (reader1.Name == "PermissionID")
                         {
                             // An empty PermissionID element is skipped, not added as zero.
-                            if (!reader1.IsEmptyElement)
+                            while (reader1.NodeType == XmlNodeType.Element && reader1.Name == "PermissionID" && !reader1.IsEmptyElement)
                                 _PortalSelectPage.Permissions.Add(reader1.ReadElementContentAsInt());
                         }
                     }
