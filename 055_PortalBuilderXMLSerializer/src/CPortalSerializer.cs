@@ -50,7 +50,10 @@ namespace PortalBuilder.XMLSerializer
             {
                 // Closing the part's writer flushes that file before the main document moves on to
                 // the next section.
-                dataWriter.Close();
+                if (dataWriter != null)
+                {
+                    dataWriter.Close();
+                }
             }
             writer.WriteEndElement();
             writer.WriteStartElement("Organization");
@@ -98,7 +101,10 @@ namespace PortalBuilder.XMLSerializer
             }
             finally
             {
-                orgWriter.Close();
+                if (orgWriter != null)
+                {
+                    orgWriter.Close();
+                }
             }
             writer.WriteEndElement();
             writer.WriteStartElement("PageControlModel");
@@ -162,7 +168,10 @@ namespace PortalBuilder.XMLSerializer
                     }
                     finally
                     {
-                        pageWriter.Close();
+                        if (pageWriter != null)
+                        {
+                            pageWriter.Close();
+                        }
                         pageWriter = null;
                         // Ending the page element in finally keeps the main document's nesting
                         // intact for the next page.
@@ -224,7 +233,10 @@ namespace PortalBuilder.XMLSerializer
                         // The Process element is closed before the process file, so the main
                         // document stays balanced even if that file fails.
                         writer.WriteEndElement();
-                        processWriter.Close();
+                        if (processWriter != null)
+                        {
+                            processWriter.Close();
+                        }
                     }
                 }
             }
