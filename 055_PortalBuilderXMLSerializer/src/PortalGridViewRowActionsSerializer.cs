@@ -157,7 +157,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if (subTree.Name == "DataKey")
                         {
-                            dataKeyNames.Add(reader.ReadElementContentAsString());
+                            dataKeyNames.Add(subTree.ReadString());
                         }
                     }
                 }
@@ -349,7 +349,7 @@ namespace PortalBuilder.XMLSerializer
                                     {
                                         // Column names are appended to the existing list rather
                                         // than replacing it.
-                                        gridviewrowactions.SummaryRow.ColumnNames.Add(reader.ReadElementContentAsString());
+                                        gridviewrowactions.SummaryRow.ColumnNames.Add(subTree.ReadString());
                                     }
                                 }
                             }
