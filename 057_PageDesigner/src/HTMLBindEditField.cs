@@ -37,9 +37,8 @@ namespace PageDesigner
             // as its id.
             string name = "name=\"" + ModelName + "\" ";
             string id = "id=\"" + UMID + "\" ";
-            // Text is placed into the value attribute exactly as it is, so a double quote in it
-            // ends the attribute early.
-            string value = "value=\"" + this.Text + "\" ";
+            // Text is attribute-encoded before it is placed into the value attribute.
+            string value = "value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.Text) + "\" ";
             string textStyle = "";
             textStyle = textStyle + "width: 100%;height: 100%;;z-index: 1;";
 

@@ -151,14 +151,14 @@ namespace mshtml
             }
             foreach (HtmlElement element in m_Elements)
                 if (element.m_Caption.Length == 0)
-                    element.m_Caption = Regex.Replace(m_Html.Substring(element.m_Start, element.m_End - element.m_Start), "<[^>]*>", " ").Trim();
+                    element.m_Caption = System.Net.WebUtility.HtmlDecode(Regex.Replace(m_Html.Substring(element.m_Start, element.m_End - element.m_Start), "<[^>]*>", " ").Trim());
         }
 
         private static Dictionary<string, string> Attributes(string text)
         {
             Dictionary<string, string> attributes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (Match a in AttributeRegex.Matches(text))
-                attributes[a.Groups[1].Value] = a.Groups[2].Success ? a.Groups[2].Value : a.Groups[3].Success ? a.Groups[3].Value : a.Groups[4].Value;
+                attributes[a.Groups[1].Value] = System.Net.WebUtility.HtmlDecode(a.Groups[2].Success ? a.Groups[2].Value : a.Groups[3].Success ? a.Groups[3].Value : a.Groups[4].Value);
             return attributes;
         }
 
