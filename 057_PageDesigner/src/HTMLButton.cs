@@ -27,7 +27,7 @@ namespace PageDesigner
             string buttonType = "type=\"submit\" ";
             string buttonName = "name=\"" + ModelName + "\" ";
             string buttonId = "id=\"" + UMID + "\" ";
-            string buttonValue = "value=\"" + Text + "\" ";
+            string buttonValue = "value=\"" + System.Net.WebUtility.HtmlEncode(Text) + "\" ";
             string divStyle;
 
             //Html Control style

@@ -33,7 +33,7 @@ namespace PageDesigner
             string type = "type=\"submit\" ";
             string name = "name=\"" + this.ModelName + "\" ";
             string id = "id=\"" + base.UMID + "\" ";
-            string val = "value=\"" + base.Text + "\" ";
+            string val = "value=\"" + System.Net.WebUtility.HtmlEncode(base.Text) + "\" ";
             string Style = "";
             Style = Style + "width: 100%;height: 100%;z-index: 1; ";
             // StylePosition is a format taking the position keyword; "inherit" makes the input
