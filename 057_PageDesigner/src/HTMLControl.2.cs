@@ -48,9 +48,9 @@ namespace PageDesigner
             string txtBoxStart = "<input ";
             string txtBoxEnd = "/>";
             string type = "type=\"text\" ";
-            string name = "name=\"" + this.ModelName + "\" ";
-            string id = "id=\"" + this.UMID + "\" ";
-            string value = "value=\"" + Text + "\" ";
+            string name = "name=\"" + HttpUtility.HtmlEncode(this.ModelName) + "\" ";
+            string id = "id=\"" + HttpUtility.HtmlEncode(this.UMID) + "\" ";
+            string value = "value=\"" + HttpUtility.HtmlEncode(Text) + "\" ";
             string txtBoxStyle = "";
             txtBoxStyle += "width: 100%;height: 100%;z-index: 1;";
             txtBoxStyle += StyleBorder;
