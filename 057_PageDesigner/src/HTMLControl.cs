@@ -345,9 +345,9 @@ namespace PageDesigner
             {
                 string str = "";
 
-				// The font size is written as px even though the value is the Font's own size, so
-				// a 8.25pt font gives "font-size: 8.25px;".
-				str += "font-family: " + TextFont.FontFamily.Name + "; font-size: " + TextFont.Size + "px; ";
+				// The font size is written in points, taken from the Font's size in points, so
+				// a 8.25pt font gives "font-size: 8.25pt;".
+				str += "font-family: " + TextFont.FontFamily.Name + "; font-size: " + TextFont.SizeInPoints + "pt; ";
                 if (TextFont.Italic)
                     str += "font-style: italic;";
                 if (TextFont.Underline || TextFont.Strikeout)
