@@ -23,7 +23,7 @@ namespace PageDesigner
             string boxType = "type=\"checkbox\" ";
             string boxName = "name=\"" + ModelName + "\" ";
             string boxId = "id=\"" + UMID + "\" ";
-            string boxValue = "value=\"" + Text + "\" ";
+            string boxValue = "value=\"" + System.Net.WebUtility.HtmlEncode(Text) + "\" ";
             string tempStyle = "";
 
             // Height and width inherit from the wrapper div, so resizing the div also resizes the

@@ -26,8 +26,8 @@ namespace PageDesigner
             string type = "type=\"text\" ";
             string hname = "name=\"" + ModelName + "\" ";
             string hID = "id=\"" + UMID + "\" ";
-            // Text is inserted without HTML encoding.
-            string hValue = "value=\"" + Text + "\" ";
+            // Text is HTML-encoded before it is inserted.
+            string hValue = "value=\"" + System.Net.WebUtility.HtmlEncode(Text) + "\" ";
             string style = "";
             style += "width: 100%;height: 100%;;z-index: 1;";
             style += StyleBorder +

@@ -49,7 +49,7 @@ namespace PageDesigner
             string type = "type=\"checkbox\" ";
             string name = "name=\"" + this.ModelName + "\" ";
             string id = "id=\"" + this.UMID + "\" ";
-            string value = "value=\"" + Text + "\" ";
+            string value = "value=\"" + System.Net.WebUtility.HtmlEncode(Text) + "\" ";
             
             string txtBoxStyle = "";
             // The size is inherited from the positioned div rather than filling it at 100%,
