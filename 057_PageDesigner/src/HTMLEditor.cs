@@ -367,6 +367,11 @@ namespace PageDesigner
             {
                 if (page != null)
                 {
+                    foreach (HTMLControl oldControl in m_Controls.Values)
+                    {
+                        oldControl.Refresh -= new EventHandler(htmlControl_Refresh);
+                        m_UndoRedoManager.RemoveObject(oldControl);
+                    }
                     m_Controls.Clear();
                     HtmlElement body = webBrowser.Document.CreateElement("BODY");
                     webBrowser.Document.Body.InnerHtml = string.Empty;
@@ -1009,11 +1014,11 @@ namespace PageDesigner
         {
             // The control is snapped to 0, not to the page's X, when it lies left of or above the
             // page.
-            if (con.X < m_PortalPage.X)
+            if (con.X < 0)
                 con.X = 0 ;
             if (con.X + con.Width.Value > m_PortalPage.Width.Value)
                 con.X = (int)(m_PortalPage.Width.Value - con.Width.Value);
-            if (con.Y < m_PortalPage.Y)
+            if (con.Y < 0)
                 con.Y = 0;
             if (con.Y + con.Height.Value > m_PortalPage.Height.Value)
                 con.Y = (int)(m_PortalPage.Height.Value - con.Height.Value);
@@ -1461,7 +1466,7 @@ namespace PageDesigner
 
         public bool Cut()
         {
-            if (AllowCut)
+            if (AllowCut && SelectedHtmlControl != null)
             {
                 CutElement((SelectedElement as HTMLControl).HostControl);
             }
@@ -1478,7 +1483,7 @@ namespace PageDesigner
 
         public bool Copy()
         {
-            if (AllowCopy)
+            if (AllowCopy && SelectedHtmlControl != null)
             {
                 CopyElement((SelectedElement as HTMLControl).HostControl);
             }
