@@ -167,6 +167,7 @@ namespace PageDesigner
             set
             {
                 GridView.HeaderStyle = value;
+                OnRefresh();
             }
         }
         [System.ComponentModel.Browsable(false)]
@@ -303,9 +304,9 @@ namespace PageDesigner
                     // comes from the column's StringID rather than its data field.
                     ILanguageService languageService = (ILanguageService)oXPortalServices.Services.GetService(typeof(ILanguageService));
                     string stringId = languageService.GetString(gridColumn.StringID);
-                    // Each th is wrapped in a span so the header font style can be applied, since
+                    // Each th's text is wrapped in a span so the header font style can be applied, since
                     // getHeaderAttributes emits no font information.
-                    htmlString = htmlString + "<span " + getFontStyle(this.HeaderStyle) + ">"+headerStart + stringId + headerEnd + "</span>";
+                    htmlString = htmlString + headerStart + "<span " + getFontStyle(this.HeaderStyle) + ">" + stringId + "</span>" + headerEnd;
                     count++;
                 }
             }
@@ -389,8 +390,7 @@ namespace PageDesigner
         }
 
         /// <summary>
-        /// Width and height are written unquoted. A Unit like "100px" is one token, but an empty
-        /// Unit produces "width= height=".
+        /// Width and height are written quoted, so an empty Unit produces "width=\"\" height=\"\"".
         /// </summary>
         private string getHeaderAttributes()
         {
@@ -398,11 +398,11 @@ namespace PageDesigner
 
             System.Web.UI.WebControls.WebColorConverter colorConvert = new System.Web.UI.WebControls.WebColorConverter();
 
-            string attributes = "scope=\"col\" width="
+            string attributes = "scope=\"col\" width=\""
                 +HeaderStyle.Width
-                +" height="
+                +"\" height=\""
                 +HeaderStyle.Height
-                +" bgcolor=\""
+                +"\" bgcolor=\""
                 +colorConvert.ConvertToString(HeaderStyle.BackColor)
                 + "\" bordercolor=\""
                 +colorConvert.ConvertToString(HeaderStyle.BorderColor)
@@ -445,11 +445,11 @@ namespace PageDesigner
         {
             System.Web.UI.WebControls.WebColorConverter colorConvert = new System.Web.UI.WebControls.WebColorConverter();
 
-            string attributes = "width="
+            string attributes = "width=\""
                 + AlternatingRowStyle.Width
-                + " height="
+                + "\" height=\""
                 + AlternatingRowStyle.Height
-                + " bgcolor=\""
+                + "\" bgcolor=\""
                 + colorConvert.ConvertToString(AlternatingRowStyle.BackColor)
                 + "\" bordercolor=\""
                 + colorConvert.ConvertToString(AlternatingRowStyle.BorderColor)
