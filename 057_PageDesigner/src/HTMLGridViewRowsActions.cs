@@ -94,9 +94,8 @@ namespace PageDesigner
                     ILanguageService lang = (ILanguageService)oXPortalServices.Services.GetService(typeof(ILanguageService));
                     string text = lang.GetString(column.StringID);
 
-                    htmlString += "<span " + getFontStyle(this.HeaderStyle) + ">"
-                               + header + text + endHeader
-                               + "</span>";
+                    htmlString += "<th " + getHeaderAttributes() + getFontStyle(this.HeaderStyle) + ">"
+                               + text + endHeader;
 
                     numberOfColumns++;
                 }
@@ -177,31 +176,31 @@ namespace PageDesigner
         }
 
         /// <summary>
-        /// Header cell attributes come from HeaderStyle; width and height are written as attribute
-        /// values without quotes.
+        /// Header cell attributes come from HeaderStyle; width and height are written as quoted
+        /// attribute values.
         /// </summary>
         string getHeaderAttributes()
         {
             WebColorConverter c = new WebColorConverter();
-            string returnString = "scope=\"col\" width=" + this.HeaderStyle.Width
-                                                        + " height=" + this.HeaderStyle.Height
-                                                        + " bgcolor=\"" + c.ConvertToString(this.HeaderStyle.BackColor) + "\""
+            string returnString = "scope=\"col\" width=\"" + this.HeaderStyle.Width
+                                                        + "\" height=\"" + this.HeaderStyle.Height
+                                                        + "\" bgcolor=\"" + c.ConvertToString(this.HeaderStyle.BackColor) + "\""
                                                         + " bordercolor=\"" + c.ConvertToString(this.HeaderStyle.BorderColor) + "\""
                                                         + " valign=\"" + this.HeaderStyle.VerticalAlign.ToString() + "\" ";
 
             if (!this.HeaderStyle.Wrap)
-                returnString += "novrap=\"nowrap\" ";
+                returnString += "nowrap=\"nowrap\" ";
 
             return returnString;
         }
 
         /// <summary>
         /// Builds an inline style attribute from a style's font; the italic, decoration and bold
-        /// parts are appended after the closing quote of that attribute.
+        /// parts are added inside that attribute.
         /// </summary>
         string getFontStyle(TableItemStyle itemStyle)
         {
-            string style = "style=\" font-family: " + itemStyle.Font.Name + "; font-size: " + itemStyle.Font.Size + ";\" ";
+            string style = "style=\" font-family: " + itemStyle.Font.Name + "; font-size: " + itemStyle.Font.Size + ";";
 
             if (itemStyle.Font.Italic)
                 style += "font-style: italic;";
@@ -219,7 +218,7 @@ namespace PageDesigner
             if (itemStyle.Font.Bold)
                 style += "font-weight: bold;";
 
-            return style;
+            return style + "\" ";
 
         }
 
@@ -230,14 +229,14 @@ namespace PageDesigner
         string getAlternateRowAttributes()
         {
             WebColorConverter c = new WebColorConverter();
-            string returnString = "width=" + this.AlternatingRowStyle.Width
-                                                        + " height=" + this.AlternatingRowStyle.Height
-                                                        + " bgcolor=\"" + c.ConvertToString(this.AlternatingRowStyle.BackColor) + "\""
+            string returnString = "width=\"" + this.AlternatingRowStyle.Width
+                                                        + "\" height=\"" + this.AlternatingRowStyle.Height
+                                                        + "\" bgcolor=\"" + c.ConvertToString(this.AlternatingRowStyle.BackColor) + "\""
                                                         + " bordercolor=\"" + c.ConvertToString(this.AlternatingRowStyle.BorderColor) + "\""
                                                         + " valign=\"" + this.AlternatingRowStyle.VerticalAlign.ToString() + "\" ";
 
             if (!this.AlternatingRowStyle.Wrap)
-                returnString += "novrap=\"nowrap\" ";
+                returnString += "nowrap=\"nowrap\" ";
 
             return returnString;
         }
@@ -388,6 +387,7 @@ namespace PageDesigner
             set
             {
                 GridView.HeaderStyle = value;
+                OnRefresh();
             }
         }
 
