@@ -74,7 +74,7 @@ namespace PageDesigner
 				
 				string radioStyle = radio;
 				
-				radio = radioStyle + "top: " + dy + "; position = inherit;" + css;
+				radio = radioStyle + "style = \"width: 100%;height: 100%;left: 0px;top: " + dy + "px;z-index: 0;position: inherit;\"";
 				
 				string radioTags = string.Empty;
 				
