@@ -48,7 +48,7 @@ namespace PageDesigner
 			// so each gets its own wrapper.
 			textBoxStyle = string.Format(style, textBoxStyle);
 
-			result = textBoxStart + name + textBoxStyle + ">" + Text + textBoxEnd;
+			result = textBoxStart + name + textBoxStyle + ">" + System.Net.WebUtility.HtmlEncode(Text) + textBoxEnd;
 
 			string divStyle = this.getDivStyle();
 

@@ -36,7 +36,7 @@ namespace PageDesigner
 
             style = string.Format(this.style, style);
             // The text goes in as element content, not as a value attribute.
-            htmlText = starttag + hname + style + ">" + Text + endtag;
+            htmlText = starttag + hname + style + ">" + System.Net.WebUtility.HtmlEncode(Text) + endtag;
 
             string divStyle = getDivStyle();
             // contenteditable is false so the preview text cannot be typed into inside the
@@ -74,7 +74,7 @@ namespace PageDesigner
 
             string hname = "name=\"" + ModelName + "\" ";
             string hID = "id=\"" + UMID + "\" ";
-            string hValue = "value=\"" + Text + "\" ";
+            string hValue = "value=\"" + System.Net.WebUtility.HtmlEncode(Text) + "\" ";
             string style = "";
             style += "width: 100%;height: 100%;;z-index: 1;";
             style +=  StyleBorder +
@@ -90,7 +90,7 @@ namespace PageDesigner
 
             style = string.Format(this.style, style);
             htmlText = starttag + hID + hname + hidden + hValue + style + " contenteditable=\"false\"";
-            htmlText = htmlText + endtag;
+            htmlText = htmlText + ">" + endtag;
             return htmlText;
         }
 
