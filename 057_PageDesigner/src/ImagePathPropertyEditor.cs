@@ -39,7 +39,7 @@ namespace PageDesigner
             // passes through unchanged.
             if (editorService != null)
             {
-                FrmImageEditor fi = new FrmImageEditor();
+                using (FrmImageEditor fi = new FrmImageEditor())
                 if (editorService.ShowDialog(fi) == System.Windows.Forms.DialogResult.OK)
                 {
                     string imagePath = fi.ImagePath;
