@@ -34,16 +34,18 @@ namespace PortalBuilder.XMLSerializer
             // All others are stored as a signed ARGB integer, for example opaque red is -65536.
             if ( item.BackColor.IsNamedColor || item.BackColor.IsKnownColor || item.BackColor.IsSystemColor )
                 writer.WriteString( item.BackColor.Name );
-            else
+            else if ( !item.BackColor.IsEmpty )
                 writer.WriteString( item.BackColor.ToArgb().ToString() );
             writer.WriteEndElement();
 
             // ForeColor
 
             writer.WriteStartElement( "ForeColor" );
-            // ForeColor and BorderColor are always written as ARGB integers, even for named
-            // colours, so they read back as unnamed colours with the same value.
-            writer.WriteString( item.ForeColor.ToArgb().ToString() );
+            // ForeColor and BorderColor are written as ARGB integers, even for named
+            // colours, so they read back as unnamed colours with the same value. An empty colour is
+            // left as an empty element.
+            if ( !item.ForeColor.IsEmpty )
+                writer.WriteString( item.ForeColor.ToArgb().ToString() );
             writer.WriteEndElement();
 
             // TextFont
@@ -96,7 +98,8 @@ namespace PortalBuilder.XMLSerializer
             // BorderColor
 
             writer.WriteStartElement( "BorderColor" );
-            writer.WriteString( item.BorderColor.ToArgb().ToString() );
+            if ( !item.BorderColor.IsEmpty )
+                writer.WriteString( item.BorderColor.ToArgb().ToString() );
             writer.WriteEndElement();
 
             // Width
@@ -194,13 +197,13 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Name" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            fname = subReader.ReadElementContentAsString();
+                            fname = ReadElementText( subReader );
                     }
                     else if ( subReader.Name == "Size" )
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)subReader.ReadElementContentAsString();
+                            String strvalue = (String)ReadElementText( subReader );
                             // A comma is taken as the decimal point and the value is parsed with
                             // the invariant culture, so "8,5" and "8.5" both give 8.5.
                             strvalue = strvalue.Replace( ',', '.' );
@@ -210,12 +213,12 @@ namespace PortalBuilder.XMLSerializer
                     else if ( subReader.Name == "Style" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            fstyle = (FontStyle)Enum.Parse( typeof( FontStyle ), subReader.ReadElementContentAsString() );
+                            fstyle = (FontStyle)Enum.Parse( typeof( FontStyle ), ReadElementText( subReader ) );
                     }
                     else if ( subReader.Name == "Unit" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            funit = (GraphicsUnit)Enum.Parse( typeof( GraphicsUnit ), subReader.ReadElementContentAsString() );
+                            funit = (GraphicsUnit)Enum.Parse( typeof( GraphicsUnit ), ReadElementText( subReader ) );
                     }
                 }
 
@@ -249,7 +252,7 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Type" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            btype = (UnitType)Enum.Parse( typeof( UnitType ), subReader.ReadElementContentAsString() );
+                            btype = (UnitType)Enum.Parse( typeof( UnitType ), ReadElementText( subReader ) );
                     }
 
                     // Value
@@ -258,7 +261,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)subReader.ReadElementContentAsString();
+                            String strvalue = (String)ReadElementText( subReader );
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
@@ -299,7 +302,7 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Type" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            btype = (UnitType)Enum.Parse( typeof( UnitType ), subReader.ReadElementContentAsString() );
+                            btype = (UnitType)Enum.Parse( typeof( UnitType ), ReadElementText( subReader ) );
                     }
 
                     // Value
@@ -308,7 +311,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)subReader.ReadElementContentAsString();
+                            String strvalue = (String)ReadElementText( subReader );
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
@@ -339,7 +342,7 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Type" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            btype = (UnitType)Enum.Parse( typeof( UnitType ), subReader.ReadElementContentAsString() );
+                            btype = (UnitType)Enum.Parse( typeof( UnitType ), ReadElementText( subReader ) );
                     }
 
                     // Value
@@ -348,7 +351,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)subReader.ReadElementContentAsString();
+                            String strvalue = (String)ReadElementText( subReader );
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );

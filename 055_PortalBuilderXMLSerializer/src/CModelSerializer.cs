@@ -103,20 +103,22 @@ namespace PortalBuilder.XMLSerializer
             writer.WriteEndElement();
             //BackColor
             writer.WriteStartElement("BackColor");
-            // Named, known or system colours are stored by name and the rest as a signed ARGB
-            // integer. The reader tells them apart by checking the text against KnownColor names.
+            // Named, known or system colours are stored by name, an empty colour as an empty
+            // element, and the rest as a signed ARGB integer. The reader tells them apart by
+            // checking the text against KnownColor names.
             if (control.BackColor.IsNamedColor ||
                 control.BackColor.IsKnownColor ||
                 control.BackColor.IsSystemColor)
                 writer.WriteString(control.BackColor.Name);
-            else
+            else if (!control.BackColor.IsEmpty)
                 writer.WriteString(control.BackColor.ToArgb().ToString());
             writer.WriteEndElement();
             //ForeColor
             writer.WriteStartElement("ForeColor");
-            // ForeColor and BorderColor are always stored as ARGB, even for named colours, so the
-            // name is lost on a round trip.
-            writer.WriteString(control.ForeColor.ToArgb().ToString());
+            // ForeColor and BorderColor are stored as ARGB, even for named colours, so the
+            // name is lost on a round trip. An empty colour is left as an empty element.
+            if (!control.ForeColor.IsEmpty)
+                writer.WriteString(control.ForeColor.ToArgb().ToString());
             writer.WriteEndElement();
             //TextFont
             writer.WriteStartElement("TextFont");
@@ -148,7 +150,8 @@ namespace PortalBuilder.XMLSerializer
             writer.WriteEndElement();
             //BorderColor
             writer.WriteStartElement("BorderColor");
-            writer.WriteString(control.BorderColor.ToArgb().ToString());
+            if (!control.BorderColor.IsEmpty)
+                writer.WriteString(control.BorderColor.ToArgb().ToString());
             writer.WriteEndElement();
             //STR_ID
             writer.WriteStartElement("STR_ID");
@@ -240,14 +243,14 @@ namespace PortalBuilder.XMLSerializer
                     {                        
                         // Enum.Parse throws on a name that UnitType does not define.
                         if (!readerSubTree.IsEmptyElement)                            
-                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), readerSubTree.ReadElementContentAsString());
+                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), ReadElementText(readerSubTree));
                     }
                     else if (readerSubTree.Name == "Value")
                     {
 
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = readerSubTree.ReadElementContentAsString();
+                            string strValue = ReadElementText(readerSubTree);
                             // A comma is taken as the decimal point and the value is parsed with the
                             // invariant culture, so "12,5" and "12.5" both give 12.5.
                             strValue = strValue.Replace(',', '.');
@@ -275,13 +278,13 @@ namespace PortalBuilder.XMLSerializer
                     if (readerSubTree.Name == "Type")
                     {                        
                         if (!readerSubTree.IsEmptyElement)                            
-                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), readerSubTree.ReadElementContentAsString());
+                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), ReadElementText(readerSubTree));
                     }
                     else if (readerSubTree.Name == "Value")
                     {
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = readerSubTree.ReadElementContentAsString();
+                            string strValue = ReadElementText(readerSubTree);
                             strValue = strValue.Replace(',', '.');
                             dHeightValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
@@ -407,13 +410,13 @@ namespace PortalBuilder.XMLSerializer
                     if (readerSubTree.Name == "Name")
                     {
                         if (!readerSubTree.IsEmptyElement)                            
-                            strName = readerSubTree.ReadElementContentAsString();
+                            strName = ReadElementText(readerSubTree);
                     }
                     else if (readerSubTree.Name == "Size")
                     {
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = readerSubTree.ReadElementContentAsString();
+                            string strValue = ReadElementText(readerSubTree);
                             strValue = strValue.Replace(',', '.');
                             fSize = float.Parse(strValue, CultureInfo.InvariantCulture);
                         }
@@ -421,12 +424,12 @@ namespace PortalBuilder.XMLSerializer
                     else if (readerSubTree.Name == "Style")
                     {
                         if (!readerSubTree.IsEmptyElement)                            
-                            width = (FontStyle)Enum.Parse(typeof(FontStyle), readerSubTree.ReadElementContentAsString());
+                            width = (FontStyle)Enum.Parse(typeof(FontStyle), ReadElementText(readerSubTree));
                     }
                     else if (readerSubTree.Name == "Unit")
                     {
                         if (!readerSubTree.IsEmptyElement)                           
-                            unit = (GraphicsUnit)Enum.Parse(typeof(GraphicsUnit), readerSubTree.ReadElementContentAsString());
+                            unit = (GraphicsUnit)Enum.Parse(typeof(GraphicsUnit), ReadElementText(readerSubTree));
                     }
                 }
                 readerSubTree.Close();
@@ -452,13 +455,13 @@ namespace PortalBuilder.XMLSerializer
                     if (readerSubTree.Name == "Type")
                     {                        
                         if (!readerSubTree.IsEmptyElement)                            
-                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), readerSubTree.ReadElementContentAsString());
+                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), ReadElementText(readerSubTree));
                     }
                     else if (readerSubTree.Name == "Value")
                     {
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = readerSubTree.ReadElementContentAsString();
+                            string strValue = ReadElementText(readerSubTree);
                             strValue = strValue.Replace(',', '.');
                             dWidthValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
@@ -767,7 +770,7 @@ namespace PortalBuilder.XMLSerializer
                                 }
                             }
                             //FontUnit
-                            FontUnit unit = new FontUnit(Value, UnitSizeType);
+                            FontUnit unit = SizeType == FontSize.AsUnit ? new FontUnit(Value, UnitSizeType) : new FontUnit(SizeType);
                             ItemStyle.Font.Size = unit;                            
                         }
                     }
@@ -865,8 +868,8 @@ namespace PortalBuilder.XMLSerializer
         //Handling known color
         protected bool IsKnownColor(string strColor)
         {
-            // The KnownColor names are loaded into a static list shared by all instances on first
-            // use. This lazy fill is not synchronised between threads.
+            // The KnownColor names are loaded into a static list shared by all instances when the
+            // class is initialised, so threads only read it here.
             if (m_KnownColors.Count == 0)
                 m_KnownColors.AddRange(Enum.GetNames(typeof(KnownColor)));
 
@@ -881,6 +884,8 @@ namespace PortalBuilder.XMLSerializer
 
         protected string SerializeColor(Color color)
         {
+            if (color.IsEmpty)
+                return null;
             if (color.IsNamedColor ||
                 color.IsKnownColor ||
                 color.IsSystemColor)
@@ -903,7 +908,14 @@ namespace PortalBuilder.XMLSerializer
 
         #endregion
 
-        private static List<string> m_KnownColors = new List<string>();
+        // Reads the text of the current element and leaves the reader on its end tag.
+        protected static string ReadElementText(XmlReader reader)
+        {
+            reader.Read();
+            return reader.NodeType == XmlNodeType.EndElement ? string.Empty : reader.ReadContentAsString();
+        }
+
+        private static List<string> m_KnownColors = new List<string>(Enum.GetNames(typeof(KnownColor)));
 
     }
 }

@@ -98,6 +98,8 @@ namespace PortalBuilder.Tests.Model
             Assert.Equal(20, label.Y);
             Assert.Equal(120, label.Width.Value);
             Assert.Equal(System.Drawing.Color.Navy.ToArgb(), label.ForeColor.ToArgb());
+            // A border colour that was never set stays unset.
+            Assert.True(label.BorderColor.IsEmpty);
             CButton button = (CButton)home.PortalControls["Order"];
             Assert.Equal("Ordering", button.Process);
             Assert.Equal("Save", button.Transition);
