@@ -66,7 +66,7 @@ namespace obleRix.NavigationDesigner
         ~ImageListBox()
         {
             m_ImageEntries = null;
-            if (!IsDisposed)
+            if (!IsDisposed && !InvokeRequired)
                 Items.Clear();
         }
         #endregion

@@ -38,14 +38,14 @@ namespace PageDesigner
 
 
         /// <summary>
-        /// Items are cleared only when the control has not been disposed, since touching a disposed
-        /// control's items would throw.
+        /// Items are cleared only when the control has not been disposed and no handle ties it to
+        /// another thread, since touching a disposed control's items would throw.
         /// </summary>
         ~ImageListBox()
         {
             m_ImageEntries = null;
 
-            if (! IsDisposed)
+            if (! IsDisposed && ! InvokeRequired)
                 Items.Clear();
         }
 
