@@ -454,12 +454,8 @@ namespace PortalBuilder.SecurityDesigner
                 }
                 else if (e.KeyCode == Keys.Return)
                 {
-                    bool ret = (bool)tellaRio.Factory.ExecudeCommand("IDE\\UserAccount\\Edit\\", CIU);
-                    if (ret)
-                    {
-                        IsDirty = true;
-                        FillUsers();
-                    }
+                    // Return edits the selected account as a double click does.
+                    lstUsers_DoubleClick(sender, e);
                 }
             }
             catch (Exception Ex)
