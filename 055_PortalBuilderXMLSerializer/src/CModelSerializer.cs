@@ -870,8 +870,6 @@ namespace PortalBuilder.XMLSerializer
         {
             // The KnownColor names are loaded into a static list shared by all instances when the
             // class is initialised, so threads only read it here.
-            if (m_KnownColors.Count == 0)
-                m_KnownColors.AddRange(Enum.GetNames(typeof(KnownColor)));
 
             // The match is case-sensitive and linear over the name list. Any other text is treated
             // as an ARGB integer, and int.Parse throws if it is not one.
