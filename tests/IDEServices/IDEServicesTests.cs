@@ -35,7 +35,7 @@ namespace PortalBuilder.Tests.IDEServices
         }
 
         /// <summary>
-        /// Adds the service the way 020's add-in does: after the IDE services have started.
+        /// Adds the service the way obleRix.IDEServices's add-in does: after the IDE services have started.
         /// </summary>
         static T AddAfterStart<T>(T service) where T : IService
         {

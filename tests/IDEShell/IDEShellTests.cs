@@ -53,7 +53,7 @@ namespace PortalBuilder.Tests.IDEShell
             Assert.Null(tellaRio.Factory.ExecudeCommand("Undo", null));
         }
 
-        static readonly string ShippedLanguages = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "059_IDEMain", "Language", "PortalBuilder");
+        static readonly string ShippedLanguages = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "PortalBuilder", "Language", "PortalBuilder");
 
         /// <summary>The folder the translator's menu item sets before it opens the translator.</summary>
         static void UseLanguageFolder(string folder)

@@ -26,7 +26,7 @@ namespace PortalBuilder.Tests.Web
     /// A portal made in the IDE (the data group Orders, an insert page and a list page made from
     /// it, a process whose Save transition inserts the row, an account, a layout with the
     /// application, menu and login frames), put into a web application laid out and started by
-    /// 007's site.sh, with its pages generated and its database created by the test page.
+    /// obleRix.ASPRuntime's site.sh, with its pages generated and its database created by the test page.
     /// </summary>
     public class PortalSite : IDisposable
     {
@@ -280,11 +280,11 @@ namespace PortalBuilder.Tests.Web
         }
 
         /// <summary>
-        /// Lays out and starts, or stops, the web application in the folder (007's site.sh).
+        /// Lays out and starts, or stops, the web application in the folder (obleRix.ASPRuntime's site.sh).
         /// </summary>
         internal static void Site(string folder, params string[] arguments)
         {
-            ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(Root, "007_PortalBuilderASP", "site.sh") + " " + arguments[0] + " " + folder + " " + string.Join(" ", arguments.Skip(1)));
+            ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(Root, "obleRix.ASPRuntime", "site.sh") + " " + arguments[0] + " " + folder + " " + string.Join(" ", arguments.Skip(1)));
             start.UseShellExecute = false;
             using (Process site = Process.Start(start))
             {

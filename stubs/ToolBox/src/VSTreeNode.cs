@@ -1,6 +1,6 @@
 /*
  * Stand-in for the VS-style toolbox control's tree node: a plain TreeNode, which the toolbox's group
- * nodes (056 VSNodeGroup) derive from and caption through Text. Only what they use is here.
+ * nodes (oXToolboxControl VSNodeGroup) derive from and caption through Text. Only what they use is here.
  */
 using System.Windows.Forms;
 
