@@ -33,9 +33,9 @@ namespace PageDesigner
                 htmlEdit.DeleteHTMLControl(m_Control);
                 undoRedoManager.AddToUndo(this);
             }
-            catch (Exception EEE)
+            catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(EEE.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
             }
             finally
             {
@@ -55,9 +55,9 @@ namespace PageDesigner
                 htmlEdit.AddHTMLControl(m_Control);
                 undoRedoManager.AddToRedo(this);
             }
-            catch (Exception EEE)
+            catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(EEE.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
             }
             finally
             {

@@ -289,7 +289,7 @@ namespace PageDesigner
         public string style
         {
             // Format pattern; the caller substitutes the joined style fragments for {0}.
-            get { string str = "style=\"{0}\""; return str; }
+            get { return "style=\"{0}\""; }
         }
 
         [Browsable(false)]

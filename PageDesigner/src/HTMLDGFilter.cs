@@ -42,7 +42,7 @@ namespace PageDesigner
             // directly after "<label ".
             string name = "name=\"" + ModelName + "\" ";
             string id = "id=\"" + UMID + "\" ";
-            string controlButtonText = Text;
+            string controlText = Text;
             string controlStyle = "";
 
             controlStyle += StyleBackgroungColor;
@@ -61,7 +61,7 @@ namespace PageDesigner
             // every fragment has been added.
             controlStyle = string.Format(style, controlStyle);
 
-            buf = html + id + name + controlStyle + ">" + controlButtonText + htmlClose;
+            buf = html + id + name + controlStyle + ">" + controlText + htmlClose;
             return buf;
         }
 

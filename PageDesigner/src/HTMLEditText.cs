@@ -39,9 +39,7 @@ namespace PageDesigner
 
 			string textBox;
 				
-			string tmp = textBoxStyle;
-	
-			textBoxStyle = tmp + StyleBorder + StyleFont + StyleBackgroungColor + StyleForeColor + 
+			textBoxStyle = textBoxStyle + StyleBorder + StyleFont + StyleBackgroungColor + StyleForeColor + 
 							 string.Format(this.StylePosition, "inherit");
 			
 			// The style template is applied to the textarea style here and again to the div style,
@@ -64,9 +62,7 @@ namespace PageDesigner
 		{
 			string divStyle = "";
 			
-			string tmp = divStyle;
-					
-			divStyle = tmp + StyleHeight + StyleWidth + StyleLeft + StyleFont + StyleTop + string.Format(this.StylePosition, "absolute");
+			divStyle = divStyle + StyleHeight + StyleWidth + StyleLeft + StyleFont + StyleTop + string.Format(this.StylePosition, "absolute");
 
 			divStyle = string.Format(style, divStyle);
 			

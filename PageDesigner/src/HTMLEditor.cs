@@ -523,7 +523,7 @@ namespace PageDesigner
         }
         private void appendPageControl(HTMLControl control)
         {
-            HtmlElement pageHElem = m_winHTML.GetElementById(m_PortalPage.UMID as string);
+            HtmlElement pageHElem = m_winHTML.GetElementById(m_PortalPage.UMID);
             pageHElem.AppendChild(m_winHTML.GetElementById(control.UMID));
         }
 
@@ -619,7 +619,7 @@ namespace PageDesigner
                 // A full reload replaces the DOM, so the element is looked up by UMID again. The
                 // handlers have to be moved from the old element to the new one, or they would
                 // keep firing on a detached node.
-                m_winHtmlElement = m_winHTML.GetElementById(con.UMID as string);
+                m_winHtmlElement = m_winHTML.GetElementById(con.UMID);
                 if (m_winHtmlElement != null)
                 {
                     m_winHtmlElement.DragEnd += new HtmlElementEventHandler(m_winHtmlElement_DragEnd);
@@ -847,25 +847,25 @@ namespace PageDesigner
                     case Keys.Right:
                         m_Controls[umid].X += 1;
                         IsOutsideThePageForm(m_Controls[umid]);
-                        Update(m_Controls[umid] as HTMLControl);
+                        Update(m_Controls[umid]);
                         SelectElement(m_Controls[umid]);
                         break;
                     case Keys.Left:
                         m_Controls[umid].X -= 1;
                         IsOutsideThePageForm(m_Controls[umid]);
-                        Update(m_Controls[umid] as HTMLControl);
+                        Update(m_Controls[umid]);
                         SelectElement(m_Controls[umid]);
                         break;
                     case Keys.Up:
                         m_Controls[umid].Y -= 1;
                         IsOutsideThePageForm(m_Controls[umid]);
-                        Update(m_Controls[umid] as HTMLControl);
+                        Update(m_Controls[umid]);
                         SelectElement(m_Controls[umid]);
                         break;
                     case Keys.Down:
                         m_Controls[umid].Y += 1;
                         IsOutsideThePageForm(m_Controls[umid]);
-                        Update(m_Controls[umid] as HTMLControl);
+                        Update(m_Controls[umid]);
                         SelectElement(m_Controls[umid]);
                         break;
                     case Keys.Delete:
@@ -949,7 +949,7 @@ namespace PageDesigner
                     {
                         if (MouseButtons != MouseButtons.Left)
                             return ;
-                        Point p = new Point((int)SelectedHtmlControl.X, (int)SelectedHtmlControl.Y);
+                        Point p = new Point(SelectedHtmlControl.X, SelectedHtmlControl.Y);
                         Point p1 = this.PointToScreen(p);
                     }
                 }
@@ -1115,8 +1115,7 @@ namespace PageDesigner
             else
             {
                 // A model control that has no HTML wrapper is looked up by its UMID.
-                HTMLControl ce = m_Controls[portalControl.UMID];
-                DeleteElement(ce);
+                DeleteElement(m_Controls[portalControl.UMID]);
             }
             return true;
         }

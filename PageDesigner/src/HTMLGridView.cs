@@ -303,10 +303,10 @@ namespace PageDesigner
                     // The language service is fetched again for every column, and the header text
                     // comes from the column's StringID rather than its data field.
                     ILanguageService languageService = (ILanguageService)oXPortalServices.Services.GetService(typeof(ILanguageService));
-                    string stringId = languageService.GetString(gridColumn.StringID);
+                    string headerText = languageService.GetString(gridColumn.StringID);
                     // Each th's text is wrapped in a span so the header font style can be applied, since
                     // getHeaderAttributes emits no font information.
-                    htmlString = htmlString + headerStart + "<span " + getFontStyle(this.HeaderStyle) + ">" + stringId + "</span>" + headerEnd;
+                    htmlString = htmlString + headerStart + "<span " + getFontStyle(this.HeaderStyle) + ">" + headerText + "</span>" + headerEnd;
                     count++;
                 }
             }

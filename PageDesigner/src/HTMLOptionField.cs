@@ -72,9 +72,7 @@ namespace PageDesigner
 				
 				string radio = string.Empty;
 				
-				string radioStyle = radio;
-				
-				radio = radioStyle + "style = \"width: 100%;height: 100%;left: 0px;top: " + dy + "px;z-index: 0;position: inherit;\"";
+				radio = radio + "style = \"width: 100%;height: 100%;left: 0px;top: " + dy + "px;z-index: 0;position: inherit;\"";
 				
 				string radioTags = string.Empty;
 				
@@ -85,9 +83,7 @@ namespace PageDesigner
 
 				string  text = string.Empty;
 				
-				string value = text;
-				
-				text = value + "\"" + item.Value + "\" />" + item.Text;
+				text = text + "\"" + item.Value + "\" />" + item.Text;
 				
 				result = result + RadioStart + text + RadioEnd;
 				

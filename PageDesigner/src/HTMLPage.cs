@@ -42,10 +42,10 @@ namespace PageDesigner
         override public string GetHTMLString()
         {
             WebColorConverter wc = new WebColorConverter();
-            string childrenHtml = "";
+            string containerHtml = "";
 
-            childrenHtml = "<div id=\"" + ID + "\" name=\"" + ModelName + "\" " + stylePage + "\">{0}</div>";
-            return childrenHtml;
+            containerHtml = "<div id=\"" + ID + "\" name=\"" + ModelName + "\" " + stylePage + "\">{0}</div>";
+            return containerHtml;
         }
         #endregion
 

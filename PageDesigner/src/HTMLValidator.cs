@@ -43,9 +43,7 @@ namespace PageDesigner
 			
 			string labelStyle = "";
 			
-			string tmp = labelStyle;
-					
-			labelStyle = tmp + StyleBackgroungColor + StyleBorder + StyleFont + StyleForeColor 
+			labelStyle = labelStyle + StyleBackgroungColor + StyleBorder + StyleFont + StyleForeColor 
 				         + StyleHeight + StyleLeft  +  StyleTop + StyleWidth + string.Format(this.StylePosition, "absolute");
 
 			labelStyle = string.Format(style, labelStyle);

@@ -40,9 +40,7 @@ namespace PageDesigner
 			
 			string divStyle = "";
 			
-			string tmp = divStyle;
-					
-			divStyle = tmp + StyleBackgroungColor + StyleBorder + StyleFont + StyleForeColor + StyleHeight + StyleLeft  +  StyleTop + StyleWidth + string.Format(this.StylePosition, "absolute");
+			divStyle = divStyle + StyleBackgroungColor + StyleBorder + StyleFont + StyleForeColor + StyleHeight + StyleLeft  +  StyleTop + StyleWidth + string.Format(this.StylePosition, "absolute");
 
 			divStyle = string.Format(style, divStyle);
 			#endregion
