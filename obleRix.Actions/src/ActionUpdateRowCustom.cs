@@ -63,8 +63,8 @@ namespace PortalBuilder.Actions
                         row.SetItemValue(destcol, col);
                 }
 
-                string m_SecurityToken = PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken != null ? PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken.UserName : string.Empty;
-                row.SetItemValue("UpdateAccount", m_SecurityToken);
+                string userName = PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken != null ? PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken.UserName : string.Empty;
+                row.SetItemValue("UpdateAccount", userName);
                 row.SetItemValue("UpdateDate", DateTime.Now);
 
                 IDBDataModelProvider dp = (IDBDataModelProvider)oXPortalDatabaseProvider.DBProviders.GetProvider(typeof(IDBDataModelProvider));

@@ -55,8 +55,8 @@ namespace PortalBuilder.Actions
             IDGRow row = page != null ? page.GetRow() : preview.SelectedRow;
             if (!PortalDataModel.DefaultDataGroupsList.Contains(dataGroup))
             {
-                string m_SecurityToken = PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken != null ? PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken.UserName : string.Empty;
-                row.SetItemValue("UpdateAccount", m_SecurityToken);
+                string userName = PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken != null ? PortalBuilder.Proxy.oXPortalProxy.Proxy.SecurityToken.UserName : string.Empty;
+                row.SetItemValue("UpdateAccount", userName);
                 row.SetItemValue("UpdateDate", DateTime.Now);
             }
 
