@@ -109,8 +109,7 @@ namespace PortalBuilder.Backup.Engine
 				{
 					// Only files directly inside the storage folder are copied, and its subfolders
 					// are not included.
-					String[] Files = Directory.GetFiles(STORAGE_DIR);
-					foreach (String File in Files)
+					foreach (String File in Directory.GetFiles(STORAGE_DIR))
 					{
                         String BackupFolder = Configurator.Configuration.DataBackupFolder + "\\" + When.ToString("ddMMyyHHmmss") + "\\";
 						if (Directory.Exists(BackupFolder) == false)

@@ -210,13 +210,13 @@ namespace PortalBuilder.Backup.Engine
         private void ExportDataThread()
         {
             //Do Backup here
-            string backupFile = m_BackupDir;
+            string backupDir = m_BackupDir;
 
-            if (!Directory.Exists(backupFile)) Directory.CreateDirectory(backupFile);
+            if (!Directory.Exists(backupDir)) Directory.CreateDirectory(backupDir);
 
-            string backupFolder3 = backupFile;
+            string backupFolder = backupDir;
 
-            if (!Directory.Exists(backupFolder3)) Directory.CreateDirectory(backupFolder3);
+            if (!Directory.Exists(backupFolder)) Directory.CreateDirectory(backupFolder);
 
             //=== Calculate steps ==
             int totalSteps = this.GetNonSystemTablesCount() * 2 + 3;
@@ -241,24 +241,24 @@ namespace PortalBuilder.Backup.Engine
                     string backupScript = GenerateScript(tableName);
                     currStep++;
                     //=== Fire event ====
-                    FireBackupProgress("Creating script for table " + tableName, (int)(100 * currStep) / totalSteps);
+                    FireBackupProgress("Creating script for table " + tableName, (100 * currStep) / totalSteps);
 
                     dt.Rows.Add(new object[] { tableName, "table", backupScript });
 
                     currStep++;
 
-                    FireBackupProgress("Exporting data for table " + tableName, (int)(100 * currStep) / totalSteps);
+                    FireBackupProgress("Exporting data for table " + tableName, (100 * currStep) / totalSteps);
 
-                    ExportTable(tbl, backupFolder3);
+                    ExportTable(tbl, backupFolder);
                 }
             }
 
             currStep++;
-            FireBackupProgress("Writing scripts.", (int)(100 * currStep) / totalSteps);
+            FireBackupProgress("Writing scripts.", (100 * currStep) / totalSteps);
 
             // The scripts file is written only after every table has been exported, so an export
             // that fails partway leaves no XML file.
-            Stream writer = new FileStream(backupFolder3 + "\\SQLScripts.xml", System.IO.FileMode.Create, System.IO.FileAccess.Write);
+            Stream writer = new FileStream(backupFolder + "\\SQLScripts.xml", System.IO.FileMode.Create, System.IO.FileAccess.Write);
             dt.WriteXml(writer);
             writer.Close();
             writer.Dispose();
@@ -268,7 +268,7 @@ namespace PortalBuilder.Backup.Engine
             dt = null;
 
             currStep++;
-            FireBackupProgress("Compressing data.", (int)(100 * currStep) / totalSteps);
+            FireBackupProgress("Compressing data.", (100 * currStep) / totalSteps);
 
             FireBackupProgress("Backup completed succesfully!", 100);
 
@@ -280,14 +280,14 @@ namespace PortalBuilder.Backup.Engine
             FireRestoreProgress("Decompressing backup file.", 0);
 
             //=== Scan restore directory ===
-            string backupFolder3 = m_BackupDir;
+            string backupFolder = m_BackupDir;
             // ===============================
 
             //=== Execute sqlscripts ===
             DataSet ds = new DataSet();
             // The file is read as "SqlScripts.xml" but written as "SQLScripts.xml"; this only
             // matches on a file system that ignores case.
-            ds.ReadXml(backupFolder3 + "\\SqlScripts.xml");
+            ds.ReadXml(backupFolder + "\\SqlScripts.xml");
 
             // An XML file with no rows gives no table in the DataSet; this ends early at 100 so
             // that Tables[0] is never read.
@@ -319,7 +319,7 @@ namespace PortalBuilder.Backup.Engine
                 try
                 {
                     currStep++;
-                    FireRestoreProgress("Executing script for table " + dtTables.DefaultView[i]["ObjectName"].ToString(), (int)(100 * currStep) / totalSteps);
+                    FireRestoreProgress("Executing script for table " + dtTables.DefaultView[i]["ObjectName"].ToString(), (100 * currStep) / totalSteps);
 
                     // Create new table
                     m_Database2.ExecuteImmediate(scriptSql, SQLDMO_EXEC_TYPE.SQLDMOExec_Default, 0);
@@ -333,7 +333,7 @@ namespace PortalBuilder.Backup.Engine
             }
 
             currStep++;
-            FireRestoreProgress("Checking for non-executed scripts.", (int)(100 * currStep) / totalSteps);
+            FireRestoreProgress("Checking for non-executed scripts.", (100 * currStep) / totalSteps);
             // Check if all tables are executed (because of the contstraints)
             int j;
             // Up to ten passes over the failed scripts let a table run once the tables it
@@ -375,7 +375,7 @@ namespace PortalBuilder.Backup.Engine
 
             for (i = 0; i < dtTables.DefaultView.Count; i++)
             {
-                string dataFile = backupFolder3 + "\\" + dtTables.DefaultView[i]["ObjectName"].ToString() + ".dat";
+                string dataFile = backupFolder + "\\" + dtTables.DefaultView[i]["ObjectName"].ToString() + ".dat";
 
                 if (File.Exists(dataFile))
                 {
@@ -393,7 +393,7 @@ namespace PortalBuilder.Backup.Engine
 
                             currStep++;
 
-                            FireRestoreProgress("Restoring data for table " + tbl.Name, (int)(100 * currStep) / totalSteps);
+                            FireRestoreProgress("Restoring data for table " + tbl.Name, (100 * currStep) / totalSteps);
 
                             tbl.ImportData(m_BulkCopy2);
 
@@ -405,18 +405,18 @@ namespace PortalBuilder.Backup.Engine
             // ================================
 
             // Sjekk om alle tabeller er restored:
-            List<string> restoredTables = GetNonExecutedTables(dtTables);
+            List<string> notRestoredTables = GetNonExecutedTables(dtTables);
             // The list holds tables whose script never ran; tables that were skipped for having no
             // data file are not listed here.
-            if (restoredTables.Count > 0)
+            if (notRestoredTables.Count > 0)
             {
                 string restoreTabels = "";
-                for (i = 0; i < restoredTables.Count; i++)
+                for (i = 0; i < notRestoredTables.Count; i++)
                 {
-                    if (i == restoredTables.Count - 1)
-                        restoreTabels += restoredTables[i];
+                    if (i == notRestoredTables.Count - 1)
+                        restoreTabels += notRestoredTables[i];
                     else
-                        restoreTabels += restoredTables[i] + ", ";
+                        restoreTabels += notRestoredTables[i] + ", ";
                 }
                 FireRestoreProgress("Restore completed but the following tables weren't restored:\n" + restoreTabels, 100);
             }
