@@ -34,17 +34,17 @@ namespace PortalBuilder.Base.Undo
             /// </summary>
             public void Remove(object obj)
             {
-                UndoRedoStack removedStack = new UndoRedoStack();
+                UndoRedoStack keptStack = new UndoRedoStack();
                 while (Count > 0)
                 {
                     UndoRedoStackItem item = Pop();
                     if (!ReferenceEquals(item.Owner, obj))
-                        removedStack.Push(item);
+                        keptStack.Push(item);
 
                 }
-                while (removedStack.Count > 0)
+                while (keptStack.Count > 0)
                 {
-                    this.Push(removedStack.Pop());
+                    this.Push(keptStack.Pop());
                 }
             }
 
@@ -260,8 +260,7 @@ namespace PortalBuilder.Base.Undo
         {
             // Finds the property by name on the sender's runtime type and treats it as undoable
             // unless it carries NotUndoablePropertyAttribute.
-            bool result = System.Attribute.IsDefined(obj.GetType().GetProperty(property), typeof(NotUndoablePropertyAttribute));
-            return !result;
+            return !System.Attribute.IsDefined(obj.GetType().GetProperty(property), typeof(NotUndoablePropertyAttribute));
         }
 
         /// <summary>
