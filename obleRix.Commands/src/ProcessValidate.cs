@@ -24,8 +24,7 @@ namespace PortalBuilder.Commands
 
       // The factory returns the commands registered under this path; they are counted here, not
       // run.
-      var command = tellaRio.Factory.CreateCommands("IDE\\Portal\\Validation\\Process\\", null);
-      List<ICommand> com = new List<ICommand>(command);
+      List<ICommand> com = new List<ICommand>(tellaRio.Factory.CreateCommands("IDE\\Portal\\Validation\\Process\\", null));
 
       // The style argument falls inside String.Format as an unused format argument, so WriteLine
       // gets the default overload.
@@ -49,8 +48,7 @@ namespace PortalBuilder.Commands
     {
       oXIDEOutput.WriteLine("------ Validating Navigation ------ ", OutputMsgStyle.ByFontStyle(FontStyle.Bold));
 
-      var command = tellaRio.Factory.CreateCommands("IDE\\Portal\\Validation\\Navigation\\", null);
-      List<ICommand> com = new List<ICommand>(command);
+      List<ICommand> com = new List<ICommand>(tellaRio.Factory.CreateCommands("IDE\\Portal\\Validation\\Navigation\\", null));
 
       oXIDEOutput.WriteLine(String.Format("{0} validation rules.", com.Count, OutputMsgStyle.Default));
       return true;
@@ -71,8 +69,7 @@ namespace PortalBuilder.Commands
     {
       oXIDEOutput.WriteLine("------ Validating Layout ------ ", OutputMsgStyle.ByFontStyle(FontStyle.Bold));
 
-      var command = tellaRio.Factory.CreateCommands("IDE\\Portal\\Validation\\Layout\\", null);
-      List<ICommand> com = new List<ICommand>(command);
+      List<ICommand> com = new List<ICommand>(tellaRio.Factory.CreateCommands("IDE\\Portal\\Validation\\Layout\\", null));
 
       oXIDEOutput.WriteLine(String.Format("{0} validation rules.", com.Count, OutputMsgStyle.Default));
       return true;

@@ -21,14 +21,14 @@ namespace PortalBuilder.Commands
 
     public override object Run()
     {
-      IPortalPage m_Page = m_Owner as IPortalPage;
-      if (m_Page == null)
+      IPortalPage page = m_Owner as IPortalPage;
+      if (page == null)
         return true;
 
       bool allValid = true;
       bool valid = true;
       // Each failing check writes its own line, so one control can report several problems.
-      foreach (IPortalControl ctl in m_Page.PortalControls)
+      foreach (IPortalControl ctl in page.PortalControls)
       {
         valid = true;
         if (!(ctl is ISourceBind))

@@ -293,8 +293,8 @@ namespace PortalBuilder.Commands
                 }
                 else if (control is IPortalGridViewRowActions)
                 {
-                    IPortalGridViewRowActions viewNodes = control as IPortalGridViewRowActions;
-                    foreach (IPortalGridViewRowAction act  in viewNodes.RowActions)
+                    IPortalGridViewRowActions rowActionsControl = control as IPortalGridViewRowActions;
+                    foreach (IPortalGridViewRowAction act  in rowActionsControl.RowActions)
                     {
                         string msg = "";
                         if (!ProcessExsist(act.Process ))
@@ -371,19 +371,19 @@ namespace PortalBuilder.Commands
             if (page == null)
                 return true;
             bool res = true;
-            List<string> nodes = new List<string>();
+            List<string> modelNames = new List<string>();
 
             foreach (IPortalControl control in page.PortalControls)
             {
                 string msg = "";
-                if (nodes.Contains(control.ModelName))
+                if (modelNames.Contains(control.ModelName))
                 {
                     msg = "Control with that model name already exist";
                     res = false;
                 }
                 // The name is recorded even when it is a repeat, so every later use is reported
                 // too.
-                nodes.Add(control.ModelName);
+                modelNames.Add(control.ModelName);
                 if (!string.IsNullOrEmpty(msg))
                     oXIDEOutput.WriteLine(string.Format(" -{0}: {1}", control.ModelName, msg), OutputMsgStyle.NotValid);
                 if (control is IPortalGridView)
@@ -392,12 +392,12 @@ namespace PortalBuilder.Commands
                     foreach (IPortalGridColumn col in dataView.GridColumns)
                     {
                         msg = "";
-                        if (nodes.Contains(col.ModelName ))
+                        if (modelNames.Contains(col.ModelName ))
                         {
                             res = false;
                             msg = "column with that model name already exist";
                         }
-                        nodes.Add(col.ModelName);
+                        modelNames.Add(col.ModelName);
                         if (!string.IsNullOrEmpty(msg))
                         oXIDEOutput.WriteLine(string.Format(" -{0}.{2}: {1}", control.ModelName, msg,col), OutputMsgStyle.NotValid);
                     }
@@ -405,18 +405,18 @@ namespace PortalBuilder.Commands
                 }
                 if (control is IPortalGridViewRowActions)
                 {
-                    IPortalGridViewRowActions viewNodes = control as IPortalGridViewRowActions;
-                    foreach (IPortalGridViewRowAction node in viewNodes.RowActions)
+                    IPortalGridViewRowActions rowActionsControl = control as IPortalGridViewRowActions;
+                    foreach (IPortalGridViewRowAction rowAction in rowActionsControl.RowActions)
                     {
                         msg = "";
-                        if (nodes.Contains(node.ModelName))
+                        if (modelNames.Contains(rowAction.ModelName))
                         {
                             res = false;
                             msg = "row action with that model name already exist";
                         }
-                        nodes.Add(node.ModelName);
+                        modelNames.Add(rowAction.ModelName);
                         if (!string.IsNullOrEmpty(msg))
-                            oXIDEOutput.WriteLine(string.Format(" -{0}.{2}: {1}", control.ModelName, msg, node.ModelName), OutputMsgStyle.NotValid);
+                            oXIDEOutput.WriteLine(string.Format(" -{0}.{2}: {1}", control.ModelName, msg, rowAction.ModelName), OutputMsgStyle.NotValid);
                     }
                 }
 
