@@ -782,7 +782,7 @@ namespace PortalBuilder.DataViewGroupDesigner
         /// This is wired to the add-relation button. A relation is added to both the panel and the
         /// model only when the dialog returns OK.
         /// </summary>
-        private void btnSave_Click(object sender, EventArgs e)
+        private void btnAddRelation_Click(object sender, EventArgs e)
         {
             using (ucRelation relation = new ucRelation(m_DataViewGroup))
             {
