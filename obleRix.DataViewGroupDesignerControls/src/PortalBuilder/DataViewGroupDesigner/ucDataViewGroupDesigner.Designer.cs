@@ -253,7 +253,7 @@ namespace PortalBuilder.DataViewGroupDesigner
             this.btnAddRelation.Text = "STR_ADD_RELATION";
             this.btnAddRelation.Title = "";
             this.btnAddRelation.UseVisualStyleBackColor = true;
-            this.btnAddRelation.Click += new System.EventHandler(this.btnSave_Click);
+            this.btnAddRelation.Click += new System.EventHandler(this.btnAddRelation_Click);
             // 
             // flowpnlRelations
             // 

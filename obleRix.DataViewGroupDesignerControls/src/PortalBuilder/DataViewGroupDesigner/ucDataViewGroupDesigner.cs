@@ -207,15 +207,15 @@ namespace PortalBuilder.DataViewGroupDesigner
             m_DataViewGroup.DGColumns.Clear();
             m_DataViewGroup.Aliases.Clear();
 
-            foreach (DataViewGroupGridRow grid in m_DataViewGroupGrid.Rows)
+            foreach (DataViewGroupGridRow row in m_DataViewGroupGrid.Rows)
             {
 
-                if (grid.DGColumn == null) // must be empty row 
+                if (row.DGColumn == null) // must be empty row 
                 {
                     continue;
                 }
-                IDGColumn dgColumn = grid.DGColumn;
-                string alias = string.IsNullOrEmpty(grid.Alias) ? dgColumn.Name : grid.Alias;
+                IDGColumn dgColumn = row.DGColumn;
+                string alias = string.IsNullOrEmpty(row.Alias) ? dgColumn.Name : row.Alias;
                 m_DataViewGroup.DGColumns.Add(dgColumn);
                 // Alias keys have the form "DataGroupName.ColumnName", e.g. "Orders.Total". The
                 // same column in two grid rows would add the same key twice. If Aliases is a
@@ -555,7 +555,7 @@ namespace PortalBuilder.DataViewGroupDesigner
         /// Wired to btnAddRelation. It opens the relation dialog, and on OK it adds the relation
         /// both to the panel and to the model, keeping the two lists parallel.
         /// </summary>
-        private void btnSave_Click(object sender, EventArgs e)
+        private void btnAddRelation_Click(object sender, EventArgs e)
         {
             ucRelation ucRel = new ucRelation(m_DataViewGroup);
             ucRel.ShowDialog();
