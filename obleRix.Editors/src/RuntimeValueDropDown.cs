@@ -45,7 +45,7 @@ namespace PortalBuilder.PropertyEditors.Bind
         {
             get
             {
-                return (object)SelectedItem;
+                return SelectedItem;
             }
             set
             {
@@ -134,11 +134,11 @@ namespace PortalBuilder.PropertyEditors.Bind
                 }
                 else if (instance is IDataGroup)
                 {
-                    IDataGroup dgTreeView = instance as IDataGroup;
+                    IDataGroup dataGroup = instance as IDataGroup;
 
-                    foreach (IDGColumn col in dgTreeView.DGColumns)
+                    foreach (IDGColumn col in dataGroup.DGColumns)
                     {
-                        this.Items.Add("{" + dgTreeView.Name + "." + col.Name + "}");
+                        this.Items.Add("{" + dataGroup.Name + "." + col.Name + "}");
                     }
                     
                 }
