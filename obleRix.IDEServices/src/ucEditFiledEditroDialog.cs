@@ -386,7 +386,7 @@ namespace PortalBuilder.IDEServices
                     {
                         get
                         {
-                            Type ttt = base.FormattedValueType;
+                            Type baseFormattedValueType = base.FormattedValueType;
                             return typeof(string);
                         }
                     }
@@ -477,7 +477,7 @@ namespace PortalBuilder.IDEServices
                     {
                         get
                         {
-                            Type ttt = base.FormattedValueType;
+                            Type baseFormattedValueType = base.FormattedValueType;
                             return typeof(string);
                         }
                     }
@@ -552,7 +552,7 @@ namespace PortalBuilder.IDEServices
                     {
                         get
                         {
-                            Type ttt = base.FormattedValueType;
+                            Type baseFormattedValueType = base.FormattedValueType;
                             return typeof(Boolean);
                         }
                     }
