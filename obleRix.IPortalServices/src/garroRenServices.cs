@@ -90,12 +90,10 @@ namespace PortalBuilder.PortalServices
                         {
                             m_Services = new ServiceManger();
 
-                            IService service;
                             // Services are added in list order, so any added through AddNewService
                             // before the first read come ahead of the three base services.
-                            foreach (IService ss in m_NewServices)
+                            foreach (IService service in m_NewServices)
                             {
-                                service = ss;
                                 m_Services.AddService(service);
                             }
                             // A null config collection is passed, so initialization gets no
