@@ -350,7 +350,7 @@ namespace PortalBuilder.LayoutDesigner
             {
                 PortalBuilder.Base.ServiceReturn<PortalBuilder.Model.CPortal> _SrvReturn = srvPortal.GetPortal();
                 if (_SrvReturn.Sucess)
-                    Portal = (PortalBuilder.Model.CPortal)(_SrvReturn as PortalBuilder.Base.ServiceReturn<PortalBuilder.Model.CPortal>).Object;
+                    Portal = _SrvReturn.Object;
                 else
                     throw _SrvReturn.Exception;
             }

@@ -268,8 +268,7 @@ namespace PortalBuilder.LayoutDesigner
                 string imagePath = PortalBuilder.IDE.oXPortalManager.Manager.PortalDirectory + @"\Images\Layout\" + m_PortalLayout.BackgroundImagePath;
                 if (File.Exists(imagePath))
                 {
-                    Image image = PortalBuilder.IDEControls.ImageFile.Read(imagePath);
-                    this.BackgroundImage = image;
+                    this.BackgroundImage = PortalBuilder.IDEControls.ImageFile.Read(imagePath);
                 }
             }
             else
