@@ -185,8 +185,7 @@ namespace PortalBuilder.LayoutDesigner.Templates
             // Images folder, overwriting names that repeat.
             if (Directory.Exists(LayoutImageDirectory))
             {
-                String[] Files = Directory.GetFiles(LayoutImageDirectory);
-                foreach (String s_File in Files)
+                foreach (String s_File in Directory.GetFiles(LayoutImageDirectory))
                 {
                     FileInfo f = new FileInfo(s_File);
 
