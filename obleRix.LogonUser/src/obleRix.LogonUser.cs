@@ -178,9 +178,7 @@ namespace ZalmeDor
                 {
                     registryKey2.SetValue(STR_REG_Username, userName);
 
-                    string Pwd = userPassword;
-
-                    registryKey2.SetValue(STR_REG_Password, Pwd);
+                    registryKey2.SetValue(STR_REG_Password, userPassword);
                 }
             }
             catch (System.Exception ex)
@@ -200,9 +198,7 @@ namespace ZalmeDor
                 {
                     registryKey2.SetValue(STR_REG_Username, userName);
 
-                    string Pwd = userPassword;
-
-                    registryKey2.SetValue(STR_REG_Password, Pwd);
+                    registryKey2.SetValue(STR_REG_Password, userPassword);
                 }
             }
             catch (System.Exception ex)
