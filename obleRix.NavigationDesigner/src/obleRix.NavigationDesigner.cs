@@ -102,7 +102,7 @@ namespace obleRix.NavigationDesigner
         private void BuidlNavigtionTree()
         {
             this.Nodes.Clear();
-            m_RootNode = new NavigationTreeNode((INavigationNode)m_NavigationModel.RootNode);
+            m_RootNode = new NavigationTreeNode(m_NavigationModel.RootNode);
             this.Nodes.Add(m_RootNode);
             foreach (INavigationNode node in m_NavigationModel.RootNode.Nodes)
                 AddNode(node, m_RootNode);
