@@ -76,11 +76,9 @@ namespace PortalBuilder.OrganizationDesigner.Controls
         /// </summary>
         private bool UnitContainsPerson(int PersonID)
         {
-            int ID;
             foreach (var item in m_Unit.PersonIds)
             {
-                ID = item;
-                if (ID == PersonID)
+                if (item == PersonID)
                     return true;
             }
             return false;

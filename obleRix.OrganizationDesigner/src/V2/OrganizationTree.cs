@@ -175,8 +175,8 @@ namespace PortalBuilder.OrganizationDesigner.V2
                         return (OrganizationUnitTreeNode)n;
                     }
                 }
-                OrganizationUnitTreeNode newNode = GetUnitNode(n, Unit);
-                if (newNode != null) return newNode;
+                OrganizationUnitTreeNode found = GetUnitNode(n, Unit);
+                if (found != null) return found;
             }
             return null;
         }

@@ -351,7 +351,7 @@ namespace PortalBuilder.OrganizationDesigner.V2
             oXPortalManager.Manager.OrganizationUnitRemoved += new PortalBuilder.PortalManager.OrganizationUnitDelegate(Manager_OrganizationUnitRemoved);
             oXPortalManager.Manager.OrganizationUnitAdded += new PortalBuilder.PortalManager.OrganizationUnitDelegate(Manager_OrganizationUnitAdded);
             
-            m_OrganizationTree = new OrganizationTree((PortalBuilder.Model.IOrganizationModel)oXPortalManager.Manager.Portal.OrganizationModel);
+            m_OrganizationTree = new OrganizationTree(oXPortalManager.Manager.Portal.OrganizationModel);
             this.splitContainer1.Panel1.Controls.Add(m_OrganizationTree);
             m_OrganizationTree.BringToFront();
             m_OrganizationTree.AfterSelect +=new TreeViewEventHandler(m_OrganizationTree_AfterSelect);
