@@ -594,14 +594,14 @@ namespace PortalBuilder.PagesPad
         {
             try
             {
-                oXTreeNode OldNode= GetNodeByPage((oXTreeNode)RootNode, (IPortalPage)OldStartupPage);
+                oXTreeNode OldNode= GetNodeByPage((oXTreeNode)RootNode, OldStartupPage);
                 if (OldNode != null)
                 {
                     // The old startup page drops back to its plain or role startup icon.
                     SetImageIndex(OldStartupPage, OldNode, false, oXPortalManager.Manager.Portal.PageControlModel.RoleStartupPage.ContainsValue((PortalPage)OldStartupPage));
                 }
 
-                oXTreeNode NewNode = GetNodeByPage((oXTreeNode)RootNode, (IPortalPage)NewStartupPage);
+                oXTreeNode NewNode = GetNodeByPage((oXTreeNode)RootNode, NewStartupPage);
                 if (NewStartupPage != null)
                 {
                     // Marks only portal startup, so any role startup icon on this page is not

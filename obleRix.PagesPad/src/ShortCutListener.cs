@@ -1,6 +1,5 @@
 using PortalBuilder.Base.ShortCut;
 using System.Windows.Forms;
-using oMetadataObjCatalog = PortalBuilder.Base.tellaRio;
 using PortalBuilder.Base;
 
 
@@ -30,11 +29,11 @@ namespace PortalBuilder.PagesPad
                 switch (key)
                 {
                     case Keys.I:
-                        oMetadataObjCatalog.Factory.ExecudeCommand("IDE\\Pages\\PortalInsertPage\\NewByWizard\\", null);
+                        tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalInsertPage\\NewByWizard\\", null);
 
                         break;
                     case Keys.P:
-                        oMetadataObjCatalog.Factory.ExecudeCommand("IDE\\Pages\\PortalPage\\New\\", null);
+                        tellaRio.Factory.ExecudeCommand("IDE\\Pages\\PortalPage\\New\\", null);
                         break;
                 }
                 m_State = false;
