@@ -59,9 +59,9 @@ namespace PortalBuilder.PortalDialogs.RequestPermission
             Columns.Add(new RoleNameColumn());
             List<IPermission> Perms = FillPermissions();
             foreach (IPermission Perm in Perms)
-                if (requestPermission is IDataGroup && Perm.PermissionID != 1000)
+                if (requestPermission is IDataGroup && Perm.PermissionID != (int)PortalPermissionsEnum.Access)
                     Columns.Add(new PermissionColumn(Perm, requestPermission));
-                else if (Perm.PermissionID == 1000)
+                else if (Perm.PermissionID == (int)PortalPermissionsEnum.Access)
                     Columns.Add(new PermissionColumn(Perm, requestPermission));
                             
             List<IRole> roles = FillRoles();

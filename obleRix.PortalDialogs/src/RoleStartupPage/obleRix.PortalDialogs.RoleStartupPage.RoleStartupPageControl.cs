@@ -310,12 +310,12 @@ namespace PortalBuilder.PortalDialogs.RoleStartupPage
             /// </summary>
             protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter, System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
             {
-                PortalPage role = null;
+                PortalPage page = null;
 
-                RoleStartupPage.TryGetValue(Role.ID, out role);
+                RoleStartupPage.TryGetValue(Role.ID, out page);
 
-                if (role != null)
-                    return role.PageName;
+                if (page != null)
+                    return page.PageName;
                 else
                     return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
             }

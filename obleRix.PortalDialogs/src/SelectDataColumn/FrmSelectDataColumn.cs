@@ -190,7 +190,7 @@ namespace PortalBuilder.PortalDialogs.SelectDataColumn
         {
             if (DGColumn != null)
             {
-                IDGColumn c = DGColumn as IDGColumn;
+                IDGColumn c = DGColumn;
                 using (IEditDGColumnDialog d = oXFactory<IDialogContent, IDEDialogBuilder>.Factory.Create(typeof(IEditDGColumnDialog).Name) as IEditDGColumnDialog)
                 {
                     d.DataGroup = this.m_DataGroup;
@@ -213,7 +213,7 @@ namespace PortalBuilder.PortalDialogs.SelectDataColumn
         {
             if (DGColumn != null)
             {
-                IDGColumn c = DGColumn as IDGColumn;
+                IDGColumn c = DGColumn;
                 if (MessageBox.Show(cydeNex.Language.GetString("STR_DELETE_COLUMN_CONFIRM"), "Delete column", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     oXPortalManager.Manager.RemoveDGColumn(c);
