@@ -91,7 +91,7 @@ namespace PortalBuilder.PortalInstaler
             {
                 CreateParams cp = base.CreateParams;
                 // Adds the dialog-style frame to the control's window.
-                cp.ExStyle |= (int)WS_EX_DLGMODALFRAME;
+                cp.ExStyle |= WS_EX_DLGMODALFRAME;
                 return cp;
             }
         }

@@ -55,7 +55,7 @@ namespace PortalBuilder.PortalInstaler
             this.txtLSMTPUserPassword.PasswordChar = '*';
             this.txtLSMTPUserPassword.Size = new System.Drawing.Size(223, 21);
             this.txtLSMTPUserPassword.TabIndex = 1;
-            this.txtLSMTPUserPassword.TextChanged += new System.EventHandler(this.txtLDAPServer_TextChanged);
+            this.txtLSMTPUserPassword.TextChanged += new System.EventHandler(this.txtSMTPHost_TextChanged);
             // 
             // oXMultilangLabel3
             // 
@@ -76,7 +76,7 @@ namespace PortalBuilder.PortalInstaler
             this.txtSMTPUser.Name = "txtSMTPUser";
             this.txtSMTPUser.Size = new System.Drawing.Size(223, 21);
             this.txtSMTPUser.TabIndex = 1;
-            this.txtSMTPUser.TextChanged += new System.EventHandler(this.txtLDAPServer_TextChanged);
+            this.txtSMTPUser.TextChanged += new System.EventHandler(this.txtSMTPHost_TextChanged);
             // 
             // oXMultilangLabel2
             // 
@@ -97,7 +97,7 @@ namespace PortalBuilder.PortalInstaler
             this.txtSMTPHostPort.Name = "txtSMTPHostPort";
             this.txtSMTPHostPort.Size = new System.Drawing.Size(223, 21);
             this.txtSMTPHostPort.TabIndex = 1;
-            this.txtSMTPHostPort.TextChanged += new System.EventHandler(this.txtLDAPServer_TextChanged);
+            this.txtSMTPHostPort.TextChanged += new System.EventHandler(this.txtSMTPHost_TextChanged);
             // 
             // oXMultilangLabel4
             // 
@@ -118,7 +118,7 @@ namespace PortalBuilder.PortalInstaler
             this.txtSMTPHost.Name = "txtSMTPHost";
             this.txtSMTPHost.Size = new System.Drawing.Size(223, 21);
             this.txtSMTPHost.TabIndex = 1;
-            this.txtSMTPHost.TextChanged += new System.EventHandler(this.txtLDAPServer_TextChanged);
+            this.txtSMTPHost.TextChanged += new System.EventHandler(this.txtSMTPHost_TextChanged);
             // 
             // oXMultilangLabel1
             // 
@@ -151,7 +151,7 @@ namespace PortalBuilder.PortalInstaler
             this.txtLSMTPUserPasswordConfirm.PasswordChar = '*';
             this.txtLSMTPUserPasswordConfirm.Size = new System.Drawing.Size(223, 21);
             this.txtLSMTPUserPasswordConfirm.TabIndex = 1;
-            this.txtLSMTPUserPasswordConfirm.TextChanged += new System.EventHandler(this.txtLDAPServer_TextChanged);
+            this.txtLSMTPUserPasswordConfirm.TextChanged += new System.EventHandler(this.txtSMTPHost_TextChanged);
             // 
             // ucSMTP
             // 

@@ -70,7 +70,7 @@ namespace PortalBuilder.PortalInstaler
         /// Wired to all five text boxes. Next is enabled only when host, user and password are
         /// non-empty and the password equals its confirmation, e.g. "abc" against "abC" blocks it.
         /// </summary>
-        private void txtLDAPServer_TextChanged(object sender, EventArgs e)
+        private void txtSMTPHost_TextChanged(object sender, EventArgs e)
         {
             bool validateFields = !String.IsNullOrEmpty(txtSMTPHost.Text) && !String.IsNullOrEmpty(txtSMTPUser.Text) && !String.IsNullOrEmpty(txtLSMTPUserPassword.Text);
             if (!validateFields)
