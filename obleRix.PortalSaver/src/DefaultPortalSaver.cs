@@ -25,7 +25,7 @@ namespace PortalBuilder.IDE
         /// Backing delegate for PortalSaved. It is null until a handler subscribes, so OnSave
         /// checks it before invoking.
         /// </summary>
-        private EventHandler popoOnSaved = null;
+        private EventHandler m_PortalSaved = null;
 
         public DefaultPortalSaver()
         {
@@ -85,8 +85,8 @@ namespace PortalBuilder.IDE
 
                 // Handlers run synchronously on the saving thread, only after the descriptor file
                 // has been written.
-                if (popoOnSaved != null)
-                    popoOnSaved(this, EventArgs.Empty);
+                if (m_PortalSaved != null)
+                    m_PortalSaved(this, EventArgs.Empty);
             }
             catch
             {
@@ -105,9 +105,9 @@ namespace PortalBuilder.IDE
             // Synchronized locks the instance, so concurrent subscribe and unsubscribe calls
             // cannot drop each other's handlers from the delegate.
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { popoOnSaved += value; }
+            add { m_PortalSaved += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { popoOnSaved -= value; }
+            remove { m_PortalSaved -= value; }
         }
 
 
@@ -122,8 +122,7 @@ namespace PortalBuilder.IDE
             PortalDescriptor portalDescriptor = null;
             try
             {
-                Type type = typeof(PortalDescriptor);
-                XmlSerializer serializer = new XmlSerializer(type);
+                XmlSerializer serializer = new XmlSerializer(typeof(PortalDescriptor));
                 XmlTextReader textReader = new XmlTextReader(descriptorFile);
                 // With DTDs prohibited and no resolver, parsing cannot pull in external entities
                 // or documents referenced by the descriptor file.
@@ -150,8 +149,7 @@ namespace PortalBuilder.IDE
             XmlTextWriter ioWriter = null;
             try
             {
-                Type type = typeof(PortalDescriptor);
-                XmlSerializer serializer = new XmlSerializer(type);
+                XmlSerializer serializer = new XmlSerializer(typeof(PortalDescriptor));
                 // The writer creates the file or overwrites an existing one. Indented formatting
                 // keeps the descriptor readable by hand.
                 ioWriter = new XmlTextWriter(descriptorFile, Encoding.UTF8);
@@ -242,8 +240,7 @@ namespace PortalBuilder.IDE
             {
                 // Each call builds a new array from the factory's builder names, so callers can
                 // change it without affecting later calls.
-                ICollection<string> Ienum = Base.Factory.oXFactory<IPortalSerializer, PortalSerializerBuilder>.Factory.GetAllBulderTypes();
-                List<string> list = new List<string>(Ienum);
+                List<string> list = new List<string>(Base.Factory.oXFactory<IPortalSerializer, PortalSerializerBuilder>.Factory.GetAllBulderTypes());
                 return list.ToArray();
             }
         }
