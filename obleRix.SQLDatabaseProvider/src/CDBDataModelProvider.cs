@@ -244,8 +244,8 @@ namespace PortalBuilder.SQLDatabaseProviders
             try
             {
                 strSQL = this.CreateViewCMD(dataViewGroup);
-                SqlCommand addTableSQL = new SqlCommand(strSQL, Connection, transaction);
-                addTableSQL.ExecuteNonQuery();
+                SqlCommand addViewSQL = new SqlCommand(strSQL, Connection, transaction);
+                addViewSQL.ExecuteNonQuery();
             }
             catch (Exception e)
             {
@@ -925,8 +925,8 @@ namespace PortalBuilder.SQLDatabaseProviders
             try
             {
                 string strSQL = "alter table " + relationship.ChildDataGroup + " drop constraint " + relationship.Name;
-                SqlCommand strSQL1 = new SqlCommand(strSQL, Connection, transaction);
-                strSQL1.ExecuteNonQuery();
+                SqlCommand dropFKSQL = new SqlCommand(strSQL, Connection, transaction);
+                dropFKSQL.ExecuteNonQuery();
             }
             catch (Exception e)
             {
@@ -1696,8 +1696,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                 {
                     foreach (IRelationShip RS in dbFKs)
                     {
-                        IRelationShip tempRS = RS;
-                        dropFKCmd.Add(this.DropRelationCmd(tempRS));
+                        dropFKCmd.Add(this.DropRelationCmd(RS));
 
                     }
                 }
@@ -1792,7 +1791,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                 {
                     // A leading data group adds all of its columns to the view through
                     // "dbo.Group.*".
-                    strTable = strTable + " , " + "dbo." + dataViewGroup.LeadingDataGroup + ".*" + " ";
+                    strTable = strTable + " , " + ViewTablePrefix + dataViewGroup.LeadingDataGroup + ".*" + " ";
                 }
 
             }

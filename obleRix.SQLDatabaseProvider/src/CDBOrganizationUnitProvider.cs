@@ -173,8 +173,8 @@ namespace PortalBuilder.SQLDatabaseProviders
             SafeDataReader reader = null;
             try
             {
-                string insert = "select ID, OrganizationID, name, description from tblOrganizationUnit where name = @Name";
-                SqlCommand command = new SqlCommand(insert, Connection);
+                string sql = "select ID, OrganizationID, name, description from tblOrganizationUnit where name = @Name";
+                SqlCommand command = new SqlCommand(sql, Connection);
                 command.Parameters.Add("@Name", SqlDbType.NChar).Value = unitName;
                 reader = new SafeDataReader(command.ExecuteReader());
                 
@@ -228,8 +228,8 @@ namespace PortalBuilder.SQLDatabaseProviders
             SafeDataReader reader = null;
             try
             {
-                string insert = "select ID, OrganizationID, name, description from tblOrganizationUnit where ID = @ID";
-                SqlCommand command = new SqlCommand(insert, Connection);
+                string sql = "select ID, OrganizationID, name, description from tblOrganizationUnit where ID = @ID";
+                SqlCommand command = new SqlCommand(sql, Connection);
                 command.Parameters.Add("@ID", SqlDbType.NVarChar).Value = unitID;
                 reader = new SafeDataReader(command.ExecuteReader());
                 
@@ -276,8 +276,8 @@ namespace PortalBuilder.SQLDatabaseProviders
             SafeDataReader reader = null;
             try
             {
-                string insert = "select ID, OrganizationID, name, description from tblOrganizationUnit ";
-                SqlCommand command = new SqlCommand(insert, Connection);
+                string sql = "select ID, OrganizationID, name, description from tblOrganizationUnit ";
+                SqlCommand command = new SqlCommand(sql, Connection);
                 reader = new SafeDataReader(command.ExecuteReader());
                 IOrganizationUnitCollection newCol = new OrganizationUnitCollection(null);
                 while (reader.Read())
@@ -322,9 +322,9 @@ namespace PortalBuilder.SQLDatabaseProviders
             SafeDataReader reader = null;
             try
             {
-                string insert = "select ID, OrganizationID, name, description from tblOrganizationUnit " +
+                string sql = "select ID, OrganizationID, name, description from tblOrganizationUnit " +
                                 "where name = @Name";
-                SqlCommand command = new SqlCommand(insert, Connection);
+                SqlCommand command = new SqlCommand(sql, Connection);
                 command.Parameters.Add("@Name", SqlDbType.NVarChar).Value = unitName;
                 reader = new SafeDataReader(command.ExecuteReader());
                 if (reader.Read())

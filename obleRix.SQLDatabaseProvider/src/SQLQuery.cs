@@ -330,7 +330,7 @@ namespace PortalBuilder.SQLDatabaseProviders
         /// </summary>
         public static List<string> GetViewNames(SqlConnection conn)
         {
-            List<String> tableNames = new List<String> ();
+            List<String> viewNames = new List<String> ();
 
             string commText = @"
                  select name  from sysobjects 
@@ -346,11 +346,11 @@ namespace PortalBuilder.SQLDatabaseProviders
                 dataReader = sqlComm.ExecuteReader();
                 if (dataReader.HasRows)
                 {
-                    tableNames = new List<string>();
+                    viewNames = new List<string>();
 
                     while (dataReader.Read())
                     {
-                        tableNames.Add(dataReader.GetString(0));
+                        viewNames.Add(dataReader.GetString(0));
                     }
                 }
 
@@ -370,7 +370,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                 }
             }
 
-            return tableNames;
+            return viewNames;
         }
 
 		/// <summary>
