@@ -427,14 +427,14 @@ namespace PortalBuilder.SecurityDesigner
                     if ((int)item.Value == m_Role.ID)
                     {
                         IDGRowItem item2 = row.Item("PremisionID");
-                        IPermission acc = GetPermission(item2.Value.ToString());
+                        IPermission perm = GetPermission(item2.Value.ToString());
 
-                        if (acc != null)
+                        if (perm != null)
                         {
                             ListViewItem litem = new ListViewItem();
-                            litem.Text = acc.Name;
-                            litem.SubItems.Add(acc.Description);
-                            litem.Tag = acc;
+                            litem.Text = perm.Name;
+                            litem.SubItems.Add(perm.Description);
+                            litem.Tag = perm;
                             lstPermissions.Items.Add(litem);
                         }
                     }

@@ -394,11 +394,11 @@ namespace PortalBuilder.SecurityDesigner
 				DG = ret.Object;
 				foreach(IDGRow row in DG.Rows)
 				{
-					IDGRowItem rid = row.Item("PremisionID");
-					IDGRowItem sig = row.Item("RoleID");
+					IDGRowItem permID = row.Item("PremisionID");
+					IDGRowItem roleID = row.Item("RoleID");
 
-					if(((object)rid.Value).ToString() == PermID &&
-						m_Role.ID == (int)(sig.Value))
+					if(permID.Value.ToString() == PermID &&
+						m_Role.ID == (int)(roleID.Value))
 					{
 						return true;
 					}
@@ -436,7 +436,7 @@ namespace PortalBuilder.SecurityDesigner
 					if((int)(roleID.Value) == m_Role.ID)
 					{
 						IDGRowItem userID = row.Item("UserID");
-						IUserAccount user = GetUser(((object)userID.Value).ToString());
+						IUserAccount user = GetUser(userID.Value.ToString());
 						if(user != null)
 						{
 							ListViewItem item = new ListViewItem();
@@ -478,7 +478,7 @@ namespace PortalBuilder.SecurityDesigner
 				foreach(IDGRow row in DG.Rows)
 				{
 					IDGRowItem userID = row.Item("UserID");
-					if(((object)userID.Value).ToString() == UserID)
+					if(userID.Value.ToString() == UserID)
 					{
 						IDGRowItem name = row.Item("Name");
 						IDGRowItem desc = row.Item("Description");
@@ -486,11 +486,11 @@ namespace PortalBuilder.SecurityDesigner
 						IDGRowItem pass =  row.Item("Password");
 
 						user = new UserAccount();
-						user.UserID = ((object)userID.Value).ToString();
-						user.Name = ((object)name.Value).ToString();
-						user.Description = ((object)desc.Value).ToString();
-						user.Active = Convert.ToBoolean(((object)enb.Value).ToString());
-						user.Password = ((object)pass.Value).ToString();
+						user.UserID = userID.Value.ToString();
+						user.Name = name.Value.ToString();
+						user.Description = desc.Value.ToString();
+						user.Active = Convert.ToBoolean(enb.Value.ToString());
+						user.Password = pass.Value.ToString();
 						break;
 					}
 				}
@@ -519,7 +519,7 @@ namespace PortalBuilder.SecurityDesigner
 					if((int)(roleID.Value) == m_Role.ID)
 					{
 						IDGRowItem permID = row.Item("PremisionID");
-						IPermission permission = GetPermission(((object)permID.Value).ToString());
+						IPermission permission = GetPermission(permID.Value.ToString());
 						if(permission != null)
 						{
 							ListViewItem item = new ListViewItem();
@@ -557,15 +557,15 @@ namespace PortalBuilder.SecurityDesigner
 				foreach(IDGRow row in DG.Rows)
 				{
 					IDGRowItem ID = row.Item("ID");
-					if(((object)ID.Value).ToString() == PermissionID)
+					if(ID.Value.ToString() == PermissionID)
 					{
 						IDGRowItem name = row.Item("Name");
 						IDGRowItem desc = row.Item("Description");
 
 						permission = new Permission();
-						permission.Name = ((object)name.Value).ToString();
-						permission.Description = ((object)desc.Value).ToString();
-						permission.PermissionID = Convert.ToInt32(((object)ID.Value).ToString());
+						permission.Name = name.Value.ToString();
+						permission.Description = desc.Value.ToString();
+						permission.PermissionID = Convert.ToInt32(ID.Value.ToString());
 						break;
 					}
 				}
@@ -596,11 +596,11 @@ namespace PortalBuilder.SecurityDesigner
 				DG = ret.Object;
 				foreach(IDGRow row in DG.Rows)
 				{
-					IDGRowItem rid = row.Item("UserID");
-					IDGRowItem sig = row.Item("RoleID");
+					IDGRowItem userID = row.Item("UserID");
+					IDGRowItem roleID = row.Item("RoleID");
 
-					if(((object)rid.Value).ToString() == UserID &&
-						m_Role.ID == (int)(sig.Value))
+					if(userID.Value.ToString() == UserID &&
+						m_Role.ID == (int)(roleID.Value))
 					{
 						return true;
 					}
@@ -625,10 +625,10 @@ namespace PortalBuilder.SecurityDesigner
 				DG = ret.Object;
 				IDGRow DGRow = DG.NewRow();
 				IDGRowItem userID = DGRow.Item("UserID");
-				IDGRowItem sigID = DGRow.Item("RoleID");
+				IDGRowItem roleID = DGRow.Item("RoleID");
 
 				userID.Value = user.UserID;
-				sigID.Value = m_Role.ID;
+				roleID.Value = m_Role.ID;
 				DG.Rows.Add(DGRow);
 			}
 			else
@@ -653,11 +653,11 @@ namespace PortalBuilder.SecurityDesigner
 				DG = ret.Object;
 				foreach(IDGRow row in DG.Rows)
 				{
-					IDGRowItem rid = row.Item("UserID");
-					IDGRowItem sig = row.Item("RoleID");
+					IDGRowItem userID = row.Item("UserID");
+					IDGRowItem roleID = row.Item("RoleID");
 
-					if(((object)rid.Value).ToString() == UserID &&
-						m_Role.ID == (int)(sig.Value))
+					if(userID.Value.ToString() == UserID &&
+						m_Role.ID == (int)(roleID.Value))
 					{
 						DG.Rows.Remove(row);
 						break;
@@ -691,7 +691,7 @@ namespace PortalBuilder.SecurityDesigner
 					IDGRowItem permID = row.Item("PremisionID");
 
 					if((int)(roleID.Value) == m_Role.ID &&
-						((object)permID.Value).ToString() == PermissionID)
+						permID.Value.ToString() == PermissionID)
 					{
 						DG.Rows.Remove(row);
 						break;

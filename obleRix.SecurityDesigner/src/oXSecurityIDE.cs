@@ -606,9 +606,9 @@ namespace PortalBuilder.SecurityDesigner
             // The list is cleared before refilling so repeated event-driven refreshes never
             // duplicate rows.
             lstUsers.Items.Clear();
-            foreach (IUserAccount uria in IAC)
+            foreach (IUserAccount account in IAC)
             {
-                AddItemToList(uria);
+                AddItemToList(account);
             }
         }
 
@@ -616,9 +616,9 @@ namespace PortalBuilder.SecurityDesigner
         {
             IRoleCollection IAC = oXPortalManager.Manager.GetRoles();
             lstRoles.Items.Clear();
-            foreach (IRole uria in IAC)
+            foreach (IRole role in IAC)
             {
-                AddRoleToList(uria);
+                AddRoleToList(role);
             }
         }
 
@@ -639,8 +639,7 @@ namespace PortalBuilder.SecurityDesigner
             ServiceReturn<IDataGroup> SR = PPS.GetDataGroup("tblRole");
             if (SR.Sucess)
             {
-                IDataGroup IDG = SR.Object;
-                foreach (IDGRow ID in IDG.Rows)
+                foreach (IDGRow ID in SR.Object.Rows)
                 {
                     IDGRowItem ItemID = ID.Item("ID");
                     // Convert.ToInt32 throws if an ID value is not numeric. A null value becomes
