@@ -202,8 +202,7 @@ namespace obleRix.SetRowValuesAction
             {
                 if (value != null)
                 {
-                    ConfigNodeCollectionEx t = value as ConfigNodeCollectionEx;
-                    foreach (ConfigNodeEx node in t.Items)
+                    foreach (ConfigNodeEx node in value.Items)
                         m_DestinationRowsValues.Add(node.Key, node.Value);
                 }
             }
