@@ -352,8 +352,7 @@ namespace ZalmeDor.UpdateNewVersion
 		/// </summary>
 		private void btClose_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			char keyPress=(char)e.KeyChar;
-			if(keyPress==(char)27)
+			if(e.KeyChar==(char)27)
 				this. Close();
 		}
 
