@@ -91,8 +91,7 @@ namespace obleRix.Workspace
 
 			  private IPadContent GetPadContent()
 			  {
-				  string path = this.Path;
-				  string[] paths = path.Split('\\');
+				  string[] paths = this.Path.Split('\\');
 				  // For "...\\View\\Name\\", Split gives a last element of "" (from the trailing
 				  // backslash), so Length - 2 is the pad name.
 				  string padName = paths[paths.Length - 2];
@@ -144,15 +143,13 @@ namespace obleRix.Workspace
 		    public override void OnParentPopup()
 		    {
 				    base.OnParentPopup();
-				    string path = Path;
-				    string[] pathArray = path.Split('\\');
+				    string[] pathArray = Path.Split('\\');
 				    string layoutName = pathArray[pathArray.Length - 2];
 		    }
 
 		    public override object Run()
 		    {
-					  string path = Path;
-				    string[] pathArray = path.Split('\\');
+				    string[] pathArray = Path.Split('\\');
 				    string layoutName = pathArray[pathArray.Length - 2];
 					  WorkspaceLayoutAttribute attributeSeleted = null;
 					  // Matches on the first layout with that name. If none is found, the current

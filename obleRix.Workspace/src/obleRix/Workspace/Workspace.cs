@@ -143,8 +143,7 @@ namespace obleRix.Workspace
 										// Assumes every registered content has a WorkspaceWindow.
 										// A null one throws, and the exception message box stops
 										// the remaining closes.
-										IWorkspaceWindow workspaceWindow = content.WorkspaceWindow;
-					          workspaceWindow.CloseWindow(false);
+					          content.WorkspaceWindow.CloseWindow(false);
 								}
 					  }
 						catch (Exception ex){
