@@ -203,7 +203,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)ReadElementText( subReader );
+                            String strvalue = ReadElementText( subReader );
                             // A comma is taken as the decimal point and the value is parsed with
                             // the invariant culture, so "8,5" and "8.5" both give 8.5.
                             strvalue = strvalue.Replace( ',', '.' );
@@ -261,7 +261,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)ReadElementText( subReader );
+                            String strvalue = ReadElementText( subReader );
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
@@ -311,7 +311,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)ReadElementText( subReader );
+                            String strvalue = ReadElementText( subReader );
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
@@ -351,7 +351,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = (String)ReadElementText( subReader );
+                            String strvalue = ReadElementText( subReader );
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );

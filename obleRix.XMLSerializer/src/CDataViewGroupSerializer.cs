@@ -109,8 +109,7 @@ namespace PortalBuilder.XMLSerializer
           writer.WriteStartElement("SortDGColumnCollection");
           // The dictionary is keyed by column name. Each key is written with its SortType as text,
           // and the reader parses that text back with Enum.Parse.
-          ICollection<string> keys = dataViewGroup.SortDGColumn.Keys;
-          foreach (string tmpdgColumn in keys)
+          foreach (string tmpdgColumn in dataViewGroup.SortDGColumn.Keys)
           {
               writer.WriteStartElement("SortDGColumn");
               WriteFullElement(writer,"DGColumn",tmpdgColumn);

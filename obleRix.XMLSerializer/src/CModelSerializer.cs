@@ -401,7 +401,7 @@ namespace PortalBuilder.XMLSerializer
                 // regular style, in points.
                 string strName = "Arial";
                 float fSize = 8;
-                FontStyle width = FontStyle.Regular;
+                FontStyle style = FontStyle.Regular;
                 GraphicsUnit unit = GraphicsUnit.Point;
 
                 XmlReader readerSubTree = reader.ReadSubtree();                
@@ -424,7 +424,7 @@ namespace PortalBuilder.XMLSerializer
                     else if (readerSubTree.Name == "Style")
                     {
                         if (!readerSubTree.IsEmptyElement)                            
-                            width = (FontStyle)Enum.Parse(typeof(FontStyle), ReadElementText(readerSubTree));
+                            style = (FontStyle)Enum.Parse(typeof(FontStyle), ReadElementText(readerSubTree));
                     }
                     else if (readerSubTree.Name == "Unit")
                     {
@@ -433,7 +433,7 @@ namespace PortalBuilder.XMLSerializer
                     }
                 }
                 readerSubTree.Close();
-                control.TextFont = new Font(strName, fSize, width, unit);
+                control.TextFont = new Font(strName, fSize, style, unit);
             }
             //BorderStyle
             if (reader.ReadToFollowing("BorderStyle"))
