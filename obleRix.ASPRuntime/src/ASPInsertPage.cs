@@ -128,8 +128,7 @@ namespace PortalBuilder.ASP
         /// </summary>
         public DGrow GetRow()
         {
-            DGrow dr = this.Page.Session[DataGroup + ".Row"] as DGrow ;
-            return dr;
+            return this.Page.Session[DataGroup + ".Row"] as DGrow ;
         }
     }
 }

@@ -113,8 +113,7 @@ namespace PortalBuilder.ASP
                         // Only the first matching row is read, so any further matches are ignored.
                         if (result.Object.Read())
                         {
-                            object value = result.Object.GetValue(this.SourceTextColumn);
-                            data = value;
+                            data = result.Object.GetValue(this.SourceTextColumn);
                         }
                     }
                     finally

@@ -193,8 +193,7 @@ namespace PortalBuilder.ASP
             /// </summary>
             public static bool operator ==(ObjectValue x, ObjectValue y)
             {
-                bool result = x.m_Obj.Equals(y.m_Obj);
-                return result;
+                return x.m_Obj.Equals(y.m_Obj);
             }
             public static bool operator !=(ObjectValue x, ObjectValue y)
             {

@@ -71,8 +71,7 @@ namespace PortalBuilder.ASP
         {
             if(!string.IsNullOrEmpty(RuntimeValue))
             {
-                object o=ASPHelper.GetRunTimeValue(RuntimeValue);
-                return o;
+                return ASPHelper.GetRunTimeValue(RuntimeValue);
             }
             // The group is looked up in Session by the DataGroup name, so it must be placed there
             // under that exact key.

@@ -279,8 +279,7 @@ namespace PortalBuilder.ASP
                 ServiceReturn<DBCriteria> rs = modelService.GetGridSelectFilter((c as IPortalControl).UMID);
                 if (rs.Sucess)
                 {
-                    DBCriteria dbCriteria = rs.Object;
-                    return dbCriteria;
+                    return rs.Object;
                 }
             }
             return null;

@@ -93,11 +93,11 @@ namespace PortalBuilder.ASP
                 {
                     m_ListBox.Items.Clear();
 
-                    String DataGroup = SourceDataGroup;
+                    String sourceDataGroup = SourceDataGroup;
                     String DataText = SourceDataColumn;
                     IDBDataModelProvider provider = (IDBDataModelProvider)oXPortalProxy.Proxy.DBProvider.GetProvider(typeof(IDBDataModelProvider));
                     // An empty DBCriteria is passed, so every row of the data group is read.
-                    DBProviderReturn<SafeDataReader> reader = provider.ExecuteReader(DataGroup, new DBCriteria());
+                    DBProviderReturn<SafeDataReader> reader = provider.ExecuteReader(sourceDataGroup, new DBCriteria());
                     // On a failed read the list stays empty, because it has already been cleared.
                     if (reader.Sucess)
                     {

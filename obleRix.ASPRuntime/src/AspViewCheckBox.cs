@@ -48,9 +48,9 @@ namespace PortalBuilder.ASP
        }
        protected override object GetBindValue()
        {
-           object ss = base.GetBindValue();
-           m_CheckBox.Checked = IsChecked(ss);
-           return  ss;
+           object bindValue = base.GetBindValue();
+           m_CheckBox.Checked = IsChecked(bindValue);
+           return  bindValue;
        }
        /// <summary>
        /// A null value reads as unchecked; a non-bool value is checked only when its text parses

@@ -147,8 +147,7 @@ namespace PortalBuilder.ASP
         {
             get
             {
-                string result = base.SortExpression;
-                return result;
+                return base.SortExpression;
             }
         }
         /// <summary>
@@ -366,8 +365,7 @@ namespace PortalBuilder.ASP
             double width = 0;
             foreach (DataControlField col in this.Columns)
             {
-                Unit widthControl = col.ItemStyle.Width;
-                width += widthControl.Value;
+                width += col.ItemStyle.Width.Value;
             }
             if (width != 0) this.Width = Unit.Pixel((int)width);
             base.Render(writer);

@@ -1385,7 +1385,7 @@ namespace PortalBuilder.ASP
             {
                 try
                 {
-                    ParseStoredValue(this.Value as string);
+                    ParseStoredValue(this.Value);
                 }
                 catch
                 {

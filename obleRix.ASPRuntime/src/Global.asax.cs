@@ -357,7 +357,7 @@ namespace PortalBuilder.ASP
 
                     newRole.Active = Convert.ToBoolean(itemEnabled.Value);
 
-                    newRole.Description = ((object)itemDescription.Value).ToString();
+                    newRole.Description = itemDescription.Value.ToString();
 
                     newRole.ID = (int)itemID.Value;
 
@@ -401,13 +401,13 @@ namespace PortalBuilder.ASP
                     IDGRowItem itemRoleID = dgRow.Item("RoleID");
 
                     // If this is user role
-                    if (((object)itemUserID.Value).ToString() == userAccount.UserID)
+                    if (itemUserID.Value.ToString() == userAccount.UserID)
                     {
                         // Find Role
 
                         foreach (IRole role in roleCollection)
                         {
-                            string roleID = ((object)itemRoleID.Value).ToString();
+                            string roleID = itemRoleID.Value.ToString();
 
                             if (role.ID.ToString() == roleID)
                                 IRolleCollection.Add(role);
@@ -455,19 +455,19 @@ namespace PortalBuilder.ASP
 
                     IUserAccount newAccount = new UserAccount();
 
-                    newAccount.UserID = ((object)itemUserID.Value).ToString();
+                    newAccount.UserID = itemUserID.Value.ToString();
 
-                    newAccount.Name = ((object)itemName.Value).ToString();
+                    newAccount.Name = itemName.Value.ToString();
 
-                    newAccount.Description = ((object)itemDescription.Value).ToString();
+                    newAccount.Description = itemDescription.Value.ToString();
 
-                    newAccount.Active = Convert.ToBoolean(((object)itemEnabled.Value).ToString());
+                    newAccount.Active = Convert.ToBoolean(itemEnabled.Value.ToString());
 
-                    newAccount.Password = oXPortalCrypt.EncryptString(((object)itemPasswrod.Value).ToString());
+                    newAccount.Password = oXPortalCrypt.EncryptString(itemPasswrod.Value.ToString());
 
-                    newAccount.FullName = ((object)itemFullName.Value).ToString();
+                    newAccount.FullName = itemFullName.Value.ToString();
 
-                    newAccount.Email = ((object)itemEmail.Value).ToString();
+                    newAccount.Email = itemEmail.Value.ToString();
 
                     IUserAccountCollection.Add(newAccount);
                 }

@@ -28,8 +28,8 @@ namespace PortalBuilder.ASP
             base.OnInit(e);
 
             // The "LoadFile" argument registered here is the only one RaisePostBackEvent acts on.
-            string eventArgument = ASPHelper.RegisterFunctionToPostBackConfirm(this, "LoadFile", "Load file?");
-            ASPHelper.RegisterOnClickEvent(this, eventArgument);
+            string functionName = ASPHelper.RegisterFunctionToPostBackConfirm(this, "LoadFile", "Load file?");
+            ASPHelper.RegisterOnClickEvent(this, functionName);
         }
 
 

@@ -434,14 +434,14 @@ namespace PortalBuilder.ASP
             {
                 // Values and keys are enumerated in step so each key is paired with its own value.
                 // If there are duplicate keys, Dictionary.Add throws.
-                IEnumerator v1 = keys.Values.GetEnumerator();
-                IEnumerator v2 = keys.Keys.GetEnumerator();
+                IEnumerator valueEnumerator = keys.Values.GetEnumerator();
+                IEnumerator keyEnumerator = keys.Keys.GetEnumerator();
                 IDictionary<object, object> objKeys = new Dictionary<object, object>();
 
-                while (v1.MoveNext() && v2.MoveNext())
+                while (valueEnumerator.MoveNext() && keyEnumerator.MoveNext())
                 {
-                    object value = v1.Current;
-                    object key = v2.Current;
+                    object value = valueEnumerator.Current;
+                    object key = keyEnumerator.Current;
                     objKeys.Add(key, value);
                 }
 

@@ -50,7 +50,7 @@ namespace PortalBuilder.ASP
         private void InitJS(Control parent, string postArg)
         {
             Page page = parent.Page;
-            string p1 = page.ClientScript.GetPostBackEventReference(parent, postArg);
+            string postBackReference = page.ClientScript.GetPostBackEventReference(parent, postArg);
             //确定回调
             string jsResultName = "Result" + parent.UniqueID;
             // Splits the reply on ';' into control ID, argument and message, and posts back only

@@ -19,7 +19,7 @@ namespace PortalBuilder.ASP
   public class RowCommansColumn : DataControlField
   {
     private Model.IPortalGridViewRowActions GridView;
-    private int i = 0;
+    private int initializedCellCount = 0;
 
     /// <summary>
     /// Borders are copied from gridModel only when it is non-null and draws grid lines, so copies
@@ -105,8 +105,7 @@ namespace PortalBuilder.ASP
           btn.Font.Underline = true;
           btn.Width = Unit.Pixel(50);
           // The argument joins model name and row with "$": action "Edit" in row 3 gives "Edit$3".
-          var Function = ASPHelper.GetInlineDoPostBack(Control, rAction.ModelName + "$" + rowIndex);
-          btn.NavigateUrl = Function;
+          btn.NavigateUrl = ASPHelper.GetInlineDoPostBack(Control, rAction.ModelName + "$" + rowIndex);
           cell2.Controls.Add(btn);
         }
         
@@ -124,7 +123,7 @@ namespace PortalBuilder.ASP
       string header = PortalBuilder.Proxy.oXPortalProxy.Proxy.Language.GetString("STR_ROW_ACTIONS");
       if (HeaderText != header)
         HeaderText = header;
-      i += 1;
+      initializedCellCount += 1;
     }
 
     /// <summary>

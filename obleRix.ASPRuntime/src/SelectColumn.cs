@@ -49,7 +49,7 @@ namespace PortalBuilder.ASP
             if (rowIndex <0)
                 return ;
             SelectCheckBox chk = new SelectCheckBox(GridView,rowIndex);
-            String eventArgument = this.Control.Page.ClientScript.GetPostBackEventReference(this.Control, "");
+            String postBackReference = this.Control.Page.ClientScript.GetPostBackEventReference(this.Control, "");
 
             // The ID includes the row index so each row's checkbox is unique.
             chk.ID = "SelectRow" + rowIndex.ToString();

@@ -52,8 +52,7 @@ namespace PortalBuilder.ASP
             {
                 // Needs session state; throws when HttpContext.Current is null and returns null
                 // when its Session is null, such as outside AcquireRequestState.
-                ISecurityToken st = HttpContext.Current.Session == null ? null : HttpContext.Current.Session["TOKEN"] as ISecurityToken;
-                return st;
+                return HttpContext.Current.Session == null ? null : HttpContext.Current.Session["TOKEN"] as ISecurityToken;
             }
             set
             {

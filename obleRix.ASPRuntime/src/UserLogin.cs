@@ -238,10 +238,10 @@ namespace PortalBuilder.ASP
 
             // The token service is asked even when the token is null; the null check on the next
             // line decides the branch.
-            ServiceReturn<bool> isAnyToken = tserice.IsAnonymousToken(oXPortalProxy.Proxy.SecurityToken);
+            ServiceReturn<bool> isAnonymousToken = tserice.IsAnonymousToken(oXPortalProxy.Proxy.SecurityToken);
 
             // The signed-in view is shown only for a non-null token that is not anonymous.
-            if (oXPortalProxy.Proxy.SecurityToken != null && !isAnyToken.Object)
+            if (oXPortalProxy.Proxy.SecurityToken != null && !isAnonymousToken.Object)
             {
                 lblUserName.Visible = false;
                 txtUserName.Visible = false;
