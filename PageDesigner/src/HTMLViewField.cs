@@ -26,7 +26,7 @@ namespace PageDesigner
 
         #region Properties
 
-        private IViewField Label
+        private IViewField ViewField
         {
 
             get { return m_Control as IViewField; }
