@@ -197,13 +197,13 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Name" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            fname = ReadElementText( subReader );
+                            fname = subReader.ReadString();
                     }
                     else if ( subReader.Name == "Size" )
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = ReadElementText( subReader );
+                            String strvalue = subReader.ReadString();
                             // A comma is taken as the decimal point and the value is parsed with
                             // the invariant culture, so "8,5" and "8.5" both give 8.5.
                             strvalue = strvalue.Replace( ',', '.' );
@@ -213,12 +213,12 @@ namespace PortalBuilder.XMLSerializer
                     else if ( subReader.Name == "Style" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            fstyle = (FontStyle)Enum.Parse( typeof( FontStyle ), ReadElementText( subReader ) );
+                            fstyle = (FontStyle)Enum.Parse( typeof( FontStyle ), subReader.ReadString() );
                     }
                     else if ( subReader.Name == "Unit" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            funit = (GraphicsUnit)Enum.Parse( typeof( GraphicsUnit ), ReadElementText( subReader ) );
+                            funit = (GraphicsUnit)Enum.Parse( typeof( GraphicsUnit ), subReader.ReadString() );
                     }
                 }
 
@@ -252,7 +252,7 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Type" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            btype = (UnitType)Enum.Parse( typeof( UnitType ), ReadElementText( subReader ) );
+                            btype = (UnitType)Enum.Parse( typeof( UnitType ), subReader.ReadString() );
                     }
 
                     // Value
@@ -261,7 +261,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = ReadElementText( subReader );
+                            String strvalue = subReader.ReadString();
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
@@ -302,7 +302,7 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Type" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            btype = (UnitType)Enum.Parse( typeof( UnitType ), ReadElementText( subReader ) );
+                            btype = (UnitType)Enum.Parse( typeof( UnitType ), subReader.ReadString() );
                     }
 
                     // Value
@@ -311,7 +311,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = ReadElementText( subReader );
+                            String strvalue = subReader.ReadString();
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );
@@ -342,7 +342,7 @@ namespace PortalBuilder.XMLSerializer
                     if ( subReader.Name == "Type" )
                     {
                         if ( !subReader.IsEmptyElement )
-                            btype = (UnitType)Enum.Parse( typeof( UnitType ), ReadElementText( subReader ) );
+                            btype = (UnitType)Enum.Parse( typeof( UnitType ), subReader.ReadString() );
                     }
 
                     // Value
@@ -351,7 +351,7 @@ namespace PortalBuilder.XMLSerializer
                     {
                         if ( !subReader.IsEmptyElement )
                         {
-                            String strvalue = ReadElementText( subReader );
+                            String strvalue = subReader.ReadString();
                             strvalue = strvalue.Replace( ',', '.' );
 
                             bvalue = double.Parse( strvalue, CultureInfo.InvariantCulture.NumberFormat );

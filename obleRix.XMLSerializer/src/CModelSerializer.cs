@@ -243,14 +243,14 @@ namespace PortalBuilder.XMLSerializer
                     {                        
                         // Enum.Parse throws on a name that UnitType does not define.
                         if (!readerSubTree.IsEmptyElement)                            
-                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), ReadElementText(readerSubTree));
+                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), readerSubTree.ReadString());
                     }
                     else if (readerSubTree.Name == "Value")
                     {
 
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = ReadElementText(readerSubTree);
+                            string strValue = readerSubTree.ReadString();
                             // A comma is taken as the decimal point and the value is parsed with the
                             // invariant culture, so "12,5" and "12.5" both give 12.5.
                             strValue = strValue.Replace(',', '.');
@@ -278,13 +278,13 @@ namespace PortalBuilder.XMLSerializer
                     if (readerSubTree.Name == "Type")
                     {                        
                         if (!readerSubTree.IsEmptyElement)                            
-                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), ReadElementText(readerSubTree));
+                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), readerSubTree.ReadString());
                     }
                     else if (readerSubTree.Name == "Value")
                     {
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = ReadElementText(readerSubTree);
+                            string strValue = readerSubTree.ReadString();
                             strValue = strValue.Replace(',', '.');
                             dHeightValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
@@ -410,13 +410,13 @@ namespace PortalBuilder.XMLSerializer
                     if (readerSubTree.Name == "Name")
                     {
                         if (!readerSubTree.IsEmptyElement)                            
-                            strName = ReadElementText(readerSubTree);
+                            strName = readerSubTree.ReadString();
                     }
                     else if (readerSubTree.Name == "Size")
                     {
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = ReadElementText(readerSubTree);
+                            string strValue = readerSubTree.ReadString();
                             strValue = strValue.Replace(',', '.');
                             fSize = float.Parse(strValue, CultureInfo.InvariantCulture);
                         }
@@ -424,12 +424,12 @@ namespace PortalBuilder.XMLSerializer
                     else if (readerSubTree.Name == "Style")
                     {
                         if (!readerSubTree.IsEmptyElement)                            
-                            style = (FontStyle)Enum.Parse(typeof(FontStyle), ReadElementText(readerSubTree));
+                            style = (FontStyle)Enum.Parse(typeof(FontStyle), readerSubTree.ReadString());
                     }
                     else if (readerSubTree.Name == "Unit")
                     {
                         if (!readerSubTree.IsEmptyElement)                           
-                            unit = (GraphicsUnit)Enum.Parse(typeof(GraphicsUnit), ReadElementText(readerSubTree));
+                            unit = (GraphicsUnit)Enum.Parse(typeof(GraphicsUnit), readerSubTree.ReadString());
                     }
                 }
                 readerSubTree.Close();
@@ -455,13 +455,13 @@ namespace PortalBuilder.XMLSerializer
                     if (readerSubTree.Name == "Type")
                     {                        
                         if (!readerSubTree.IsEmptyElement)                            
-                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), ReadElementText(readerSubTree));
+                            SingleUnitType = (UnitType)Enum.Parse(typeof(UnitType), readerSubTree.ReadString());
                     }
                     else if (readerSubTree.Name == "Value")
                     {
                         if (!readerSubTree.IsEmptyElement)
                         {
-                            string strValue = ReadElementText(readerSubTree);
+                            string strValue = readerSubTree.ReadString();
                             strValue = strValue.Replace(',', '.');
                             dWidthValue = double.Parse(strValue, CultureInfo.InvariantCulture.NumberFormat);
                         }                            
@@ -905,13 +905,6 @@ namespace PortalBuilder.XMLSerializer
         }
 
         #endregion
-
-        // Reads the text of the current element and leaves the reader on its end tag.
-        protected static string ReadElementText(XmlReader reader)
-        {
-            reader.Read();
-            return reader.NodeType == XmlNodeType.EndElement ? string.Empty : reader.ReadContentAsString();
-        }
 
         private static List<string> m_KnownColors = new List<string>(Enum.GetNames(typeof(KnownColor)));
 
