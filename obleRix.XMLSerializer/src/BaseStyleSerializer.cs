@@ -32,10 +32,7 @@ namespace PortalBuilder.XMLSerializer
             writer.WriteStartElement( "BackColor" );
             // Named, known and system colours are stored by name so they read back as that colour.
             // All others are stored as a signed ARGB integer, for example opaque red is -65536.
-            if ( item.BackColor.IsNamedColor || item.BackColor.IsKnownColor || item.BackColor.IsSystemColor )
-                writer.WriteString( item.BackColor.Name );
-            else if ( !item.BackColor.IsEmpty )
-                writer.WriteString( item.BackColor.ToArgb().ToString() );
+            writer.WriteString( SerializeColor( item.BackColor ) );
             writer.WriteEndElement();
 
             // ForeColor

@@ -106,12 +106,7 @@ namespace PortalBuilder.XMLSerializer
             // Named, known or system colours are stored by name, an empty colour as an empty
             // element, and the rest as a signed ARGB integer. The reader tells them apart by
             // checking the text against KnownColor names.
-            if (control.BackColor.IsNamedColor ||
-                control.BackColor.IsKnownColor ||
-                control.BackColor.IsSystemColor)
-                writer.WriteString(control.BackColor.Name);
-            else if (!control.BackColor.IsEmpty)
-                writer.WriteString(control.BackColor.ToArgb().ToString());
+            writer.WriteString(SerializeColor(control.BackColor));
             writer.WriteEndElement();
             //ForeColor
             writer.WriteStartElement("ForeColor");
