@@ -224,8 +224,7 @@ namespace PortalBuilder.XMLSerializer
                                             try {
                                                 while (sr3.Read()) {
                                                     while (sr3.Name == "Role" && !sr3.IsEmptyElement) {
-                                                        if (!sr3.IsEmptyElement)
-                                                            item.Roles.Add(sr3.ReadElementContentAsInt());
+                                                        item.Roles.Add(sr3.ReadElementContentAsInt());
                                                     }
                                                 }
                                             }
