@@ -90,7 +90,15 @@ namespace PortalBuilder.Base.Baseservices
 			if (obj is Icon)
 				return (Icon)obj;
 
-			IntPtr hIcon = ((Bitmap)obj).GetHicon();
+			return IconFromBitmap((Bitmap)obj);
+		}
+
+		/// <summary>
+		/// An icon of the bitmap that owns its own copy, so the HICON made for it is released at once.
+		/// </summary>
+		public static Icon IconFromBitmap(Bitmap bitmap)
+		{
+			IntPtr hIcon = bitmap.GetHicon();
 			Icon ico;
 			using (Icon tmp = Icon.FromHandle(hIcon))
 			{

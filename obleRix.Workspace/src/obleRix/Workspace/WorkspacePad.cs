@@ -1,6 +1,4 @@
-using System;
 using System.ComponentModel;
-using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI;
@@ -18,9 +16,6 @@ namespace obleRix.Workspace
         private IContainer components = null;
         private IPadContent m_PadContent = null;
         private Icon m_Icon = null;
-
-        [DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
         protected override void Dispose(bool disposing)
         {
@@ -98,9 +93,7 @@ namespace obleRix.Workspace
             // An HICON is created from the pad's bitmap for the form icon.
             if (m_PadContent.Icon != null)
             {
-                IntPtr hIcon = m_PadContent.Icon.GetHicon();
-                using (Icon tmp = Icon.FromHandle(hIcon)) m_Icon = (Icon)tmp.Clone();
-                if (Environment.OSVersion.Platform != PlatformID.Unix) DestroyIcon(hIcon);
+                m_Icon = PortalBuilder.Base.Baseservices.ResourceService.IconFromBitmap(m_PadContent.Icon);
                 this.Icon = m_Icon;
             }
             this.Controls.Add(m_PadContent.Control);
