@@ -218,11 +218,19 @@ namespace PortalBuilder.SecurityDesigner
         {
             if (OnClose != null)
                 OnClose(this, new EventArgs());
+            UnsubscribeManager();
+            return true;
+        }
+
+        /// <summary>
+        /// Detaches the handlers the constructor attached to the portal manager.
+        /// </summary>
+        private void UnsubscribeManager()
+        {
             oXPortalManager.Manager.AccountDeleted -= new AccountChangeDelegate(Manager_AccountDeleted);
             oXPortalManager.Manager.AccountAdded -= new AccountChangeDelegate(Manager_AccountAdded);
             oXPortalManager.Manager.RoleAdded -= new RoleChangeDelegate(Manager_RoleAdded);
             oXPortalManager.Manager.RoleDeleted -= new RoleChangeDelegate(Manager_RoleDeleted);
-            return true;
         }
 
         #endregion
@@ -709,12 +717,7 @@ namespace PortalBuilder.SecurityDesigner
         protected override void Dispose(bool disposing)
         {
             if (disposing)
-            {
-                oXPortalManager.Manager.AccountDeleted -= new AccountChangeDelegate(Manager_AccountDeleted);
-                oXPortalManager.Manager.AccountAdded -= new AccountChangeDelegate(Manager_AccountAdded);
-                oXPortalManager.Manager.RoleAdded -= new RoleChangeDelegate(Manager_RoleAdded);
-                oXPortalManager.Manager.RoleDeleted -= new RoleChangeDelegate(Manager_RoleDeleted);
-            }
+                UnsubscribeManager();
             if (disposing && (components != null))
             {
                 components.Dispose();
