@@ -449,18 +449,16 @@ namespace PortalBuilder.LayoutDesigner
         void LayoutDesigner_ControlRemoved(object sender, ControlEventArgs e)
         {
             Control control = e.Control;
+            if (control is ucFrame)
             {
-                if (control is ucFrame)
-                {
-                    ((ucFrame)control).OnControlSelected -= new EventHandler(Frame_OnControlSelected);
-                    ((ucFrame)control).OnPropertyChanged -= new EventHandler(Frame_OnPropertyChanged);
-                    ((ucFrame)control).OnControlDelete -= new EventHandler(Frame_OnControlDelete);
+                ((ucFrame)control).OnControlSelected -= new EventHandler(Frame_OnControlSelected);
+                ((ucFrame)control).OnPropertyChanged -= new EventHandler(Frame_OnPropertyChanged);
+                ((ucFrame)control).OnControlDelete -= new EventHandler(Frame_OnControlDelete);
 
-                    if (control is ucFrameInfo)
-                    {
-                        ((ucFrameInfo)control).OnSubFrameCollectionChanged -= new EventHandler(LayoutDesigner_OnSubFrameCollectionChanged);
-                        ((ucFrameInfo)control).OnSubFrameSelected -= new EventHandler(LayoutDesigner_OnSubFrameSelected);
-                    }
+                if (control is ucFrameInfo)
+                {
+                    ((ucFrameInfo)control).OnSubFrameCollectionChanged -= new EventHandler(LayoutDesigner_OnSubFrameCollectionChanged);
+                    ((ucFrameInfo)control).OnSubFrameSelected -= new EventHandler(LayoutDesigner_OnSubFrameSelected);
                 }
             }
         }
