@@ -210,11 +210,7 @@ namespace PortalBuilder.Backup.Engine
         private void ExportDataThread()
         {
             //Do Backup here
-            string backupDir = m_BackupDir;
-
-            if (!Directory.Exists(backupDir)) Directory.CreateDirectory(backupDir);
-
-            string backupFolder = backupDir;
+            string backupFolder = m_BackupDir;
 
             if (!Directory.Exists(backupFolder)) Directory.CreateDirectory(backupFolder);
 
