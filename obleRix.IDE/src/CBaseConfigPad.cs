@@ -53,11 +53,6 @@ namespace PortalBuilder.IDE
 			m_Index = index;
 		}
 
-		~CBaseConfigPad()
-		{
-			Dispose(false);
-		}
-
 		#region Component Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
