@@ -273,8 +273,6 @@ namespace PortalBuilder.DataViewGroupDesigner
              // is first selected; m_DataViewGroup may still be null, as the window is shown before
              // Model is set.
              OnDataViewGroupChanged();
-            if (m_DataViewGroup != null)
-                m_WorkspaceWindow.Title = m_DataViewGroup.Name;
             SelectedObject = m_DataViewGroup;
              
             // The handler is detached before being attached, so repeated selection keeps a single
