@@ -6,7 +6,7 @@ namespace ZalmeDor.UpdateNewVersion
 {
     public class oXNewVersion
     {
-        public static string UpdateURL = @"http://www.vendor.example/Download/oXPortalBuilderSetup.exe";
+        public static string UpdateURL = @"https://www.vendor.example/Download/oXPortalBuilderSetup.exe";
         public static void Get()
         {
             Get(UpdateURL);
