@@ -98,7 +98,7 @@ namespace PortalBuilder.PortalServices {
                 DBProviderReturn<IUserAccount> usRet = userProvider.GetUserAccount(userName);
                 if (usRet.Sucess) {
                     user = usRet.Object;
-                    if (user.Password == password || Model.Encrypt.EncryptString(user.Password) == password) {
+                    if (user.Password == password) {
                         ret.Sucess = true;
                         ret.Object = Convert.ToInt32(user.UserID);
                     } else {

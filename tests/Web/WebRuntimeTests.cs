@@ -80,6 +80,8 @@ namespace PortalBuilder.Tests.Web
         {
             Browser ann = new Browser();
             Assert.DoesNotContain("UserLogout.aspx", ann.Login("ann", "wrong"));
+            // The form the database keeps the password in is no password.
+            Assert.DoesNotContain("UserLogout.aspx", ann.Login("ann", Encrypt.EncryptString("secret")));
             Assert.Contains("UserLogout.aspx", ann.Login("ann", "secret"));
             ann.Get("UserLogout.aspx");
             Assert.DoesNotContain("UserLogout.aspx", ann.Get("Main.aspx"));
