@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using System.DirectoryServices;
 using System.Diagnostics;
 using System.ComponentModel;
+using System.Security.Cryptography;
 
 namespace ZalmeDor
 {
@@ -120,7 +121,8 @@ namespace ZalmeDor
 
             try
             {
-                userPassword = pwd;
+                // The password is kept encrypted for this machine; an empty value stays empty.
+                userPassword = pwd == string.Empty ? pwd : Encoding.Unicode.GetString(ProtectedData.Unprotect(Convert.FromBase64String(pwd), null, DataProtectionScope.LocalMachine));
 
             }
             catch (System.Exception ex)
@@ -157,7 +159,8 @@ namespace ZalmeDor
 
             try
             {
-                userPassword = pwd;
+                // The password is kept encrypted for this machine; an empty value stays empty.
+                userPassword = pwd == string.Empty ? pwd : Encoding.Unicode.GetString(ProtectedData.Unprotect(Convert.FromBase64String(pwd), null, DataProtectionScope.LocalMachine));
 
             }
             catch (System.Exception ex)
@@ -178,7 +181,7 @@ namespace ZalmeDor
                 {
                     registryKey2.SetValue(STR_REG_Username, userName);
 
-                    registryKey2.SetValue(STR_REG_Password, userPassword);
+                    registryKey2.SetValue(STR_REG_Password, Convert.ToBase64String(ProtectedData.Protect(Encoding.Unicode.GetBytes(userPassword), null, DataProtectionScope.LocalMachine)));
                 }
             }
             catch (System.Exception ex)
@@ -198,7 +201,7 @@ namespace ZalmeDor
                 {
                     registryKey2.SetValue(STR_REG_Username, userName);
 
-                    registryKey2.SetValue(STR_REG_Password, userPassword);
+                    registryKey2.SetValue(STR_REG_Password, Convert.ToBase64String(ProtectedData.Protect(Encoding.Unicode.GetBytes(userPassword), null, DataProtectionScope.LocalMachine)));
                 }
             }
             catch (System.Exception ex)
