@@ -46,6 +46,8 @@ namespace PortalBuilder.Actions
                 }
                 else if (NodeTransition.StartNode.Page is IPortalPreviewPage)
                     row = (NodeTransition.StartNode.Page as IPortalPreviewPage).SelectedRow;
+                if (!PortalBuilder.ASP.oXPermissionCheker.Premission.HasPermission(row.iDataGroup))
+                    return false;
 
                 IDataGroup dg = PortalBuilder.Proxy.oXPortalProxy.Proxy.Portal.DataModel.DataGroups[config.SourceDG];
 
