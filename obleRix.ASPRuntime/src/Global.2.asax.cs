@@ -23,13 +23,13 @@ public class GlobalEx : System.Web.HttpApplication
         // Static setting, so it applies to every application instance.
         ErrorHandlingHttpModule.EndResponse = true;
     }
-    void Application_BeginRequest(Object sender, EventArgs e)
+    void Application_PostAcquireRequestState(Object sender, EventArgs e)
     {
         // Files generated into /pages/ may not be requested directly; they are served only while
-        // the INTERNAL_PAGE application flag is true.
+        // the visitor's INTERNAL_PAGE session flag is true.
         if (Context.Request.Path.ToLower().Contains("/pages/"))
         {
-            bool internalPage = Application["INTERNAL_PAGE"] != null ? (bool) Application["INTERNAL_PAGE"] : false;
+            bool internalPage = Context.Session != null && Context.Session["INTERNAL_PAGE"] != null ? (bool) Context.Session["INTERNAL_PAGE"] : false;
             if (internalPage)
                 return;
             // The access-denied page is outside /pages/, so this redirect cannot trigger itself

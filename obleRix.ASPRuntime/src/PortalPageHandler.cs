@@ -37,14 +37,14 @@ namespace PortalBuilder.ASP
             // An unknown name writes nothing.
             if (portalPage != null)
             {
-                // For example, "Pages/Home.aspx". APP_PAGE is stored per session, while
-                // INTERNAL_PAGE is set in application state, which all requests share.
+                // For example, "Pages/Home.aspx". APP_PAGE and INTERNAL_PAGE are stored per
+                // session.
                 string strBuildPageVirtualPath = @"Pages/" + portalPage.PageName + ".aspx";
 
                    string strQueryString= Request.QueryString.ToString();
                    string strQuery = strQueryString.Length > 0 ? "?" + strQueryString : "";
                    Session["APP_PAGE"]=strBuildPageVirtualPath + strQuery;
-                   Application["INTERNAL_PAGE"] = true;
+                   Session["INTERNAL_PAGE"] = true;
 
                    // Passing true stops this request after the redirect.
                    Response.Redirect("~/_app_page.aspx" + strQuery, true);                  

@@ -98,6 +98,11 @@ namespace PortalBuilder.Tests.Web
             ann.Login("ann", "secret");
             ann.Get(m_Site.InsertPage.UMID + ".umid");
             Assert.Equal("/Pages/" + m_Site.InsertPage.PageName + ".aspx", ann.Address);
+            // Ann's visit lets no one else ask for a generated page directly, not even one open
+            // to all.
+            Browser stranger = new Browser();
+            stranger.Get("Pages/" + m_Site.ListPage.PageName + ".aspx");
+            Assert.Equal("/AccessDenyPage.aspx", stranger.Address);
         }
 
         [Fact]
