@@ -19,19 +19,22 @@ namespace PortalBuilder.ASP
     public class Global : System.Web.HttpApplication
     {
         static private bool IsInitialized = false;
+        static private object InitLock = new object();
 
         public Global()
         {
             // A static flag, because ASP.NET creates several HttpApplication instances and each
             // runs this constructor.
+            lock (InitLock)
             if (!IsInitialized)
             {
-                IsInitialized = true;
-
                 PortalAddingManager.Manager.AddinExtension = "paddin";
 
-                // Appends to the existing add-in path, so that path must end with a separator.
-                PortalAddingManager.Manager.AddinPath += "Bin\\";
+                // Appends to the existing add-in path, so that path must end with a separator,
+                // unless a setup that failed has added it already.
+                if (PortalAddingManager.Manager.AddinPath == null
+                    || !PortalAddingManager.Manager.AddinPath.EndsWith("Bin\\", StringComparison.OrdinalIgnoreCase))
+                    PortalAddingManager.Manager.AddinPath += "Bin\\";
 
                 // Add-ins are read before they are built, and both happen before services start.
                 PortalAddingManager.Manager.ReadAddins();
@@ -40,18 +43,20 @@ namespace PortalBuilder.ASP
 
                 oXPortalServices.Initilaize();
 
+                // Set last, so a setup that throws runs again for the next instance.
+                IsInitialized = true;
             }
         }
 
-        private void Application_BeginRequest(object sender, EventArgs e)
+        private void Application_PostAcquireRequestState(object sender, EventArgs e)
         {
-            // Requests under /pages/ go through only when the application's INTERNAL_PAGE flag is
-            // true. A missing flag counts as false and the request is redirected.
+            // Requests under /pages/ go through only when the visitor's INTERNAL_PAGE session flag
+            // is true. A missing flag counts as false and the request is redirected.
             if (Context.Request.Path.ToLower().Contains("/pages/"))
             {
                 bool isInternalPage
-                    = Application["INTERNAL_PAGE"] != null ?
-                    (bool)Application["INTERNAL_PAGE"] : false;
+                    = Context.Session != null && Context.Session["INTERNAL_PAGE"] != null ?
+                    (bool)Context.Session["INTERNAL_PAGE"] : false;
 
                 if (isInternalPage)
                     return;
