@@ -43,8 +43,7 @@ namespace PortalBuilder.Actions
                 frmActionWordConfig WordConfig = new frmActionWordConfig(m_Config,nodeTransition.StartNode.Page);
                 PortalBuilder.IDE.IWorkspaceDialog dialog = PortalBuilder.IDE.oXWorkSpace.WorkSpace.CreateDialog(WordConfig);
                 DialogResult result = dialog.ShowWorkspaceDialog();
-                // The dialog edits m_Config directly, so OK and Cancel currently have the same
-                // effect.
+                // The dialog edits m_Config directly; without OK it puts the template back.
                 if (result == DialogResult.OK)
                 { 
                     // do nothing yet

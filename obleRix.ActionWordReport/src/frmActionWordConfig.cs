@@ -4,8 +4,9 @@
  * page's data group, then one grid row per placeholder word found in the stored template, then the
  * page control names in each row's first cell, and finally the saved pairs, matched to rows by
  * position. Browsing copies a new template into the reports folder under a unique name, deletes
- * the previous copy and rebuilds the grid. When the workspace dialog closes with OK, the rows and
- * the chosen column are written back into m_Config.
+ * a copy made earlier in this dialog and rebuilds the grid. When the workspace dialog closes with
+ * OK, the rows and the chosen column are written back into m_Config and the template the dialog
+ * opened with is deleted; otherwise the new copy is deleted and that template stays.
  */
 using PortalBuilder.IDE;
 using System;
@@ -35,6 +36,7 @@ namespace PortalBuilder.Actions
             fieldValueGrid.Columns[0].HeaderText = cydeNex.Language.GetString("STR_WORD_CONTROL_ID");
             fieldValueGrid.Columns[1].HeaderText = cydeNex.Language.GetString("STR_WORD_WORD_VALUE");
             m_Config = Config;
+            m_OpenedWordFilePath = Config.WordFilePath;
             m_Page = Page;
             // A saved value that a cell rejects raises DataError. Without a handler, the grid
             // would show its default error dialog.
@@ -47,6 +49,7 @@ namespace PortalBuilder.Actions
         }
 
         WordReportConfig m_Config = null;
+        string m_OpenedWordFilePath = null;
         IPortalPage m_Page = null;
 
         public System.Windows.Forms.Control Control
@@ -97,7 +100,8 @@ namespace PortalBuilder.Actions
         }
 
         /// <summary>
-        /// Nothing is written if the dialog was cancelled or closed with a button other than OK.
+        /// Nothing is written if the dialog was cancelled, and closing with a button other than OK
+        /// only puts back the template the dialog opened with.
         /// Pairs are rebuilt one per row, in row order, so saved pairs that had no row are dropped.
         /// A null cell leaves that property as the new pair has it.
         /// </summary>
@@ -124,6 +128,14 @@ namespace PortalBuilder.Actions
                 if (cmbReportFile.SelectedItem != null)
                     m_Config.RowFile = cmbReportFile.SelectedItem.ToString();
                 
+                if (m_OpenedWordFilePath != string.Empty && m_OpenedWordFilePath != m_Config.WordFilePath && File.Exists(GetReportsDataPath() + m_OpenedWordFilePath))
+                    File.Delete(GetReportsDataPath() + m_OpenedWordFilePath);
+            }
+            else if (m_Config.WordFilePath != m_OpenedWordFilePath)
+            {
+                if (File.Exists(GetReportsDataPath() + m_Config.WordFilePath))
+                    File.Delete(GetReportsDataPath() + m_Config.WordFilePath);
+                m_Config.WordFilePath = m_OpenedWordFilePath;
             }
         }
 
@@ -137,9 +149,9 @@ namespace PortalBuilder.Actions
         }
 
         /// <summary>
-        /// The old copy is deleted before the new name is chosen. Picking the same template again
-        /// therefore reuses its name: with report.doc already stored, the new copy is report.doc,
-        /// not report1.doc. Any exception, including a failed copy, is only shown in a message box.
+        /// A copy made earlier in this dialog is deleted once the new copy is made; the template the
+        /// dialog opened with stays until it closes. Any exception, including a failed copy, is only
+        /// shown in a message box, and leaves the config as it was.
         /// </summary>
         private void btnBrowseWord_Click(object sender, EventArgs e)
         {
@@ -150,25 +162,25 @@ namespace PortalBuilder.Actions
                 if (openFileDialog1.ShowDialog() != DialogResult.OK)
                     return;
                 //
+                // Determine a non-existent file name for this file
+                //
+                string NewFilePath = LocalDocumentPath(openFileDialog1.FileName);
+                //
+                // Make a local copy of the document
+                //
+                File.Copy(openFileDialog1.FileName, NewFilePath);
+                //
                 // Remove older document if necessary
                 //
-                if (m_Config.WordFilePath != string.Empty)
+                if (m_Config.WordFilePath != string.Empty && m_Config.WordFilePath != m_OpenedWordFilePath)
                 {
                     string TemplateFilePath = GetReportsDataPath() + m_Config.WordFilePath;
                     if (File.Exists(TemplateFilePath))
                         File.Delete(TemplateFilePath);
                 }
-                //
-                // Determine a non-existent file name for this file
-                //
-                string NewFilePath = LocalDocumentPath(openFileDialog1.FileName);
 
                 // Only the file name is stored, and every path is rebuilt from GetReportsDataPath.
                 m_Config.WordFilePath = Path.GetFileName(NewFilePath);
-                //
-                // Make a local copy of the document
-                //
-                File.Copy(openFileDialog1.FileName, NewFilePath);
                 //
                 // Fill Data Grid
                 //

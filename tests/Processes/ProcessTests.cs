@@ -427,6 +427,27 @@ namespace PortalBuilder.Tests.Processes
             string copy = Path.Combine(manager.PortalDirectory, "WordReports", "Invoice.doc");
             Assert.True(File.Exists(copy));
 
+            // Another template chosen in its settings and then cancelled leaves the action's own.
+            string offer = Path.Combine(Path.GetTempPath(), "Offer.doc");
+            File.WriteAllText(offer, "Offer [Number]");
+            Dialog<frmAddTransition>(() => { Invoke(diagram, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 235, 60, 0)); return null; }, (content, dialog) =>
+            {
+                All<ListBox>(content).Single().SelectedIndex = 0;
+                Dialog<frmActionWordConfig>(() => { Field<Button>(content, "btnConfig").PerformClick(); return null; }, (word, wordDialog) =>
+                {
+                    Assert.True(UI.Modal<Form>(() => All<Button>(word).Single(b => b.Name == "btnBrowseWord").PerformClick(), files =>
+                    {
+                        All<ComboBox>(files).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = offer;
+                        All<Button>(files).First(b => b.Text == "Open").PerformClick();
+                    }));
+                    wordDialog.PreformClick(WorkspaceDialogButtons.Cancel);
+                });
+                dialog.PreformClick(WorkspaceDialogButtons.OK);
+            });
+            Assert.Equal("Invoice.doc", config.WordFilePath);
+            Assert.True(File.Exists(copy));
+            Assert.False(File.Exists(Path.Combine(manager.PortalDirectory, "WordReports", "Offer.doc")));
+
             // Removing the action in the transition dialog deletes the template.
             Dialog<frmAddTransition>(() => { Invoke(diagram, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 235, 60, 0)); return null; }, (content, dialog) =>
             {
