@@ -247,8 +247,8 @@ namespace obleRix.NavigationDesigner
 
         /// <summary>
         /// DropDownControl blocks until the list closes. The chosen page is then written to the
-        /// edited node and also returned. If nothing was selected, null is written and returned,
-        /// and the node's Page becomes null. The node's own current page is not listed, because the
+        /// edited node and also returned. If nothing was selected, the node keeps its page, which
+        /// is written back and returned. The node's own current page is not listed, because the
         /// node itself already links to it.
         /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
@@ -278,7 +278,7 @@ namespace obleRix.NavigationDesigner
                 // double-click or by clicking outside it.
                 this.editorService.DropDownControl(this.listBox);
 
-                IPortalPage selectedPage = listBox.SelectedItem as IPortalPage;
+                IPortalPage selectedPage = listBox.SelectedItem as IPortalPage ?? value as IPortalPage;
                 listBox.Items.Clear();
                 (mContex.Instance as INavigationNode).Page = selectedPage;
                 listBox.DoubleClick -= new EventHandler(listBox_DoubleClick);

@@ -239,6 +239,8 @@ namespace PortalBuilder.Tests.Layout
             EditorsTests.Edit(properties.SelectedObject, "Page", picker => ((ListBox)picker).SelectedItem = entry);
             Assert.Equal(pages.Where(p => p != entry.PageName), EditorsTests.Offered(select(news), "Page"));
             EditorsTests.Edit(properties.SelectedObject, "Page", picker => ((ListBox)picker).SelectedItem = list);
+            // Closed with nothing picked, the picker leaves the node's page.
+            EditorsTests.Edit(properties.SelectedObject, "Page", picker => { });
 
             // The image picker lists the loadable images of the portal's navigation images.
             string images = manager.PortalDirectory + "Images\\Navigation\\";
