@@ -221,31 +221,27 @@ namespace PortalBuilder.ProcessPad
             IPortalProcess proc = m_PortalProcessModel.ProcessCollection[trvProcesses.SelectedNode.Text];
             if (proc != null)
             {
-                // Designer cleanup runs only after some process designer has been active; an open
-                // designer showing the process handles its own removal through OnDelete, otherwise
-                // the stored designer file is deleted and the portal manager removes the process.
-                if (ProcessDesigner != null)
+                // An open designer showing the process handles its own removal through OnDelete;
+                // otherwise the stored designer file is deleted and the portal manager removes the
+                // process.
+                bool Found = false;
+                foreach (IWindowContent Content in oXWorkSpace.WorkSpace.WindowContents)
                 {
-                    bool Found = false;
-                    foreach (IWindowContent Content in oXWorkSpace.WorkSpace.WindowContents)
+                    if (!(Content is IProcessModelDesigner))
+                        continue;
+                    if ((Content as IProcessModelDesigner).Model == proc)
                     {
-                        if (!(Content is IProcessModelDesigner))
-                            continue;
-                        if ((Content as IProcessModelDesigner).Model == proc)
-                        {
-                            (Content as IProcessModelDesigner).OnDelete();
-                            Found = true;
-                            break;
-                        }
+                        (Content as IProcessModelDesigner).OnDelete();
+                        Found = true;
+                        break;
                     }
-                    if (!Found)
-                    { 
-                        string FileName = GetDesignerFileName(proc);
-                        if (File.Exists(FileName))
-                            File.Delete(FileName);
-                        oXPortalManager.Manager.RemoveProcess(proc);
-                    }
-                    
+                }
+                if (!Found)
+                { 
+                    string FileName = GetDesignerFileName(proc);
+                    if (File.Exists(FileName))
+                        File.Delete(FileName);
+                    oXPortalManager.Manager.RemoveProcess(proc);
                 }
                 // The model entry is removed in every case, and the rebuild then drops its node.
                 m_PortalProcessModel.ProcessCollection.Remove(proc);
