@@ -507,7 +507,7 @@ namespace PortalBuilder.PortalInstaler
         protected bool m_AuthBasic = true;
         protected bool m_AuthNTLM = true;
         protected bool m_EnableDirBrowsing = true;
-        protected bool m_AccessExecute = false;
+        protected bool m_AccessExecute = true;
         protected bool m_AccessWrite = false;
 
         /// <summary>
@@ -609,8 +609,9 @@ namespace PortalBuilder.PortalInstaler
         }
 
         /// <summary>
-        /// The write bit in the stored field follows AccessWrite on each read. With the defaults
-        /// the result is 533, or 535 with write.
+        /// The write and execute bits in the stored field follow AccessWrite and AccessExecude on
+        /// each read. With the defaults the result is 533, or 535 with write, or 529 without
+        /// execute.
         /// </summary>
         [Browsable(false)]
         public long AccessFlags
@@ -621,6 +622,10 @@ namespace PortalBuilder.PortalInstaler
                     m_AccessFlags |= AccessFlagsEnum.MD_ACCESS_WRITE;
                 else
                     m_AccessFlags &= ~AccessFlagsEnum.MD_ACCESS_WRITE;
+                if (m_AccessExecute)
+                    m_AccessFlags |= AccessFlagsEnum.MD_ACCESS_EXECUTE;
+                else
+                    m_AccessFlags &= ~AccessFlagsEnum.MD_ACCESS_EXECUTE;
                 return (long)m_AccessFlags;
             }
         }
