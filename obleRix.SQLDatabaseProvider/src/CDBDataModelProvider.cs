@@ -738,8 +738,8 @@ namespace PortalBuilder.SQLDatabaseProviders
             DBProviderReturn<bool> retVal = new DBProviderReturn<bool>();
             try
             {
-                // The WHERE clause uses only the last column marked as a primary key. Every
-                // column, the key included, is written back from the row.
+                // The WHERE clause matches every column marked as a primary key. Every column, the
+                // key included, is written back from the row.
                 string SQLString = "update " + iDGRow.iDataGroup.Name + " set ";
                 string columnString = "";
                 foreach (IDGColumn column in iDGRow.iDataGroup.DGColumns)
@@ -755,11 +755,11 @@ namespace PortalBuilder.SQLDatabaseProviders
                 {
                     if (column.IsPrimaryKey)
                     {
-                        idString = column.Name;
+                        idString += (idString == "" ? "" : " and ") + column.Name + " = @" + column.Name;
                     }
 
                 }
-                SQLString += idString + " = @" + idString;
+                SQLString += idString;
                 SqlCommand updateSQL = new SqlCommand(SQLString, Connection);
                 foreach (IDGColumn column in iDGRow.iDataGroup.DGColumns)
                 {

@@ -96,6 +96,15 @@ namespace PortalBuilder.Tests.Database
             return row;
         }
 
+        static IDGRow Line(IDataGroup lines, int order, string name)
+        {
+            IDGRow row = lines.NewRow();
+            row.SetItemValue("OrderID", order);
+            row.SetItemValue("Line", 1);
+            row.SetItemValue("Name", name);
+            return row;
+        }
+
         static string[] Names(IDBDataModelProvider data, params DBCriteriaItem[] items)
         {
             DBCriteria criteria = new DBCriteria();
@@ -118,6 +127,7 @@ namespace PortalBuilder.Tests.Database
         public void ProviderCreatesTheDatabaseAndKeepsItsRows()
         {
             IPortalDataModel model = Model();
+            model.DataGroups.Add(Group("Lines", Key("OrderID"), Key("Line"), new DGColumn("Name", ColumnDataType.String)));
             IDBProviderManager manager = Open(model);
             IDBDataModelProvider data = Provider<IDBDataModelProvider>(manager);
             IDataGroup customers = model.DataGroups["Customers"];
@@ -137,6 +147,14 @@ namespace PortalBuilder.Tests.Database
             Assert.True(data.Update(row.Object).Sucess);
             Assert.True(data.Delete(data.GetRow("Customers", new object[] { 1 }).Object).Sucess);
             Assert.Equal(new[] { "Anton", "Robert" }, Names(data));
+
+            // A row of a group keyed by two columns is updated by both.
+            IDataGroup lines = model.DataGroups["Lines"];
+            foreach (int order in new[] { 1, 2 })
+                Assert.True(data.Insert(Line(lines, order, "Line of " + order)).Sucess);
+            Assert.True(data.Update(Line(lines, 1, "Changed")).Sucess);
+            DBProviderReturn<DataTable> table = data.GetDataTable("Lines", new DBCriteria());
+            Assert.Equal(new[] { "Changed", "Line of 2" }, table.Object.Rows.Cast<DataRow>().Select(r => (string)r["Name"]).OrderBy(n => n));
 
             // The engine scripts made the tables of the security provider.
             IDBArhivskiBroj archive = Provider<IDBArhivskiBroj>(manager);
