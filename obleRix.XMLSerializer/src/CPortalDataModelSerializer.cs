@@ -276,7 +276,7 @@ namespace PortalBuilder.XMLSerializer
 
         public override IBaseModel CreateInstance()
         {
-            return new CBaseModel();
+            return new PortalDataModel();
         }
 
         /// <summary>
