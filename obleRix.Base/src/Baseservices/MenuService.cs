@@ -334,8 +334,8 @@ namespace PortalBuilder.Base.Baseservices
 
 
 		/// <summary>
-		/// Depth-first search, but only the first IMenuCommand item at each level is checked or
-		/// descended into; later siblings are never reached.
+		/// Depth-first search over the IMenuCommand items: each is checked, then its drop-down, before
+		/// the next sibling.
 		/// </summary>
 		private ToolStripMenuItem FindCommandMenuItemByPath(string path, ToolStripItemCollection menuItems)
 		{
@@ -350,8 +350,9 @@ namespace PortalBuilder.Base.Baseservices
                         {
                             if ((menuItem as IMenuCommand).Path == path)
                                 return menuItem;
-                            else
-                                return this.FindCommandMenuItemByPath(path, menuItem.DropDownItems);
+                            ToolStripMenuItem found = this.FindCommandMenuItemByPath(path, menuItem.DropDownItems);
+                            if (found != null)
+                                return found;
                         }
                     }
 				}
