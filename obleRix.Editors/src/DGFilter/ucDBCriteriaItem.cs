@@ -146,9 +146,8 @@ namespace PortalBuilder.Editors.DGFilter
             // SetValue only fills an editor SetOperator has already created. If the column was not
             // found, both editors are null and nothing is shown.
             SetValue();
-            // On a view group, SetOperator looks the alias up in m_DataGroup.DGColumns. This call
-            // resolves the alias through DGColumn and builds the conditions and value editor from
-            // the real column type.
+            // SetOperator has already built them; for a criterion with a value the conditions are
+            // built once more from the column type, and an editor of the same kind is kept.
             if (m_DBCriteriaItem.Value != null)
             {
                 SetConditions(ColumnDataType.GetStrongType(DGColumn.DataType));
@@ -244,9 +243,9 @@ namespace PortalBuilder.Editors.DGFilter
 
         private void SetOperator()
         {
-            // The column is looked up by the stored name. If none is found, the conditions and the
-            // value editor are left as they were.
-            IDGColumn DGcolumn = m_DataGroup.DGColumns[m_DBCriteriaItem.ColumnName];
+            // The column is looked up through DGColumn, which resolves a view group's alias. If
+            // none is found, the conditions and the value editor are left as they were.
+            IDGColumn DGcolumn = DGColumn;
             if (DGcolumn != null)
             {
                 SetConditions(ColumnDataType.GetStrongType(DGcolumn.DataType));
