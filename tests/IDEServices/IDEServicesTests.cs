@@ -70,6 +70,11 @@ namespace PortalBuilder.Tests.IDEServices
 
             provider.Button.IsEnabled = false;
             Assert.False(button.Enabled);
+            // Adding the provider again puts its commands back on its strip.
+            service.Add(provider);
+            Assert.Equal(2, strip.Items.Count);
+            button = strip.Items[0];
+            dropDownItem = ((ToolStripDropDownItem)strip.Items[1]).DropDownItems[0];
             // The strip's removal disposes its items and a drop-down's items, so no item is left
             // to its finalizer, which under Mono measures text on the finalizer's thread and ends
             // the IDE at its exit.

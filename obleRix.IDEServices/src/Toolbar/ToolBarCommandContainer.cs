@@ -103,6 +103,8 @@ namespace PortalBuilder.IDEServices.Toolbar
 			{
 				ts = m_ToolStrips[commandProvider.ToolBarID];
 				CommandToolStrip.DisposeItems(ts.Items);
+				foreach (IToolBarCommand command in commandProvider.ToolBarCommands)
+					ts.AddCommand(command);
 			}
 			else
 			{
