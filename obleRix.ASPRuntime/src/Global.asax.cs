@@ -18,34 +18,12 @@ namespace PortalBuilder.ASP
     /// </summary>
     public class Global : System.Web.HttpApplication
     {
-        static private bool IsInitialized = false;
-        static private object InitLock = new object();
-
         public Global()
         {
-            // A static flag, because ASP.NET creates several HttpApplication instances and each
-            // runs this constructor.
-            lock (InitLock)
-            if (!IsInitialized)
-            {
-                PortalAddingManager.Manager.AddinExtension = "paddin";
-
-                // Appends to the existing add-in path, so that path must end with a separator,
-                // unless a setup that failed has added it already.
-                if (PortalAddingManager.Manager.AddinPath == null
-                    || !PortalAddingManager.Manager.AddinPath.EndsWith("Bin\\", StringComparison.OrdinalIgnoreCase))
-                    PortalAddingManager.Manager.AddinPath += "Bin\\";
-
-                // Add-ins are read before they are built, and both happen before services start.
-                PortalAddingManager.Manager.ReadAddins();
-
-                PortalAddingManager.Manager.BuildAddins();
-
-                oXPortalServices.Initilaize();
-
-                // Set last, so a setup that throws runs again for the next instance.
-                IsInitialized = true;
-            }
+            // ASP.NET creates several HttpApplication instances and each runs this constructor;
+            // PortalApplication.Load loads once per process, under its lock, and again after a
+            // setup that threw, as GlobalEx does.
+            PortalApplication.Load();
         }
 
         private void Application_PostAcquireRequestState(object sender, EventArgs e)
