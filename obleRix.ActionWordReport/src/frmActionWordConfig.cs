@@ -128,13 +128,12 @@ namespace PortalBuilder.Actions
                 if (cmbReportFile.SelectedItem != null)
                     m_Config.RowFile = cmbReportFile.SelectedItem.ToString();
                 
-                if (m_OpenedWordFilePath != string.Empty && m_OpenedWordFilePath != m_Config.WordFilePath && File.Exists(GetReportsDataPath() + m_OpenedWordFilePath))
-                    File.Delete(GetReportsDataPath() + m_OpenedWordFilePath);
+                if (m_OpenedWordFilePath != string.Empty && m_OpenedWordFilePath != m_Config.WordFilePath)
+                    DeleteReportFile(m_OpenedWordFilePath);
             }
             else if (m_Config.WordFilePath != m_OpenedWordFilePath)
             {
-                if (File.Exists(GetReportsDataPath() + m_Config.WordFilePath))
-                    File.Delete(GetReportsDataPath() + m_Config.WordFilePath);
+                DeleteReportFile(m_Config.WordFilePath);
                 m_Config.WordFilePath = m_OpenedWordFilePath;
             }
         }
@@ -173,11 +172,7 @@ namespace PortalBuilder.Actions
                 // Remove older document if necessary
                 //
                 if (m_Config.WordFilePath != string.Empty && m_Config.WordFilePath != m_OpenedWordFilePath)
-                {
-                    string TemplateFilePath = GetReportsDataPath() + m_Config.WordFilePath;
-                    if (File.Exists(TemplateFilePath))
-                        File.Delete(TemplateFilePath);
-                }
+                    DeleteReportFile(m_Config.WordFilePath);
 
                 // Only the file name is stored, and every path is rebuilt from GetReportsDataPath.
                 m_Config.WordFilePath = Path.GetFileName(NewFilePath);
@@ -310,6 +305,16 @@ namespace PortalBuilder.Actions
                 Directory.CreateDirectory(FilePath);
             return FilePath;
 
+        }
+
+        /// <summary>
+        /// Deletes the named template from the reports folder when it is there.
+        /// </summary>
+        void DeleteReportFile(string FileName)
+        {
+            string TemplateFilePath = GetReportsDataPath() + FileName;
+            if (File.Exists(TemplateFilePath))
+                File.Delete(TemplateFilePath);
         }
 
         /// <summary>
