@@ -121,8 +121,7 @@ namespace ZalmeDor
 
             try
             {
-                // The password is kept encrypted for this machine; an empty value stays empty.
-                userPassword = pwd == string.Empty ? pwd : Encoding.Unicode.GetString(ProtectedData.Unprotect(Convert.FromBase64String(pwd), null, DataProtectionScope.LocalMachine));
+                userPassword = DecryptPassword(pwd);
 
             }
             catch (System.Exception ex)
@@ -159,8 +158,7 @@ namespace ZalmeDor
 
             try
             {
-                // The password is kept encrypted for this machine; an empty value stays empty.
-                userPassword = pwd == string.Empty ? pwd : Encoding.Unicode.GetString(ProtectedData.Unprotect(Convert.FromBase64String(pwd), null, DataProtectionScope.LocalMachine));
+                userPassword = DecryptPassword(pwd);
 
             }
             catch (System.Exception ex)
@@ -181,7 +179,7 @@ namespace ZalmeDor
                 {
                     registryKey2.SetValue(STR_REG_Username, userName);
 
-                    registryKey2.SetValue(STR_REG_Password, Convert.ToBase64String(ProtectedData.Protect(Encoding.Unicode.GetBytes(userPassword), null, DataProtectionScope.LocalMachine)));
+                    registryKey2.SetValue(STR_REG_Password, EncryptPassword(userPassword));
                 }
             }
             catch (System.Exception ex)
@@ -201,7 +199,7 @@ namespace ZalmeDor
                 {
                     registryKey2.SetValue(STR_REG_Username, userName);
 
-                    registryKey2.SetValue(STR_REG_Password, Convert.ToBase64String(ProtectedData.Protect(Encoding.Unicode.GetBytes(userPassword), null, DataProtectionScope.LocalMachine)));
+                    registryKey2.SetValue(STR_REG_Password, EncryptPassword(userPassword));
                 }
             }
             catch (System.Exception ex)
@@ -209,6 +207,22 @@ namespace ZalmeDor
                 EventLog.WriteEntry(AppDomain.CurrentDomain.FriendlyName, ex.ToString());
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// The registry keeps the password encrypted for this machine, in Base64.
+        /// </summary>
+        private static string EncryptPassword(string password)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.Unicode.GetBytes(password), null, DataProtectionScope.LocalMachine));
+        }
+
+        /// <summary>
+        /// Reverses EncryptPassword; an empty value, as when none was saved, stays empty.
+        /// </summary>
+        private static string DecryptPassword(string stored)
+        {
+            return stored == string.Empty ? stored : Encoding.Unicode.GetString(ProtectedData.Unprotect(Convert.FromBase64String(stored), null, DataProtectionScope.LocalMachine));
         }
 
         public static void UndoInpersonatedUser()
