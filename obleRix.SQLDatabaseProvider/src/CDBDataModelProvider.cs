@@ -1361,14 +1361,19 @@ namespace PortalBuilder.SQLDatabaseProviders
             List<string> removeTableNames = SQLQuery.GetTableNames(Connection, "");
             //making a copy of datagroup collection from the datamodel
             List<IDataGroup> dataGroups = new List<IDataGroup>(iDataModel.DataGroups);
+            if (iDataModel.ExternalDataGroups != null)
+                dataGroups.AddRange(iDataModel.ExternalDataGroups.DataGroups);
             // Each pass takes the first remaining item and removes it, so the loop ends once every
-            // data group has been looked at. External groups are skipped and never get a table.
+            // data group has been looked at. External groups never get a table, and one of this
+            // database ("<database>..<table>") keeps its table from the drop list.
             while (dataGroups.Count > 0) //testing while because we remove from colection if it exists
             {
                 IDataGroup iDataGroup = dataGroups[0];
 
                 if (iDataGroup.IsExternal)
                 {
+                    if (removeTableNames != null && iDataGroup.Name.StartsWith(iDataModel.Name + ".."))
+                        removeTableNames.Remove(iDataGroup.Name.Substring(iDataModel.Name.Length + 2));
                     dataGroups.Remove(iDataGroup);//no need to take care of it
                     continue;
                 }
@@ -1460,7 +1465,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                     // The primary key added later requires non-null columns.
                     if (addCol.IsPrimaryKey)
                     {
-                        string cmd2 = "ALTER TABLE " + iDataGroup.Name + " ALTER COLUMN " + addCol.Name + " " + ColumnDataType.GetSqlDbType(addCol.DataType).ToString()+ " not null ";
+                        string cmd2 = "ALTER TABLE " + iDataGroup.Name + " ALTER COLUMN " + addCol.Name + " " + ColumnDataType.GetSqlDbType(addCol.DataType).ToString() + (addCol.DataType == "String" ? "(" + addCol.Length + ")" : "") + " not null ";
                         addColumnCMD.Add(cmd2);
                     }
                 }
@@ -1604,9 +1609,9 @@ namespace PortalBuilder.SQLDatabaseProviders
                     }
                     else
                     {
-                        // This loop consumes newPK.Column_Names as it compares them. The CPK comes
-                        // fresh from GetPK on each pass, so nothing outside this method sees the
-                        // emptied list. Column order is not compared, only membership.
+                        // This loop consumes newPK.Column_Names as it compares them, so a differing
+                        // column adds the key as GetPK gives it afresh. Column order is not
+                        // compared, only membership.
                         while (newPK.Column_Names.Count > 0)
                         {
 
@@ -1624,7 +1629,7 @@ namespace PortalBuilder.SQLDatabaseProviders
                             {
                                 string dropPKCMD = "ALTER TABLE [" + iDataGroup.Name + "] DROP CONSTRAINT [" + oldPK.PK_NAME + "]";
                                 dropPK.Add(dropPKCMD);
-                                addPK.Add(this.AddPKCmd(newPK));
+                                addPK.Add(this.AddPKCmd(this.GetPK(iDataGroup)));
                                 break;
                             }
                             newPK.Column_Names.Remove(colName);
@@ -1772,10 +1777,8 @@ namespace PortalBuilder.SQLDatabaseProviders
                     strWhere = ViewTablePrefix + dataViewGroup.DGColumns[i].DataGroup.Name + "." + dataViewGroup.DGColumns[i].Name;
 
                     strTable += strWhere;
-                    if (dataViewGroup.Aliases.ContainsKey(alias))
-                    {
-                        if (!string.IsNullOrEmpty(dataViewGroup.Aliases[alias])) strTable = strTable + " as " + dataViewGroup.Aliases[alias] + ", ";
-                    }
+                    if (dataViewGroup.Aliases.ContainsKey(alias) && !string.IsNullOrEmpty(dataViewGroup.Aliases[alias]))
+                        strTable = strTable + " as " + dataViewGroup.Aliases[alias] + ", ";
                     else
                         strTable += ", ";
                 }
@@ -1803,7 +1806,8 @@ namespace PortalBuilder.SQLDatabaseProviders
 
             string strFrom = this.getStringAtFromClauseInViewQuery(dataViewGroup.DataGroups, dataViewGroup.Relations);
             string strSort = this.getOrderedStatement(dataViewGroup.SortDGColumn);
-            strSQL = "create view " + dataViewGroup.Name + " as select  " + strTable + "   from " + strFrom + " " + strSort;
+            // SQL Server takes a view's ORDER BY only with TOP.
+            strSQL = "create view " + dataViewGroup.Name + " as select  " + (strSort == "" ? "" : "top 100 percent ") + strTable + "   from " + strFrom + " " + strSort;
             return strSQL;
 
         }

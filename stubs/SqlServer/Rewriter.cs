@@ -346,6 +346,13 @@ namespace SqlServer
             }
             if (w0 == "alter" && w1 == "table") return AlterTable(t);
             if (w0 == "drop" && w1 == "table") return Emit(t) + " cascade";
+            if (w0 == "create" && w1 == "view")
+            {
+                // As SQL Server: a view's ORDER BY needs TOP; TOP 100 PERCENT keeps every row.
+                int top = t.FindIndex(x => x.Is("top"));
+                if (top < 0 && t.Any(x => x.Is("order"))) throw new FormatException("The ORDER BY clause is invalid in views unless TOP is also specified.");
+                if (top > 0 && t[top + 2].Is("percent")) t.RemoveRange(top, 3);
+            }
             if (w0 == "declare")
                 for (int j = 1; j < t.Count; j++) if (t[j].Kind == K.Param) MapTypeAt(t, t[j + 1].Is("as") ? j + 2 : j + 1);
             return Emit(t);

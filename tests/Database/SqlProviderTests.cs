@@ -289,6 +289,11 @@ namespace PortalBuilder.Tests.Database
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("SavePortal", null));
             Assert.Equal(true, tellaRio.Factory.ExecudeCommand("LoadPortal", file));
             Assert.Contains(source.Name + "..Notes", oXPortalManager.Manager.Portal.DataModel.ExternalDataGroups.DataGroups.Select(g => g.Name));
+
+            // An upgrade of that database keeps the table behind the external group: it cannot be made again.
+            source.ExternalDataGroups = oXPortalManager.Manager.Portal.DataModel.ExternalDataGroups;
+            Ok(data.Create(source));
+            Assert.False(data.Create(Group("Notes", Key("ID"))).Sucess);
         }
     
         static void Ok(DBProviderReturn<bool> done)
@@ -319,6 +324,8 @@ namespace PortalBuilder.Tests.Database
             Ok(data.Insert(note));
 
             DataViewGroup view = CustomerView("CustomerNotes", model.DataGroups["Customers"], notes, relation, "Text", "NoteText");
+            // A column whose alias is empty keeps its own name.
+            view.Aliases["Customers.Name"] = "";
             Ok(data.CreateView(view));
             Assert.False(data.CreateView(view).Sucess);
         }
@@ -328,6 +335,7 @@ namespace PortalBuilder.Tests.Database
         {
             IPortalDataModel model = Model();
             model.DataGroups.Add(Group("Notes", Key("ID"), new DGColumn("Text", ColumnDataType.String)));
+            model.DataGroups.Add(Group("Lines", Key("OrderID"), Key("Line"), new DGColumn("Name", ColumnDataType.String)));
             IDBProviderManager manager = Open(model);
             IDBDataModelProvider data = Provider<IDBDataModelProvider>(manager);
 
@@ -335,6 +343,12 @@ namespace PortalBuilder.Tests.Database
             model.DataGroups["Customers"].AddColumn(new DGColumn("Born", ColumnDataType.DateTime));
             model.DataGroups["Orders"].DGColumns["Total"].DataType = ColumnDataType.Int32;
             model.DataGroups.Remove(model.DataGroups["Notes"]);
+            // The lines' key changes its second column to a new text column, and the view is sorted.
+            model.DataGroups["Lines"].DGColumns["Line"].IsPrimaryKey = false;
+            DGColumn part = new DGColumn("Part", ColumnDataType.String);
+            part.IsPrimaryKey = true;
+            model.DataGroups["Lines"].AddColumn(part);
+            model.DataViewGroups["CustomerOrders"].SortDGColumn.Add("Orders.Total", SortType.Descending);
             DBProviderReturn<bool> upgraded = data.Create(model);
             Assert.True(upgraded.Sucess, upgraded.Exception == null ? "" : upgraded.Exception.ToString());
 
@@ -344,6 +358,12 @@ namespace PortalBuilder.Tests.Database
             DataTable customers = data.GetDataTable("Customers", null).Object;
             Assert.Equal(new DateTime(1990, 5, 17), customers.Rows[0]["Born"]);
             Assert.Equal(typeof(int), data.GetDataTable("Orders", null).Object.Columns["Total"].DataType);
+            foreach (int order in new[] { 1, 2 })
+            {
+                IDGRow line = Line(model.DataGroups["Lines"], order, "Line of " + order);
+                line.SetItemValue("Part", "A-7");
+                Ok(data.Insert(line));
+            }
         }
     
         [Fact]
