@@ -51,6 +51,8 @@ namespace PortalBuilder.Tests.Base
             reader.AddService(new LanguageManager());
             LanguageService service = new LanguageService();
             reader.AddService(service);
+            // The reader is given the folder without its closing separator, as a folder picker gives it.
+            config["LanguagePath"] = folder.TrimEnd(Path.DirectorySeparatorChar);
             reader.InitializeServices(config);
 
             Assert.Equal("English", service.Language.Name);

@@ -32,6 +32,9 @@ namespace PortalBuilder.Base.Baseservices
             // extension>\" below the application directory.
             if (string.IsNullOrEmpty(LanguagePath))
                 LanguagePath = AppDomain.CurrentDomain.BaseDirectory + "Language\\" + Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName) + "\\";
+            // Paths are built by plain concatenation, so the trailing backslash is required.
+            if (!LanguagePath.EndsWith("\\"))
+                LanguagePath += "\\";
 
             LoadLanguages();
             m_IsInitalized = true;
