@@ -3,8 +3,8 @@
  * Services added before that point wait in a static list. On the first read, the resource and
  * language base services join that list, everything listed is added to the manager, the manager is
  * initialized, and the list is emptied. After the manager reports itself initialized, new services
- * go straight to it. Dispose, which the finalizer also runs, disposes the shared manager and drops
- * it.
+ * go straight to it. Dispose disposes the shared manager and drops it, so the next read builds a
+ * new one with the base services again.
  */
 using System;
 using System.Collections.Generic;
@@ -54,16 +54,6 @@ namespace PortalBuilder.PortalServices
         protected oXPortalServices()
         {
         }
-
-        /// <summary>
-        /// Finalizes an instance of the <see cref="oXPortalServices"/> class.
-        /// </summary>
-        ~oXPortalServices()
-        {
-            // The finalizer acts on the static shared manager, so collecting any instance of this
-            // class disposes the manager every caller uses.
-            Dispose();
-        }
         #endregion
 
         #region public properties and methods
@@ -80,9 +70,8 @@ namespace PortalBuilder.PortalServices
                 {
                     lock (lockObject)
                     {
-                        // IsInitialized is never reset, so the base services are queued at most
-                        // once per process; AddNewService lists them because no initialized
-                        // manager exists yet.
+                        // The base services are queued once per manager; AddNewService lists
+                        // them because no initialized manager exists yet.
                         if (!IsInitialized) Initilaize();
                         
                         // Only a fresh manager receives the listed services.
@@ -161,8 +150,9 @@ namespace PortalBuilder.PortalServices
             {
                 m_Services.Dispose();
             }
-            // After this, the next read of Services builds a new manager, but IsInitialized stays
-            // true, so the base services are not queued again.
+            // After this, the next read of Services builds a new manager and queues the base
+            // services for it again.
+            IsInitialized = false;
             m_ServicesReady = false;
             m_Services = null;
         }
