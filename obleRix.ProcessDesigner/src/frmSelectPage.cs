@@ -54,7 +54,7 @@ namespace PortalBuilder.ProcessDesigner
             IPortalModelManagerService oManager = (IPortalModelManagerService)PortalServices.oXPortalServices.Services.GetService(typeof(IPortalModelManagerService));
             ServiceReturn<CPortal> oReturn = oManager.GetPortal();
             // On failure the constructor returns early, leaving the combo empty, the name blank
-            // and no node created, yet the control is still returned to the caller.
+            // and no node created; the closing handler then refuses Ok.
             if(oReturn.Sucess == false)
             {
                 MessageBox.Show(oReturn.Exception.Message,cydeNex.Language.GetString("STR_NODE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -345,6 +345,11 @@ namespace PortalBuilder.ProcessDesigner
             // removing a newly created node.
             if (e.Cancel == false && e.Button == WorkspaceDialogButtons.OK)
             {
+                if (m_PortalProcess == null)
+                {
+                    e.Cancel = true;
+                    return;
+                }
                 INamingService oNamingService = (INamingService)PortalBuilder.IDEServices.oXIDEServices.Services.GetService(typeof(INamingService));
                 {
                     if (m_ProcessNode == null || ((IProcessNode)m_ProcessNode).Name != txtName.Text)
