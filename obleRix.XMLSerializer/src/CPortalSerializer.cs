@@ -316,14 +316,14 @@ namespace PortalBuilder.XMLSerializer
             }
             catch (Exception exception)
             {
-                // A failure here is only written to the debug output. Units already written stay
-                // in the file, and the persons section still follows.
+                // A failure is written to the debug output and thrown on, so the save fails.
                 Debug.WriteLine(exception.ToString());
+                throw;
             }
             finally
             {
                 // The closing tag is always written, so the organization file keeps its structure
-                // even after a caught error.
+                // even after an error.
                 orgWriter.WriteEndElement();
             }
         }
