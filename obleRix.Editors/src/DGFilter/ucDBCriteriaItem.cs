@@ -146,13 +146,6 @@ namespace PortalBuilder.Editors.DGFilter
             // SetValue only fills an editor SetOperator has already created. If the column was not
             // found, both editors are null and nothing is shown.
             SetValue();
-            // SetOperator has already built them; for a criterion with a value whose column is
-            // found, the conditions are built once more from the column type, and an editor of
-            // the same kind is kept.
-            if (m_DBCriteriaItem.Value != null && DGColumn != null)
-            {
-                SetConditions(ColumnDataType.GetStrongType(DGColumn.DataType));
-            }
             
             
         }
