@@ -32,9 +32,6 @@ namespace PortalBuilder.Base.Baseservices
             // extension>\" below the application directory.
             if (string.IsNullOrEmpty(LanguagePath))
                 LanguagePath = AppDomain.CurrentDomain.BaseDirectory + "Language\\" + Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName) + "\\";
-            // Paths are built by plain concatenation, so the trailing backslash is required.
-            if (!LanguagePath.EndsWith("\\"))
-                LanguagePath += "\\";
 
             LoadLanguages();
             m_IsInitalized = true;
@@ -44,11 +41,6 @@ namespace PortalBuilder.Base.Baseservices
         {
             if (!string.IsNullOrEmpty(path))
                 LanguagePath = path;
-
-            // Later code builds paths by plain concatenation, so the trailing backslash is
-            // required.
-            if (!LanguagePath.EndsWith("\\"))
-                LanguagePath += "\\";
 
             // Clearing first keeps a reload from duplicating entries, because LoadLanguages only
             // appends.
@@ -291,6 +283,11 @@ namespace PortalBuilder.Base.Baseservices
 
         private void LoadLanguages()
         {
+            // This and later code build paths by plain concatenation, so the trailing backslash
+            // is required.
+            if (!LanguagePath.EndsWith("\\"))
+                LanguagePath += "\\";
+
             string path = LanguagePath + "Languages.xml";
 
             if (!File.Exists(path))
